@@ -1,0 +1,7 @@
+namespace TELVINO.ConTeSt.Materials {
+	[Serialization.CanonicalTarget("B8C18019-3AB3-4451-8BE3-1911F852C6EA", Serialization.Scope.Serial)]
+	public enum MDBTypeEnum { Wind, Covering, ConventionalFormwork, NonremovableFormwork, CoolingPipes,
+		GenInsLayers, YoungConcrete, OldConcrete, Ground, Steel, Insulation, ClimateTown,
+		SurfaceLayerME, SLGlueME, ScreedPrimerME, Screed
+	}
+}

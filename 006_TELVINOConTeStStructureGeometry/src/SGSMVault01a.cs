@@ -1,0 +1,76 @@
+using TELVINO.ConTeSt.Serialization;
+
+namespace TELVINO.ConTeSt.StructureGeometry
+{
+    /// <summary>
+    /// Serialization identity of this shape; the GUID must stay fixed or saved models will no
+    /// longer map back to this class.
+    /// </summary>
+    [CanonicalTarget("872731A3-7723-4367-BF5B-0B810B3617EA", Scope.ObjectSerialization)]
+    public class SGSMVault01a : SGSizeManager
+    {
+        /// <summary>
+        /// Canonical constructor used when deserializing: only calculators and validators are
+        /// rebuilt, since size values come from the stored data.
+        /// </summary>
+        protected SGSMVault01a(CanonicalTargetAttribute ct) : base(ct)
+        {
+            InitCalVal();
+        }
+
+        /// <summary>
+        /// Fresh shape: sizes must be added before calculators are set, and ReCalc runs last so
+        /// coordinate lines exist from the start.
+        /// </summary>
+        public SGSMVault01a() : base()
+        {
+            InitSizes();
+            InitCalVal();
+            ReCalc();
+        }
+
+        private void InitSizes()
+        {
+            // AddSize(string name, string displname, double defval, bool ishorz, string lsizeid, string rsizeid, int resdir, SizeDef.TypeEnum type, bool defauto, bool ineditor)
+            AddSize("w1", "w1", 1.0, true, "x1", "x2", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("w2", "w2", 0.2, true, "x2", "x3", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("w3", "w3", 1.0, true, "x3", "x4", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h1", "h1", 0.2, false, "y5", "y6", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h2", "h2", 0.05, false, "y4", "y5", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h3", "h3", 1.95, false, "y3", "y4", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h4", "h4", 0.3, false, "y2", "y3", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            // h5 runs downward from y2 (direction -1), so it describes an extension below the base
+            // line y2.
+            AddSize("h5", "h5", 0.1, false, "y2d", "y2", -1, SizeDef.TypeEnum.StructureSize, true, false);
+        }
+
+        private void InitCalVal()
+        {
+            // set as calculated sizes
+            theCalculators["x1"] = (sm) => { return 0.0; };
+            theCalculators["x2"] = (sm) => { return sm["x1"] + sm["w1"]; };
+            theCalculators["x3"] = (sm) => { return sm["x2"] + sm["w2"]; };
+            theCalculators["x4"] = (sm) => { return sm["x3"] + sm["w3"]; };
+            theCalculators["y1"] = (sm) => { return 0.0; };
+            // y2 sits at a fixed 2.0 above y1, not driven by any size; with defaults y3 = 2.3, y4
+            // = 4.25, y5 = 4.3, y6 = 4.5.
+            theCalculators["y2"] = (sm) => { return sm["y1"] + 2.0; };
+            theCalculators["y3"] = (sm) => { return sm["y2"] + sm["h4"]; };
+            theCalculators["y4"] = (sm) => { return sm["y3"] + sm["h3"]; };
+            theCalculators["y5"] = (sm) => { return sm["y4"] + sm["h2"]; };
+            theCalculators["y6"] = (sm) => { return sm["y5"] + sm["h1"]; };
+            // With default h5 = 0.1, y2d = 1.9, below y2.
+            theCalculators["y2d"] = (sm) => { return sm["y2"] - sm["h5"]; };
+
+            // set validators
+            individualValidators["w1 >= 0.01"] = (sm) => { return sm["w1"] >= 0.01; };
+            individualValidators["w2 >= 0.01"] = (sm) => { return sm["w2"] >= 0.01; };
+            individualValidators["w3 >= 0.01"] = (sm) => { return sm["w3"] >= 0.01; };
+            individualValidators["h1 >= 0.01"] = (sm) => { return sm["h1"] >= 0.01; };
+            individualValidators["h2 >= 0.01"] = (sm) => { return sm["h2"] >= 0.01; };
+            individualValidators["h3 >= 0.01"] = (sm) => { return sm["h3"] >= 0.01; };
+            individualValidators["h4 >= 0.01"] = (sm) => { return sm["h4"] >= 0.01; };
+            individualValidators["h5 >= 0.01"] = (sm) => { return sm["h5"] >= 0.01; };
+        }
+    }
+}

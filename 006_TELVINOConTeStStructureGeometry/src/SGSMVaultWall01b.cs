@@ -1,0 +1,69 @@
+using TELVINO.ConTeSt.Serialization;
+
+namespace TELVINO.ConTeSt.StructureGeometry
+{
+    /// <summary>
+    /// Serialization identity; must not change once models have been saved with it.
+    /// </summary>
+    [CanonicalTarget("D53E44B7-2555-498D-A41C-0C37EAF53076", Scope.ObjectSerialization)]
+    public class SGSMVaultWall01b : SGSizeManager
+    {
+        /// <summary>
+        /// Deserialization path: calculators and validators are rebuilt, sizes come from stored
+        /// data.
+        /// </summary>
+        protected SGSMVaultWall01b(CanonicalTargetAttribute ct) : base(ct)
+        {
+            InitCalVal();
+        }
+
+        /// <summary>
+        /// Sizes first, then calculators, then ReCalc so the coordinate lines match the defaults.
+        /// </summary>
+        public SGSMVaultWall01b() : base()
+        {
+            InitSizes();
+            InitCalVal();
+            ReCalc();
+        }
+
+        private void InitSizes()
+        {
+            // AddSize(string name, string displname, double defval, bool ishorz, string lsizeid, string rsizeid, int resdir, SizeDef.TypeEnum type, bool defauto, bool ineditor)
+            AddSize("w1", "w1", 1.0, true, "x1", "x2", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("w2", "w2", 0.2, true, "x2", "x3", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("w3", "w3", 1.0, true, "x3", "x4", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h1", "h1", 0.2, false, "y5", "y6", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            // Here the tall part is h2 (2.0) between y4 and y5, while h3 is the thin 0.05 layer
+            // below it.
+            AddSize("h2", "h2", 2.0, false, "y4", "y5", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h3", "h3", 0.05, false, "y3", "y4", 1, SizeDef.TypeEnum.StructureSize, true, false);
+            AddSize("h4", "h4", 0.25, false, "y2", "y3", 1, SizeDef.TypeEnum.StructureSize, true, false);
+        }
+
+        private void InitCalVal()
+        {
+            // set as calculated sizes
+            theCalculators["x1"] = (sm) => { return 0.0; };
+            theCalculators["x2"] = (sm) => { return sm["x1"] + sm["w1"]; };
+            theCalculators["x3"] = (sm) => { return sm["x2"] + sm["w2"]; };
+            theCalculators["x4"] = (sm) => { return sm["x3"] + sm["w3"]; };
+            theCalculators["y1"] = (sm) => { return 0.0; };
+            // y2 is fixed at 2.0; with defaults y3 = 2.25, y4 = 2.3, y5 = 4.3, y6 = 4.5.
+            theCalculators["y2"] = (sm) => { return sm["y1"] + 2.0; };
+            theCalculators["y3"] = (sm) => { return sm["y2"] + sm["h4"]; };
+            theCalculators["y4"] = (sm) => { return sm["y3"] + sm["h3"]; };
+            theCalculators["y5"] = (sm) => { return sm["y4"] + sm["h2"]; };
+            theCalculators["y6"] = (sm) => { return sm["y5"] + sm["h1"]; };
+
+            // set validators
+            individualValidators["w1 >= 0.01"] = (sm) => { return sm["w1"] >= 0.01; };
+            individualValidators["w2 >= 0.01"] = (sm) => { return sm["w2"] >= 0.01; };
+            individualValidators["w3 >= 0.01"] = (sm) => { return sm["w3"] >= 0.01; };
+            individualValidators["h1 >= 0.01"] = (sm) => { return sm["h1"] >= 0.01; };
+            individualValidators["h2 >= 0.01"] = (sm) => { return sm["h2"] >= 0.01; };
+            individualValidators["h3 >= 0.01"] = (sm) => { return sm["h3"] >= 0.01; };
+            individualValidators["h4 >= 0.01"] = (sm) => { return sm["h4"] >= 0.01; };
+        }
+    }
+}

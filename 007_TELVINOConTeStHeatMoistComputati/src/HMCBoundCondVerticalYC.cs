@@ -1,0 +1,164 @@
+using System;
+using TELVINO.ConTeSt.CastingDescription;
+using TELVINO.ConTeSt.StructureGeometry;
+using TELVINO.ConTeSt.MiscNoSer;
+using TELVINO.ConTeSt.Results;
+using TELVINO.ConTeSt.Materials;
+
+namespace TELVINO.ConTeSt.HeatMoistComputation
+{
+    /// <summary>
+    /// Vertical side boundary: after formwork removal it may get after-insulation for a delay and
+    /// period before returning to full contact.
+    /// </summary>
+    internal class HMCBoundCondVerticalYC : HMCBoundCond
+    {
+        private bool IsReqBdClass;
+        private bool IsReqStrength;
+        private bool IsReqPercent;
+        private double timeBdClass = double.NaN;
+        private double timePercent = double.NaN;
+        private double timeStrength = double.NaN;
+
+        private CDBdHVerticalYC cdBound;
+        private HMCHeatMoistComp HeatComp;
+        private string EventDescr;
+
+        public HMCBoundCondVerticalYC(CDBdHVerticalYC b, CDBlockBound bb, HMCHeatMoistComp hc, CDReqBdClass altreqbdclass = null)
+            : base(b, hc.StartTime, hc.StartTime + TimeSpan.FromDays(hc.SimTimeDays))
+        {
+            EventDescr = bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " +
+                         Xlator.X("Formrivning");
+            cdBound = b;
+            HeatComp = hc;
+            // With manual removal no requirements are registered, so CheckEvent never runs and no
+            // removal event is scheduled.
+            if (!b.ManualFormworkRemoval)
+            {
+                if (b.FwrReqBoundClass)
+                {
+                    IsReqBdClass = true;
+                    HMCReqBdClassCtrl req = new HMCReqBdClassCtrl(altreqbdclass ?? bb.ReqBdClass, bb, hc);
+                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    if (reqo != null)
+                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqBdClassOK;
+                    else
+                    {
+                        hc.ListReqCtrl.Add(req);
+                        req.ReqFulfilledNotify += ReqBdClassOK;
+                    }
+                }
+                if (b.FwrReqPercent.IsUsed)
+                {
+                    IsReqPercent = true;
+                    HMCReqStrengthCtrl req = new HMCReqStrengthCtrl(b.FwrReqPercent, hc.Descr.BlockMapping[bb.TheBoundary.Block], hc);
+                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    if (reqo != null)
+                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
+                    else
+                    {
+                        hc.ListReqCtrl.Add(req);
+                        req.ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
+                    }
+                }
+                if (b.FwrReqStrength.IsUsed)
+                {
+                    IsReqStrength = true;
+                    HMCReqStrengthCtrl req = new HMCReqStrengthCtrl(b.FwrReqStrength, hc.Descr.BlockMapping[bb.TheBoundary.Block], hc);
+                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    if (reqo != null)
+                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqStrengthOK;
+                    else
+                    {
+                        hc.ListReqCtrl.Add(req);
+                        req.ReqFulfilledNotify += ReqStrengthOK;
+                    }
+                }
+            }
+        }
+
+        public void ReqBdClassOK(double t)
+        {
+            if (t < 0)
+                return;
+            timeBdClass = t;
+            CheckEvent();
+        }
+
+        public void ReqStrengthOK(double t)
+        {
+            if (t < 0)
+                return;
+            timeStrength = t;
+            CheckEvent();
+        }
+
+        public void ReqPercentOfFinStrengthOK(double t)
+        {
+            if (t < 0)
+                return;
+            timePercent = t;
+            CheckEvent();
+        }
+
+        private void CheckEvent()
+        {
+            // Same rule as the bottom boundary: waits for all enabled requirements and uses the
+            // latest time.
+            double t = double.MinValue;
+            if (IsReqBdClass)
+            {
+                if (double.IsNaN(timeBdClass))
+                    return;
+                if (t < timeBdClass)
+                    t = timeBdClass;
+            }
+            if (IsReqPercent)
+            {
+                if (double.IsNaN(timePercent))
+                    return;
+                if (t < timePercent)
+                    t = timePercent;
+            }
+            if (IsReqStrength)
+            {
+                if (double.IsNaN(timeStrength))
+                    return;
+                if (t < timeStrength)
+                    t = timeStrength;
+            }
+
+            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(t, EventDescr, RSSourceCompTypeEnum.HMC, true));
+
+            // With a positive delay the surface is bare (full contact) from removal until the
+            // after-insulation goes on.
+            if (cdBound.AiDelayOn.TotalHours > 0)
+            {
+                HTCFunc.AddChange(t, HTCFullContact);
+                MTCFunc.AddChange(t, MTCFullContact);
+
+                if (!TimePoints.Contains(t))
+                    TimePoints.Add(t);
+            }
+
+            // After-insulation starts at t plus the delay in hours; with zero delay it starts at t
+            // directly.
+            HTCFunc.AddChange(t + cdBound.AiDelayOn.TotalHours, cdBound.AfterInsulation.EditObj.ResultingHTC);
+
+            if (!TimePoints.Contains(t + cdBound.AiDelayOn.TotalHours))
+                TimePoints.Add(t + cdBound.AiDelayOn.TotalHours);
+
+            // Reverting to full contact at the off time is only needed when the insulation value
+            // differs from full contact.
+            if (cdBound.AfterInsulation.EditObj.ResultingHTC != HTCFullContact)
+            {
+                HTCFunc.AddChange(cdBound.AiTimeOff.RelTotalHours, HTCFullContact);
+
+                if (!TimePoints.Contains(cdBound.AiTimeOff.RelTotalHours))
+                    TimePoints.Add(cdBound.AiTimeOff.RelTotalHours);
+            }
+
+            TimePoints.Sort();
+        }
+    }
+}

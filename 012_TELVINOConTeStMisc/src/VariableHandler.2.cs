@@ -1,0 +1,7 @@
+using System.CodeDom.Compiler;
+
+using TELVINO.ConTeSt.Serialization;
+
+namespace TELVINO.ConTeSt.Misc
+{
+}

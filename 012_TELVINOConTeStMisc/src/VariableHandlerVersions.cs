@@ -1,0 +1,8 @@
+using System.IO.Compression;
+using System.CodeDom.Compiler;
+
+using TELVINO.ConTeSt.Serialization;
+
+namespace TELVINO.ConTeSt.Misc
+{
+}

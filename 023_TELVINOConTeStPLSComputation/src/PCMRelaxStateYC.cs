@@ -1,0 +1,97 @@
+using System;
+
+using TELVINO.ConTeSt.Materials;
+
+namespace TELVINO.ConTeSt.PLSComputation
+{
+    /// <summary>
+    /// For YC-based materials
+    /// </summary>
+    internal class PCMRelaxStateYC
+    {
+        private PCMRelaxYC RelaxData;
+        private double[] Eave;
+        private double[] Sigma;
+        private double[] DSigma0;
+        private double[] Dx;
+        private double[] Ex;
+        private double[] Fkapp;
+        private double[] Flam;
+
+        public int NumberOfMu { get { return RelaxData.RetardationTimesCount; } }
+        public double EaveTot { get; private set; }
+        public double E1Tot { get; private set; }
+        public double SigmaTot { get; private set; }
+        public double DSigma0Tot { get; private set; }
+
+        public PCMRelaxStateYC(PCMRelaxYC relaxdata)
+        {
+            RelaxData = relaxdata;
+            Sigma = new double[NumberOfMu];
+            DSigma0 = new double[NumberOfMu];
+            Eave = new double[NumberOfMu];
+            Dx = new double[NumberOfMu];
+            Ex = new double[NumberOfMu];
+            Fkapp = new double[NumberOfMu];
+            Flam = new double[NumberOfMu];
+        }
+
+        private double DtStress(double T, double dt)
+        {
+            if (T <= -10) return 0;
+            double Tk = T + 273;
+            double dtFactor = Math.Exp(RelaxData.ThetaTemp * (1 / 293.0 - 1 / Tk));
+            return dt * dtFactor;
+        }
+
+        /// <summary>
+        /// teAve and te1 must be in the units of the Age table.
+        /// </summary>
+        public void SetNewTimestep(double dt, double Tave, double teAve, double te1)
+        {
+            double DtStress_ = DtStress(Tave, dt);
+            for (int i = 0; i < NumberOfMu; i++) Dx[i] = DtStress_ / RelaxData.RetardationTimes[i];
+            for (int mu = 0; mu < NumberOfMu; mu++)
+                if (Dx[mu] < 1e-20)
+                {
+                    Flam[mu] = 1 - Dx[mu] / 2.0 + Dx[mu] * Dx[mu] / 6.0 - Dx[mu] * Dx[mu] * Dx[mu] / 24.0 + Dx[mu] * Dx[mu] * Dx[mu] * Dx[mu] / 120.0;
+                    Fkapp[mu] = Dx[mu] * Flam[mu];
+                    Ex[mu] = 1 - Fkapp[mu];
+                }
+                else
+                {
+                    Ex[mu] = Math.Exp(-Dx[mu]);
+                    Fkapp[mu] = 1 - Ex[mu];
+                    Flam[mu] = Fkapp[mu] / Dx[mu];
+                }
+            DSigma0Tot = 0;
+            for (int mu = 0; mu < NumberOfMu; mu++) 
+            { 
+                DSigma0[mu] = Sigma[mu] * Fkapp[mu];
+                DSigma0Tot += DSigma0[mu];
+            }
+            // E returns a new array each call, so scaling it here leaves the table unchanged.
+            Eave = RelaxData.E(teAve);
+            EaveTot = 0;
+            for (int mu = 0; mu < NumberOfMu; mu++)
+            {
+                Eave[mu] *= Flam[mu];
+                EaveTot += Eave[mu];
+            }
+            E1Tot = RelaxData.GetEModulus(te1);
+        }
+
+        /// <summary>
+        /// Gamma scales the whole component increment, softening both loading and relaxation.
+        /// </summary>
+        public void FinalizeTimeStep(double de, double gamma = 1)
+        {
+            SigmaTot = 0;
+            for (int mu = 0; mu < NumberOfMu; mu++) 
+            { 
+                Sigma[mu] += gamma * (de * Eave[mu] - DSigma0[mu]);
+                SigmaTot += Sigma[mu];
+            }
+        }
+    }
+}

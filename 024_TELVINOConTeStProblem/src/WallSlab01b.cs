@@ -1,0 +1,312 @@
+using TELVINO.ConTeSt.CastingDescription;
+using TELVINO.ConTeSt.FloatGeometry2D;
+using TELVINO.ConTeSt.MiscNoSer;
+using TELVINO.ConTeSt.Results;
+using TELVINO.ConTeSt.StructureGeometry;
+using System.Collections.Generic;
+
+
+#nullable disable
+namespace TELVINO.ConTeSt.Problem;
+
+public static class WallSlab01b
+{
+  public static void Init(TELVINOProblem2D p)
+  {
+    // Every handling is added to its list and, where it is shared, attached to the owner's
+    // RefManager as well. Setting a reference without attaching leaves the owner unaware of its
+    // users, so both steps go together throughout this method.
+    p.Descr.ListCableHandling.Add(new CDCableHandling(Xlator.X("Kabelhantering1")));
+    p.Descr.ListHoleHandling.Add(new CDHoleHandling(Xlator.X("Rörhantering1")));
+    p.Descr.ListWeather.Add(new CDWeather(Xlator.X("Vädret"), p.IsMoist));
+    CDBdHMoving cdBdHmoving1 = new CDBdHMoving(Xlator.X("Rörlig gjutrand"));
+    cdBdHmoving1.TempDiff = 5.0;
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHmoving1);
+    // The bottom cut of the ground is held at a fixed 6.0 with a heat transfer coefficient of
+    // 1000.0 and no layers.
+    CDBdHConstantNonAir cdBdHconstantNonAir = new CDBdHConstantNonAir(Xlator.X("Mark undre snitt"));
+    cdBdHconstantNonAir.HTC.HTC = 1000.0;
+    cdBdHconstantNonAir.HTC.UseLayers = false;
+    cdBdHconstantNonAir.Temp = 6.0;
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHconstantNonAir);
+    CDBdHTopYC cdBdHtopYc1 = new CDBdHTopYC(Xlator.X("Ovansida ung betong"), false);
+    // All weather-driven boundaries use the single weather entry at index 0, which must already be
+    // in the list before this point.
+    cdBdHtopYc1.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHtopYc1);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHtopYc1);
+    CDBdHTopYC cdBdHtopYc2 = new CDBdHTopYC(Xlator.X("Ovansida höger gammal betong"), false);
+    cdBdHtopYc2.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHtopYc2);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHtopYc2);
+    CDBdHTopYC cdBdHtopYc3 = new CDBdHTopYC(Xlator.X("Ovansida vänster gammal betong"), false);
+    cdBdHtopYc3.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHtopYc3);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHtopYc3);
+    CDBdHTopYC cdBdHtopYc4 = new CDBdHTopYC(Xlator.X("Ovansida mark"), false);
+    cdBdHtopYc4.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHtopYc4);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHtopYc4);
+    CDBdHVerticalYC cdBdHverticalYc1 = new CDBdHVerticalYC(Xlator.X("Vänster sida ung betong"), true, false);
+    cdBdHverticalYc1.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHverticalYc1);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHverticalYc1);
+    CDBdHVerticalYC cdBdHverticalYc2 = new CDBdHVerticalYC(Xlator.X("Höger sida ung betong"), true, false);
+    cdBdHverticalYc2.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHverticalYc2);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHverticalYc2);
+    CDBdHVertical cdBdHvertical = new CDBdHVertical(Xlator.X("Vänster sida platta på mark"), false);
+    cdBdHvertical.Weather = p.Descr.ListWeather[0];
+    p.Descr.ListWeather[0].RefManager.Attach((CDPelsaniaBoundHandlingRefWeather) cdBdHvertical);
+    p.Descr.ListBoundHandling.Add((CDPelsaniaBoundHandling) cdBdHvertical);
+    p.Descr.ListBlockHandling.Add((CDPelsaniaBlockHandling) new CDBlHGround(Xlator.X("Mark")));
+    p.Descr.ListBlockHandling.Add((CDPelsaniaBlockHandling) new CDBlHYoungConcrete(Xlator.X("Ung betong platta"), p.Descr.SimType));
+    p.Descr.ListBlockHandling.Add((CDPelsaniaBlockHandling) new CDBlHYoungConcrete(Xlator.X("Ung betong vägg"), p.Descr.SimType));
+    p.Geo.SizeManager = (SGSizeManager) new SGSMWallSlab01b();
+    // Base points are named by size-manager coordinates, so the layout is ground from x1 to x4
+    // between y1 and y2, slab from x2 to x4 between y2 and y4, and wall from x2 to x3 between y4
+    // and y5. Blocks share these point objects, which is what makes their edges coincide.
+    SGPoint p1 = p.Geo.AddBasePoint("x1", "y1", p.Geo.SizeManager);
+    SGPoint p2 = p.Geo.AddBasePoint("x4", "y1", p.Geo.SizeManager);
+    SGPoint p3 = p.Geo.AddBasePoint("x1", "y2", p.Geo.SizeManager);
+    SGPoint p4 = p.Geo.AddBasePoint("x2", "y2", p.Geo.SizeManager);
+    SGPoint p5 = p.Geo.AddBasePoint("x4", "y2", p.Geo.SizeManager);
+    SGPoint p6 = p.Geo.AddBasePoint("x2", "y3", p.Geo.SizeManager);
+    SGPoint p7 = p.Geo.AddBasePoint("x2", "y4", p.Geo.SizeManager);
+    SGPoint p8 = p.Geo.AddBasePoint("x3", "y4", p.Geo.SizeManager);
+    SGPoint p9 = p.Geo.AddBasePoint("x4", "y4", p.Geo.SizeManager);
+    SGPoint p10 = p.Geo.AddBasePoint("x2", "y5", p.Geo.SizeManager);
+    SGPoint p11 = p.Geo.AddBasePoint("x3", "y5", p.Geo.SizeManager);
+    // Block order fixes the handling indices used below: ground uses handling 0, slab uses 1 and
+    // wall uses 2, matching the order they were added to ListBlockHandling.
+    SGBlock sgBlock1 = p.AddBlock(new List<SGPoint>()
+    {
+      p1,
+      p2,
+      p5,
+      p4,
+      p3
+    });
+    sgBlock1.Name.GivenName = Xlator.X("Mark");
+    p.Descr.BlockMapping[sgBlock1].IsYoungConcrete = false;
+    p.Descr.BlockMapping[sgBlock1].Handling = p.Descr.ListBlockHandling[0];
+    p.Descr.BlockMapping[sgBlock1].Handling.RefManager.Attach(p.Descr.BlockMapping[sgBlock1]);
+    // The ground block is not young concrete, yet its start temperature type is still set
+    // explicitly.
+    p.Descr.BlockMapping[sgBlock1].StartTemp.TempType = CDStartTemp.StartTempType.FreshMix;
+    // The slab polygon runs through p6, so its left face is split at y3 into a lower part against
+    // the ground and an upper part, and each part can get different handling.
+    SGBlock sgBlock2 = p.AddBlock(new List<SGPoint>()
+    {
+      p4,
+      p5,
+      p9,
+      p8,
+      p7,
+      p6
+    });
+    sgBlock2.Name.GivenName = Xlator.X("Platta på mark");
+    p.Descr.BlockMapping[sgBlock2].IsYoungConcrete = true;
+    p.Descr.BlockMapping[sgBlock2].Handling = p.Descr.ListBlockHandling[1];
+    p.Descr.BlockMapping[sgBlock2].Handling.RefManager.Attach(p.Descr.BlockMapping[sgBlock2]);
+    // Inner loads and restraint are only set when stress analysis is on; a thermal-only problem
+    // leaves them untouched.
+    if (p.IsPLS)
+      p.Descr.BlockMapping[sgBlock2].Stress.InnerLoad.SetToConstOne();
+    SGBlock sgBlock3 = p.AddBlock(new List<SGPoint>()
+    {
+      p7,
+      p8,
+      p11,
+      p10
+    });
+    sgBlock3.Name.GivenName = Xlator.X("Vägg");
+    p.Descr.BlockMapping[sgBlock3].IsYoungConcrete = true;
+    p.Descr.BlockMapping[sgBlock3].Handling = p.Descr.ListBlockHandling[2];
+    p.Descr.BlockMapping[sgBlock3].Handling.RefManager.Attach(p.Descr.BlockMapping[sgBlock3]);
+    // The wall is filled by liquid height, and its inner load is tied to that vertical filling or
+    // a nonzero constant, while the slab gets a constant load of one.
+    p.Descr.BlockMapping[sgBlock3].Filling.Type = CDFillingYC.FillingType.LiquidHeight;
+    if (p.IsPLS)
+      p.Descr.BlockMapping[sgBlock3].Stress.InnerLoad.SetToLHVertOrConstNonZero();
+    if (p.IsPLS)
+    {
+      // Translation and vertical rotation are restrained on both sides with an absolute limit of
+      // 0.1; horizontal rotation is restrained on one side only, limited relative to the lower
+      // part.
+      p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.TwoSided, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Absolute);
+      p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.TwoSided, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Absolute);
+      p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.OneSided, 0.1, CDRestraintPart.RestraintLimitTypeEnum.RelativeLowerPart);
+    }
+    // Each boundary is found by the midpoint of its two corner points, with a tolerance of 0.0005;
+    // for example the bottom cut of the ground lies halfway between p1 (x1,y1) and p2 (x4,y1). If
+    // the size manager puts two edges of one block within that tolerance of the same midpoint, the
+    // lookup can pick the wrong edge.
+    SGBlockBound sgBound1 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p1 + (GPelsaniaPoint) p2) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound1).Name.GivenName = Xlator.X("Undre snitt");
+    CDBlockBound cdBlockBound1 = p.Descr.BlockMapping[sgBlock1].BoundMapping[sgBound1];
+    cdBlockBound1.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound1.Handling = (CDPelsaniaBoundHandling) cdBdHconstantNonAir;
+    cdBdHconstantNonAir.RefManager.Attach((CDPelsaniaBound) cdBlockBound1);
+    SGBlockBound sgBound2 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p1 + (GPelsaniaPoint) p3) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound2).Name.GivenName = Xlator.X("Vänster snitt");
+    SGBlockBound sgBound3 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p2 + (GPelsaniaPoint) p5) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound3).Name.GivenName = Xlator.X("Höger snitt");
+    SGBlockBound sgBound4 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p3 + (GPelsaniaPoint) p4) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound4).Name.GivenName = Xlator.X("Ovansida");
+    CDBlockBound cdBlockBound2 = p.Descr.BlockMapping[sgBlock1].BoundMapping[sgBound4];
+    cdBlockBound2.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound2.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc4;
+    cdBdHtopYc4.RefManager.Attach((CDPelsaniaBound) cdBlockBound2);
+    SGBlockBound sgBound5 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p5 + (GPelsaniaPoint) p9) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound5).Name.GivenName = Xlator.X("Höger snitt");
+    SGBlockBound sgBound6 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p8 + (GPelsaniaPoint) p9) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound6).Name.GivenName = Xlator.X("Ovansida höger");
+    CDBlockBound cdBlockBound3 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound6];
+    cdBlockBound3.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound3.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc2;
+    cdBdHtopYc2.RefManager.Attach((CDPelsaniaBound) cdBlockBound3);
+    SGBlockBound sgBound7 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p7 + (GPelsaniaPoint) p8) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound7).Name.GivenName = Xlator.X("Ovansida vänster");
+    CDBlockBound cdBlockBound4 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound7];
+    cdBlockBound4.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound4.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc3;
+    cdBdHtopYc3.RefManager.Attach((CDPelsaniaBound) cdBlockBound4);
+    SGBlockBound sgBound8 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p4 + (GPelsaniaPoint) p6) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound8).Name.GivenName = Xlator.X("Vänster sida nedre del");
+    CDBlockBound cdBlockBound5 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound8];
+    cdBlockBound5.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound5.Handling = (CDPelsaniaBoundHandling) cdBdHvertical;
+    cdBdHvertical.RefManager.Attach((CDPelsaniaBound) cdBlockBound5);
+    SGBlockBound sgBound9 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p6 + (GPelsaniaPoint) p7) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound9).Name.GivenName = Xlator.X("Vänster sida övre del");
+    CDBlockBound cdBlockBound6 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound9];
+    // NoThermal here relies on the copy link set up next; without that link this part of the
+    // slab's left face would have no boundary handling at all.
+    cdBlockBound6.BoundType = CDBlockBound.BoundTypeType.NoThermal;
+    // The wall's left side is looked up twice, here and again below with the same midpoint, so
+    // cdCopyBound and cdBlockBound7 refer to the same boundary mapping; the upper left side of the
+    // slab takes no heat exchange of its own and instead copies whatever handling is set on the
+    // wall's left side.
+    SGBlockBound sgPelsaniaBound1 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p7 + (GPelsaniaPoint) p10) / 2.0), 0.0005);
+    CDBlockBound cdCopyBound = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgPelsaniaBound1];
+    cdBlockBound6.CopyBoundary = cdCopyBound;
+    cdCopyBound.CopyRefManager.Attach(cdBlockBound6);
+    SGBlockBound sgBound10 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p7 + (GPelsaniaPoint) p10) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound10).Name.GivenName = Xlator.X("Vänster sida");
+    CDBlockBound cdBlockBound7 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound10];
+    cdBlockBound7.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound7.Handling = (CDPelsaniaBoundHandling) cdBdHverticalYc1;
+    cdBdHverticalYc1.RefManager.Attach((CDPelsaniaBound) cdBlockBound7);
+    SGBlockBound sgBound11 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p8 + (GPelsaniaPoint) p11) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound11).Name.GivenName = Xlator.X("Höger sida");
+    CDBlockBound cdBlockBound8 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound11];
+    cdBlockBound8.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound8.Handling = (CDPelsaniaBoundHandling) cdBdHverticalYc2;
+    cdBdHverticalYc2.RefManager.Attach((CDPelsaniaBound) cdBlockBound8);
+    SGBlockBound sgBound12 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p10 + (GPelsaniaPoint) p11) / 2.0), 0.0005);
+    ((SGPelsaniaBound) sgBound12).Name.GivenName = Xlator.X("Ovansida");
+    CDBlockBound cdBlockBound9 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound12];
+    cdBlockBound9.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound9.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc1;
+    cdBdHtopYc1.RefManager.Attach((CDPelsaniaBound) cdBlockBound9);
+    // Both young-concrete blocks share one moving casting boundary handling, with its temperature
+    // difference of 5.0 set at the top.
+    p.Descr.BlockMapping[sgBlock2].MovingBound.Handling = (CDPelsaniaBoundHandling) cdBdHmoving1;
+    cdBdHmoving1.RefManager.Attach((CDPelsaniaBound) p.Descr.BlockMapping[sgBlock2].MovingBound);
+    p.Descr.BlockMapping[sgBlock3].MovingBound.Handling = (CDPelsaniaBoundHandling) cdBdHmoving1;
+    cdBdHmoving1.RefManager.Attach((CDPelsaniaBound) p.Descr.BlockMapping[sgBlock3].MovingBound);
+    // Filling is recalculated and boundary visibility checked only after all blocks and boundaries
+    // are mapped, and the mesh size is analyzed last, so it sees the final description.
+    p.Descr.RecalcFilling();
+    p.Descr.CheckBoundVisibility(false);
+    p.MeshSize.Analyze(p.Descr);
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSMeshDiagDef());
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSEventListDef());
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSEarlyFreezingMapDef());
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSTMaxExceededMapDef());
+    if (p.IsPLS)
+      p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSCrackSafetyFailedMapDef());
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HydratationDegree, RSSourceCompTypeEnum.Total));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrengthRel, RSSourceCompTypeEnum.Total));
+    // Curve diagrams list the wall before the slab; hydration degree and relative strength curves
+    // cover the wall only.
+    RSCurveDiagDef rsCurveDiagDef1 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef1);
+    RSCurveDiagDef rsCurveDiagDef2 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HydratationDegree, RSSourceCompTypeEnum.Total);
+    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef2);
+    RSCurveDiagDef rsCurveDiagDef3 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrengthRel, RSSourceCompTypeEnum.Total);
+    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef3);
+    // Everything after this point is for stress analysis only: stress, force, strain and water
+    // pressure diagrams in the X component for both young-concrete blocks.
+    if (!p.IsPLS)
+      return;
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RestraintStress, RSSourceCompTypeEnum.X));
+    RSCurveDiagDef rsCurveDiagDef4 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RestraintStress, RSSourceCompTypeEnum.X);
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef4);
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RestraintForce, RSSourceCompTypeEnum.X));
+    RSCurveDiagDef rsCurveDiagDef5 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RestraintForce, RSSourceCompTypeEnum.X);
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef5);
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.ElastStrain, RSSourceCompTypeEnum.X));
+    RSCurveDiagDef rsCurveDiagDef6 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.ElastStrain, RSSourceCompTypeEnum.X);
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef6);
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TotalStrain, RSSourceCompTypeEnum.X));
+    RSCurveDiagDef rsCurveDiagDef7 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TotalStrain, RSSourceCompTypeEnum.X);
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef7);
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TempStrain, RSSourceCompTypeEnum.X));
+    RSCurveDiagDef rsCurveDiagDef8 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TempStrain, RSSourceCompTypeEnum.X);
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef8);
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.X));
+    RSCurveDiagDef rsCurveDiagDef9 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.X);
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef9);
+  }
+}

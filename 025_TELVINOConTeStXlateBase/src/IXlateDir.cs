@@ -1,0 +1,5 @@
+namespace TELVINO.ConTeSt.XlateBase {
+	public interface IXlateDir {
+		string XlateDir(string dir);
+	}
+}

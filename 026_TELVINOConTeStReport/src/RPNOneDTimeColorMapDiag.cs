@@ -1,0 +1,62 @@
+using TELVINO.ConTeSt.Serialization;
+using TELVINO.ConTeSt.StructureGeometry;
+using TELVINO.ConTeSt.CastingDescription;
+using TELVINO.ConTeSt.Mesh;
+using TELVINO.ConTeSt.Results;
+using TELVINO.ConTeSt.PlotBaseBO;
+
+namespace TELVINO.ConTeSt.Report
+{
+	/// <summary>
+	/// Report node for one one-dimensional time colour map diagram, holding one view node per view.
+	/// </summary>
+	[CanonicalTarget("45BBDC39-635B-40D5-BAB7-39D67CC159A0", Scope.Client)]
+	public class RPNOneDTimeColorMapDiag : RPNPelsaniaDiag
+	{
+		public RSOneDTimeColorMapDef Def { get; private set; } = null;
+
+		public override RSPelsaniaViewDiagDef PelsaniaDef
+		{
+			get { return Def; }
+		}
+
+		public RSOneDTimeColorMapDiag Diag { get; private set; } = null;
+
+		public override RSPelsaniaDiag PelsaniaDiag
+		{
+			get { return this.Diag; }
+		}
+
+
+		protected RPNOneDTimeColorMapDiag(CanonicalTargetAttribute ct) : base(ct)
+		{
+		}
+
+		public RPNOneDTimeColorMapDiag(RSOneDTimeColorMapDef def)
+		{
+			Def = def;
+			// Throws if the definition holds a different diagram kind.
+			Diag = (RSOneDTimeColorMapDiag)Def.PelsaniaDiag;
+		}
+
+		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
+			RSResults res, bool isfree, string notes)
+		{
+			foreach (var view in Def.Views)
+			{
+				// A view node is added only when no child already pairs this definition with this
+				// view, keeping repeated synchronization free of duplicates.
+				if (ListChildren.Find(delegate (RPNPelsania x)
+				{
+					return ((RPNPelsaniaDiagView)x).PelsaniaDef == PelsaniaDef && ((RPNPelsaniaDiagView)x).ViewDef == view;
+				}) == null)
+				{
+					ListChildren.Add(new RPNOneDTimeColorMapView(this.Def, view));
+				}
+			}
+
+			// Runs after additions so new view nodes are synchronized in this pass.
+			base.Synchronize(time, geo, descr, size, res, isfree, notes);
+		}
+	}
+}

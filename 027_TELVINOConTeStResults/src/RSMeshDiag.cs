@@ -1,0 +1,24 @@
+#nullable enable
+using TELVINO.ConTeSt.Serialization;
+
+namespace TELVINO.ConTeSt.Results {
+	[CanonicalTargetAttribute("17B26880-B261-4C2B-9DEF-82BE4950A7EB",Scope.All)]
+	public class RSMeshDiag : RSPelsaniaDiag {		
+		RSMesh theMesh;
+
+		public RSMesh Mesh {
+			get {
+				return theMesh;
+			}
+			set {
+				theMesh = value;
+			}
+		}
+
+		protected RSMeshDiag(CanonicalTargetAttribute ct) : base(ct) {
+		}
+
+		public RSMeshDiag(RSPelsaniaDiagDef diagdef): base(diagdef) { 
+		}
+	}
+}

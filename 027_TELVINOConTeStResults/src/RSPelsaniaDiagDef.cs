@@ -1,0 +1,71 @@
+using TELVINO.ConTeSt.FloatGeometry2D;
+using TELVINO.ConTeSt.Misc;
+using TELVINO.ConTeSt.MiscNoSer;
+
+using TELVINO.ConTeSt.Serialization;
+
+namespace TELVINO.ConTeSt.Results
+{
+    /// <summary>
+    /// Base class of diagram definitions. Each subclass owns one diagram, exposed through PelsaniaDiag.
+    /// </summary>
+    [CanonicalTarget("D06EA62B-5F0F-40D3-9E7C-ED6E2C8166C1", Scope.Product)]
+    public abstract class RSPelsaniaDiagDef
+    {
+        public string Name { get { return theName; } set { theName = value; } }
+
+        private string theName;
+
+        public RSResultValueTypeEnum ResultValue { get { return resultValue; } }
+
+        /// <summary>
+        /// The result value type and source are fixed at construction and have no setters.
+        /// </summary>
+        private RSResultValueTypeEnum resultValue;
+
+        public RSSourceCompTypeEnum SourceComp { get { return sourceComp; } }
+
+        private RSSourceCompTypeEnum sourceComp;
+
+        public abstract RSDiagDefTypeEnum DiagDefType
+        {
+            get;
+        }
+
+        public abstract RSPelsaniaDiag PelsaniaDiag
+        {
+            get;
+        }
+
+        protected RSPelsaniaDiagDef(CanonicalTargetAttribute ct)
+        {
+        }
+
+        public RSPelsaniaDiagDef(string name, RSResultValueTypeEnum rv, RSSourceCompTypeEnum sc)
+        {
+            this.resultValue = rv;
+            this.sourceComp = sc;
+            theName = name;
+        }
+
+        public bool CanDelete => PelsaniaDiag.CanDelete;
+
+        public virtual void FilterValidContents(RSResults res)
+        {
+        }
+
+        /// <summary>
+        /// Overrides call this first so that FilterValidContents runs before the diagram is
+        /// refreshed.
+        /// </summary>
+        public virtual void Update(RSResults res)
+        {
+            FilterValidContents(res);
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}
