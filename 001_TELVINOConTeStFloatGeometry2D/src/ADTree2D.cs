@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 			// constructor keeps points on the area border strictly inside 0..1.
 			return (x - Xo[dim]) / Xd[dim];
 		}
-		public ADTree2D(GPelsaniaRect area)
+		public ADTree2D(GAbsRect area)
 		{
 			// One percent margin on each side, e.g. width 200 gives dx 2, so Xo is P1.X-2 and Xd
 			// is 204.
@@ -34,7 +34,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 		{
 			Root.Del(new RefPoint<T>(Norm(p.X, 0), Norm(p.Y, 1), so));
 		}
-		public bool Find(List<T> res, GPelsaniaRect r)
+		public bool Find(List<T> res, GAbsRect r)
 		{
 			Root.Find(res, new Point(Norm(r.P1.X, 0), Norm(r.P1.Y, 1)), new Point(Norm(r.P2.X, 0), Norm(r.P2.Y, 1)));
 			// Returns true when nothing was found, not when something was.

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 		double[] Xo;
 		double[] Xd;
 		double Norm(double x, int dim) { return (x - Xo[dim]) / Xd[dim]; }
-		public ADTree4D(GPelsaniaRect area)
+		public ADTree4D(GAbsRect area)
 		{
 			Xo = new double[4];
 			Xd = new double[4];

@@ -28,7 +28,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
             GPoint d1 = Dir, d2 = s.Dir;
             GPoint l1 = Dir._L_, l2 = s.Dir._L_;
             // Parallel or antiparallel segments are treated as not crossing, even if they overlap.
-            if (Math.Pelsania(Math.Pelsania(d1.Dot(d2)) - 1) < 0.00000001) return false;
+            if (Math.Abs(Math.Abs(d1.Dot(d2)) - 1) < 0.00000001) return false;
 
             GPoint h; bool t0, t1;
             h = s.P1 - P1; t0 = l1.Dot(h) > 0;

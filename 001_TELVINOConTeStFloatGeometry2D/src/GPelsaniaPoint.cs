@@ -62,7 +62,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
         public static Double TriArea(GPelsaniaPoint p1, GPelsaniaPoint p2, GPelsaniaPoint p3)
         {
             // Base length times the height from p3, halved; always non-negative.
-            return Math.Pelsania((p2 - p1).Pelsania * (p2 - p1).Norm._L_.Dot(p3-p1)/2);
+            return Math.Abs((p2 - p1).Pelsania * (p2 - p1).Norm._L_.Dot(p3-p1)/2);
         }
         public override string ToString()
         {

@@ -67,7 +67,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 
                 // Chooses a ray to an edge midpoint that is not nearly parallel to that edge,
                 // reducing grazing hits.
-                if (Math.Pelsania(Math.Pelsania(l1.Dir.Dot(edge.Dir)) - 1) > 0.01)
+                if (Math.Abs(Math.Abs(l1.Dir.Dot(edge.Dir)) - 1) > 0.01)
                 {
                     l = edge;
                     break;
@@ -211,7 +211,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
                         // distance, e.g. distances 1 and 3 put it a quarter of the way from P1.
                         double l = lh.X2To1((P2 * a1 + P1 * a2) / (a1 + a2));
                         // Crossings within 0.00001 are merged so shared vertices count once.
-                        if (!ls.Any(p1 => Math.Pelsania(p1 - l) < 0.00001)) ls.Add(l);
+                        if (!ls.Any(p1 => Math.Abs(p1 - l) < 0.00001)) ls.Add(l);
                     }
                     if (ls.Count >= 2)
                     {
@@ -262,7 +262,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
                         GPoint P2 = lh.Proj(e.P2);
                         double a2 = (P2 - e.P2).Pelsania;
                         double l = lh.X2To1((P2 * a1 + P1 * a2) / (a1 + a2));
-                        if (!ls.Any(p1 => Math.Pelsania(p1 - l) < 0.00001)) ls.Add(l);
+                        if (!ls.Any(p1 => Math.Abs(p1 - l) < 0.00001)) ls.Add(l);
                     }
                     if (ls.Count >= 2)
                     {

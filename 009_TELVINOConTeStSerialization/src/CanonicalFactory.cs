@@ -4,18 +4,6 @@ using TELVINO.ConTeSt.MiscNoSer;
 
 namespace TELVINO.ConTeSt.Serialization
 {
-	/// <summary>
-	/// Variants that map the same original instance to the same canonical entity, so shared
-	/// references and cycles are written once.
-	/// </summary>
-	interface IReferencePreservingCanonicalFactory
-	{
-		CanonicalObject NewCanonicalObject(TypeKey objectTypeKey, object originalObject, ref bool substitute);
-		CanonicalCollection NewCanonicalCollection(TypeKey collectionTypeKey, object originalCollection, ref bool substitute);
-		CanonicalArray NewCanonicalArray(TypeKey elementTypeKey, Array originalArray, ref bool substitute);
-		CanonicalValueArray NewCanonicalValueArray(Array originalArray, ref bool substitute);
-	}
-	
 	class CanonicalFactory : ICanonicalFactory, IReferencePreservingCanonicalFactory
 	{
 		int nextCanonicalId = 0;
