@@ -41,10 +41,10 @@ namespace TELVINO.ConTeSt.Materials
     public void ReadFromFiles(string path)
     {
       Dictionary<string, double[][]> data = new Dictionary<string, double[][]>();
-      ReadDataFromFile(path + "\\SMHI Temp.txt", 0, data);
-      ReadDataFromFile(path + "\\SMHI RF.txt", 1, data);
-      ReadDataFromFile(path + "\\SMHI Nederbörd.txt", 2, data);
-      ReadDataFromFile(path + "\\SMHI Regndagar.txt", 3, data);
+      ReadDataFromFile(Path.Combine(path, "SMHI Temp.txt"), 0, data);
+      ReadDataFromFile(Path.Combine(path, "SMHI RF.txt"), 1, data);
+      ReadDataFromFile(Path.Combine(path, "SMHI Nederbörd.txt"), 2, data);
+      ReadDataFromFile(Path.Combine(path, "SMHI Regndagar.txt"), 3, data);
       // Existing towns are dropped even if every file failed to read, which leaves the database
       // empty.
       Objects.Clear();

@@ -8,15 +8,6 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.Materials
 {
   /// <summary>
-  /// MDBFactory only registers the members up to Screed; NotYetDefined has no DBTypeInfo entry, so
-  /// TypeInfo(NotYetDefined) throws.
-  /// </summary>
-  public enum MDBTypeEnum { YoungConcrete, OldConcrete, Steel, Ground, Insulation,
-    ConventionalFormwork, Covering, GenInsLayers, NonremovableFormwork, CoolingPipes,
-    SurfaceLayerME, SLGlueME, ScreedPrimerME, Screed,
-    NotYetDefined };
-
-  /// <summary>
   /// Data base file factory.
   /// </summary>
   public static class MDBFactory

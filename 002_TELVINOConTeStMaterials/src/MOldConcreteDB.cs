@@ -2,7 +2,6 @@ using System.Linq;
 
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.Misc.Security;
-using TELVINO.ConTeSt.Misc.Security.Collections;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.MiscNoSer;
 using System.Diagnostics.CodeAnalysis; // Suppress non-CLS infraction warnings

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Serialization.Migration;
 
 namespace TELVINO.ConTeSt.Materials
 {

@@ -1,7 +1,6 @@
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Serialization.Migration;
 
 namespace TELVINO.ConTeSt.Materials
 {

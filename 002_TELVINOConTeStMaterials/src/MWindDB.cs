@@ -1,7 +1,6 @@
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Misc.Security;
-using TELVINO.ConTeSt.Misc.Security.Collections;
 using TELVINO.ConTeSt.Serialization;
 using System.Diagnostics.CodeAnalysis; // Suppress non-CLS infraction warnings
 

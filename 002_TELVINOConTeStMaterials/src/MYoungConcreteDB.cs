@@ -6,7 +6,6 @@ using System.IO;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.Misc.Security;
 using TELVINO.ConTeSt.Serialization;
-using BOMigrator;
 
 namespace TELVINO.ConTeSt.Materials
 {
@@ -466,7 +465,7 @@ namespace TELVINO.ConTeSt.Materials
         /// </summary>
         public void ReadMEFromFiles(string path)
         {
-            MYoungConcreteME2020 yc = ReadMEFromFile(path + @"\ycme055n.txt", "Selvavia Bascement (fukt)", "");
+            MYoungConcreteME2020 yc = ReadMEFromFile(Path.Combine(path, "ycme055n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 45;
             yc.StrengthClass = MStrengthClassCol.Get("C 35/45");
@@ -478,7 +477,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
             Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
-            yc = ReadMEFromFile(path + @"\ycme050n.txt", "Selvavia Bascement (fukt)", "");
+            yc = ReadMEFromFile(Path.Combine(path, "ycme050n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 50;
             yc.StrengthClass = MStrengthClassCol.Get("C 40/50");
@@ -489,7 +488,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
             Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
-            yc = ReadMEFromFile(path + @"\ycme045n.txt", "Selvavia Bascement (fukt)", "");
+            yc = ReadMEFromFile(Path.Combine(path, "ycme045n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 55;
             yc.StrengthClass = MStrengthClassCol.Get("C 45/55");
@@ -500,7 +499,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
             Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
-            yc = ReadMEFromFile(path + @"\ycme040n.txt", "Selvavia Bascement (fukt)", "");
+            yc = ReadMEFromFile(Path.Combine(path, "ycme040n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 60;
             yc.StrengthClass = MStrengthClassCol.Get("C 50/60");
@@ -511,7 +510,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
             Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
-            yc = ReadMEFromFile(path + @"\ycme038n.txt", "Selvavia Bascement (fukt)", "");
+            yc = ReadMEFromFile(Path.Combine(path, "ycme038n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 65;
             yc.StrengthClass = MStrengthClassCol.Get("C 54/65");
@@ -522,7 +521,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
             Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
-            yc = ReadMEFromFile(path + @"\ycme035n.txt", "Selvavia Bascement (fukt)", "");
+            yc = ReadMEFromFile(Path.Combine(path, "ycme035n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 67;
             yc.StrengthClass = MStrengthClassCol.Get("C 55/67");
@@ -533,7 +532,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
             Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
-            yc = ReadMEFromFile(path + @"\ycme032n.txt", "Selvavia Bascement (fukt)", "");
+            yc = ReadMEFromFile(Path.Combine(path, "ycme032n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 70;
             yc.StrengthClass = MStrengthClassCol.Get("C 58/70");

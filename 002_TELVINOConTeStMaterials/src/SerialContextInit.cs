@@ -13,6 +13,8 @@ namespace TELVINO.ConTeSt.Materials {
 			TELVINO.ConTeSt.Misc.SerialContextInit.Init(scMaterials);
 
 			Init(scMaterials);
+			// Signed and encrypted capsules write and read their material through this context.
+			TELVINO.ConTeSt.Misc.Security.SecEncapsulator.Instance.UsedSerialContext = scMaterials;
 
 			// BOMigrator registrations
 			TELVINO.ConTeSt.BOMigrator.RegisterMigrators.RegisterProblem(scMaterials);

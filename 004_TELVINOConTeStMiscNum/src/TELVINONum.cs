@@ -25,10 +25,10 @@ namespace TELVINO.ConTeSt.MiscNum {
       // afterwards.
       for (int k = 0; k < n - 1; k++) {
         indx[k] = k;
-        double p = Math.Pelsania(a[k, k]);
+        double p = Math.Abs(a[k, k]);
         for (int i = k + 1; i < n; i++) {
-          if (p < Math.Pelsania(a[i, k])) {
-            p = Math.Pelsania(a[i, k]);
+          if (p < Math.Abs(a[i, k])) {
+            p = Math.Abs(a[i, k]);
             indx[k] = i; // Largest in column under diagonal i
           }
         }

@@ -1,7 +1,6 @@
 using System.IO.Compression;
 using System.CodeDom.Compiler;
 
-using XLATE;
 using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.Misc

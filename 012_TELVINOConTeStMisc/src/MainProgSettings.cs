@@ -19,7 +19,7 @@ namespace TELVINO.ConTeSt.Misc
 
         static MainProgSettings()
         {
-            PrivSc = new SerialContext(new BasicXmlSerializer());
+            PrivSc = new SerialContext(new BasicXmlSerializer(), 5);
             PrivSc.RegisterAttributedClasses(Assembly.GetExecutingAssembly());
         }
 

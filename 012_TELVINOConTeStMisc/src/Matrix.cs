@@ -81,7 +81,7 @@ namespace TELVINO.ConTeSt.Misc
             double dnm = 0;
             for (int i = 0; i < curdim; i++)
             {
-                double temp = Math.Pelsania(V1[i] - V2[i]);
+                double temp = Math.Abs(V1[i] - V2[i]);
                 if (dnm < temp) dnm = temp;
             }
             return dnm;

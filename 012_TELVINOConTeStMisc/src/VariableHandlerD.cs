@@ -1,5 +1,4 @@
 using System.CodeDom.Compiler;
-using XLATE;
 
 namespace TELVINO.ConTeSt.Misc
 {
@@ -13,5 +12,13 @@ namespace TELVINO.ConTeSt.Misc
 
     public class VarDefDE : VarDefD
     {
+        public VarDefDE(string name, string unit, ValidatorDel<double> val, string limiterror, int dec) :
+            base(name, unit, val, limiterror,
+                (string s) => { return VariableHandler.ParseDouble(s, dec); },
+                "{0:e" + dec.ToString() + "}", "{0:e" + (dec + 3).ToString() + "}",
+                "{0:e" + dec.ToString() + "} ({1})")
+        {
+            MaxDec = dec;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using TELVINO.ConTeSt.Materials;
-using TELVINO.ConTeSt.Materials.Serialization.SimpleContext;
 using TELVINO.ConTeSt.Misc.Security;
 using System;
 using System.Collections.Generic;
@@ -120,13 +119,13 @@ namespace TELVINO.ConTeSt.MtrlManager
 
 			this.ConvFormDB = new MConvFormworkDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConvForm).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MConvFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ConvForm).Ext, this.ConvFormDB);
+				this.ReadDBs<MPelsaniaInsLayer, MConvFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext, this.ConvFormDB);
 			// The user folder is always read after the shipped folder or the copy. When copytopriv
 			// is true, the shipped files reach the database only through their copies in the user
 			// folder.
-			this.ReadDBs<MPelsaniaInsLayer, MConvFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConvForm).Ext, this.ConvFormDB);
+			this.ReadDBs<MPelsaniaInsLayer, MConvFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext, this.ConvFormDB);
 			// Defaults are used only when neither folder gave any entry. Files that load but are
 			// all broken or skipped end up here as well.
 			if(this.ConvFormDB.Objects.Count == 0)
@@ -135,10 +134,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 
 			this.NonRemoveFormDB = new MNRFormworkDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonRemoveForm).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MNRFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.NonRemoveForm).Ext, this.NonRemoveFormDB);
-			this.ReadDBs<MPelsaniaInsLayer, MNRFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonRemoveForm).Ext, this.NonRemoveFormDB);
+				this.ReadDBs<MPelsaniaInsLayer, MNRFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext, this.NonRemoveFormDB);
+			this.ReadDBs<MPelsaniaInsLayer, MNRFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext, this.NonRemoveFormDB);
 			if(this.NonRemoveFormDB.Objects.Count == 0)
 				this.NonRemoveFormDB.DefInit();
 			this.NonRemoveFormDB.UseStructuredView = false;
@@ -155,10 +154,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 
 			this.GenInsLayersDB = new MGenInsLayersDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.InsLayer).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MGenInsLayersDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.InsLayer).Ext, this.GenInsLayersDB);
-			this.ReadDBs<MPelsaniaInsLayer, MGenInsLayersDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.InsLayer).Ext, this.GenInsLayersDB);
+				this.ReadDBs<MPelsaniaInsLayer, MGenInsLayersDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext, this.GenInsLayersDB);
+			this.ReadDBs<MPelsaniaInsLayer, MGenInsLayersDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext, this.GenInsLayersDB);
 			if(this.GenInsLayersDB.Objects.Count == 0)
 				this.GenInsLayersDB.DefInit();
 			// The coverings and both formwork databases are merged in after the insulation layers
@@ -171,10 +170,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 
 			this.CoolingPipeDB = new MCoolingPipeDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.InsCoolPipe).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MCoolingPipeDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.InsCoolPipe).Ext, this.CoolingPipeDB);
-			this.ReadDBs<MPelsaniaInsLayer, MCoolingPipeDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.InsCoolPipe).Ext, this.CoolingPipeDB);
+				this.ReadDBs<MPelsaniaInsLayer, MCoolingPipeDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext, this.CoolingPipeDB);
+			this.ReadDBs<MPelsaniaInsLayer, MCoolingPipeDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext, this.CoolingPipeDB);
 			if(this.CoolingPipeDB.Objects.Count == 0)
 				this.CoolingPipeDB.DefInit();
 			this.CoolingPipeDB.UseStructuredView = false;
@@ -234,10 +233,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 			#region InsMtrl copy, read
 			this.InsMtrlDB = new MInsMtrlDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.InsMtrl).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.InsMtrl).Ext, this.InsMtrlDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.InsMtrl).Ext, this.InsMtrlDB);
+				this.ReadDBs<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext, this.InsMtrlDB);
+			this.ReadDBs<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext, this.InsMtrlDB);
 			if(this.InsMtrlDB.Objects.Count == 0)
 				this.InsMtrlDB.DefInit();
 			this.InsMtrlDB.UseStructuredView = false;
@@ -247,10 +246,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 			#region Belagschicht
 			this.SurfaceLayerMEDB = new MSurfaceLayerMEDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfLayerME).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext);
 			else
-				this.ReadDBs<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfLayerME).Ext, this.SurfaceLayerMEDB);
-			this.ReadDBs<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfLayerME).Ext, this.SurfaceLayerMEDB);
+				this.ReadDBs<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext, this.SurfaceLayerMEDB);
+			this.ReadDBs<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext, this.SurfaceLayerMEDB);
 			if(this.SurfaceLayerMEDB.Objects.Count == 0)
 				this.SurfaceLayerMEDB.DefInit();
 			this.SurfaceLayerMEDB.UseStructuredView = false;
@@ -269,10 +268,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 			#region Easchicht
 			this.ScreedPrimerMEDB = new MScreedPrimerMEDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScrPrimerME).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext);
 			else
-				this.ReadDBs<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ScrPrimerME).Ext, this.ScreedPrimerMEDB);
-			this.ReadDBs<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScrPrimerME).Ext, this.ScreedPrimerMEDB);
+				this.ReadDBs<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext, this.ScreedPrimerMEDB);
+			this.ReadDBs<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext, this.ScreedPrimerMEDB);
 			if(this.ScreedPrimerMEDB.Objects.Count == 0)
 				this.ScreedPrimerMEDB.DefInit();
 			this.ScreedPrimerMEDB.UseStructuredView = false;
@@ -280,10 +279,10 @@ namespace TELVINO.ConTeSt.MtrlManager
 			#region Estrich
 			this.ScreedMEDB = new MScreedMEDB();
 			if(copytopriv)
-				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedME).Ext);
+				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedME).Ext, this.ScreedMEDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedME).Ext, this.ScreedMEDB);
+				this.ReadDBs<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext, this.ScreedMEDB);
+			this.ReadDBs<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext, this.ScreedMEDB);
 			if(this.ScreedMEDB.Objects.Count == 0)
 				this.ScreedMEDB.DefInit();
 			this.ScreedMEDB.UseStructuredView = false;
@@ -346,8 +345,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			DirectoryInfo di = new DirectoryInfo(orgdir);
 			FileInfo[] fis = di.GetFiles("*" + ext, SearchOption.TopDirectoryOnly);
 			foreach(FileInfo fi in fis)
-				if(!File.Exists(privdir + "\\" + fi.Name))
-					fi.CopyTo(privdir + "\\" + fi.Name);
+				if(!File.Exists(Path.Combine(privdir, fi.Name)))
+					fi.CopyTo(Path.Combine(privdir, fi.Name));
 		}
 
 		/// <summary>
@@ -386,7 +385,7 @@ namespace TELVINO.ConTeSt.MtrlManager
 					using(FileStream dbStream = new FileStream(fi.FullName, FileMode.Open, FileAccess.Read,
 						FileShare.Read))
 					{
-						tmp = SerialContextInit.scMaterials.CreateReader(dbStream).ReadObject();
+						tmp = Materials.SerialContextInit.scMaterials.CreateReader(dbStream).ReadObject();
 						dbStream.Close();
 					}
 				}

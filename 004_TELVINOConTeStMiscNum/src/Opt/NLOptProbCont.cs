@@ -100,7 +100,7 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
     /// </summary>
     public bool IsSameEnough(NLOptSimpleAnswer other, double[] tol) {
       for (int i = 0; i < X.Length; i++) {
-        if (Math.Pelsania(X[i] - other.X[i]) > tol[i])
+        if (Math.Abs(X[i] - other.X[i]) > tol[i])
           return false;
       }
       return true;
@@ -227,7 +227,7 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
       bool gottin = false; // para reduzir o passo
 
       while (maxerror > CParams.LineSearchMaxErrDiff && iter < CParams.LineSearchMaxIter
-        && Math.Pelsania(step) >= CParams.LineSearchMinStep) {
+        && Math.Abs(step) >= CParams.LineSearchMinStep) {
         iter++;
         if (gottin) { // reduz o passo
           step /= CParams.LineSearchStepDiv;
@@ -246,12 +246,12 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
         aV1bV2(ibuff, Dim, 1.0, x, alfa, d); // walk
         Problem.SetX(ibuff);
         f = Problem.Error;
-        maxerror = Math.Pelsania(f - fo); // check convergence
+        maxerror = Math.Abs(f - fo); // check convergence
         if ((f > fo))
           gottin = true;
         // If the last step overshot and the step is already minimal, the search keeps the previous
         // alfa so the error never ends higher.
-        if (gottin && (Math.Pelsania(step) < CParams.LineSearchMinStep)) {
+        if (gottin && (Math.Abs(step) < CParams.LineSearchMinStep)) {
           alfa = alfao;
           break;
         }
@@ -376,7 +376,7 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
       f = fo;
       Problem.SetX(y);
       fo = Problem.Error;
-      maxerrdif = Math.Pelsania(fo - f);
+      maxerrdif = Math.Abs(fo - f);
 
       // calcula quantidades para o Passo 2
       // gama = x(k+1)-x(k)
@@ -391,7 +391,7 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
       double[] Gama0tgama0 = new double[maxparams];
 
       while ((maxerrdif > CParams.GenOptMaxErrDiff) && (liter < CParams.GenOptMaxIter)
-        && (Math.Pelsania(alfa) > CParams.LineSearchMinStep * 10)) {
+        && (Math.Abs(alfa) > CParams.LineSearchMinStep * 10)) {
         // Passo 2 - Calcula gamma, delta e A
         aV1bV2(gama, Dim, 1.0, y, -1.0, x);
         AssV(df, Dim, ldf);
@@ -429,7 +429,7 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
         fo = Problem.Error;
         ResX = ((NLOptParamNormProxy)Problem).Norm2X(y);
         ResError = Math.Sqrt(fo / Problem.ErrorSizefactor);
-        maxerrdif = Math.Pelsania(fo - f);
+        maxerrdif = Math.Abs(fo - f);
       }
     }
     /// <summary>

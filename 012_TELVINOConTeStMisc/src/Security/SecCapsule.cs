@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.Misc.Security
     /// Holds a T either openly or as signed, optionally encrypted bytes; Obj is the usable copy
     /// rebuilt after loading.
     /// </summary>
-    [CanonicalTarget(ID = "2E769A99-CBEA-4AB9-9015-8DA4AA990D50")]
+    [CanonicalTarget("2E769A99-CBEA-4AB9-9015-8DA4AA990D50")]
     public class SecCapsule<T> : IPostRealize where T : class, ICloneable
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.Misc.Security
     /// Serialized form of a sealed payload: RSA-wrapped AES key and IV, an RSA signature over the
     /// SHA-256 of Data, and the Data bytes.
     /// </summary>
-    [CanonicalTarget(ID = "E1597FCB-3F3B-4A11-8EFC-45B5ED921DEB")]
+    [CanonicalTarget("E1597FCB-3F3B-4A11-8EFC-45B5ED921DEB")]
     public class SecureStreamData : IEquatable<SecureStreamData>
     {
         public byte[] SEK { get; set; }
