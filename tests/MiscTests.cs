@@ -18,6 +18,7 @@ namespace TELVINO.ConTeSt.Tests
     public object Clone() { return new MiscTestNote(Text); }
   }
 
+  [Collection("MtrlCenter")]
   public class MiscTests
   {
     class Owner : IChangable

@@ -2,7 +2,6 @@ using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.FloatGeometry2D;
-using TELVINO.ConTeSt.CanonicalForm;
 using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.StructureGeometry

@@ -1,7 +1,5 @@
-using TELVINO.ConTeSt.CanonicalForm;
 using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Serialization.Serializers.XML;
 
 namespace TELVINO.ConTeSt.StructureGeometry
 {

@@ -1,4 +1,3 @@
-using TELVINO.ConTeSt.CanonicalForm;
 using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.Serialization;
 using System;

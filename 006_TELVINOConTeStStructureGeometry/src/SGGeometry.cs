@@ -67,7 +67,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         /// This constructor leaves every list and the name factory unassigned. They must be filled
         /// in before use.
         /// </summary>
-        protected SGGeometry(CanonicalTarget ct)
+        protected SGGeometry(CanonicalTargetAttribute ct)
         {
             IsEditing = false;
         }
@@ -267,7 +267,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         /// </summary>
         public bool MoveBasePoint(SGPoint point, GPoint newpos)
         {
-            if (theBasePoints.Find(x => x.Equals(newpos)) != null) return false;
+            if (theBasePoints.Find(x => x.ValueEquals(newpos)) != null) return false;
 
             point.SetTo(newpos);
             return true;
@@ -588,7 +588,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
 
         #region Construction
 
-        protected SGHole(CanonicalTarget ct) { }
+        protected SGHole(CanonicalTargetAttribute ct) { }
 
         /// <summary>
         /// Builds a regular polygon standing in for a circular hole of the given radius. The

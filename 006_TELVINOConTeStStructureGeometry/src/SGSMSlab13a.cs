@@ -1,12 +1,5 @@
 using System;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Geometry;
-using TELVINO.ConTeSt.Utility;
-using TELVINO.ConTeSt.Utility.Misc;
-using TELVINO.ConTeSt.Utility.Parameters;
-using TELVINO.ConTeSt.Serialization.ParRepository;
-using TELVINO.ConTeSt.Session;
-using TELVINO.ConTeSt.Serialization.Repository;
 using TELVINO.ConTeSt.MiscNoSer;
 
 namespace TELVINO.ConTeSt.StructureGeometry

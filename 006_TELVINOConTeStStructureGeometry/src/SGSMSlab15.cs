@@ -1,9 +1,6 @@
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.StructureGeometry.OctaveWaveMaterial;
-using TELVINO.ConTeSt.WaveMaterial;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
-using TELVINO.ConTeSt.Geometry;
 
 
 

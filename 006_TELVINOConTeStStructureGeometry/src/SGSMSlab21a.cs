@@ -1,7 +1,6 @@
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.StructureGeometry;
 
 namespace TELVINO.ConTeSt.StructureGeometry

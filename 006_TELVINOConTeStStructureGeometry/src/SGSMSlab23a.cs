@@ -2,7 +2,6 @@ using System;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.StructureGeometry;
 
 namespace TELVINO.ConTeSt.StructureGeometry

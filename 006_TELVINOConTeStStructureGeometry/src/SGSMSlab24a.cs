@@ -1,7 +1,5 @@
 using System;
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.Serialization;
-using g5 = TELVINO.ConTeSt.Geometry5;
 
 namespace TELVINO.ConTeSt.StructureGeometry
 {

@@ -1,6 +1,4 @@
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.Serialization;
-using g5 = TELVINO.ConTeSt.Geometry5;
 
 namespace TELVINO.ConTeSt.StructureGeometry
 {

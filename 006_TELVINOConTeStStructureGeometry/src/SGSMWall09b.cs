@@ -1,8 +1,5 @@
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Geometry;
 
-using EGeo = TELVINO.ConTeSt.Geometry.Euclidean;
-using TELVINO.ConTeSt.Serialization.XmlFormatter;
 using TELVINO.ConTeSt.MiscNoSer;
 
 namespace TELVINO.ConTeSt.StructureGeometry {

@@ -2,7 +2,6 @@ using TELVINO.ConTeSt.MiscNoSer;
 using System;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.Misc;
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.StructureGeometry
@@ -72,7 +71,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             collectiveValidators = new Dictionary<string, Validator>();
             theCalculators = new Dictionary<string, Calculator>();
         }
-        protected void AddSize(string id, string name, double defvalue, bool horz, string start, string stop, int layer, 
+        protected void AddSize(string id, string name, double defvalue, bool horz, string start, string stop, int layer = 1, 
                                 SGSizeManager.SizeDef.TypeEnum sdt = SGSizeManager.SizeDef.TypeEnum.StructureSize, bool show = true, bool isint = false)
         {
             listSizeDefs.Add(new SGSizeManager.SizeDef(id, name, horz, start, stop, layer, sdt, show, isint));

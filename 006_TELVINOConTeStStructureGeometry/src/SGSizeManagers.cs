@@ -1,4 +1,3 @@
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
 

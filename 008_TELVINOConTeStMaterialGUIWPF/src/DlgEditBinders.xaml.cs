@@ -47,9 +47,9 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             cbBinderCombination.ItemsSource = MBinderCombinationClassCol.List;
             cbBinderCombination.SelectedItem = Bind.BinderCombinationClass;
 
-            rbCement.IsChecked = (Bind.BinderType == MBinderClass.MBinderTypeEnum.cement);
-            rbCementPlus.IsChecked = (Bind.BinderType == MBinderClass.MBinderTypeEnum.cementwithscm);
-            rbBinderCombination.IsChecked = (Bind.BinderType == MBinderClass.MBinderTypeEnum.bindercombination);
+            rbCement.IsChecked = (Bind.BinderType == MBinderClass.MBinderTypeEnum.Cement);
+            rbCementPlus.IsChecked = (Bind.BinderType == MBinderClass.MBinderTypeEnum.CementPlus);
+            rbBinderCombination.IsChecked = (Bind.BinderType == MBinderClass.MBinderTypeEnum.BinderCombination);
             EnableControls();
         }
 
@@ -68,17 +68,17 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             e.Handled = true;
             if (rbCement.IsChecked == true)
             {
-                Bind.BinderType = MBinderClass.MBinderTypeEnum.cement;
+                Bind.BinderType = MBinderClass.MBinderTypeEnum.Cement;
                 Bind.CemClass = (MCementClass)cbCemClass.SelectedItem;
             }
             if (rbCementPlus.IsChecked == true)
             {
-                Bind.BinderType = MBinderClass.MBinderTypeEnum.cementwithscm;
+                Bind.BinderType = MBinderClass.MBinderTypeEnum.CementPlus;
                 Bind.CemClass = (MCementClass)cbCemClassPlus.SelectedItem;
             }
             if (rbBinderCombination.IsChecked == true)
             {
-                Bind.BinderType = MBinderClass.MBinderTypeEnum.bindercombination;
+                Bind.BinderType = MBinderClass.MBinderTypeEnum.BinderCombination;
                 Bind.BinderCombinationClass = (MBinderCombinationClass)cbBinderCombination.SelectedItem;
             }
             DialogResult = true;

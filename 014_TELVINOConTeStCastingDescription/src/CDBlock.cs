@@ -161,7 +161,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 			switch (MtrlType)
 			{
 				case BlockMtrlTypeEnum.YoungConcrete:
-					if (Filling.Type == CDFillingYC.CDYCFillingType.Unspecified)
+					if (Filling.Type == CDFillingYC.FillingType.Instant)
 					{
 						MovingBound.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
 					}

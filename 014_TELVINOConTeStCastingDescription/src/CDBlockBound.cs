@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 			{
 				return boundType == BoundTypeType.NORMAL
 					&& !isCompound
-					&& Visibility != BoundVisibility.Attached
+					&& Visibility != BoundVisibility.Invisible
 					&& Visibility != BoundVisibility.Incompatible;
 			}
 		}
@@ -51,7 +51,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 		public bool IsStructuralBoundary
 		{
 			get => Visibility != BoundVisibility.Incompatible
-				&& Visibility != BoundVisibility.Attached
+				&& Visibility != BoundVisibility.Invisible
 				&& boundType != BoundTypeType.ADIABATIC;
 		}
 		/// <summary>
@@ -194,7 +194,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 		/// </summary>
 		public void UnsetCompound(CDCompoundBound cb)
 		{
-			if (Visibility != BoundVisibility.Attached
+			if (Visibility != BoundVisibility.Invisible
 				&& Visibility != BoundVisibility.Incompatible
 				&& boundType == BoundTypeType.NORMAL
 				&& Handling == null

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TELVINO.ConTeSt.MiscNoSer;
+using TELVINO.ConTeSt.Misc;
 
 namespace TELVINO.ConTeSt.CastingDescription
 {
@@ -50,8 +51,8 @@ namespace TELVINO.ConTeSt.CastingDescription
             {
                 StartTime = starttime;
                 Speed = speed;
-                StartY = ((GPelsaniaRect)block.BoundRect).P1.Y;
-                StopY = ((GPelsaniaRect)block.BoundRect).P2.Y;                
+                StartY = ((GAbsRect)block.BoundRect).P1.Y;
+                StopY = ((GAbsRect)block.BoundRect).P2.Y;                
             }
             public override double GetTime(double y)
             {
@@ -80,8 +81,8 @@ namespace TELVINO.ConTeSt.CastingDescription
                 Speed = speed;
                 StructureLength = structurelength;
 
-                double starty = ((GPelsaniaRect)Block.BoundRect).P1.Y;
-                double stopy = ((GPelsaniaRect)Block.BoundRect).P2.Y;
+                double starty = ((GAbsRect)Block.BoundRect).P1.Y;
+                double stopy = ((GAbsRect)Block.BoundRect).P2.Y;
 
                 // The profile walk starts at a vertex lying on the bottom edge of the bounding
                 // rectangle; if no vertex does, the width list stays empty and GetTime would then
@@ -110,7 +111,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                      ri = (ri - 1 + Block.Count) % Block.Count)
                 {
                 }                
-                width.Add(new KeyValuePair<double, double>(starty, Math.Pelsania(Block.P(li).X - Block.P(ri).X)));
+                width.Add(new KeyValuePair<double, double>(starty, Math.Abs(Block.P(li).X - Block.P(ri).X)));
 
                 int uplidx = (li+1) % Block.Count;
                 int upridx = (ri - 1 + Block.Count) % Block.Count;
@@ -122,7 +123,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                     if (Block.P(uplidx).Y == Block.P(upridx).Y)
                     {
                         width.Add(new KeyValuePair<double, double>(Block.P(uplidx).Y,
-                                            Math.Pelsania(Block.P(uplidx).X - Block.P(upridx).X)));
+                                            Math.Abs(Block.P(uplidx).X - Block.P(upridx).X)));
                         li = uplidx;
                         uplidx = (uplidx + 1) % Block.Count;
                         ri = upridx;
@@ -136,7 +137,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                         // vertex at (0,1) gives an X of 3 and a width of 3.
                         double localwidth=Block.P(uplidx).X - ((Block.P(upridx).X - Block.P(ri).X)
                                     / (Block.P(upridx).Y - Block.P(ri).Y) * (localy - Block.P(ri).Y) + Block.P(ri).X);
-                        width.Add(new KeyValuePair<double, double>(localy, Math.Pelsania(localwidth)));
+                        width.Add(new KeyValuePair<double, double>(localy, Math.Abs(localwidth)));
                         li = uplidx;
                         uplidx = (uplidx + 1) % Block.Count;
                     }
@@ -145,14 +146,14 @@ namespace TELVINO.ConTeSt.CastingDescription
                         double localy = Block.P(upridx).Y;
                         double localwidth = Block.P(upridx).X - ((Block.P(uplidx).X - Block.P(li).X)
                                     / (Block.P(uplidx).Y - Block.P(li).Y) * (localy - Block.P(li).Y) + Block.P(li).X);
-                        width.Add(new KeyValuePair<double, double>(localy, Math.Pelsania(localwidth)));
+                        width.Add(new KeyValuePair<double, double>(localy, Math.Abs(localwidth)));
                         ri = upridx;
                         upridx = (upridx - 1 + Block.Count) % Block.Count;
                     }
                 }
 
                 width.Add(new KeyValuePair<double, double>(stopy,
-                                            Math.Pelsania(Block.P(uplidx).X-Block.P(upridx).X)));
+                                            Math.Abs(Block.P(uplidx).X-Block.P(upridx).X)));
             }
 
             public override double GetTime(double y)
@@ -277,7 +278,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// </summary>
         public bool CanFillByVolume()
         {
-            double starty = ((GPelsaniaRect)Block.BoundRect).P1.Y;
+            double starty = ((GAbsRect)Block.BoundRect).P1.Y;
             int starti = 0;
             int li = 0;
             for (; starti < Block.Count; starti++)
@@ -345,7 +346,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             listrows.Add(MIReportTextRow.GetTextParagraph(Xlator.XI(
             "7ba7c493-312a-4eb4-a544-ff8e8d075166", "Gjutning:"),curtab));
             listrows.Add(MIReportTextRow.GetTextParagraph(String.Format(Xlator.XI(
-            "d30d0a5a-3eed-4143-beb8-ceb735637d61", "Starttid : {0}"), VariableHandler.EventTime.FormatWithUnit(this.startTime)),curtab+1));
+            "d30d0a5a-3eed-4143-beb8-ceb735637d61", "Starttid : {0}"), VariableHandler.EventTimeDoubleH.FormatWithUnit(this.startTime)),curtab+1));
             // Instant filling has no rate to report, so only start and stop times are written.
             switch(this.type)
             {
@@ -358,7 +359,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                     break;                
             }
             listrows.Add(MIReportTextRow.GetTextParagraph(String.Format(Xlator.XI(
-            "22bdce10-5190-42e3-b988-dee7b870d560", "Sluttid : {0}"), VariableHandler.EventTime.FormatWithUnit(this.stopTime)), curtab + 1));
+            "22bdce10-5190-42e3-b988-dee7b870d560", "Sluttid : {0}"), VariableHandler.EventTimeDoubleH.FormatWithUnit(this.stopTime)), curtab + 1));
         }
     }
 

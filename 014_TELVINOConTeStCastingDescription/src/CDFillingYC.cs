@@ -266,7 +266,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                 while (Block.P((decp - 1 + Block.Count) % Block.Count).Y == Block.P(decp).Y)
                     decp = (decp - 1 + Block.Count) % Block.Count;
 
-                width.Add(new KeyValuePair<double, double>(maxy,Math.Pelsania(Block.P(incp).X - Block.P(decp).X)));
+                width.Add(new KeyValuePair<double, double>(maxy,Math.Abs(Block.P(incp).X - Block.P(decp).X)));
                 int P1 = (incp + 1) % Block.Count;
                 int P2 = (decp - 1 + Block.Count) % Block.Count;
                 // Walks up both sides at the same time until both reach the top y. At each step it
@@ -275,7 +275,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                 {
                     if (Block.P(P1).Y == Block.P(P2).Y)
                     {
-                        width.Add(new KeyValuePair<double, double>(Block.P(P1).Y, Math.Pelsania(Block.P(P1).X - Block.P(P2).X)));
+                        width.Add(new KeyValuePair<double, double>(Block.P(P1).Y, Math.Abs(Block.P(P1).X - Block.P(P2).X)));
                         incp = P1;
                         P1 = (P1 + 1) % Block.Count;
                         decp = P2;
@@ -287,7 +287,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                         // Width at the P1 vertex height. The opposite edge, running from decp to
                         // P2, is linearly interpolated at y. The sign is dropped in the next line.
                         double x = Block.P(P1).X - ((Block.P(P2).X - Block.P(decp).X) / (Block.P(P2).Y - Block.P(decp).Y) * (y - Block.P(decp).Y) + Block.P(decp).X);
-                        width.Add(new KeyValuePair<double, double>(y, Math.Pelsania(x)));
+                        width.Add(new KeyValuePair<double, double>(y, Math.Abs(x)));
                         incp = P1;
                         P1 = (P1 + 1) % Block.Count;
                     }
@@ -296,14 +296,14 @@ namespace TELVINO.ConTeSt.CastingDescription
                         double y = Block.P(P2).Y;
                         double x = Block.P(P2).X - ((Block.P(P1).X - Block.P(incp).X) / (Block.P(P1).Y - Block.P(incp).Y) * (y - Block.P(incp).Y) + Block.P(incp).X);
 
-                        width.Add(new KeyValuePair<double, double>(y, Math.Pelsania(x)));
+                        width.Add(new KeyValuePair<double, double>(y, Math.Abs(x)));
                         decp = P2;
                         P2 = (P2 - 1 + Block.Count) % Block.Count;
                     }
                 }
                 // Closing width at the top, which is the length of a flat top edge, or zero at a
                 // single top vertex.
-                width.Add(new KeyValuePair<double, double>(mole, Math.Pelsania(Block.P(P1).X - Block.P(P2).X)));
+                width.Add(new KeyValuePair<double, double>(mole, Math.Abs(Block.P(P1).X - Block.P(P2).X)));
             }
             public override double GetTime(double y)
             {

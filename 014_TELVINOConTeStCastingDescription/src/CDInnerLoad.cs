@@ -4,7 +4,6 @@ using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Geometry;
 
 namespace TELVINO.ConTeSt.CastingDescription
 {

@@ -46,7 +46,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             {
                 switch (Channel.ChannelType)
                 {
-                    case SGMeasurementChannel.TypeEnum.OnlyMeas:
+                    case SGMeasurementChannel.TypeEnum.OnlyMeasurement:
                         return onlyMeasMaterialDescr != null;
                     default:
                         if (myBlock == null) return false;
@@ -243,7 +243,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             if (!Channel.IsUsed) return;
 
             Channel.GetRepDescr(listrows, curtab);
-            if (Channel.ChannelType == SGMeasurementChannel.TypeEnum.OnlyMeas && onlyMeasMaterialDescr != null)
+            if (Channel.ChannelType == SGMeasurementChannel.TypeEnum.OnlyMeasurement && onlyMeasMaterialDescr != null)
             {
                 listrows.Add(MIReportTextRow.GetTextParagraph(string.Format(Xlator.XI("64e0999c-922a-4e04-b295-4b91f5511ac8", "Material : {0}"), onlyMeasMaterialDescr.OrgObj.ToString()), curtab));
                 onlyMeasMaterialDescr.GetRepDescr(listrows, curtab + 1);

@@ -41,7 +41,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// </summary>
         public bool IsPredictionWithin(double p)
         {
-            return (Math.Pelsania(Value - p) <= Uncertainty);
+            return (Math.Abs(Value - p) <= Uncertainty);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.Misc;
+using TELVINO.ConTeSt.MiscNoSer;
 
 namespace TELVINO.ConTeSt.CastingDescription
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using TELVINO.ConTeSt.Geometry;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;

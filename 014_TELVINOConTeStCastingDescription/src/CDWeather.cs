@@ -49,11 +49,11 @@ namespace TELVINO.ConTeSt.CastingDescription
             this.AirTemp = 15d;
             this.ATIsVarying = false;
             this.ATVariation = new LinearFuncOfRRT(true);
-            this.ATVariation.AddChange(new RRTimeGO(0), 15d);
+            this.ATVariation.AddChange(new RRTimeGO(0, 0, 0, 0), 15d);
             this.WindStrength = new MMWindDescr(MtrlCenter.Instance.WindDB.DefObject);
             this.WSIsVarying = false;
             this.WSVariation = new ConstFuncOfRRT<MMWindDescr>(true);
-            this.WSVariation.AddChange(new RRTimeGO(0), new MMWindDescr(MtrlCenter.Instance.WindDB.DefObject));
+            this.WSVariation.AddChange(new RRTimeGO(0, 0, 0, 0), new MMWindDescr(MtrlCenter.Instance.WindDB.DefObject));
             this.ATChannel = null;
             if (hasmoistext)
             {

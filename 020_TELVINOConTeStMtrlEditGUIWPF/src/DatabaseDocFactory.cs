@@ -10,6 +10,20 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
     {
         public static UCMaterialDatabasePelsania DBFromFile(string filename)
         {
+            return UCMaterialDatabasePelsania.For(DocFromFile(filename));
+        }
+
+        public static UCMaterialDatabasePelsania DBFromType(MDBTypeEnum dbtype)
+        {
+            return UCMaterialDatabasePelsania.For(DocFromType(dbtype));
+        }
+
+        /// <summary>
+        /// Reads a database file into its document; a signed file is opened unsigned, unless it
+        /// holds confidential materials, which are refused.
+        /// </summary>
+        public static DatabaseDocPelsania DocFromFile(string filename)
+        {
             object fullDB;
             try
             {
@@ -43,7 +57,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB>((MConvFormworkDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaInsLayer, MConvFormworkDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MCoolingPipeDB)
             {
@@ -64,7 +78,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB>((MCoolingPipeDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaInsLayer, MCoolingPipeDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MCoveringDB)
             {
@@ -85,7 +99,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoveringDB>((MCoveringDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaInsLayer, MCoveringDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MNRFormworkDB)
             {
@@ -106,7 +120,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB>((MNRFormworkDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaInsLayer, MNRFormworkDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MGenInsLayersDB)
             {
@@ -127,7 +141,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB>((MGenInsLayersDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaInsLayer, MGenInsLayersDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MGroundDB)
             {
@@ -148,7 +162,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB>((MGroundDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MGroundDB>() {DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MInsMtrlDB)
             {
@@ -169,7 +183,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB>((MInsMtrlDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MInsMtrlDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MOldConcreteDB)
             {
@@ -190,7 +204,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB>((MOldConcreteDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MOldConcreteDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MSteelDB)
             {
@@ -211,7 +225,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>((MSteelDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MSteelDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MYoungConcreteDB)
             {
@@ -232,7 +246,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB>((MYoungConcreteDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaYoungConcrete, MYoungConcreteDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MSurfaceLayerMEDB)
             {
@@ -253,7 +267,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>((MSurfaceLayerMEDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MSLGlueMEDB)
             {
@@ -274,7 +288,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB>((MSLGlueMEDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaSLGlueME, MSLGlueMEDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MScreedPrimerMEDB)
             {
@@ -295,7 +309,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>((MScreedPrimerMEDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else if (fullDB is MScreedMEDB)
             {
@@ -316,7 +330,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 {
                     dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB>((MScreedMEDB)fullDB, filename);
                 }
-                return new UCMaterialDatabase<MPelsaniaNonHydratingMaterialME, MScreedMEDB>() { DBDoc = dbDoc };
+                return dbDoc;
             }
             else
             {
@@ -324,79 +338,79 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
             }
         }
 
-        public static UCMaterialDatabasePelsania DBFromType(MDBTypeEnum dbtype)
+        public static DatabaseDocPelsania DocFromType(MDBTypeEnum dbtype)
         {
             switch (dbtype)
             {
-                case MDBTypeEnum.FORM:
+                case MDBTypeEnum.ConventionalFormwork:
                     {
                         DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB>(new MConvFormworkDB());
-                        return new UCMaterialDatabase<MPelsaniaInsLayer, MConvFormworkDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.CPIPE:
+                case MDBTypeEnum.CoolingPipes:
                     {
                         DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB>(new MCoolingPipeDB());
-                        return new UCMaterialDatabase<MPelsaniaInsLayer, MCoolingPipeDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }                
-                case MDBTypeEnum.COVER:
+                case MDBTypeEnum.Covering:
                     {
                         DatabaseDoc<MPelsaniaInsLayer, MCoveringDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoveringDB>(new MCoveringDB());
-                        return new UCMaterialDatabase<MPelsaniaInsLayer, MCoveringDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.NRFORM:
+                case MDBTypeEnum.NonremovableFormwork:
                     {
                         DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB>(new MNRFormworkDB());
-                        return new UCMaterialDatabase<MPelsaniaInsLayer, MNRFormworkDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.GENER:
+                case MDBTypeEnum.GenInsLayers:
                     {
                         DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB>(new MGenInsLayersDB());
-                        return new UCMaterialDatabase<MPelsaniaInsLayer, MGenInsLayersDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.GROUND:
+                case MDBTypeEnum.Ground:
                     {
                         DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB>(new MGroundDB());
-                        return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MGroundDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.MINFR:
+                case MDBTypeEnum.Insulation:
                     {
                         DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(new MInsMtrlDB());
-                        return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MInsMtrlDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.OLDCC:
+                case MDBTypeEnum.OldConcrete:
                     {
                         DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB>(new MOldConcreteDB());
-                        return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MOldConcreteDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.STELD:
+                case MDBTypeEnum.Steel:
                     {
                         DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>(new MSteelDB());
-                        return new UCMaterialDatabase<MPelsaniaNonHydratingMaterial, MSteelDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.YOUNG:
+                case MDBTypeEnum.YoungConcrete:
                     {
                         DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB> dbDoc = new DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB>(new MYoungConcreteDB());
-                        return new UCMaterialDatabase<MPelsaniaYoungConcrete, MYoungConcreteDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.SURFLAYER_ME:
+                case MDBTypeEnum.SurfaceLayerME:
                     {
                         DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB> dbDoc = new DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(new MSurfaceLayerMEDB());
-                        return new UCMaterialDatabase<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.SLGLUE_ME:
+                case MDBTypeEnum.SLGlueME:
                     {
                         DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB> dbDoc = new DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB>(new MSLGlueMEDB());
-                        return new UCMaterialDatabase<MPelsaniaSLGlueME, MSLGlueMEDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.SCRPRIM_ME:
+                case MDBTypeEnum.ScreedPrimerME:
                     {
                         DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB> dbDoc = new DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(new MScreedPrimerMEDB());
-                        return new UCMaterialDatabase<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
-                case MDBTypeEnum.SCREED_ME:
+                case MDBTypeEnum.Screed:
                     {
                         DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(new MScreedMEDB());
-                        return new UCMaterialDatabase<MPelsaniaNonHydratingMaterialME, MScreedMEDB>() { DBDoc = dbDoc };
+                        return dbDoc;
                     }
                 default: return null;
             }

@@ -93,7 +93,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     {
                         // Any open or read failure is caught below, and the current Cert and file
                         // name are kept.
-                        obj = SerialContextInit.scMaterials.CreateReader(fs).ReadObject();
+                        obj = Materials.SerialContextInit.scMaterials.CreateReader(fs).ReadObject();
 
                         fs.Close();
                     }

@@ -1,5 +1,6 @@
     using TELVINO.ConTeSt.Materials;
 using TELVINO.ConTeSt.Misc;
+using TELVINO.ConTeSt.MiscGUIWPF;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -93,14 +94,14 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF {
         {
             // Wraps the setter so a stored value is announced to every neighbour, and only when
             // notif is not null.
-            return ProcessAndValidateInput(ref prevString, tbx, getvalue, (T x) =>
+            return ProcessAndValidate.ProcessAndValidateInput(ref prevString, tbx, new ProcessAndValidate.getter<T>(getvalue), (T x) =>
             {
                 setvalue(x);
                 if (notif != null)
                 {
                     MNSendAll(notif);
                 }
-            }, varhandler, validatevalue);
+            }, varhandler, validatevalue == null ? null : new ProcessAndValidate.validator<T>(validatevalue));
         }
 
         protected bool ProcessAndValidateInputString(System.Windows.Controls.TextBox tbx,

@@ -56,20 +56,20 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 		private void tbxHTC_TELVINOValidate(object sender, RoutedEventArgs e)
 		{
 			if (!ProcessAndValidateInput(ref prevHTC, tbxHTC,
-				getter: () => Mtrl.HTC,
-				setter: x => Mtrl.HTC = x,
-				variable: VariableHandler.HTC,
-				notification: new MNMtrlDataChange()))
+				getvalue: () => Mtrl.HTC,
+				setvalue: x => Mtrl.HTC = x,
+				varhandler: VariableHandler.HTC,
+				notif: new MNMtrlDataChange()))
 				e.Handled = true;
 		}
 
 		private void tbxZMoist_TELVINOValidate(object sender, RoutedEventArgs e)
 		{
 			if (!ProcessAndValidateInput(ref prevZMoist, tbxZMoist,
-				getter: () => Mtrl.ZMoist,
-				setter: x => Mtrl.ZMoist = x,
-				variable: VariableHandler.ZMoist,
-				notification: new MNMtrlDataChange()))
+				getvalue: () => Mtrl.ZMoist,
+				setvalue: x => Mtrl.ZMoist = x,
+				varhandler: VariableHandler.ZMoist,
+				notif: new MNMtrlDataChange()))
 				e.Handled = true;
 		}
 
@@ -78,11 +78,11 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			// A name must be non-null and at least one character long; whitespace-only text
 			// passes.
 			if (!ProcessAndValidateInputString(tbxName,
-				getter: () => Mtrl.ProductName,
-				setter: x => Mtrl.ProductName = x,
-				check: x => x != null && x.Length > 0,
-				errMsg: Xlator.X("Namnet får inte vara tomt"),
-				notification: new MNMtrlNameChange()))
+				getvalue: () => Mtrl.ProductName,
+				setvalue: x => Mtrl.ProductName = x,
+				validator: x => x != null && x.Length > 0,
+				errorstring: Xlator.X("Namnet får inte vara tomt"),
+				notif: new MNMtrlNameChange()))
 				e.Handled = true;
 		}
 	}

@@ -99,7 +99,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 tbxName.Text = Mtrl.ProductName;
                 rbOwn.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own);
                 rbGeneral.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General);
-                rbFullTested.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullTested);
+                rbFullTested.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
 
                 buBindClass.Content = Mtrl.Binder.ToString();
                 cbStrengthClass.ItemsSource = MStrengthClassCol.List;
@@ -769,9 +769,9 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
         private void rbFullTested_Click(object sender, RoutedEventArgs e)
         {
-            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullTested) return;
+            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested) return;
 
-            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullTested;
+            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
 
             MNSendAll(new MNMtrlDataChange());
         }

@@ -116,7 +116,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			this.tbxName.Text = this.Mtrl.ProductName;
 			this.rbOwn.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own);
 			this.rbGeneral.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General);
-			this.rbFullTested.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullTested);
+			this.rbFullTested.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
 			this.buBindClass.Content = this.Mtrl.Binder.ToString();
 			this.cbStrengthClass.ItemsSource = MStrengthClassCol.List;
 			this.cbStrengthClass.SelectedItem = this.Mtrl.StrengthClass;
@@ -671,11 +671,11 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
 		private void rbFullTested_Click(object sender, RoutedEventArgs e)
 		{
-			if (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullTested)
+			if (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested)
 			{
 				return;
 			}
-			this.Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullTested;
+			this.Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
 			this.MNSendAll(new MNMtrlDataChange());
 		}
 

@@ -194,9 +194,9 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
             tbxName.Text = Mtrl.ProductName;
 
-            rbOwn.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Oneself);
+            rbOwn.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own);
             rbGeneral.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General);
-            rbFullTested.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullProved);
+            rbFullTested.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
             buBindClass.Content = Mtrl.Binder.ToString();
 
             cbStrengthClass.ItemsSource = MStrengthClassCol.List;
@@ -818,23 +818,23 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
         private void rbFullTested_Click(object sender, RoutedEventArgs e)
         {
-            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullProved)
+            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested)
             {
                 return;
             }
 
-            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullProved;
+            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
             MNSendAll(new MNMtrlDataChange());
         }
 
         private void rbOwn_Click(object sender, RoutedEventArgs e)
         {
-            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Oneself)
+            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own)
             {
                 return;
             }
 
-            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Oneself;
+            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own;
             MNSendAll(new MNMtrlDataChange());
         }
 

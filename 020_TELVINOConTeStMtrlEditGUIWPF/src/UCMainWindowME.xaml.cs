@@ -7,7 +7,7 @@ using Microsoft.Win32;
 using TELVINO.ConTeSt.Materials;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.MiscGUIWPF;
-using TELVINO.ConTeSt.MtrlGUIWPF;
+using TELVINO.ConTeSt.MaterialGUIWPF;
 using System.IO;
 using System.Windows.Media;
 
@@ -161,7 +161,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 				ofd.InitialDirectory = ExecEnvData.Instance.MtrlPath;
 				ofd.Filter = MDBFactory.AllFilesFilter;
 				// Extension for new/save file
-				ofd.DefaultExt = MDBFactory.ListDBTypes.First(x => x.DBType == MDBTypeEnum.Fatigue).Ext;
+				ofd.DefaultExt = MDBFactory.ListDBTypes.First(x => x.DBType == MDBTypeEnum.YoungConcrete).Ext;
 
 
 				// Set before the command-line open, so a failing open is not retried on a later
@@ -173,6 +173,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 					try
 					{
 						UCMaterialDatabasePelsania matDbUC = DatabaseDocFactory.DBFromFile(CmdLineFileName);
+						matDbUC.CertDataMain = CertData;
 						TabItem ti = new TabItem();
 						matDbUC.ParentTabItem = ti;
 						ti.Content = matDbUC;
@@ -205,7 +206,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			// choose dialog for material database types
 			DlgChooseFromList<MDBFactory.DBTypeInfo> dlg = new DlgChooseFromList<MDBFactory.DBTypeInfo>();
 			dlg.Owner = Window.GetWindow(this);
-			dlg.ItemList = MDBFactory.ListDBTypes.Where(x => x.DBType != MDBTypeEnum.None);
+			dlg.ItemList = MDBFactory.ListDBTypes.Where(x => x.DBType != MDBTypeEnum.NotYetDefined);
 			dlg.Title = Xlator.XI("48d393dc-abc8-4e6a-98a6-5fc7c9b2a1ba", "Välj typ för ny materialdatabas");
 			dlg.ShowDialog();
 			// Cancelling or closing the dialog leaves DialogResult false or null; both abort.

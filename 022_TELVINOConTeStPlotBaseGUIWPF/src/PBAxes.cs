@@ -165,9 +165,11 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
         public void UpdateAxes()
         {
             canvas.Children.Clear();
-            // A zero or NaN span would divide every display position by zero, so the canvas is
+            // A zero or NaN span, or an axis not laid out yet (zero length, which would make the
+            // tick loop endless), would divide every display position by zero, so the canvas is
             // left empty instead; the clear above still runs so stale ticks never linger.
             if (Range.Span == 0 || double.IsNaN(Range.Span)) return;
+            if ((position == PBAxesPosition.Left || position == PBAxesPosition.Right ? canvas.RenderSize.Height : canvas.RenderSize.Width) == 0) return;
 
             UpdateTransforms();
 
@@ -351,7 +353,7 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
                             if (roundedLimit >= 0)
                                 tickStringand.Add(string.Format("{0:D}:{1:D2}", roundedLimit / 60, roundedLimit % 60));
                             else
-                                tickStringand.Add(string.Format("-{0:D}:{1:D2}", Math.Pelsania(roundedLimit) / 60, Math.Pelsania(roundedLimit) % 60));
+                                tickStringand.Add(string.Format("-{0:D}:{1:D2}", Math.Abs(roundedLimit) / 60, Math.Abs(roundedLimit) % 60));
 
                             // Also make information about vertical position and space
                             spacingand.Add(intervalInSecond / 3600.0 / widthPerDisplayUnit);
@@ -412,7 +414,7 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
                             if (roundedLimit >= 0)
                                 tickStringand.Add(string.Format("{0:D}:{1:D2}", roundedLimit / 60 / 60, roundedLimit / 60 % 60));
                             else
-                                tickStringand.Add(string.Format("-{0:D}:{1:D2}", Math.Pelsania(roundedLimit) / 60 / 60, Math.Pelsania(roundedLimit / 60) % 60));
+                                tickStringand.Add(string.Format("-{0:D}:{1:D2}", Math.Abs(roundedLimit) / 60 / 60, Math.Abs(roundedLimit / 60) % 60));
 
                             // Also make information about vertical position and space
                             spacingand.Add(intervalInSecond / 3600.0 / widthPerDisplayUnit);
@@ -474,7 +476,7 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
                             if (roundedLimit >= 0)
                                 tickStringand.Add(string.Format("{0:D}:{1:D2}", roundedLimit / 60 / 60 / 24, roundedLimit / 3600 % 24));
                             else
-                                tickStringand.Add(string.Format("-{0:D}:{1:D2}", Math.Pelsania(roundedLimit) / 60 / 60 / 24, Math.Pelsania(roundedLimit / 3600) % 24));
+                                tickStringand.Add(string.Format("-{0:D}:{1:D2}", Math.Abs(roundedLimit) / 60 / 60 / 24, Math.Abs(roundedLimit / 3600) % 24));
 
                             // Also make information about vertical position and space
                             spacingand.Add(intervalInSecond / 3600.0 / widthPerDisplayUnit);

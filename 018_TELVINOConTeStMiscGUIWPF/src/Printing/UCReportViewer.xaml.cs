@@ -231,7 +231,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
                                                                 () => {return curPage + 1;},
                                                                 (x) => { curPage = x - 1; sbPages.Value = curPage; SetupCurPage(); },
                                                                 Misc.VariableHandler.PageNumber,
-                                                                (x) => { if (x >= repPag.PageCount)   return MiscNoSer.Xlator.XI("f71e4d6d-93da-455e-af08-d8c5197b82ae","Sidnumret får inte vara större än antalet sidor"); return null; }))
+                                                                (x) => { if (x > repPag.PageCount)   return MiscNoSer.Xlator.XI("f71e4d6d-93da-455e-af08-d8c5197b82ae","Sidnumret får inte vara större än antalet sidor"); return null; }))
                 e.Handled = true;
         }
 
