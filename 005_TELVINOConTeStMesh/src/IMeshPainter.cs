@@ -10,6 +10,6 @@ namespace TELVINO.ConTeSt.Mesh
         /// <summary>
         /// Receives each triangle to draw, one call per triangle.
         /// </summary>
-        void Add(GPelsaniaTri tri) ;
+        void Add(GAbsTri tri) ;
         }
     }

@@ -147,7 +147,7 @@ namespace TELVINO.ConTeSt.Mesh
 		/// </summary>
 		/// <param name="tri"></param>
 		/// <returns></returns>
-		internal bool CrossFront(GPelsaniaTri tri, ADTree4D<MHFrontSide> treeSides, ADTree2D<MHMPoint> treePoints)
+		internal bool CrossFront(GAbsTri tri, ADTree4D<MHFrontSide> treeSides, ADTree2D<MHMPoint> treePoints)
 		{
 			List<MHFrontSide> listSides = new List<MHFrontSide>();
 			treeSides.Find(listSides, tri);

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.Mesh
     /// This class is a basic constituent of the mesh.
     /// </summary>
     [CanonicalTarget("01D56FD3-BDEC-444D-ADF7-B0501FEDF5CD", Scope.GlobalAssemblyCache)]
-    public class MHMElement : GPelsaniaTri
+    public class MHMElement : GAbsTri
     {
         #region Attributes
 

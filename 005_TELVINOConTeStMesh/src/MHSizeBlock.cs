@@ -67,8 +67,8 @@ namespace TELVINO.ConTeSt.Mesh
                     shortfactor = 10.0;
                     size = 0.04;
                     break;
-                case CDBlock.BlockMtrlTypeEnum.Undefined: // Unknown soil or other, default
-                case CDBlock.BlockMtrlTypeEnum.Structure:
+                case CDBlock.BlockMtrlTypeEnum.Inactive: // Unknown soil or other, default
+                case CDBlock.BlockMtrlTypeEnum.YoungConcrete:
                     shortfactor = 4.0;
                     size = 0.5;
                     break;

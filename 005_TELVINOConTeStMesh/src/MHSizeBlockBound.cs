@@ -37,7 +37,7 @@ namespace TELVINO.ConTeSt.Mesh
             if (!Spec.IsAuto) return;
             // The rule is reset to unused first, so every early return below leaves it inactive.
             Spec.IsUsed = false;
-            if (cd.BlockMapping[theBound.Block].BoundMapping[theBound].Visibility == CDPelsaniaBound.BoundVisibility.Cast) return;
+            if (cd.BlockMapping[theBound.Block].BoundMapping[theBound].Visibility == CDPelsaniaBound.BoundVisibility.Invisible) return;
             if (!cd.BlockMapping[theBound.Block].IsYoungConcrete) return;
             if (cd.BlockMapping[theBound.Block].UseCompoundBound)
             {
@@ -47,7 +47,7 @@ namespace TELVINO.ConTeSt.Mesh
             }
             else
             {
-                if (cd.BlockMapping[theBound.Block].BoundMapping[theBound].BoundType == CDBlockBound.BoundTypeType.None)
+                if (cd.BlockMapping[theBound.Block].BoundMapping[theBound].BoundType == CDBlockBound.BoundTypeType.ADIABATIC)
                     return;
                 if (!cd.BlockMapping[theBound.Block].BoundMapping[theBound].ReqBdClass.IsUsed) return;
             }

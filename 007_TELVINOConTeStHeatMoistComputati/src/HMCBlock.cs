@@ -22,7 +22,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		public HMCGeomBasedTemp		StartTemp{get;private set;}
 		
 		internal bool IsYoungConcrete	{get{return YCMtrl!=null;}}
-		internal bool IsSimulatingFilling{get{return IsYoungConcrete && CBlock.Filling.Type!=CDBlHYoungConcrete.FillingType.None;}}
+		internal bool IsSimulatingFilling{get{return IsYoungConcrete && CBlock.Filling.Type!=CDFillingYC.FillingType.Instant;}}
 		
 		public enum BlockStateType{AwakeFromStart,Sleeping,WakingUp,Awake}
 		public BlockStateType	StateT{get; private set;}
@@ -69,12 +69,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					{
 						HMovingBoundary=new HMCMovingBoundary();
 						HMovingBoundary.BC=HMCFactoryMovingBound.CreateBC(CBlock.MovingBound.Handling,handling.CastingTemp,HeatComp);
-						HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.Filling.StartTime.RelTotalHours,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Gjutning startar")));
-						HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.Filling.StopTime,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Gjutning slutar")));
+						HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.Filling.StartTime.RelTotalHours,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Gjutning startar"),Results.RSSourceCompTypeEnum.Heat,true));
+						HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.Filling.StopTime,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Gjutning slutar"),Results.RSSourceCompTypeEnum.Heat,true));
 					}
 					else
 					{
-						HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.Filling.StartTime.RelTotalHours,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Gjutning")));
+						HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.Filling.StartTime.RelTotalHours,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Gjutning"),Results.RSSourceCompTypeEnum.Heat,true));
 					}
 					// The start is converted from hours to seconds. For example, 12 h gives 43200
 					// s.
@@ -109,7 +109,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 						}
 				}
 				break;
-				case CDBlock.BlockMtrlTypeEnum.NonYC:{
+				case CDBlock.BlockMtrlTypeEnum.Screed:{
 					StartTemp=new HMCGeomBasedTemp(CBlock.StartTemp,CBlock.Block);
 					CDBlHScreed handling=(CDBlHScreed)CBlock.Handling;
 					SetMtrl(HMCFactoriesMaterials.CreateNonYC(handling.ScreedDescr.EditObj));
@@ -117,13 +117,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					StateT=StateV=BlockStateType.Sleeping;
 					switch(CBlock.Screeding.TimingType)
 					{
-						case CDScreeding.ScreedingTimingType.TimeConstraintsRelative1:
-						case CDScreeding.ScreedingTimingType.NotBefore:
+						case CDScreeding.ScreedingTimingType.FixedTime:
+						case CDScreeding.ScreedingTimingType.Delay:
 							// -1 defers the start to UpdateStatePre, which resolves it from the
 							// dependent block.
 							StartTimeS=-1;
 							break;
-						case CDScreeding.ScreedingTimingType.SameAsDependent:
+						case CDScreeding.ScreedingTimingType.DryingCond:
 							foreach (CDReqRH req in CBlock.Screeding.ListDryingReqs)
 							{
 								StartReqsDic[req]=false;
@@ -142,7 +142,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 							HeatComp.ListReqCtrl.Add(new HMCReqRHCtrl((CDReqRH)req,CBlock,HeatComp));
 				}
 				break;
-				case CDBlock.BlockMtrlTypeEnum.Constant:{
+				default:{
 					StartTemp=new HMCGeomBasedTemp(CBlock.StartTemp,CBlock.Block);
 					CDPelsaniaBlockHandlingNonYC handling=(CDPelsaniaBlockHandlingNonYC)CBlock.Handling;
 					SetMtrl(HMCFactoriesMaterials.CreateNonYC(handling.MaterialDescr.EditObj));
@@ -161,14 +161,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			{
 				// Moisture conditions are created only for internal boundaries of
 				// moisture-supporting blocks, and only when the factory returns one.
-				if (IsMoist && bound.Moist!=null && bound.Moist.Visibility==CDPelsaniaBound.BoundVisibility.Internal)
+				if (IsMoist && bound.Moist!=null && bound.Moist.Visibility==CDPelsaniaBound.BoundVisibility.Visible)
 				{
 					HMCBoundCondME vm=HMCFactoryBoundME.CreateBC(bound.Moist.Handling,HeatComp);
 					if (vm!=null)
 						HeatComp.BoundaryMapping[bound.TheBoundary.Boundary].BCME=vm;
 				}
 				
-				if (bound.Visibility!=CDPelsaniaBound.BoundVisibility.NotUsed)
+				if (bound.Visibility!=CDPelsaniaBound.BoundVisibility.Invisible)
 				{
 					// With a compound bound, the shared compound settings override the
 					// per-boundary ones for every used boundary.
@@ -181,19 +181,19 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 						{
 							HeatComp.BoundaryMapping[bound.TheBoundary.Boundary].BC=hmb;
 							foreach (Results.RSDoubleBasedString ev in hmb.ResultEvents)
-								HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(ev.Coord,bound.ToString()+" "+ev.Text));
+								HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(ev.Coord,bound.ToString()+" "+ev.Text,ev.SourceComp,true));
 						}
 					}
 					else
 					{
-						if (CBlock.IsYoungConcrete && bound.BoundType!=CDBlockBound.BoundTypeType.UseSimplified && bound.ReqBdClass.IsUsed)
+						if (CBlock.IsYoungConcrete && bound.BoundType!=CDBlockBound.BoundTypeType.ADIABATIC && bound.ReqBdClass.IsUsed)
 							HeatComp.ListReqCtrl.Add(new HMCReqBdClassCtrl(bound.ReqBdClass,bound,HeatComp));
 						HMCBoundCond hmb=HMCFactoryBound.CreateBC(bound,HeatComp,null);
 						if (hmb!=null)
 						{
 							HeatComp.BoundaryMapping[bound.TheBoundary.Boundary].BC=hmb;
 							foreach (Results.RSDoubleBasedString ev in hmb.ResultEvents)
-								HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(ev.Coord,bound.ToString()+" "+ev.Text));
+								HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(ev.Coord,bound.ToString()+" "+ev.Text,ev.SourceComp,true));
 						}
 					}
 				}
@@ -235,24 +235,24 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			{
 				switch(CBlock.Screeding.TimingType)
 				{
-					case CDScreeding.ScreedingTimingType.TimeConstraintsRelative1:
+					case CDScreeding.ScreedingTimingType.FixedTime:
 						if (t0>=CBlock.Screeding.StartTime.RelTotalHours*3600
 						    && HeatComp.BlockMapping[CBlock.DependentOnBlock.Block].HasEnoughPorosity)
 						{
 							StartTimeS=t0;
-							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(t0/3600,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning")));
+							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(t0/3600,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning"),Results.RSSourceCompTypeEnum.Heat,true));
 						}
 						break;
-					case CDScreeding.ScreedingTimingType.SameAsDependent:
+					case CDScreeding.ScreedingTimingType.DryingCond:
 						// All() is true on an empty dictionary, so with no drying requirements
 						// only the dependent block's porosity gates the start.
 						if (StartReqsDic.ToList().All(p=>p.Value) && HeatComp.BlockMapping[CBlock.DependentOnBlock.Block].HasEnoughPorosity)
 						{
 							StartTimeS=t0;
-							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(t0/3600,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning")));
+							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(t0/3600,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning"),Results.RSSourceCompTypeEnum.Heat,true));
 						}
 						break;
-					case CDScreeding.ScreedingTimingType.NotBefore:
+					case CDScreeding.ScreedingTimingType.Delay:
 						if (HeatComp.BlockMapping[CBlock.DependentOnBlock.Block].StartTimeS>=0)
 						{
 							// The start is the dependent block's start plus the delay, and it may
@@ -260,7 +260,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 							// delay gives 43200 s. The block then sleeps until that time is
 							// reached.
 							StartTimeS=HeatComp.BlockMapping[CBlock.DependentOnBlock.Block].StartTimeS+CBlock.Screeding.DelayRelT.TotalHours*3600;
-							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(t0/3600,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning")));
+							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(t0/3600,CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning"),Results.RSSourceCompTypeEnum.Heat,true));
 						}
 						break;
 				}
@@ -276,7 +276,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					if (StateV==BlockStateType.Sleeping && (CBlock.Filling.StartTime.RelTotalHours+336)*3600<=t0 && HasEnoughPorosity)
 						StateV=BlockStateType.WakingUp;
 					break;
-				case CDBlock.BlockMtrlTypeEnum.NonYC:
+				case CDBlock.BlockMtrlTypeEnum.Screed:
 					if (StateT==BlockStateType.Sleeping && StartTimeS>=0 && StartTimeS<=t0)
 						StateT=BlockStateType.WakingUp;
 					if (StateV==BlockStateType.Sleeping && StartTimeS>=0 && StartTimeS<=t0)
@@ -286,7 +286,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 						// The start itself still proceeds.
 						if (!IsIndoor)
 						{
-							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning före etablerad inomhusmiljö")));
+							HeatComp.Results.ListEvents.Add(new Results.RSDoubleBasedString(CBlock.ToString()+" "+MiscNoSer.Xlator.X("Avjämning före etablerad inomhusmiljö"),Results.RSSourceCompTypeEnum.Heat));
 						}
 						if (((CDBlHScreed)CBlock.Handling).UsePrimer)
 						{
@@ -313,7 +313,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					st=BlockStateType.Awake;
 					break;
 				case BlockStateType.WakingUp:
-					if (!ListElements.Any(x=>x.StateT!=Misc.ElementStateType.Awake))
+					if (!ListElements.Any(x=>x.StateT!=ElementStateType.Awake))
 						st=BlockStateType.Awake;
 					break;
 			}
@@ -325,7 +325,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					st=BlockStateType.Awake;
 					break;
 				case BlockStateType.WakingUp:
-					if (!ListElements.Any(x=>x.StateV!=Misc.ElementStateType.Awake))
+					if (!ListElements.Any(x=>x.StateV!=ElementStateType.Awake))
 						st=BlockStateType.Awake;
 					break;
 			}
@@ -468,9 +468,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			
 			if (TimePoints.Count>0)
 			{
-				// The stored points are in hours and the returned event time is in seconds. For
-				// example, 2.5 h gives 9000 s.
-				tevent=TimePoints[0]*3600;
+				// The stored points are in seconds, like tnew and the returned event time.
+				tevent=TimePoints[0];
 				return true;
 			}
 			else

@@ -1,3 +1,4 @@
+using System.Linq;
 using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.Mesh;
 
@@ -11,6 +12,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         public HMCBlock2D(MHMBlock mb, CDBlock cdb, HMCHeatMoistComp hc)
             : base(mb, cdb, hc)
         {
+        }
+
+        /// <summary>
+        /// Temperature at the block's highest node.
+        /// </summary>
+        public override double TopTemp
+        {
+            get { return ListElements.Cast<HMCElement2D>().OrderByDescending(x => x.TopY).First().TopTemp; }
         }
 
         protected override HMCElement GetNewElement(MHMElement mel)

@@ -57,7 +57,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 if (IsMoist && HeatComp.BoundaryMapping[cdbl.TheBoundary.Boundary].BCME != null)
                 {
                     double y = cdbl.TheBoundary.Boundary.Middle.Y;
-                    if (Math.Pelsania(y - MinY) < Math.Pelsania(MaxY - y))
+                    if (Math.Abs(y - MinY) < Math.Abs(MaxY - y))
                         BoundME[0] = HeatComp.BoundaryMapping[cdbl.TheBoundary.Boundary];
                     else
                         BoundME[1] = HeatComp.BoundaryMapping[cdbl.TheBoundary.Boundary];
@@ -65,7 +65,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 if (HeatComp.BoundaryMapping[cdbl.TheBoundary.Boundary].BC != null)
                 {
                     double y = cdbl.TheBoundary.Boundary.Middle.Y;
-                    if (Math.Pelsania(y - MinY) < Math.Pelsania(MaxY - y))
+                    if (Math.Abs(y - MinY) < Math.Abs(MaxY - y))
                         Bound[0] = HeatComp.BoundaryMapping[cdbl.TheBoundary.Boundary];
                     else
                         Bound[1] = HeatComp.BoundaryMapping[cdbl.TheBoundary.Boundary];

@@ -461,7 +461,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 TightHouseTimeStart = b.Moist.TightHouseStartTime.RelTotalDays * 24.0 * 3600.0;
 
                 // Events are positioned in hours.
-                ResultEvents.Add(new RSDoubleBasedString(TightHouseTimeStart / 3600.0, Xlator.X("Tätt hus"), RSSourceCompTypeEnum.Input, true));
+                ResultEvents.Add(new RSDoubleBasedString(TightHouseTimeStart / 3600.0, Xlator.X("Tätt hus"), RSSourceCompTypeEnum.Heat, true));
                 NoWind.AddChange(TightHouseTimeStart, true);
                 
                 UseFreeBoundary.AddChange(TightHouseTimeStart, true);
@@ -473,7 +473,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             {
                 DryingTimeStart = b.Moist.DryingStartTime.RelTotalDays * 24.0 * 3600.0;
 
-                ResultEvents.Add(new RSDoubleBasedString(b.Moist.DryingStartTime.RelTotalDays * 24.0, Xlator.X("Torkklimat"), RSSourceCompTypeEnum.Input, true));
+                ResultEvents.Add(new RSDoubleBasedString(b.Moist.DryingStartTime.RelTotalDays * 24.0, Xlator.X("Torkklimat"), RSSourceCompTypeEnum.Heat, true));
                 NoWind.AddChange(DryingTimeStart, true);
                 UseFreeBoundary.AddChange(DryingTimeStart, true);
                 if (Climate != null) Climate.SetNoRain(DryingTimeStart);
@@ -515,7 +515,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             if (b.Moist.UseIndoor)
             {
                 IndoorTimeStart = b.Moist.IndoorStartTime.RelTotalDays * 24.0 * 3600.0;
-                ResultEvents.Add(new RSDoubleBasedString(b.Moist.IndoorStartTime.RelTotalDays * 24.0, Xlator.X("Inomhusklimat"), RSSourceCompTypeEnum.Input, true));
+                ResultEvents.Add(new RSDoubleBasedString(b.Moist.IndoorStartTime.RelTotalDays * 24.0, Xlator.X("Inomhusklimat"), RSSourceCompTypeEnum.Heat, true));
                 NoWind.AddChange(IndoorTimeStart, true);
                 UseFreeBoundary.AddChange(IndoorTimeStart, true);
 
@@ -600,20 +600,20 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             //behandlar HMT och huttar i MTCFunc med 1 kg/m2s och Pa
             switch (b.FWType)
             {
-                case CDBdHBottomOldC.FWTypeEnum.RemovableFormwork:
+                case CDBdHBottomOldC.FWTypeEnum.Conventional:
                     HTCFunc.AddChange(0, b.ConvFormwork.EditObj.ResultingHTC);
                     HTCFunc.AddChange(b.FwrTime.RelTotalHours * 3600.0, HTCFullContact);//byter till full kontakt i förmhålande till formens borttagningstid!
                     MTCFunc.AddChange(0, 0.0); // 0 MTC
                     MTCFunc.AddChange(b.FwrTime.RelTotalHours * 3600.0, MTCFullContact);  //fullkontakt med MTC=1
                     break; 
-                case CDBdHBottomOldC.FWTypeEnum.PermanentFormwork:
+                case CDBdHBottomOldC.FWTypeEnum.Fixed:
                     HTCFunc.AddChange(0, b.NonRemoveFormwork.EditObj.ResultingHTC);
                     MTCFunc.AddChange(0, 0.0); // 0 MTC
                     // The permanent formwork coefficients also hold through tight house, drying
                     // and indoor phases.
                     HMTCFixed = true;
                     break;
-                case CDBdHBottomOldC.FWTypeEnum.NoFormwork:
+                case CDBdHBottomOldC.FWTypeEnum.None:
                     HTCFunc.AddChange(0, HTCFullContact);
                     MTCFunc.AddChange(0, MTCFullContact);  //fullkontakt med MTC=1
                     break;
@@ -784,18 +784,18 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             switch (b.FWType)
             {
-                case CDBdHBottomYC.FWTypeEnum.StandardFormwork:
+                case CDBdHBottomYC.FWTypeEnum.SolvingCriterium:
                     HTCFunc.AddChange(0, b.ConvFormwork.EditObj.ResultingHTC);
                     MTCFunc.AddChange(0, 0.0); // 0 MTC
                     break;
-                case CDBdHBottomYC.FWTypeEnum.RemovableFormwork:
+                case CDBdHBottomYC.FWTypeEnum.FWRTime:
                     HTCFunc.AddChange(0, b.ConvFormwork.EditObj.ResultingHTC);
                     MTCFunc.AddChange(0, 0.0); // 0 MTC
                     HTCFunc.AddChange(b.FwrTime.RelTotalHours * 3600.0, HTCFullContact);//byter till full kontakt i förmhålande till formens borttagningstid!
                     MTCFunc.AddChange(b.FwrTime.RelTotalHours * 3600.0, MTCFullContact);
 
                     break;
-                case CDBdHBottomYC.FWTypeEnum.PermanentFormwork:
+                case CDBdHBottomYC.FWTypeEnum.NonRemove:
                     HTCFunc.AddChange(0, b.NonRemoveFormwork.EditObj.ResultingHTC);
                     MTCFunc.AddChange(0, 0.0); // 0 MTC
                     HMTCFixed = true;

@@ -35,9 +35,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                           Xlator.X("Formrivning");
             cdBound = b;
             HeatComp = hc;
-            // Only FormAndPost formwork gets removal requirements; other types never schedule a
+            // Only SolvingCriterium formwork gets removal requirements; other types never schedule a
             // change here.
-            if (b.FWType == CDBdHBottomYC.FWTypeEnum.FormAndPost)
+            if (b.FWType == CDBdHBottomYC.FWTypeEnum.SolvingCriterium)
             {
                 if (b.FwrReqBoundClass)
                 {
@@ -138,7 +138,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     t = timeStrength;
             }
 
-            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(t, EventDescr, RSSourceCompTypeEnum.HMC, true));
+            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(t, EventDescr, RSSourceCompTypeEnum.Heat, true));
 
             // From time t the heat and moisture transfer coefficients become the full-contact
             // values.

@@ -74,6 +74,39 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             Setup();
         }
 
+        /// <summary>
+        /// Moisture boundary towards the ground, through the insulation block where there is one.
+        /// RH and Z come from the handling as for the general boundary; the vapour content at the
+        /// boundary follows the top temperature of the insulation block, or of the ground block
+        /// without one. Without a computation (preview) no block temperature is used.
+        /// </summary>
+        public HMCBoundCondME(CDBdHMEIsoGround b, HMCHeatMoistComp hc)
+        {
+            if (b.RHIsVarying)
+            {
+                foreach (FuncPointOfDouble<double> d in b.RHVariation.GetLinRelativeTimeBasedInHours().Data)
+                    RHFunc.AddChange(d.X * 3600.0, d.Y / 100.0);
+            }
+            else
+                RHFunc.AddChange(0.0, b.RH / 100.0);
+
+            if (b.IsSealed || b.BoundType == CDBdHMEIsoGround.BoundTypeEnum.Sealed)
+                MTCFunc.AddChange(0.0, 0.0);
+            else if (b.ZIsVarying)
+            {
+                foreach (FuncPointOfDouble<double> d in b.ZVariation.GetRelativeTimeBasedInHours().Data)
+                    MTCFunc.AddChange(d.X * 3600.0, 1.0 / d.Y);
+            }
+            else
+                MTCFunc.AddChange(0.0, 1.0 / b.Z);
+
+            CDBlock tb = b.BlockIso ?? b.BlockGround;
+            TempBlock = (hc == null || tb == null) ? null : hc.BlockMapping[tb.Block];
+            HasTemp = TempBlock != null;
+
+            Setup();
+        }
+
         public override void SetTimeStart(double t0)
         {
             MTC = MTCFunc[t0];

@@ -128,7 +128,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     t = timeStrength;
             }
 
-            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(t, EventDescr, RSSourceCompTypeEnum.HMC, true));
+            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(t, EventDescr, RSSourceCompTypeEnum.Heat, true));
 
             // With a positive delay the surface is bare (full contact) from removal until the
             // after-insulation goes on.

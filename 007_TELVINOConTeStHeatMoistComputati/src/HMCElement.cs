@@ -3,9 +3,7 @@ using TELVINO.ConTeSt.FloatGeometry2D;
 
 namespace TELVINO.ConTeSt.HeatMoistComputation
 {
-	using ElementStateType = TELVINO.ConTeSt.Mesh.MZElement.StateType;
-
-	public class HMCElement : GPelsaniaTri
+	public class HMCElement : GAbsTri
 	{
 		/// <summary>
 		/// Should only be evaluated if element state in (Awake, WakingUp)

@@ -1,7 +1,5 @@
 using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.GeneralComputation;
-using TELVINO.ConTeSt.GeometryConvertion.OutputObjects;
-using TELVINO.ConTeSt.HMCEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

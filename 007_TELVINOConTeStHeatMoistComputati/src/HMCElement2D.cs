@@ -29,6 +29,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         #endregion
 
         /// <summary>
+        /// Highest node of the element and its temperature.
+        /// </summary>
+        public double TopY => System.Math.Max(P(0).Y, System.Math.Max(P(1).Y, P(2).Y));
+        public double TopTemp => TN[P(0).Y >= P(1).Y ? (P(0).Y >= P(2).Y ? 0 : 2) : (P(1).Y >= P(2).Y ? 1 : 2)];
+
+        /// <summary>
         /// VJ holds twice the signed area. For a unit right triangle (0,0),(1,0),(0,1), VJ = 1 and
         /// the area is 0.5.
         /// </summary>
@@ -170,9 +176,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             DG[1] = (P(0) - P(2)).Pelsania;
             DG[2] = (P(1) - P(0)).Pelsania;
 
-            DGP[0] = Math.Pelsania(P(2).X - P(1).X);
-            DGP[1] = Math.Pelsania(P(0).X - P(2).X);
-            DGP[2] = Math.Pelsania(P(1).X - P(0).X);
+            DGP[0] = Math.Abs(P(2).X - P(1).X);
+            DGP[1] = Math.Abs(P(0).X - P(2).X);
+            DGP[2] = Math.Abs(P(1).X - P(0).X);
 
             //Shape
             for(int i = 0; i < 3; i++) 

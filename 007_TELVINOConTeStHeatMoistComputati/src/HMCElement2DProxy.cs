@@ -1,7 +1,5 @@
 using TELVINO.ConTeSt.FloatGeometry2D;
-using TELVINO.ConTeSt.HeatMoistProps;
 using TELVINO.ConTeSt.Mesh;
-using TELVINO.ConTeSt.Miscellaneous;
 using TELVINO.ConTeSt.Results;
 using System.Linq;
 
@@ -83,7 +81,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 rT[MElement.ResultIndex, 2] = float.NaN;
 
                 // -------- Young Concrete Part
-                if (((HMCBlock)Block).IsYoungConcrete)
+                if (HCBlock.IsYoungConcrete)
                 {
                     rte[MElement.ResultIndex, 0] = float.NaN;
                     rte[MElement.ResultIndex, 1] = float.NaN;
@@ -133,7 +131,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 rT[MElement.ResultIndex, 2] = float.NaN;
 
                 // -------- Young Concrete part
-                if (((HMCBlock)Block).IsYoungConcrete)
+                if (HCBlock.IsYoungConcrete)
                 {
                     rte[MElement.ResultIndex, 0] = float.NaN;
                     rte[MElement.ResultIndex, 1] = float.NaN;
@@ -155,7 +153,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 rT[MElement.ResultIndex, 2] = (float)tmpres.GetTemp(((GPelsaniaPoint)P(2)).Y);
 
                 // -------- Young Concrete part
-                if (((HMCBlock)Block).IsYoungConcrete)
+                if (HCBlock.IsYoungConcrete)
                 {
                     rte[MElement.ResultIndex, 0] = (float)TEN[0];
                     rte[MElement.ResultIndex, 1] = (float)TEN[1];
@@ -234,7 +232,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// <summary>
         /// Rewrites the rows of an element that is no longer sleeping, so values it had as NaN are
         /// replaced by current ones. Temperature is written for every awake state, but the
-        /// young-concrete tables only for Active or WakingUp.
+        /// young-concrete tables only for AwakeFromStart or WakingUp.
         /// </summary>
         public void AdjustResultsForWakingup(float[,] rT,float[,] rte, float[,] rfcc, float[,] rRH,float[,] rVC,float[,] rVP, float[,] rWe,float[,] rWn, HMCTmpResults1D tmpres)
         {
@@ -244,7 +242,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             rT[MElement.ResultIndex, 2] = (float)tmpres.GetTemp(((GPelsaniaPoint)P(2)).Y);
 
             // -------- Young Concrete part
-            if ((StateT == ElementStateType.Active || StateT == ElementStateType.WakingUp) && ((HMCBlock)Block).IsYoungConcrete)
+            if ((StateT == ElementStateType.AwakeFromStart || StateT == ElementStateType.WakingUp) && HCBlock.IsYoungConcrete)
             {
                 rte[MElement.ResultIndex, 0] = (float)TEN[0];
                 rte[MElement.ResultIndex, 1] = (float)TEN[1];

@@ -12,13 +12,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// </summary>
         public static HMCBoundCond CreateBC(CDBlockBound bb, HMCHeatMoistComp hc, CDCompoundBound compb = null)
         {
-            if (bb.Visibility == CDPelsaniaBound.BoundVisibility.INVISIBLE)
+            if (bb.Visibility == CDPelsaniaBound.BoundVisibility.Invisible)
                 return null;
-            if (bb.BoundType == CDBlockBound.BoundTypeType.PARENTBLOCK && compb == null)
+            if (bb.BoundType == CDBlockBound.BoundTypeType.ADIABATIC && compb == null)
                 return null;
             // A compound bound takes precedence: its handling is used instead of the block bound's
             // own one.
-            if (bb.BoundType == CDBlockBound.BoundTypeType.COPY || compb != null)
+            if (bb.BoundType == CDBlockBound.BoundTypeType.NORMAL || compb != null)
             {
                 if (hc.BlockBoundHandlingMapping.ContainsKey(bb))
                     return hc.BlockBoundHandlingMapping[bb];

@@ -23,19 +23,19 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         {
             // The flag is set before the switch, and the ground model ignores A, B and C in the
             // indexer.
-            useGroundModel = st.TempType == CDStartTemp.StartTempType.THREEPOINT_GROUND;
+            useGroundModel = st.TempType == CDStartTemp.StartTempType.GroundModel;
 
             X = new double[3];
             Y = new double[3];
             T = new double[3];
             switch(st.TempType)
             {
-                case CDStartTemp.StartTempType.ONEPOINT:
+                case CDStartTemp.StartTempType.Constant:
                     A = B = 0;
                     C = st.T1;
                     // Returns early, so the plane coefficients set here are not recomputed below.
                     return;
-                case CDStartTemp.StartTempType.TWOPOINT:
+                case CDStartTemp.StartTempType.Linear:
                     X[0] = st.P1.X;
                     Y[0] = st.P1.Y;
                     T[0] = st.T1;
@@ -48,7 +48,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     Y[2] = (st.P1 + (st.P2 - st.P1)._L_).Y;
                     T[2] = T[0];
                     break;           
-                case CDStartTemp.StartTempType.THREEPOINT:
+                case CDStartTemp.StartTempType.BiLinear:
                     X[0] = st.P1.X;
                     Y[0] = st.P1.Y;
                     T[0] = st.T1;
@@ -61,7 +61,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     break;
                 // X stays all zero here, so the divisor below is zero and the plane coefficients
                 // are not finite; only the depth profile is used.
-                case CDStartTemp.StartTempType.THREEPOINT_GROUND:
+                case CDStartTemp.StartTempType.GroundModel:
                     Y[0] = block.BoundRect.UpperRight.Y;
                     // Depth levels below the top of the block: 0.7 and 2.0 units lower. The middle
                     // level takes the mean of T1 and 6, e.g. T1 = 20 gives 13.

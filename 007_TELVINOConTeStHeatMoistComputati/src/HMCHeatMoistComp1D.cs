@@ -248,11 +248,11 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 }
 
                 // mintimetochange stays at its 1e30 sentinel when no condition reports an event.
-                // The threshold picks the overload without an event time in that case.
+                // Below the threshold the event time is passed, otherwise null.
                 if (mintimetochange < 1.0e25D)
                     tl1 = tl0 + TimeCtrl.GetNextStep(tl0, matrixpartschange, blockswakingupV, zcv > 0 ? mintimedueWakeup : false, mintimetochange);
                 else
-                    tl1 = tl0 + TimeCtrl.GetNextStep(tl0, matrixpartschange, blockswakingupV, zcv > 0 ? mintimedueWakeup : false);
+                    tl1 = tl0 + TimeCtrl.GetNextStep(tl0, matrixpartschange, blockswakingupV, zcv > 0 ? mintimedueWakeup : false, null);
 
                 dt = tl1 - tl0;
                 Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStep(tl0,tl1));

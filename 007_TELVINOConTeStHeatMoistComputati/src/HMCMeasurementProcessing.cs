@@ -86,7 +86,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
       HMCMeasurementChannel mp;
       switch (ch.SGChannel.ChannelType)
       {
-        case SGMeasurementChannel.TypeEnum.Center:
+        case SGMeasurementChannel.TypeEnum.Structure:
           // A center channel uses its block's material. The cast throws if the block's handling is
           // not CDBlHYoungConcrete.
           CDBlHYoungConcrete hy = (CDBlHYoungConcrete)ch.CDChannel.MyBlock.Handling;
@@ -94,7 +94,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             ch.CDChannel.ResultingTemp,
             HMCFactoriesMaterials.CreateYC(hy.MaterialDescr.EditObj));
           break;
-        case SGMeasurementChannel.TypeEnum.Measuring:
+        case SGMeasurementChannel.TypeEnum.OnlyMeasurement:
           // A measuring channel uses its own material description.
           mp = new HMCMeasurementChannel(
             ch.CDChannel.ResultingTemp,

@@ -234,7 +234,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
 
 		public HMCReqBdClassCtrl ( CDReqBdClass req, CDBlockBound bb, HMCHeatMoistComp hc ) : 
-			base( new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.ToString(),RSSourceCompTypeEnum.scOwnSurface,true), hc.Results)
+			base( new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.ToString(),RSSourceCompTypeEnum.Heat,true), hc.Results)
 		{
 			CBB = bb;
 			RBlock = hc.Results.Mesh.BlockMapping[bb.TheBoundary.Block];
@@ -252,13 +252,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			}
 			Results = hc.Results;
 			ReqFcc = hc.Descr.BlockMapping[bb.TheBoundary.Block].Reqs.ReqStrengthClass.StrengthClass.Strength;
-			// The required strength is a fraction of the class strength. OS05 has no factor
+			// The required strength is a fraction of the class strength. Class 1 has no factor
 			// because it uses the time-above-temperature rule instead.
 			switch ( BdClass.BdClass )
 			{
-				case MBoundClass.BdClassType.OS20 : ReqFcc *= 0.35; break;
-				case MBoundClass.BdClassType.OS5: ReqFcc *= 0.50; break;
-				case MBoundClass.BdClassType.OS50: ReqFcc *= 0.70; break;
+				case MBoundClass.BdClassType.BdClass2: ReqFcc *= 0.35; break;
+				case MBoundClass.BdClassType.BdClass3: ReqFcc *= 0.50; break;
+				case MBoundClass.BdClassType.BdClass4: ReqFcc *= 0.70; break;
 			}
 		}
 
@@ -271,9 +271,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 				pd.Value.Update(pd.Key.Get(Results.Temperature.Cache), pd.Key.Get(Results.Strength.Cache), t);
 			}
 			if ( HBlock.StateT != HMCBlock.BlockStateType.Awake ) return false;
-			if ( BdClass.BdClass == MBoundClass.BdClassType.OS05 )
+			if ( BdClass.BdClass == MBoundClass.BdClassType.BcClass1 )
 			{
-				// For OS05, every point needs at least 12 time units at or above the temperature
+				// For class 1, every point needs at least 12 time units at or above the temperature
 				// limit.
 				return !Points.Any( (x) => { return x.Value.TimeAboveLimit < 12; } );
 			}
@@ -337,8 +337,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
 
 		public HMCReqBdGlattCtrl ( CDReqBdGlatt req, CDBlockBound bb, HMCHeatMoistComp hc ) :
-			base(new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.GetStartDescr(),RSSourceCompTypeEnum.scOwnSurface,true),
-                 new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.GetStopDescrFcc(),RSSourceCompTypeEnum.scOwnSurface,true),hc.Results)
+			base(new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.GetStartDescr(),RSSourceCompTypeEnum.Heat,true),
+                 new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.GetStopDescrFcc(),RSSourceCompTypeEnum.Heat,true),hc.Results)
 
 		{
 			CBB = bb;
@@ -389,7 +389,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			// label is switched to the time-based description before it is logged.
 			if ( t >= FFTime1 + ReqGlatt.MaxTime )
 			{
-                Spec2 = new RSDoubleBasedStringSpec(CBB.TheBoundary.Block.Name.Name + ":" + CBB.TheBoundary.Name.Name + ": " + ReqGlatt.GetStopDescrTime(), RSSourceCompTypeEnum.scOwnSurface, true);
+                Spec2 = new RSDoubleBasedStringSpec(CBB.TheBoundary.Block.Name.Name + ":" + CBB.TheBoundary.Name.Name + ": " + ReqGlatt.GetStopDescrTime(), RSSourceCompTypeEnum.Heat, true);
                 return true;
 			}
 			return false;
@@ -416,14 +416,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		RSBlock RBlock;
 		HMCBlock HBlock;
 		bool IsAverage;
-		public HMCReqMaturityCtrl ( CDReqMaturity req, CDBlock bl, HMCHeatMoistComp hc ): base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(),RSSourceCompTypeEnum.scOwnSurface,true),hc.Results)
+		public HMCReqMaturityCtrl ( CDReqMaturity req, CDBlock bl, HMCHeatMoistComp hc ): base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(),RSSourceCompTypeEnum.Heat,true),hc.Results)
 		{
 			Reqte = req.Maturity;
 			IsAverage = req.IsAverage;
 			RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
 			HBlock = hc.BlockMapping[bl.Block];
 			// Registers the target as a maturity level for result display at construction.
-			hc.Results.AddReqLevels( new RSReqLevel( bl.Block.Name.Name +  ": " + req.ReqLevelName, Reqte, RSResultValueTypeEnum.vtMaturity));
+			hc.Results.AddReqLevels( new RSReqLevel( bl.Block.Name.Name +  ": " + req.ReqLevelName, Reqte, RSResultValueTypeEnum.Maturity));
 		}
 
 		override public bool IsFulFilled( double t )

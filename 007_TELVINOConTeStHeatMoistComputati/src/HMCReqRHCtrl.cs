@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
     public HMCReqRHCtrl(CDReqRH req, CDBlock bl, HMCHeatMoistComp hc) : base(
       new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(),
-        RSSourceCompTypeEnum.StdYH, true), hc.Results)
+        RSSourceCompTypeEnum.Heat, true), hc.Results)
     {
       CDReq = req;
       RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
@@ -34,7 +34,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
       GPoint p;
       switch(req.PosType)
       {
-        case CDReqRH.ReqRHPosEnum.Max:
+        case CDReqRH.ReqRHPosEnum.Equivalent:
           // Block boundary
           d = (bl.Moist.EquDepth / 100d) * r.Height;
 
@@ -51,7 +51,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             }
           }
           break;
-        case CDReqRH.ReqRHPosEnum.Point:
+        case CDReqRH.ReqRHPosEnum.Millimieter:
           // Depth is in millimetres; 50 gives 0.05 m.
           d = req.Depth / 1000d;
 
@@ -65,7 +65,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             }
           }
           break;
-        case CDReqRH.ReqRHPosEnum.PointPercent:
+        case CDReqRH.ReqRHPosEnum.Percent:
           // Depth is a percent of block height.
           d = req.Depth / 100d * r.Height;
 
@@ -89,9 +89,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     {
       switch (CDReq.PosType)
       {
-        case CDReqRH.ReqRHPosEnum.Max:
-        case CDReqRH.ReqRHPosEnum.PointPercent:
-        case CDReqRH.ReqRHPosEnum.Point:
+        case CDReqRH.ReqRHPosEnum.Equivalent:
+        case CDReqRH.ReqRHPosEnum.Percent:
+        case CDReqRH.ReqRHPosEnum.Millimieter:
           if(Loco == null)
           {
             return false;
@@ -109,7 +109,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         case CDReqRH.ReqRHPosEnum.Average:
           return RBlock.AveRH <= CDReq.FinalRHLevel && HBlock.StateV == HMCBlock.BlockStateType.Awake;
 
-        case CDReqRH.ReqRHPosEnum.Maximum:
+        case CDReqRH.ReqRHPosEnum.Max:
           return RBlock.MaxRH <= CDReq.FinalRHLevel && HBlock.StateV == HMCBlock.BlockStateType.Awake;
       }
       return false;

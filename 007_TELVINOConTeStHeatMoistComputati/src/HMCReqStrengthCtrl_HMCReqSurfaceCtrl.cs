@@ -26,7 +26,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		#region Construction
 		public HMCReqStrengthCtrl(CDReqStrength req, CDBlock bl, HMCHeatMoistComp hc)
 			: base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(),
-				RSSourceCompTypeEnum.SoftwareStandard, true), hc.Results)
+				RSSourceCompTypeEnum.Heat, true), hc.Results)
 		{
 			ReqFcc = req.Strength;
 			IsAverage = req.IsAverage;
@@ -34,12 +34,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
 			HBlock = hc.BlockMapping[bl.Block];
 			hc.Results.AddReqLevels(
-				new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, ReqFcc, RSResultValueTypeEnum.StrengthFcc));
+				new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, ReqFcc, RSResultValueTypeEnum.Strength));
 		}
 
 		public HMCReqStrengthCtrl(CDReqStrengthClass req, CDBlock bl, bool ave, HMCHeatMoistComp hc)
 			: base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString() + (ave ? Xlator.X(" (medel)") : Xlator.X(" (min)")),
-				RSSourceCompTypeEnum.SoftwareStandard, true), hc.Results)
+				RSSourceCompTypeEnum.Heat, true), hc.Results)
 		{
 			ReqFcc = req.StrengthClass.Strength;
 			IsAverage = ave;
@@ -47,12 +47,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
 			HBlock = hc.BlockMapping[bl.Block];
 			hc.Results.AddReqLevels(
-				new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, ReqFcc, RSResultValueTypeEnum.StrengthFcc));
+				new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, ReqFcc, RSResultValueTypeEnum.Strength));
 		}
 
 		public HMCReqStrengthCtrl(CDReqPercentOfFinStrength req, CDBlock bl, HMCHeatMoistComp hc)
 			: base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.GetFullReqName(bl.Reqs.ReqStrengthClass.StrengthClass.Strength),
-				RSSourceCompTypeEnum.SoftwareStandard, true), hc.Results)
+				RSSourceCompTypeEnum.Heat, true), hc.Results)
 		{
 			// e.g. 70 percent of a class strength of 30 gives a required fcc of 21.
 			ReqFcc = req.Percent / 100.0 * bl.Reqs.ReqStrengthClass.StrengthClass.Strength;
@@ -61,7 +61,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
 			HBlock = hc.BlockMapping[bl.Block];
 			hc.Results.AddReqLevels(
-				new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, ReqFcc, RSResultValueTypeEnum.StrengthFcc));
+				new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, ReqFcc, RSResultValueTypeEnum.Strength));
 		}
 		#endregion // Construction
 
@@ -123,9 +123,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		#region Construction
 		public HMCReqSurfaceCtrl(CDReqBdGlatt req, CDBlockBound bb, HMCHeatMoistComp hc)
 			: base(new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name
-				+ ": " + Xlator.X("Glättning startar"), RSSourceCompTypeEnum.SoftwareStandard, true),
+				+ ": " + Xlator.X("Glättning startar"), RSSourceCompTypeEnum.Heat, true),
 				new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name
-						+ ": " + Xlator.X("Glättning slutar"), RSSourceCompTypeEnum.SoftwareStandard, true),
+						+ ": " + Xlator.X("Glättning slutar"), RSSourceCompTypeEnum.Heat, true),
 				hc.Results)
 		{
 			CBB = bb;

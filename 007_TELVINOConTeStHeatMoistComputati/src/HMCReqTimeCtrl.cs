@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// Constructor
     /// </summary>
     public HMCReqTimeCtrl(double time, string eventdescr, HMCHeatMoistComp hc) : base(
-      new RSDoubleBasedStringSpec(eventdescr, RSSourceCompTypeEnum.StdYH, true),
+      new RSDoubleBasedStringSpec(eventdescr, RSSourceCompTypeEnum.Heat, true),
                                                             hc.Results)
     {
       Time = time;

@@ -579,12 +579,13 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 							// running drop; droplast keeps the value at the left end of the new
 							// interval.
 							droplast = dropnow;
+							if (++j >= ListTempTeCache.Count)
+								break;
 							teecp = (ListTempTeCache[j].Y1 + ListTempTeCache[j - 1].Y1) / 2.0;
 							dte2 = (ListTempTeCache[j].Y2 + ListTempTeCache[j - 1].Y2) / 2.0;
 							delte2 = ListTempTeCache[j].Y2 - ListTempTeCache[j - 1].Y2;
 							dropnow += frp.GTemp(teecp) * 
 							frp.GTime(dte2) * hp.DalfaDte(dte2) * delte2;
-							j++;
 						}
 					}
 				}
@@ -645,6 +646,8 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 							ddropdkt = ddropdktnow;
 							ddropdtime = ddropdtimenow;
 							ddropdkp = ddropdpnow;
+							if (++j >= ListTempTeCache.Count)
+								break;
 							teecp = (ListTempTeCache[j].Y1 + ListTempTeCache[j - 1].Y1) / 2.0;
 							dte2 = (ListTempTeCache[j].Y2 + ListTempTeCache[j - 1].Y2) / 2.0;
 							delte2 = ListTempTeCache[j].Y2 - ListTempTeCache[j - 1].Y2;
@@ -658,7 +661,6 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 							frp.DGTimeDTimeD(dte2) * hp.DalfaDte(dte2) * delte2;
 							ddropdpnow += frp.GTemp(teecp) * 
 							frp.DGTimeDKappaTime(dte2) * hp.DalfaDte(dte2) * delte2;
-							j++;
 						}
 					}
 				}

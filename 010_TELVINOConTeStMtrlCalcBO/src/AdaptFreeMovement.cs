@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.MiscNum.Opt;
-using TELVINO.ConTeSt.TestResults;
 
 
 namespace TELVINO.ConTeSt.MtrlCalcBO

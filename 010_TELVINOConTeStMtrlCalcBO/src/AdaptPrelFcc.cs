@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using TELVINO.ConTeSt.MiscNum.Opt;
 using System.ComponentModel;
 using TELVINO.ConTeSt.Serialization;
-using Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 
 
 namespace TELVINO.ConTeSt.MtrlCalcBO
@@ -181,7 +181,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 				// Only water baths whose target is within 2 degrees of 20 take part. Search uses
 				// the same filter, so the count here matches the points Search collects, provided
 				// Valid gives the same answer with and without an error list.
-				if (Math.Pelsania(wb.TargetTemp - 20) <= 2 && wb.Valid(errlist))
+				if (Math.Abs(wb.TargetTemp - 20) <= 2 && wb.Valid(errlist))
 				{
 					n += wb.Fcc.Count;
 				}
@@ -199,7 +199,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 			UsedPoints.Clear();
 			foreach (WaterBath wb in this.AMatFcc.ListWaterBath)
 			{
-				if (Math.Pelsania(wb.TargetTemp - 20) <= 2 && wb.Valid(null))
+				if (Math.Abs(wb.TargetTemp - 20) <= 2 && wb.Valid(null))
 				{
 					// Points are converted with fixed material parameters, not with the mix's own,
 					// so this fit does not depend on an earlier material fit.

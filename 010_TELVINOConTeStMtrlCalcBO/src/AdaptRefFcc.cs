@@ -141,8 +141,8 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 
 				// Any change to the material, the import or the preliminary fit invalidates this
 				// result.
-				case CMMEvent.EventType.MFChanged:
-				case CMMEvent.EventType.MATChanged:
+				case CMMEvent.EventType.MatFccChanged:
+				case CMMEvent.EventType.MFMatAdapChanged:
 				case CMMEvent.EventType.MFImportChanged:
 				case CMMEvent.EventType.MFPrelFccAdapChanged:
 					InvalidateRes();

@@ -1,4 +1,3 @@
-#if !RELEASE
 using System;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.Misc;
@@ -318,4 +317,3 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 
 }
 
-#endif

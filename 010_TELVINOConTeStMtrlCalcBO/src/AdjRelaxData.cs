@@ -297,7 +297,7 @@ class AdjRelaxData
           double gamma = 1.0;
           // Stops either when two successive increments differ by at most 1e-6 or after 20 passes;
           // a non-converged increment after 20 passes is still accepted below.
-          while ( (Math.Pelsania(sigguessold - sigguess) > compclose) && (count < 20)) {
+          while ( (Math.Abs(sigguessold - sigguess) > compclose) && (count < 20)) {
             //> iterate until sufficiently converged
             ++count;
             //---- compute incremental strain, total

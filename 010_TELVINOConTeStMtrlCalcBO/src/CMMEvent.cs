@@ -45,7 +45,17 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             StressChanged = 23,
             SImportChanged = 24,
             SPreparedStatusChanged = 25,
-            SAdaptChanged = 26
+            SAdaptChanged = 26,
+            CimpChanged = 27,
+            CimpSettingChanged = 28,
+            WaterbathChanged = 29,
+            FccPointChanged = 30,
+            MCompChanged = 31,
+            MCompChemChanged = 32,
+            MProportChanged = 33,
+            ElProgramsChanged = 34,
+            ElProgramChanged = 35,
+            ElProgramValuesChanged = 36
         }
 
     }

@@ -97,10 +97,10 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
         {
             switch (e.Type)
             {
-                case CMMEvent.EventType.RefFccChanged:
-                case CMMEvent.EventType.MaturityChanged:
+                case CMMEvent.EventType.MFRefFccAdapChanged:
+                case CMMEvent.EventType.MFMatAdapChanged:
                 case CMMEvent.EventType.HeatChanged:
-                case CMMEvent.EventType.FccRedChanged:
+                case CMMEvent.EventType.RedFccChanged:
                 case CMMEvent.EventType.StructureChanged:
                 case CMMEvent.EventType.CreepChanged:
                 case CMMEvent.EventType.CimpSettingChanged:

@@ -106,7 +106,10 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
                     break;
                 case CMMEvent.EventType.CimpSettingChanged:
                 case CMMEvent.EventType.CimpChanged:
-                case CMMEvent.EventType.AdaptChanged:
+                case CMMEvent.EventType.CEModulusAdaptChanged:
+                case CMMEvent.EventType.CAxxAdaptChanged:
+                case CMMEvent.EventType.CAFuncAdaptChanged:
+                case CMMEvent.EventType.CRelaxAdaptChanged:
                     HandleCMMEvent(new CMMEvent(CMMEvent.EventType.CreepChanged), null);
                     break;
             }

@@ -271,7 +271,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
                 // division by 24.
                 return (mp.Dte(AveStorageTemp, (until - CastingTime).TotalHours) + mp.Dte0) / 24.0; // OBS: Dte0 is ADDED not replacing
             }
-            double te = mp.Dte0 * 24.0;
+            double te = mp.Dte0 / 24.0;
             int ix = 0;
             // Finds the first point after casting and adds the interval from casting to that
             // point. Earlier points only shape the value at casting.

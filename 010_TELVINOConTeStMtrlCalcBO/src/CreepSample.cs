@@ -106,7 +106,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             // start with factor 0.
             while (TempFactorList.Count() > nrl[0].RawValues.Count())
             {
-                TempFactorList.RemoveAt(MapList.Count() - 1);
+                TempFactorList.RemoveAt(TempFactorList.Count() - 1);
             }
             while (TempFactorList.Count() < nrl[0].RawValues.Count())
             {

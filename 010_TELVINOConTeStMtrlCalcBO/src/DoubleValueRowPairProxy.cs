@@ -1,5 +1,4 @@
 using System;
-using TELVINO.ConTeSt.Rslt;
 using TELVINO.ConTeSt.MiscNoSer;
 
 namespace TELVINO.ConTeSt.MtrlCalcBO

@@ -14,6 +14,9 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 	[CanonicalTarget("634AB7CB-379B-4B6C-9CAF-27173FFBB862", Scope.All)]
 	public class FccRedParam
 	{
+		// Position of each parameter in the search vector.
+		public enum ParIndex { DMaxDrop28d, TempD, KappaTemp, TimeD, KappaTime }
+
 		// Beskrivning: Maximal Fc minskning i 28d.
 		// Unit: -
 		// Stdvalue: 0.2,

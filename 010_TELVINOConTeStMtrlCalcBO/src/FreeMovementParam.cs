@@ -1,9 +1,6 @@
-#if !RELEASE
 using System;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.Misc;
-using Results;
-using TELVINO.ConTeSt.Utilities;
 
 namespace TELVINO.ConTeSt.MtrlCalcBO
 {
@@ -157,4 +154,3 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
     }
 }
 
-#endif

@@ -1,11 +1,9 @@
-#if !RELEASE
 using System;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.Materials;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Problem;
-using Results;
 
 namespace TELVINO.ConTeSt.MtrlCalcBO
 {
@@ -121,4 +119,3 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
     }
 }
 
-#endif

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.MiscNoSer.Plotting;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.Materials;

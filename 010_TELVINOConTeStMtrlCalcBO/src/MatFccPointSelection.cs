@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.Misc;
-using Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 
 namespace TELVINO.ConTeSt.MtrlCalcBO
 {

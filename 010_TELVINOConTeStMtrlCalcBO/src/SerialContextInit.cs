@@ -5,7 +5,6 @@ using MiscNoSer = TELVINO.ConTeSt.MiscNoSer;
 using MiscNum = TELVINO.ConTeSt.MiscNum;
 using Problem = TELVINO.ConTeSt.Problem;
 using Materials = TELVINO.ConTeSt.Materials;
-using MtrlCalc = TELVINO.ConTeSt.MtrlCalc;
 using Results = TELVINO.ConTeSt.Results;
 
 namespace TELVINO.ConTeSt.MtrlCalcBO

@@ -6,7 +6,6 @@ using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.MiscNum;
 using TELVINO.ConTeSt.Problem;
-using TELVINO.ConTeSt.MiscNum.Interpol;
 using TELVINO.ConTeSt.MiscNum.Opt;
 using TELVINO.ConTeSt.Results;
 using TELVINO.ConTeSt.Serialization;
@@ -151,7 +150,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
       double f = 1;
       // Below these limits the strain is left unchanged, which keeps sigma/fct from blowing up for
       // a near-zero fct and skips the earliest times.
-      if (Math.Pelsania(sigma) >= 1e-3 && fct >= 0.1 && te >= 0.5)
+      if (Math.Abs(sigma) >= 1e-3 && fct >= 0.1 && te >= 0.5)
       {
         // The sign of dT decides whether the strain is enlarged or reduced. Example: RhoT = 0.2,
         // sigma/fct = 0.5, dT > 0 gives f = 1.1.
@@ -162,7 +161,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
     public double DEpsilonFi0(double de, double dT, double sigma, double fct, double te)
     {
       double f = 1;
-      if (Math.Pelsania(sigma) >= 1e-3 && fct >= 0.1 && te >= 0.5)
+      if (Math.Abs(sigma) >= 1e-3 && fct >= 0.1 && te >= 0.5)
       {
         // Same form as DEpsilonT0 but scaled by RhoFi.
         f = 1 + RhoFi * (sigma / fct) * Math.Sign(dT);

@@ -8,7 +8,6 @@ using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.MiscNum;
 using TELVINO.ConTeSt.Problem;
 using TELVINO.ConTeSt.Materials;
-using TELVINO.ConTeSt.MtrlCalc;
 using TELVINO.ConTeSt.Results;
 
 namespace TELVINO.ConTeSt.MtrlCalcBO

@@ -42,7 +42,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 		public IReadOnlyDictionary<SGBlockBound, CDBlockBound> BoundMapping { get { return boundMapping; } }
 
 		[CanonicalTarget("C8AF7386-6F90-442E-A399-D7DD3AC16096", Scope.CastingDescription)]
-		public enum BlockMtrlTypeEnum : int { Inactive, YoungConcrete, Screed, InactiveStress }
+		public enum BlockMtrlTypeEnum : int { Inactive, YoungConcrete, Screed, InactiveStress, Gravel, Soil }
 
 		public BlockMtrlTypeEnum MtrlType { get; set; }
 

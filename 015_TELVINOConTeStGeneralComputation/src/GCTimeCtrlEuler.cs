@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Results;
 using System.Xml.Serialization;
 
 namespace TELVINO.ConTeSt.GeneralComputation

@@ -102,7 +102,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
 
             // A near singular D cannot be inverted reliably, so the mean is used. It divides by
             // pv.Length rather than PointCount, so any extra entries in pv are counted.
-            if (Math.Pelsania(l) < 1e-10)
+            if (Math.Abs(l) < 1e-10)
             {
                 // If the determinant is not significantly different from zero
                 // the mean of the gauss point values is used.

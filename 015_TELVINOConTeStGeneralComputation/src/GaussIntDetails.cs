@@ -113,7 +113,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
             det = a11 * a22 - a12 * a12;
 
             // A near singular matrix falls back to the mean over PointCount values.
-            if (Math.Pelsania(det) < 1e-10)
+            if (Math.Abs(det) < 1e-10)
             {
                 // if the determinant is 0 the mean of the gauss point values is used
                 double sum = 0.0;

@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.HeatComputation {
         internal bool IsYoungConcrete { get { return YCMtrl != null; } }
 
         internal bool IsSimulatingFilling {
-            get { return IsYoungConcrete && CBlock.Filling.Type != CDGjLamina.FillType.No; }
+            get { return IsYoungConcrete && CBlock.Filling.Type != CDFillingYC.FillingType.Instant; }
         }
 
         public BlockStateType State { get; private set; }
@@ -90,7 +90,7 @@ namespace TELVINO.ConTeSt.HeatComputation {
                 }
                 if (CBlock.Reqs.ReqTMax.IsUsed) {
                     TMax = CBlock.Reqs.ReqTMax.TMax;
-                    HeatComp.Results.AddReqLevels (new RSReqLevel ($"{CBlock.Block.Name.Name}: {CBlock.Reqs.ReqTMax.ReqLevelName}", CBlock.Reqs.ReqTMax.TMax, RSResultValueTypeEnum.Level));
+                    HeatComp.Results.AddReqLevels (new RSReqLevel ($"{CBlock.Block.Name.Name}: {CBlock.Reqs.ReqTMax.ReqLevelName}", CBlock.Reqs.ReqTMax.TMax, RSResultValueTypeEnum.Temperature));
                 }
                 foreach (var x in CBlock.Reqs.ReqList) {
                     if (x.IsUsed) {
@@ -107,7 +107,7 @@ namespace TELVINO.ConTeSt.HeatComputation {
                 State = BlockStateType.AwakeFromStart;
             }
             foreach (var cdb in CBlock.Boundaries) {
-                if (cdb.Visibility != CDPelsaniaBound.BoundVisibility.NOTSET) {
+                if (cdb.Visibility != CDPelsaniaBound.BoundVisibility.Invisible) {
                     // With a compound boundary, one shared definition supplies the condition and
                     // the requirement for every visible boundary.
                     if (this.CBlock.UseCompoundBound) {
@@ -121,8 +121,8 @@ namespace TELVINO.ConTeSt.HeatComputation {
                     }
                     else {
                         // Boundary-class requirements are only checked on boundaries that are not
-                        // external.
-                        if (this.CBlock.IsYoungConcrete && cdb.BoundType != CDBlockBound.BoundTypeType.External && cdb.ReqBdClass.IsUsed) {
+                        // adiabatic.
+                        if (this.CBlock.IsYoungConcrete && cdb.BoundType != CDBlockBound.BoundTypeType.ADIABATIC && cdb.ReqBdClass.IsUsed) {
                             HeatComp.ListReqCtrl.Add (new HCReqBdClassCtrl (cdb.ReqBdClass, cdb, HeatComp));
                         }
                         var hcb = HCFactoryBound.CreateBC (cdb, HeatComp, null);
@@ -156,7 +156,7 @@ namespace TELVINO.ConTeSt.HeatComputation {
             BlockStateType state = this.State;
             // Uses the step's start time, so a block wakes up in the step whose start reaches its
             // filling start.
-            if (this.State == BlockStateType.Sleeping && CBlock.Filling.StartTime.RelTotalHours <= t0) state = BlockStateType.WakingUp;
+            if (this.State == BlockStateType.Sleeping && CBlock.Filling.StartTime.RelTotalHours <= t0.Hours) state = BlockStateType.WakingUp;
             this.State = state;
             return this.State;
         }

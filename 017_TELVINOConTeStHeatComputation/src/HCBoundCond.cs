@@ -256,13 +256,13 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             switch(b.FWType)
             {
-                case CDBdHBottomOldC.FWTypeEnum.no_formwork:
+                case CDBdHBottomOldC.FWTypeEnum.None:
                     HTCFunc.AddChange(0.0, HTCFullContact);
                     break;
-                case CDBdHBottomOldC.FWTypeEnum.non_removable_insulation:
+                case CDBdHBottomOldC.FWTypeEnum.Fixed:
                     HTCFunc.AddChange(0, b.NonRemoveFormwork.EditObj.ResultingHTC);
                     break;
-                case CDBdHBottomOldC.FWTypeEnum.removable_insulation:
+                case CDBdHBottomOldC.FWTypeEnum.Conventional:
                     HTCFunc.AddChange(0.0, b.ConvFormwork.EditObj.ResultingHTC);
                     // Removing the insulation gives full contact from FwrTime on.
                     HTCFunc.AddChange(b.FwrTime.RelTotalHours, HTCFullContact);
@@ -417,15 +417,15 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             switch (b.FWType)
             {
-                case CDBdHBottomYC.FWTypeEnum.no_formwork:
-                    // Without formwork this variant still uses the conventional formwork HTC,
-                    // unlike the old-concrete bottom, which uses full contact.
+                case CDBdHBottomYC.FWTypeEnum.SolvingCriterium:
+                    // The conventional formwork HTC holds until the requirements are met;
+                    // HCBoundCondBottomYC adds the removal.
                     HTCFunc.AddChange(0.0, b.ConvFormwork.EditObj.ResultingHTC);
                     break;
-                case CDBdHBottomYC.FWTypeEnum.non_removable_insulation:
+                case CDBdHBottomYC.FWTypeEnum.NonRemove:
                     HTCFunc.AddChange(0, b.NonRemoveFormwork.EditObj.ResultingHTC);
                     break;
-                case CDBdHBottomYC.FWTypeEnum.removable_insulation:
+                case CDBdHBottomYC.FWTypeEnum.FWRTime:
                     HTCFunc.AddChange(0.0, b.ConvFormwork.EditObj.ResultingHTC);
                     HTCFunc.AddChange(b.FwrTime.RelTotalHours, HTCFullContact);
                     break;

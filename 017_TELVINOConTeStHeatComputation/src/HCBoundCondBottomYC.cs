@@ -1,7 +1,6 @@
 using System;
 using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.GeneralComputation;
-using TELVINO.ConTeSt.GeneralDataMethods;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Results;
 
@@ -40,7 +39,7 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             if (b.FWType == CDBdHBottomYC.FWTypeEnum.FWRTime)
             {
-                HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(b.FwrTime.RelTotalHours, EventDescr, RSSourceCompTypeEnum.Concrete, true));
+                HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(b.FwrTime.RelTotalHours, EventDescr, RSSourceCompTypeEnum.Heat, true));
             }
             else if (b.FWType == CDBdHBottomYC.FWTypeEnum.SolvingCriterium)
             {
@@ -152,7 +151,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                 if (cmax < timeStrength)
                     cmax = timeStrength;
             }
-            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(cmax, EventDescr, RSSourceCompTypeEnum.Concrete, true));
+            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(cmax, EventDescr, RSSourceCompTypeEnum.Heat, true));
 
             // The heat transfer change only takes effect if its time is also a time point, so the
             // step sequence stops exactly there.

@@ -1,7 +1,6 @@
 using System;
 using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.GeneralComputation;
-using TELVINO.ConTeSt.GeneralDataMethods;
 
 namespace TELVINO.ConTeSt.HeatComputation
 {

@@ -1,7 +1,6 @@
 using System;
 using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.GeneralComputation;
-using TELVINO.ConTeSt.GeneralDataMethods;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Results;
 
@@ -39,7 +38,7 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             if (b.ManualFormworkRemoval)
             {
-                HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(b.FwrTime.RelTotalHours, EventDescr, RSSourceCompTypeEnum.Concrete, true));
+                HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(b.FwrTime.RelTotalHours, EventDescr, RSSourceCompTypeEnum.Heat, true));
             }
             else
             {
@@ -148,7 +147,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                 if (cmax < timeStrength)
                     cmax = timeStrength;
             }
-            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(cmax, EventDescr, RSSourceCompTypeEnum.Concrete, true));
+            HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(cmax, EventDescr, RSSourceCompTypeEnum.Heat, true));
 
             // With a positive delay the surface is bare between removal and insulation, so full
             // contact applies in that gap; with no delay the insulation value below replaces it at

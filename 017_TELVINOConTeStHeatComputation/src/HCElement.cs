@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.HeatComputation
   /// <summary>
   /// HCElement
   /// </summary>
-  public class HCElement : GPelsaniaTri
+  public class HCElement : GAbsTri
   {
     /// <summary>
     /// 
@@ -182,9 +182,9 @@ namespace TELVINO.ConTeSt.HeatComputation
 
       // For a moving boundary only the horizontal extent of the edge is used, so that a sloping
       // edge counts as its projection on x.
-      DGP[0] = Math.Pelsania(((GPelsaniaPoint)P(2)).X - ((GPelsaniaPoint)P(1)).X);
-      DGP[1] = Math.Pelsania(((GPelsaniaPoint)P(0)).X - ((GPelsaniaPoint)P(2)).X);
-      DGP[2] = Math.Pelsania(((GPelsaniaPoint)P(1)).X - ((GPelsaniaPoint)P(0)).X);
+      DGP[0] = Math.Abs(((GPelsaniaPoint)P(2)).X - ((GPelsaniaPoint)P(1)).X);
+      DGP[1] = Math.Abs(((GPelsaniaPoint)P(0)).X - ((GPelsaniaPoint)P(2)).X);
+      DGP[2] = Math.Abs(((GPelsaniaPoint)P(1)).X - ((GPelsaniaPoint)P(0)).X);
 
       for (int i = 0; i < 3; i++)
       {

@@ -72,16 +72,16 @@ namespace TELVINO.ConTeSt.HeatComputation
       }
       if (Results.HeatMeasurementProcessingNeeded)
       {
-        ReportProgress(0, "Behandlar mätdata...".XI());
+        ReportProgress(0, Xlator.X("Behandlar mätdata..."));
         HCMeasurementProcessing.UpdateChannel(Results.ListChannels);
-        ReportProgress(1, "Uppdaterar diagramdata...".XI());
+        ReportProgress(1, Xlator.X("Uppdaterar diagramdata..."));
         Results.SetHeatMeasurementValid();
       }
     }
 
     public string Title
     {
-      get { return "Beräkning av värme och hållfasthet".X(); }
+      get { return Xlator.X("Beräkning av värme och hållfasthet"); }
     }
 
     /// <summary>
@@ -139,12 +139,12 @@ namespace TELVINO.ConTeSt.HeatComputation
       double[] RS = new double[n];
       double[] RSQ = new double[n];
 
-      GCTimeCtrl timectrl = new GCTimeCtrl(GCTimeCtrl.InitTypeDef.Positive);
+      GCTimeCtrl timectrl = new GCTimeCtrl(GCTimeCtrl.InitTypeDef.InitTemp);
 
       object mmlockobj = new Object();
       object rslockobj = new Object();
 
-      ReportProgress(0, "Initialiserar beräkning...".XI());
+      ReportProgress(0, Xlator.X("Initialiserar beräkning..."));
 
       // All working collections are recreated, so a second run does not reuse objects from a
       // previous one.
@@ -174,11 +174,11 @@ namespace TELVINO.ConTeSt.HeatComputation
       #region Time loop
 
       // The first pass has a zero step, and it takes the wakeup branch because timecur is 0.
-      TimeLong timecur = 0;
-      TimeLong timenext = 0;
+      TimeLong timecur = (TimeLong)0;
+      TimeLong timenext = (TimeLong)0;
       TimeLong OldDt = timenext - timecur;
 
-      while (timecur < thSim)
+      while ((TimeHourDouble)timecur < thSim)
       {
         if (CheckIfCanceld()) return;
 
@@ -249,7 +249,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         bool HeatCondChanged = countHC > 0;
 
         // Start temp calc
-        if (timecur == 0) BlockWakeUp = true;
+        if (timecur == (TimeLong)0) BlockWakeUp = true;
         if (BlockWakeUp)
         {
           Parallel.ForEach(ListElements, x => x.UpdateStatePre(timecur, timenext));
@@ -360,7 +360,7 @@ namespace TELVINO.ConTeSt.HeatComputation
 
         ListReqCtrl.ForEach(x => x.Check(((TimeHourDouble)timenext).Hours));
 
-        ReportProgress(((TimeHourDouble)timenext).Hours / thSim.Hours, String.Format("t={0:F2}(h) (ie={1:F8} ic={2})".XI(), ((TimeHourDouble)timenext).Hours, IterError, countIter));
+        ReportProgress(((TimeHourDouble)timenext).Hours / thSim.Hours, String.Format(Xlator.X("t={0:F2}(h) (ie={1:F8} ic={2})"), ((TimeHourDouble)timenext).Hours, IterError, countIter));
         if (CheckIfCanceld()) return;
 
         timecur = timenext;
@@ -406,7 +406,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         }
       }
       #endregion
-      ReportProgress(1, "Uppdaterar diagramdata...".XI());
+      ReportProgress(1, Xlator.X("Uppdaterar diagramdata..."));
       Results.SetHeatSimValid();
     }
 

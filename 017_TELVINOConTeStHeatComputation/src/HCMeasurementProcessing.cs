@@ -31,12 +31,12 @@ namespace TELVINO.ConTeSt.HeatComputation
       HCMeasurementChannel mChannel;
       switch (ch.SGChannel.ChannelType)
       {
-        case StructureGeometry.SGMeasurementChannel.TypeEnum.Normal:
+        case StructureGeometry.SGMeasurementChannel.TypeEnum.Structure:
           // Normal channels take their material from the young-concrete handling of the block they
           // belong to. The cast assumes that handling is of that type.
           mChannel = new HCMeasurementChannel(ch.CDChannel.ResultingTemp, HCFactoriesMaterials.CreateYC(((CastingDescription.CDBlHYoungConcrete)ch.CDChannel.MyBlock.Handling).MaterialDescr.EditObj));
           break;
-        case StructureGeometry.SGMeasurementChannel.TypeEnum.OnlyMeasure:
+        case StructureGeometry.SGMeasurementChannel.TypeEnum.OnlyMeasurement:
           mChannel = new HCMeasurementChannel(ch.CDChannel.ResultingTemp, HCFactoriesMaterials.CreateYC(ch.CDChannel.OnlyMeasMaterialDescr.EditObj));
           break;
         // An unknown channel type falls back to default results.

@@ -18,7 +18,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         bool IsAverage;
 
         public HCReqMaturityCtrl(CDReqMaturity req, CDBlock bl, HCHeatComp hc)
-            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(), RSSourceCompTypeEnum.UnDefined, true), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(), RSSourceCompTypeEnum.Heat, true), hc.Results)
         {
             Reqte = req.Maturity;
             IsAverage = req.IsAverage;
@@ -28,7 +28,7 @@ namespace TELVINO.ConTeSt.HeatComputation
             // This registers the requirement level so the results can show it against maturity.
             hc.Results.AddReqLevels(
                             new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName,
-                                           Reqte, RSResultValueTypeEnum.RSMaturity));
+                                           Reqte, RSResultValueTypeEnum.Maturity));
         }
 
         public override bool IsFulFilled(double t)
@@ -71,7 +71,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         bool IsAverage;
 
         public HCReqStrengthCtrl(CDReqStrength req,CDBlock bl, HCHeatComp hc)
-            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(), RSSourceCompTypeEnum.UnDefined, true), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString(), RSSourceCompTypeEnum.Heat, true), hc.Results)
         {
             ReqFcc = req.Strength;
             IsAverage = req.IsAverage;
@@ -80,11 +80,11 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             hc.Results.AddReqLevels(
                             new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName,
-                                           ReqFcc, RSResultValueTypeEnum.RSStrength));
+                                           ReqFcc, RSResultValueTypeEnum.Strength));
         }
 
         public HCReqStrengthCtrl(CDReqStrengthClass req, CDBlock bl, bool ave, HCHeatComp hc)
-            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString() + (ave ? Xlator.XI("436c25aa-44b0-4b72-9aa8-50aab2e286de", " (medel)") : Xlator.XI("b22d703b-5cac-468b-b209-2d2adca8a2b2", " (min)")), RSSourceCompTypeEnum.UnDefined, true), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ToString() + (ave ? Xlator.XI("436c25aa-44b0-4b72-9aa8-50aab2e286de", " (medel)") : Xlator.XI("b22d703b-5cac-468b-b209-2d2adca8a2b2", " (min)")), RSSourceCompTypeEnum.Heat, true), hc.Results)
         {
             ReqFcc = req.StrengthClass.Strength;
             IsAverage = ave;
@@ -94,12 +94,12 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             hc.Results.AddReqLevels(
                             new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName,
-                                           ReqFcc, RSResultValueTypeEnum.RSStrength));
+                                           ReqFcc, RSResultValueTypeEnum.Strength));
         }
 
         public HCReqStrengthCtrl(CDReqPercentOfFinStrength req, CDBlock bl, HCHeatComp hc)
             :
-			base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.GetFullReqName(bl.Reqs.ReqStrengthClass.StrengthClass.Strength), RSSourceCompTypeEnum.UnDefined, true), hc.Results)
+			base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.GetFullReqName(bl.Reqs.ReqStrengthClass.StrengthClass.Strength), RSSourceCompTypeEnum.Heat, true), hc.Results)
         {
             // Percent is taken as 0 to 100. For example, 70 % of 30 gives 21.
             ReqFcc = req.Percent / 100 * bl.Reqs.ReqStrengthClass.StrengthClass.Strength;
@@ -110,7 +110,7 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             hc.Results.AddReqLevels(
                 new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName,
-                               ReqFcc, RSResultValueTypeEnum.RSStrength));
+                               ReqFcc, RSResultValueTypeEnum.Strength));
         }
 
         public override bool IsFulFilled(double t)
@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         public MBoundClass BdClass { get; set; }
 
         public HCReqBdClassCtrl(CDReqBdClass req,CDBlockBound bb, HCHeatComp hc)
-            : base(new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.ToString(), RSSourceCompTypeEnum.UnDefined, true), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + req.ToString(), RSSourceCompTypeEnum.Heat, true), hc.Results)
         {
             CBB = bb;
 
@@ -176,18 +176,18 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             ReqFcc = hc.Descr.BlockMapping[bb.TheBoundary.Block].Reqs.ReqStrengthClass.StrengthClass.Strength;
             // The boundary-class target is a fraction of the block's strength class. For 30:
-            // Source needs 10.5, StartedRegion 15, RisingRegion 21. Any other class keeps the full
+            // class 2 needs 10.5, class 3 15, class 4 21. Any other class keeps the full
             // strength.
             switch(BdClass.BdClass)
             {
               
-                case MBoundClass.BdClassType.Source:
+                case MBoundClass.BdClassType.BdClass2:
                     ReqFcc *= 0.35;
                     break;
-                case MBoundClass.BdClassType.StartedRegion:
+                case MBoundClass.BdClassType.BdClass3:
                     ReqFcc *= 0.5;
                     break;
-                case MBoundClass.BdClassType.RisingRegion:
+                case MBoundClass.BdClassType.BdClass4:
                     ReqFcc *= 0.7;
                     break;
             }
@@ -206,9 +206,9 @@ namespace TELVINO.ConTeSt.HeatComputation
             double sumwfcc = 0;
             double sumw = 0;
 
-            if(this.BdClass.BdClass == MBoundClass.BdClassType.UnstartedRegion)
+            if(this.BdClass.BdClass == MBoundClass.BdClassType.BcClass1)
             {
-                // An unstarted region passes only when every sampling point has spent at least 12
+                // Class 1 passes only when every sampling point has spent at least 12
                 // time units at or above TempLimit. It ignores strength and ReqFcc.
                 return !(Points.Any(x=>x.Value.TimeAboveLimit < 12));
             }
@@ -335,8 +335,8 @@ namespace TELVINO.ConTeSt.HeatComputation
 
 
         public HCReqSurfaceCtrl(CDReqBdGlatt req, CDBlockBound bb, HCHeatComp hc)
-            : base (new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + Xlator.XI("5d067601-5d2e-40d9-a3e3-64def3920325", "Glättning startar"), RSSourceCompTypeEnum.UnDefined, true), 
-                    new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + Xlator.XI("4720aa89-a700-468e-a1a6-5451813e8e9d", "Glättning slutar"), RSSourceCompTypeEnum.UnDefined, true),
+            : base (new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + Xlator.XI("5d067601-5d2e-40d9-a3e3-64def3920325", "Glättning startar"), RSSourceCompTypeEnum.Heat, true), 
+                    new RSDoubleBasedStringSpec(bb.TheBoundary.Block.Name.Name + ":" + bb.TheBoundary.Name.Name + ": " + Xlator.XI("4720aa89-a700-468e-a1a6-5451813e8e9d", "Glättning slutar"), RSSourceCompTypeEnum.Heat, true),
                    hc.Results)
         {
             CBB = bb;

@@ -29,7 +29,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         /// this flag.
         /// </summary>
         internal bool IsYoungConcrete { get { return YCMtrl != null; } }
-        internal bool IsAwake { get { return ListElements.Any(x => x.State != GCActivityStateEnum.Sleeping); } }
+        internal bool IsAwake { get { return ListElements.Any(x => x.State != PCElement.ElementStateType.Sleeping); } }
 
         public Nullable<double> CrackSafetyMaxStressRatio = null;
 

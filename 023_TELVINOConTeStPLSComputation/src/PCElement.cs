@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.PLSComputation
 	/// IterCalcPrelResults per iteration, then SetTimestepResult and TimeStepPostUpdateState; the
 	/// "0" fields hold the step start and the "1" fields the step end.
 	/// </summary>
-	public class PCElement : GPelsaniaTri
+	public class PCElement : GAbsTri
 	{
 		/// <summary>
 		/// Sleeping means no temperature yet, Snoozing means young concrete not yet past the

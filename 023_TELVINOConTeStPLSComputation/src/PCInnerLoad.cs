@@ -38,7 +38,7 @@ namespace TELVINO.ConTeSt.PLSComputation
 
         /// <summary>
         /// Local offset and height come from the block's bounding rectangle along the chosen
-        /// direction, so a FromRight load measures leftwards from the right edge.
+        /// direction, so a HorizontalR2L load measures leftwards from the right edge.
         /// </summary>
         public PCInnerLoad(CDInnerLoad descr, GPelsaniaPolygon blockshape)
         {
@@ -46,15 +46,15 @@ namespace TELVINO.ConTeSt.PLSComputation
             Descr = descr;
             switch (Descr.LHBasedType)
             {
-                case CDInnerLoad.LHBasedTypeEnum.FromBottom:
+                case CDInnerLoad.LHBasedTypeEnum.Vertical:
                     LocalOffset = blockshape.BoundRect.LowerLeft.Y;
                     LocalHeight = blockshape.BoundRect.Height;
                     break;
-                case CDInnerLoad.LHBasedTypeEnum.FromLeft:
+                case CDInnerLoad.LHBasedTypeEnum.HorizontalL2R:
                     LocalOffset = blockshape.BoundRect.LowerLeft.X;
                     LocalHeight = blockshape.BoundRect.Width;
                     break;
-                case CDInnerLoad.LHBasedTypeEnum.FromRight:
+                case CDInnerLoad.LHBasedTypeEnum.HorizontalR2L:
                     LocalOffset = blockshape.BoundRect.LowerRight.X;
                     LocalHeight = blockshape.BoundRect.Width;
                     break;
@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.PLSComputation
                     // The constant case returns here, skipping the plane solve, so C alone carries
                     // the factor.
                     return;
-                case CDInnerLoad.InnerLoadTypeEnum.Plane:
+                case CDInnerLoad.InnerLoadTypeEnum.Linear:
                     X[0] = Descr.P1.X;
                     Y[0] = Descr.P1.Y;
                     T[0] = Descr.Factor1;
@@ -81,7 +81,7 @@ namespace TELVINO.ConTeSt.PLSComputation
                     Y[2] = (Descr.P1 + (Descr.P2 - Descr.P1)._L_).Y; ;
                     T[2] = T[0];
                     break;
-                case CDInnerLoad.InnerLoadTypeEnum.ThreePoints:
+                case CDInnerLoad.InnerLoadTypeEnum.BiLinear:
                     X[0] = Descr.P1.X;
                     Y[0] = Descr.P1.Y;
                     T[0] = Descr.Factor1;
@@ -143,13 +143,13 @@ namespace TELVINO.ConTeSt.PLSComputation
             double x = 0;
             switch (Descr.LHBasedType)
             {
-                case CDInnerLoad.LHBasedTypeEnum.FromBottom:
+                case CDInnerLoad.LHBasedTypeEnum.Vertical:
                     x = (p.Y - LocalOffset + GlobalOffset) / CurHeight;
                     break;
-                case CDInnerLoad.LHBasedTypeEnum.FromLeft:
+                case CDInnerLoad.LHBasedTypeEnum.HorizontalL2R:
                     x = (p.X - LocalOffset + GlobalOffset) / CurHeight;
                     break;
-                case CDInnerLoad.LHBasedTypeEnum.FromRight:
+                case CDInnerLoad.LHBasedTypeEnum.HorizontalR2L:
                     x = (LocalOffset - p.X + GlobalOffset) / CurHeight;
                     break;
             }

@@ -54,7 +54,7 @@ namespace TELVINO.ConTeSt.PLSComputation
             double stress_ratio = 1.0;
             // Below these limits (near-zero stress, fct under 0.15 MPa in Pa, te under 0.5) the
             // ratio is left at 1 so a tiny fct cannot blow up stress/fct.
-            if (Math.Pelsania(stress) >= 0.001 && fct >= 0.15 * 1e6 && te >= 0.5)
+            if (Math.Abs(stress) >= 0.001 && fct >= 0.15 * 1e6 && te >= 0.5)
             {
                 double stress_ratio2 = stress / fct;
                 // Clamped to [-1, 1]; with RhoT = 0.2, stress at fct and rising temperature gives
@@ -70,7 +70,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         {
             double stress_ratio = 1.0;
             // Same guard as GetCorrDeT, using RhoFi and still signed by the temperature change dT.
-            if (Math.Pelsania(stress) >= 0.001 && fct >= 0.15 * 1e6 && te >= 0.5)
+            if (Math.Abs(stress) >= 0.001 && fct >= 0.15 * 1e6 && te >= 0.5)
             {
                 double stress_ratio2 = stress / fct;
                 if (stress_ratio2 < -1) stress_ratio2 = -1;

@@ -135,7 +135,7 @@ namespace TELVINO.ConTeSt.PLSComputation {
             double XAve = 0.0;
             double YAve = 0.0;
 
-            GCTimeCtrl TimeCtrl = new GCTimeCtrl(GCTimeCtrl.InitTypeDef.Calculation);
+            GCTimeCtrl TimeCtrl = new GCTimeCtrl(GCTimeCtrl.InitTypeDef.InitPLS);
             Results.InitPLSRes();
 
             Results.Stress.NewCache();
@@ -155,14 +155,14 @@ namespace TELVINO.ConTeSt.PLSComputation {
 
             TimeLong t0, t1; // t1(nytt) = t0(gammalt)
 
-            t0 = 0; t1 = t0;
+            t0 = (TimeLong)0; t1 = t0;
             TimeLong d_t = t1 - t0;
 
             //First time through at first time
             bool First = true;
-            TimeLong OldResTime = -1L;
+            TimeLong OldResTime = (TimeLong)(-1L);
 
-            TimeLong TcasOld = 0L;
+            TimeLong TcasOld = (TimeLong)0L;
 
             // Over all times
             while (t0 < (TimeLong)(TimeSecondDouble)thSim)

@@ -18,7 +18,7 @@ namespace TELVINO.ConTeSt.PLSComputation
 
 
         public PCReqStrainRatioCtrl(CDReqStrainRatio req, CDBlock bl, PCPLSComp hc)
-            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ResultName, RSSourceCompTypeEnum.LocElementBlockStandard), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ResultName, RSSourceCompTypeEnum.Stress, false), hc.Results)
         {
             MaxLevelStrainRatio = req.StrainRatio;
             IsAverage = req.IsAverage;
@@ -29,7 +29,7 @@ namespace TELVINO.ConTeSt.PLSComputation
             HBlock = hc.BlockMapping[bl.Block];
 
             // Registers the limit so results can show it next to the strain ratio curve.
-            hc.Results.AddReqLevels(new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, MaxLevelStrainRatio, RSResultValueTypeEnum.TomtÖjningsKvot));
+            hc.Results.AddReqLevels(new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, MaxLevelStrainRatio, RSResultValueTypeEnum.StrainRatio));
         }
 
         public override bool IsFulFilled(double t)
@@ -75,14 +75,14 @@ namespace TELVINO.ConTeSt.PLSComputation
         private PCBlock HBlock;
 
         public PCReqCrackSafetyCtrl(CDReqCrackSafety req, CDBlock bl, PCPLSComp hc)
-            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ResultName, RSSourceCompTypeEnum.LocElementBlockStandard), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ResultName, RSSourceCompTypeEnum.Stress, false), hc.Results)
         {
             MaxLevelStressRatio = req.StressRatio;
 
             RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
             HBlock = hc.BlockMapping[bl.Block];
 
-            hc.Results.AddReqLevels(new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, MaxLevelStressRatio, RSResultValueTypeEnum.SpänningsKvot));
+            hc.Results.AddReqLevels(new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, MaxLevelStressRatio, RSResultValueTypeEnum.StressRatio));
         }
 
         public override bool IsFulFilled(double t)
@@ -121,7 +121,7 @@ namespace TELVINO.ConTeSt.PLSComputation
 
 
         public PCReqStressRatioCtrl(CDReqStressRatio req, CDBlock bl, PCPLSComp hc)
-            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ResultName, RSSourceCompTypeEnum.LocElementBlockStandard), hc.Results)
+            : base(new RSDoubleBasedStringSpec(bl.Block.Name.Name + ": " + req.ResultName, RSSourceCompTypeEnum.Stress, false), hc.Results)
         {
             MaxLevelStressRatio = req.StressRatio;
             IsAverage = req.IsAverage;
@@ -129,7 +129,7 @@ namespace TELVINO.ConTeSt.PLSComputation
             RBlock = hc.Results.Mesh.BlockMapping[bl.Block];
             HBlock = hc.BlockMapping[bl.Block];
 
-            hc.Results.AddReqLevels(new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, MaxLevelStressRatio, RSResultValueTypeEnum.SpänningsKvot));
+            hc.Results.AddReqLevels(new RSReqLevel(bl.Block.Name.Name + ": " + req.ReqLevelName, MaxLevelStressRatio, RSResultValueTypeEnum.StressRatio));
         }
 
         public override bool IsFulFilled(double t)

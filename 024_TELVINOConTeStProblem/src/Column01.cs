@@ -6,16 +6,8 @@ using TELVINO.ConTeSt.HeatComputation;
 using TELVINO.ConTeSt.HeatMoistComputation;
 using TELVINO.ConTeSt.Results;
 using TELVINO.ConTeSt.MiscNoSer;
-using TELVINO.ConTeSt.StructureGeometryManip;
 using TELVINO.ConTeSt.Materials;
 using System.Collections.Generic;
-using TELVINO.Utilities;
-using TELVINO.ConTeSt.MshPLS2D;
-using TELVINO.ConTeSt.CastInterfaces;
-using TELVINO.ConTeSt.Polygonization;
-using TELVINO.ConTeSt.Results.Interval;
-using TELVINO.Utilities.RForm;
-using TELVINO.ConTeSt.MachineMaking;
 namespace TELVINO.ConTeSt.Problem
 {
     /// <summary>
@@ -48,7 +40,7 @@ namespace TELVINO.ConTeSt.Problem
 
             p.Descr.ListBoundHandling.Add(bdhoutside1);
 
-            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("291668c7-df1a-405a-ada6-cf51a5c2a554", "Ung betong"), CDSimTypeEnum.ExcessiveHeat));
+            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("291668c7-df1a-405a-ada6-cf51a5c2a554", "Ung betong"), CDSimTypeEnum.Temp));
 
 
 
@@ -78,7 +70,7 @@ namespace TELVINO.ConTeSt.Problem
             SGMeasurementChannel chanyre = p.AddChannel("mx2", "my1", Xlator.XI("41245e6d-19ac-441d-9424-69f13a61c084", "Pelaren, yttre"));
             // The air channel is of type Out and has no position in the block. For that reason it
             // appears only in the temperature comparison below.
-            SGMeasurementChannel chanluft = p.AddChannel(SGMeasurementChannel.TypeEnum.Out, Xlator.XI("682477e2-6f83-4a4c-8c4a-620ceb0524b2", "Luft"));
+            SGMeasurementChannel chanluft = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("682477e2-6f83-4a4c-8c4a-620ceb0524b2", "Luft"));
 
             // The whole outer edge uses the one weather-exposed handling as a compound bound, and
             // the moving casting edge gets bdhmov. Each assignment is paired with an Attach.
@@ -98,28 +90,28 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("7430e6fb-493a-4ba4-bd07-e77bb4ac487b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("920c2aac-bf97-4d8c-b421-dfff85ff3b44", "Animerad färgkarta"), RSResultValueTypeEnum.MoistContentLH, RSSourceCompTypeEnum.Average));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("05e2e004-0ff9-41b0-863d-788bad1d0164", "Animerad färgkarta"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.Average));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("7430e6fb-493a-4ba4-bd07-e77bb4ac487b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("920c2aac-bf97-4d8c-b421-dfff85ff3b44", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("05e2e004-0ff9-41b0-863d-788bad1d0164", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
-            var crv = new RSCurveDiagDef(Xlator.XI("f864c2a4-3046-4658-bce5-532967c299d1", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average);
+            var crv = new RSCurveDiagDef(Xlator.XI("f864c2a4-3046-4658-bce5-532967c299d1", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each value type gets a max, min and average curve over the single block.
-            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
             crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Min));
-            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Average));
+            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
+            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(crv);
-            crv = new RSCurveDiagDef(Xlator.XI("69c26cee-7c2a-435f-a0bd-5cb7c816994a", "Blockens min/max/medel"), RSResultValueTypeEnum.MoistContentLH, RSSourceCompTypeEnum.Average);
-            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
+            crv = new RSCurveDiagDef(Xlator.XI("69c26cee-7c2a-435f-a0bd-5cb7c816994a", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Min));
-            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Average));
+            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
+            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(crv);
-            crv = new RSCurveDiagDef(Xlator.XI("c37e1197-0ec7-4379-a26d-a6b165dc36c0", "Blockens min/max/medel"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.Average);
-            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
+            crv = new RSCurveDiagDef(Xlator.XI("c37e1197-0ec7-4379-a26d-a6b165dc36c0", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Min));
-            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Average));
+            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
+            crv.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(crv);
 
-            crv = new RSCurveDiagDef(Xlator.XI("d9da0f03-d0a5-4fb9-9b0f-e6e0c7b46844", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average);
+            crv = new RSCurveDiagDef(Xlator.XI("d9da0f03-d0a5-4fb9-9b0f-e6e0c7b46844", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // For each channel, false and true give the pair of curves that this diagram compares:
             // measured data against the simulated value.
             crv.ListDefs.Add(new RSChannelCurveDef(chan, false));
@@ -128,13 +120,13 @@ namespace TELVINO.ConTeSt.Problem
             crv.ListDefs.Add(new RSChannelCurveDef(chanyre, true));
             crv.ListDefs.Add(new RSChannelCurveDef(chanluft, false));
             p.Results.AddDiagDef(crv);
-            crv = new RSCurveDiagDef(Xlator.XI("39445580-6973-4ac0-9e04-d0a1f54b44fd", "Mätdata jmf. simulering"), RSResultValueTypeEnum.MoistContentLH, RSSourceCompTypeEnum.Average);
+            crv = new RSCurveDiagDef(Xlator.XI("39445580-6973-4ac0-9e04-d0a1f54b44fd", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             crv.ListDefs.Add(new RSChannelCurveDef(chan, false));
             crv.ListDefs.Add(new RSChannelCurveDef(chan, true));
             crv.ListDefs.Add(new RSChannelCurveDef(chanyre, false));
             crv.ListDefs.Add(new RSChannelCurveDef(chanyre, true));
             p.Results.AddDiagDef(crv);
-            crv = new RSCurveDiagDef(Xlator.XI("b4ead560-cfe2-406d-94b1-2a0d89fe099a", "Mätdata jmf. simulering"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.Average);
+            crv = new RSCurveDiagDef(Xlator.XI("b4ead560-cfe2-406d-94b1-2a0d89fe099a", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             crv.ListDefs.Add(new RSChannelCurveDef(chan, false));
             crv.ListDefs.Add(new RSChannelCurveDef(chan, true));
             crv.ListDefs.Add(new RSChannelCurveDef(chanyre, false));

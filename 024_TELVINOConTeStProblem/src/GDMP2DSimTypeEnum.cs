@@ -1,4 +1,3 @@
-using TELVINO.MtrlManager;
 using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.Problem

@@ -59,7 +59,7 @@ namespace TELVINO.ConTeSt.Problem
 
             CDBlHGround MM = new CDBlHGround(Xlator.XI("22efca6a-10eb-4f3b-91da-8c298f881ac3", "Mark"));
             CDBlHYoungConcrete Y = new CDBlHYoungConcrete(Xlator.XI("5f2b676f-96db-4239-8d6c-d395b2fac2b3", "Ung betong"), p.Descr.SimType);
-            CDBlHOldConcrete O = new CDBlHOldConcrete(Xlator.XI("cb8e2333-8b08-47d6-b55b-9bde1fe3a43b", "Gammal betong"), CDSimTypeEnum.Normal);
+            CDBlHOldConcrete O = new CDBlHOldConcrete(Xlator.XI("cb8e2333-8b08-47d6-b55b-9bde1fe3a43b", "Gammal betong"), CDSimTypeEnum.Temp);
             p.Descr.ListBlockHandling.Add(MM);
             p.Descr.ListBlockHandling.Add(Y);
             p.Descr.ListBlockHandling.Add(O);
@@ -93,7 +93,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[b1].Handling.RefManager.Attach(p.Descr.BlockMapping[b1]);
             // Only the ground block gets a fixed start temperature; the other blocks keep whatever
             // start temperature their mapping already has.
-            p.Descr.BlockMapping[b1].StartTemp.TempType = CDStartTemp.StartTempType.Fixed;
+            p.Descr.BlockMapping[b1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             SGBlock b2 = p.AddBlock(new List<SGPoint>() { p3, p4, p6, p5 });
             b2.Name.GivenName = Xlator.XI("e4d36881-736b-4675-a8cb-faeaf62e3fb1", "Gammal platta");
             p.Descr.BlockMapping[b2].IsYoungConcrete = false;
@@ -118,7 +118,7 @@ namespace TELVINO.ConTeSt.Problem
             SGMeasurementChannel mTop = p.AddChannel("mx1", "my3", Xlator.XI("1aecd18c-3e24-4a1c-bda4-5e2861660cc8", "Snitt överst ung betong"));
             SGMeasurementChannel mMid = p.AddChannel("mx1", "my2", Xlator.XI("47de8a06-cc20-437e-b2e3-21933f7e178a", "Snitt mitten ung betong"));
             SGMeasurementChannel mBot = p.AddChannel("mx1", "my1", Xlator.XI("26dafbc9-7de1-4cd7-8007-152f06c68c7a", "Snitt underst ung betong"));
-            SGMeasurementChannel mEnv = p.AddChannel(SGMeasurementChannel.TypeEnum.Environmental, Xlator.XI("ca57eaf6-42fe-4655-ae6f-22d9bf22d574", "Luft"));
+            SGMeasurementChannel mEnv = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("ca57eaf6-42fe-4655-ae6f-22d9bf22d574", "Luft"));
 
             // bb and c are reused for every bound below; each FindBound picks the side whose
             // midpoint lies within 0.0005 of the given point, so the points must stay the block
@@ -130,7 +130,7 @@ namespace TELVINO.ConTeSt.Problem
             bb = b1.FindBound((p1 + p2) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("7e831aaa-17ea-4a77-91fc-196fb0f270e3", "Undre snitt");
             c = p.Descr.BlockMapping[b1].BoundMapping[bb];
-            c.BoundType = CDBlockBound.BoundTypeType.Connected;
+            c.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             c.Handling = MB;
             MB.RefManager.Attach(c);
             bb = b1.FindBound((p1 + p3) / 2, 0.0005);
@@ -142,7 +142,7 @@ namespace TELVINO.ConTeSt.Problem
             bb = b2.FindBound((p3 + p4) / 2, 0.0005);
             bb.Name.GivenName = Xlator.X("Undersida mot mark");
             c = p.Descr.BlockMapping[b2].BoundMapping[bb];
-            c.BoundType = CDBlockBound.BoundTypeType.Connected;
+            c.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             if (p.IsMoist)
             {
                 // MH1 is created only when p.IsMoist is true, so this assignment has to stay
@@ -155,7 +155,7 @@ namespace TELVINO.ConTeSt.Problem
             bb = b2.FindBound((p5 + p6) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("4ca8c604-2e1d-4bc4-abfd-08e8e8f1dc20", "Ovansida");
             c = p.Descr.BlockMapping[b2].BoundMapping[bb];
-            c.BoundType = CDBlockBound.BoundTypeType.Connected;
+            c.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             c.Handling = TYcRat;
             TYcRat.RefManager.Attach(c);
             bb = b2.FindBound((p3 + p5) / 2, 0.0005);
@@ -171,7 +171,7 @@ namespace TELVINO.ConTeSt.Problem
             bb = b3.FindBound((p7 + p8) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("11254548-dd71-4eba-8fa0-d10891ed5561", "Ovansida ung betong");
             c = p.Descr.BlockMapping[b3].BoundMapping[bb];
-            c.BoundType = CDBlockBound.BoundTypeType.Connected;
+            c.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             c.Handling = TYc;
             TYc.RefManager.Attach(c);
             // The moving casting edge of the new layer uses MH with a temperature difference of 5.
@@ -194,51 +194,51 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
             
             //Color maps
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bcf0c168-c258-475f-8835-34cedc2e5035", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Main));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("57cb73b9-be3b-4491-93bd-6e7387f5aeb2", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Main));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b4883f41-eb7a-497b-8d83-c5354bcd4f99", "Animerad färgkarta"), RSResultValueTypeEnum.SigmaCharacteristic, RSSourceCompTypeEnum.Main));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.SigmaCharacteristic, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bcf0c168-c258-475f-8835-34cedc2e5035", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("57cb73b9-be3b-4491-93bd-6e7387f5aeb2", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b4883f41-eb7a-497b-8d83-c5354bcd4f99", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             // The moisture maps are added only in a moist case, after the temperature, maturity
             // and stress maps, so the result order differs between dry and moist cases.
             if (p.IsMoist)
             {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Main));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterContent, RSSourceCompTypeEnum.Main));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterContent, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HeatCoefficient, RSSourceCompTypeEnum.Main));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.HeatCoefficient, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Main));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Main));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Main, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Populated));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             }
 
             // Curve diagrams
-            RSCurveDiagDef CD = new RSCurveDiagDef(Xlator.XI("6b3410f3-17f3-4644-8f74-aad401d745a6", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Main);
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Minimum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Maximum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Average));
-            CD.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Minimum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Maximum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Average));
+            RSCurveDiagDef CD = new RSCurveDiagDef(Xlator.XI("6b3410f3-17f3-4644-8f74-aad401d745a6", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Min));
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Max));
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Ave));
+            CD.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Min));
+            CD.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Max));
+            CD.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(CD);
 
-            CD = new RSCurveDiagDef(Xlator.XI("b5c8c310-4243-4fb8-b79b-a7b3b6f8c6d8", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Main);
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Minimum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Maximum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Average));
+            CD = new RSCurveDiagDef(Xlator.XI("b5c8c310-4243-4fb8-b79b-a7b3b6f8c6d8", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Min));
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Max));
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(CD);
 
-            CD = new RSCurveDiagDef(Xlator.XI("64bb6c8e-6857-47a2-b042-d1db619143c6", "Blockens min/max/medel"), RSResultValueTypeEnum.SigmaCharacteristic, RSSourceCompTypeEnum.Main);
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Minimum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Maximum));
-            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Average));
+            CD = new RSCurveDiagDef(Xlator.XI("64bb6c8e-6857-47a2-b042-d1db619143c6", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Min));
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Max));
+            CD.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(CD);
 
-            CD = new RSCurveDiagDef(Xlator.XI("df5816fc-2190-4aa5-8d08-ab79dee1f1eb", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Main);
+            CD = new RSCurveDiagDef(Xlator.XI("df5816fc-2190-4aa5-8d08-ab79dee1f1eb", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each channel gets one curve with false and one with true; the air channel appears
             // only in the temperature diagram and only with false.
             CD.ListDefs.Add(new RSChannelCurveDef(mTop, false));
@@ -250,7 +250,7 @@ namespace TELVINO.ConTeSt.Problem
             CD.ListDefs.Add(new RSChannelCurveDef(mEnv, false));
             p.Results.AddDiagDef(CD);
 
-            CD = new RSCurveDiagDef(Xlator.XI("eab7fdb6-5329-49b7-94e1-550d75854f80", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Main);
+            CD = new RSCurveDiagDef(Xlator.XI("eab7fdb6-5329-49b7-94e1-550d75854f80", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             CD.ListDefs.Add(new RSChannelCurveDef(mTop, false));
             CD.ListDefs.Add(new RSChannelCurveDef(mTop, true));
             CD.ListDefs.Add(new RSChannelCurveDef(mMid, false));
@@ -259,7 +259,7 @@ namespace TELVINO.ConTeSt.Problem
             CD.ListDefs.Add(new RSChannelCurveDef(mBot, true));
             p.Results.AddDiagDef(CD);
 
-            CD = new RSCurveDiagDef(Xlator.XI("3acd8994-ef4e-4ebe-a0c8-fe3761456f4b", "Mätdata jmf. simulering"), RSResultValueTypeEnum.SigmaCharacteristic, RSSourceCompTypeEnum.Main);
+            CD = new RSCurveDiagDef(Xlator.XI("3acd8994-ef4e-4ebe-a0c8-fe3761456f4b", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             CD.ListDefs.Add(new RSChannelCurveDef(mTop, false));
             CD.ListDefs.Add(new RSChannelCurveDef(mTop, true));
             CD.ListDefs.Add(new RSChannelCurveDef(mMid, false));

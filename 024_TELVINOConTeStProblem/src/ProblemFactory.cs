@@ -151,23 +151,23 @@ namespace TELVINO.ConTeSt.Problem
         {
             // Heat is kept when Support matches none of the cases below, so an unlisted support
             // value still yields a heat problem.
-            CDSimTypeEnum simType = CDSimTypeEnum.Heat;
+            CDSimTypeEnum simType = CDSimTypeEnum.Temp;
             
             switch (type.Support)
             {
                 case TemplateSupportEnum.Heat:
-                    simType = CDSimTypeEnum.Heat;
+                    simType = CDSimTypeEnum.Temp;
                     break;
                 case TemplateSupportEnum.Moisture:
-                    simType = CDSimTypeEnum.Moisture;
+                    simType = CDSimTypeEnum.TempMoist;
                     break;
                 case TemplateSupportEnum.PLS:
-                    simType = CDSimTypeEnum.PLS;
+                    simType = CDSimTypeEnum.TempPLS;
                     break;
                 // LL maps to its own simulation type, although no template in the catalogue above
                 // carries LL support.
                 case TemplateSupportEnum.LL:
-                    simType = CDSimTypeEnum.LL;
+                    simType = CDSimTypeEnum.TempLL;
                     break;
             }
 

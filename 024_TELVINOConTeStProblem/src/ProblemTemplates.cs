@@ -192,5 +192,10 @@ namespace TELVINO.ConTeSt.Problem {
         Wall09apls = 2016,
         
         Wall09bpls = 2017,
+        
+        /// <summary>
+        /// A problem without a template: GetNewProblem builds no geometry for it.
+        /// </summary>
+        ASSET = 3001,
     }
 }

@@ -89,12 +89,12 @@ namespace TELVINO.ConTeSt.Problem
                 // In PLS runs, the slab restraint is set separately for translation, vertical
                 // rotation and horizontal rotation. Each part takes a restraint type, the value
                 // 0.1 and a limit type.
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Free, 0.1,
-                    CDRestraintPart.RestraintLimitTypeEnum.Relative);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Nil, 0.1,
-                    CDRestraintPart.RestraintLimitTypeEnum.Free);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Nil, 0.1,
-                    CDRestraintPart.RestraintLimitTypeEnum.Absolute);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1,
+                    CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1,
+                    CDRestraintPart.RestraintLimitTypeEnum.NonZero);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1,
+                    CDRestraintPart.RestraintLimitTypeEnum.Zero);
             }
             // Channels
             SGMeasurementChannel channelTop = null;
@@ -121,7 +121,7 @@ namespace TELVINO.ConTeSt.Problem
             // and right sections are only given names, so they keep whatever their mapping had
             // before.
             boundHand = p.Descr.BlockMapping[block].BoundMapping[bound];
-            boundHand.BoundType = CDBlockBound.BoundTypeType.Outer;
+            boundHand.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundHand.Handling = boundhBottom;
             boundhBottom.RefManager.Attach(boundHand);
             if (p.IsMoist)
@@ -140,7 +140,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = block.FindBound((point3 + point4) / 2, 0.0005);
             bound.Name.GivenName = Xlator.XI("5e97ed39-bc07-4671-96dc-0edb1d57d9a3", "Ovansida ung betong");
             boundHand = p.Descr.BlockMapping[block].BoundMapping[bound];
-            boundHand.BoundType = CDBlockBound.BoundTypeType.Outer;
+            boundHand.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundHand.Handling = boundhTop;
             boundhTop.RefManager.Attach(boundHand);
             // The moving casting edge is handled through the block's MovingBound, not through a
@@ -164,37 +164,37 @@ namespace TELVINO.ConTeSt.Problem
             }
             // Animated map and depth-time map pairs for age, stress and strain are added in every
             // run.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5dc3a11c-a524-44f5-8ea0-2d587060a74f", "Animerad färgkarta"), RSResultValueTypeEnum.Age, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Age, RSSourceCompTypeEnum.Total,
-                RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b7969a2d-4c23-4a36-9fc9-623e474c53d8", "Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total,
-                RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a5e5958f-4547-4a52-9021-5dd41050ca06", "Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total,
-                RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5dc3a11c-a524-44f5-8ea0-2d587060a74f", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat,
+                RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b7969a2d-4c23-4a36-9fc9-623e474c53d8", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat,
+                RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a5e5958f-4547-4a52-9021-5dd41050ca06", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat,
+                RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             // Moisture runs get the same pair of maps for RH, EMC, tension, mass conversion and
             // moisture content.
             if (p.IsMoist)
             {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Total));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Total,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EMC, RSSourceCompTypeEnum.Total));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.EMC, RSSourceCompTypeEnum.Total,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Tension, RSSourceCompTypeEnum.Total));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Tension, RSSourceCompTypeEnum.Total,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MassConv, RSSourceCompTypeEnum.Total));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MassConv, RSSourceCompTypeEnum.Total,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.Total));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.Total,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             }
             RSCurveDiagDef diag;
-            diag = new RSCurveDiagDef(Xlator.XI("734c2dc0-c59d-4821-981d-eefde9ddb038", "Blockens min/max/medel"), RSResultValueTypeEnum.Age, RSSourceCompTypeEnum.Total);
+            diag = new RSCurveDiagDef(Xlator.XI("734c2dc0-c59d-4821-981d-eefde9ddb038", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // In moist runs, the age chart first gets a depth curve at 20 with the third argument
             // set to true. The same leading curve is used in the moisture charts, which are
             // labelled as including equivalent depth.
@@ -206,23 +206,23 @@ namespace TELVINO.ConTeSt.Problem
             // order.
             diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
-            diag = new RSCurveDiagDef(Xlator.XI("9e18d5c7-c22d-4fa5-ae3d-078e995d0318", "Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+            diag = new RSCurveDiagDef(Xlator.XI("9e18d5c7-c22d-4fa5-ae3d-078e995d0318", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
-            diag = new RSCurveDiagDef(Xlator.XI("daa00d02-e221-4b7b-93fc-97c176c1a510", "Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+            diag = new RSCurveDiagDef(Xlator.XI("daa00d02-e221-4b7b-93fc-97c176c1a510", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
             if (!p.IsMoist && !p.IsPLS)
             {
                 // Each section is added twice, once with false and once with true for the second
                 // argument. The chart title reads as comparing measured data with simulation.
-                diag = new RSCurveDiagDef(Xlator.XI("ab6aff97-59f4-4794-ab02-1c34d75f75b8", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Age, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.XI("ab6aff97-59f4-4794-ab02-1c34d75f75b8", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSChannelCurveDef(channelTop, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelTop, true));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelHalf, false));
@@ -233,7 +233,7 @@ namespace TELVINO.ConTeSt.Problem
                 // included in the stress or strain charts.
                 diag.ListDefs.Add(new RSChannelCurveDef(channelAir, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.XI("af1c96f7-a666-4036-8148-ee11d840108a", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.XI("af1c96f7-a666-4036-8148-ee11d840108a", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSChannelCurveDef(channelTop, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelTop, true));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelHalf, false));
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSChannelCurveDef(channelBottom, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelBottom, true));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.XI("116eb7b3-c9b5-464b-bc0b-35ad43ee3a5d", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.XI("116eb7b3-c9b5-464b-bc0b-35ad43ee3a5d", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSChannelCurveDef(channelTop, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelTop, true));
                 diag.ListDefs.Add(new RSChannelCurveDef(channelHalf, false));
@@ -255,7 +255,7 @@ namespace TELVINO.ConTeSt.Problem
                 // The depth curves use the levels 1, 10, 20, 40, 60, 80, 90 and 99, repeated for
                 // each quantity. To change the levels, edit every one of these blocks so the
                 // charts stay consistent.
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Age, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -265,7 +265,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -275,7 +275,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -285,13 +285,13 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20, true));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -301,13 +301,13 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.EMC, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20, true));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.EMC, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -317,13 +317,13 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.Tension, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20, true));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Tension, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -333,13 +333,13 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MassConv, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20, true));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MassConv, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -349,13 +349,13 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 90));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 99));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20, true));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.Total);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 1));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 10));
                 diag.ListDefs.Add(new RSDepthCurveDef(block, 20));
@@ -370,57 +370,57 @@ namespace TELVINO.ConTeSt.Problem
             }
             if (p.IsPLS)
             {
-                // Crack quantities are charted with RSSourceCompTypeEnum.Time, while all other
+                // Crack quantities are charted with RSSourceCompTypeEnum.Stress, while all other
                 // charts use Total.
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaximalCrackWidth, RSSourceCompTypeEnum.Time));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MaximalCrackWidth, RSSourceCompTypeEnum.Time,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 // Each crack quantity gets an animated map, a depth-time map and a block
                 // min/max/average chart, in that order.
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.MaximalCrackWidth, RSSourceCompTypeEnum.Time);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DistanceCrackCrack, RSSourceCompTypeEnum.Time));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DistanceCrackCrack, RSSourceCompTypeEnum.Time,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.DistanceCrackCrack, RSSourceCompTypeEnum.Time);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.AverageCrackWidth, RSSourceCompTypeEnum.Time));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.AverageCrackWidth, RSSourceCompTypeEnum.Time,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.AverageCrackWidth, RSSourceCompTypeEnum.Time);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DistanceCrack, RSSourceCompTypeEnum.Time));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DistanceCrack, RSSourceCompTypeEnum.Time,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.DistanceCrack, RSSourceCompTypeEnum.Time);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackDepth, RSSourceCompTypeEnum.Time));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.CrackDepth, RSSourceCompTypeEnum.Time,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackDepth, RSSourceCompTypeEnum.Time);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.NumberOfCracks, RSSourceCompTypeEnum.Time));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.NumberOfCracks, RSSourceCompTypeEnum.Time,
-                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Default));
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.NumberOfCracks, RSSourceCompTypeEnum.Time);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress,
+                    RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
-                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+                diag.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
             }
         }

@@ -100,7 +100,7 @@ namespace TELVINO.ConTeSt.Problem
       SGMeasurementChannel m1 = p.AddChannel("mx1", "my3", Xlator.X("Snitt överst ung betong"));
       SGMeasurementChannel m2 = p.AddChannel("mx1", "my2", Xlator.X("Snitt mitten ung betong"));
       SGMeasurementChannel m3 = p.AddChannel("mx1", "my1", Xlator.X("Snitt underst ung betong"));
-      SGMeasurementChannel m4 = p.AddChannel(SGMeasurementChannel.TypeEnum.TempArr, Xlator.X("Luft"));
+      SGMeasurementChannel m4 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.X("Luft"));
       
       // Each boundary is found by the midpoint of its two corners with a small tolerance. For p1
       // and p2 that is the centre of the bottom edge, which belongs only to that edge and not to
@@ -108,7 +108,7 @@ namespace TELVINO.ConTeSt.Problem
       SGBlockBound bd = bl1.FindBound(((p1 + p2) / 2), 0.0005);
       bd.Name.GivenName = Xlator.X("Undersida ung betong");
       CDBlockBound cdbd = p.Descr.BlockMapping[bl1].BoundMapping[bd];
-      cdbd.BoundType = CDBlockBound.BoundTypeType.Main;
+      cdbd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbd.Handling = bhbyc;
       bhbyc.RefManager.Attach(cdbd);
       // The equivalent-depth control exists only in the moisture model, so it is set only when the
@@ -127,7 +127,7 @@ namespace TELVINO.ConTeSt.Problem
       bd = bl1.FindBound(((p3 + p4) / 2), 0.0005);
       bd.Name.GivenName = Xlator.X("Ovansida ung betong");
       cdbd = p.Descr.BlockMapping[bl1].BoundMapping[bd];
-      cdbd.BoundType = CDBlockBound.BoundTypeType.Main;
+      cdbd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbd.Handling = bhtyc;
       bhtyc.RefManager.Attach(cdbd);
 
@@ -150,7 +150,7 @@ namespace TELVINO.ConTeSt.Problem
       bd = bl2.FindBound(((p5 + p6) / 2), 0.0005);
       bd.Name.GivenName = Xlator.X("Ovansida avjämning");
       cdbd = p.Descr.BlockMapping[bl2].BoundMapping[bd];
-      cdbd.BoundType = CDBlockBound.BoundTypeType.Main;
+      cdbd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbd.Handling = bhtsc;
       bhtsc.RefManager.Attach(cdbd);
 
@@ -169,31 +169,31 @@ namespace TELVINO.ConTeSt.Problem
       
       p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
       p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.ConsolidationSum));
-      p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConsolidationSum));
-      p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MinTemperature, RSSourceCompTypeEnum.ConsolidationSum));
-      p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MinTemperature, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
       // Moisture maps are added only when the case is moist, because without moisture there are no
       // RH values to show.
       if (p.IsMoist)
       {
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.ConsolidationSum));
-        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaxRH, RSSourceCompTypeEnum.ConsolidationSum));
-        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MaxRH, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum));
-        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaxRelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum));
-        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MaxRelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeRHDropExEq, RSSourceCompTypeEnum.ConsolidationSum));
-        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeRHDropExEq, RSSourceCompTypeEnum.ConsolidationSum, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.DepthTime, null, null));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+        p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
       }
 
       RSCurveDiagDef rscd;
 
-      rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.ConsolidationSum);
+      rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       // In the moist case, the equivalent-depth curve at 20 is also shown alongside the block
       // temperatures. This is the same depth used in the RH diagrams below.
       if (p.IsMoist)
@@ -205,13 +205,13 @@ namespace TELVINO.ConTeSt.Problem
       // also gets its minimum and maximum.
       rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(rscd);
-      rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConsolidationSum);
+      rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
       rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
       rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Ave));
       rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(rscd);
-      rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.MinTemperature, RSSourceCompTypeEnum.ConsolidationSum);
+      rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
       rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
       rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Ave));
@@ -222,7 +222,7 @@ namespace TELVINO.ConTeSt.Problem
       // the sensor channels m1–m4 are not plotted in moist runs.
       if (!p.IsMoist)
       {
-        rscd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
         // Each channel appears twice, once with each flag value, so the paired measured and
         // simulated curves can be shown together.
         rscd.ListDefs.Add(new RSChannelCurveDef(m1, false));
@@ -235,7 +235,7 @@ namespace TELVINO.ConTeSt.Problem
         // has a single curve to show.
         rscd.ListDefs.Add(new RSChannelCurveDef(m4, false));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSChannelCurveDef(m1, false));
         rscd.ListDefs.Add(new RSChannelCurveDef(m1, true));
         rscd.ListDefs.Add(new RSChannelCurveDef(m2, false));
@@ -243,7 +243,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSChannelCurveDef(m3, false));
         rscd.ListDefs.Add(new RSChannelCurveDef(m3, true));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.MinTemperature, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSChannelCurveDef(m1, false));
         rscd.ListDefs.Add(new RSChannelCurveDef(m1, true));
         rscd.ListDefs.Add(new RSChannelCurveDef(m2, false));
@@ -256,7 +256,7 @@ namespace TELVINO.ConTeSt.Problem
       {
         // The same eight depths in the concrete block are reused in every "Olika djup" diagram, so
         // a change here should be repeated in each of them to keep the charts comparable.
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -266,7 +266,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 90));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 99));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -276,7 +276,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 90));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 99));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MinTemperature, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -288,7 +288,7 @@ namespace TELVINO.ConTeSt.Problem
         p.Results.AddDiagDef(rscd);
         // In the RH-based diagrams both blocks get minimum, maximum and average, unlike the
         // temperature diagrams where the screed shows only its average.
-        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20, true));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
@@ -297,7 +297,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -307,7 +307,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 90));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 99));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MaxRH, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20, true));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
@@ -316,7 +316,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MaxRH, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -326,7 +326,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 90));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 99));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20, true));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
@@ -335,7 +335,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -345,7 +345,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 90));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 99));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MaxRelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20, true));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
@@ -354,7 +354,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MaxRelativeRHDrop, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));
@@ -364,7 +364,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 90));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 99));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeRHDropExEq, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20, true));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
@@ -373,7 +373,7 @@ namespace TELVINO.ConTeSt.Problem
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
         rscd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(rscd);
-        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeRHDropExEq, RSSourceCompTypeEnum.ConsolidationSum);
+        rscd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 1));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 10));
         rscd.ListDefs.Add(new RSDepthCurveDef(bl1, 20));

@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd.Name.GivenName = Xlator.X("Undersida ung betong");
             CDBlockBound cbndc;
             cbndc = p.Descr.BlockMapping[bllyc].BoundMapping[bnd];
-            cbndc.BoundType = CDBlockBound.BoundTypeType.Exposed;
+            cbndc.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbndc.Handling = cbhbotyc;
             cbhbotyc.RefManager.Attach(cbndc);
             // The equivalent-depth control of the slab is set to the bottom handling only when
@@ -170,7 +170,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bllyc.FindBound((pnt3 + pnt4) / 2, d4);
             bnd.Name.GivenName = Xlator.X("Ovansida ung betong");
             cbndc = p.Descr.BlockMapping[bllyc].BoundMapping[bnd];
-            cbndc.BoundType = CDBlockBound.BoundTypeType.Exposed;
+            cbndc.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbndc.Handling = cbhtopyc;
             cbhtopyc.RefManager.Attach(cbndc);
             // The slab's moving bound uses cbhmv, whose TempDiff was set to 5 above.
@@ -188,7 +188,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = blsc1.FindBound((pnt5 + pnt6) / 2, d4);
             bnd.Name.GivenName = Xlator.X("Ovansida avjämning");
             cbndc = p.Descr.BlockMapping[blsc1].BoundMapping[bnd];
-            cbndc.BoundType = CDBlockBound.BoundTypeType.Exposed;
+            cbndc.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbndc.Handling = cbhtopsc;
             cbhtopsc.RefManager.Attach(cbndc);
 
@@ -203,7 +203,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = blsc2.FindBound((pnt7 + pnt8) / 2, d4);
             bnd.Name.GivenName = Xlator.X("Ovansida avjämning");
             cbndc = p.Descr.BlockMapping[blsc2].BoundMapping[bnd];
-            cbndc.BoundType = CDBlockBound.BoundTypeType.Exposed;
+            cbndc.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbndc.Handling = cbhtopfl;
             cbhtopfl.RefManager.Attach(cbndc);
             
@@ -221,22 +221,22 @@ namespace TELVINO.ConTeSt.Problem
             // The moisture types are added only when p.IsMoist is true.
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature));
             p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRate));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StrainRate));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength));
             if (p.IsMoist)
             {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RHumidity));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RHumidity));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Pressure));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Pressure));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Diffusivity));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Diffusivity));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistConductivity));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistConductivity));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistContent));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistContent));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap));
             }
             RSCurveDiagDef cdd;
             // The three block min/max/mean charts list the slab's min, max and mean and only the
@@ -247,25 +247,25 @@ namespace TELVINO.ConTeSt.Problem
             {
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, true));
             }
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-            cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-            cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+            cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+            cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdd);
-            cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress);
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-            cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-            cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+            cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity);
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+            cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+            cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdd);
-            cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRate);
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-            cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-            cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+            cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength);
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+            cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+            cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+            cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdd);
             // The measured-versus-simulated charts are added only without moisture. Each channel
             // appears twice, with false and then true, and the air channel is included only in the
@@ -281,7 +281,7 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch3, true));
                 cdd.ListDefs.Add(new RSChannelCurveDef(chair, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Stress);
+                cdd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity);
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch1, false));
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch1, true));
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -289,7 +289,7 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch3, false));
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch3, true));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.StrainRate);
+                cdd = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength);
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch1, false));
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch1, true));
                 cdd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -313,7 +313,7 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 90, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 99, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Stress);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));
@@ -323,7 +323,7 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 90, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 99, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.StrainRate);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));
@@ -335,19 +335,19 @@ namespace TELVINO.ConTeSt.Problem
                 p.Results.AddDiagDef(cdd);
                 // The moisture charts show min, max and mean for all three blocks, not just the
                 // slab, and begin with the depth-20 curve flagged true.
-                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RHumidity);
+                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, true));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RHumidity);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));
@@ -357,19 +357,19 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 90, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 99, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.Pressure);
+                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, true));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Pressure);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));
@@ -379,19 +379,19 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 90, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 99, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.Diffusivity);
+                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, true));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Diffusivity);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));
@@ -401,19 +401,19 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 90, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 99, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistConductivity);
+                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, true));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistConductivity);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));
@@ -423,19 +423,19 @@ namespace TELVINO.ConTeSt.Problem
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 90, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 99, false));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistContent);
+                cdd = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, true));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Average));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Minimum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Maximum));
-                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Average));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(bllyc, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc1, RSMinMaxAveEnum.Ave));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Min));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Max));
+                cdd.ListDefs.Add(new RSBlockCurveDef(blsc2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(cdd);
-                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistContent);
+                cdd = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap);
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 1, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 10, false));
                 cdd.ListDefs.Add(new RSDepthCurveDef(bllyc, 20, false));

@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListWeather[0].RefManager.Attach(BdHTopYCGlatt);
             p.Descr.ListBoundHandling.Add(BdHTopYCGlatt);
 
-            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI(@"2078df79-03fa-4698-854d-ca6b759bd5e6",@"Gammal betong"), CDSimTypeEnum.EST4));
+            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI(@"2078df79-03fa-4698-854d-ca6b759bd5e6",@"Gammal betong"), CDSimTypeEnum.Temp));
             p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI(@"aee07629-b0db-4f1c-bd8c-366a36438f5e",@"Ung betong"), p.Descr.SimType));
 
             // BIG use the special size manager!
@@ -104,7 +104,7 @@ namespace TELVINO.ConTeSt.Problem
                     var sg = blBottom.FindBound((p1 + p2) / 2.0, 0.0005);
                     sg.Name.GivenName = Xlator.XI(@"4df5f80b-aa3c-49f9-94b2-ff270e4a8626",@"Undersida");
                     var cd = p.Descr.BlockMapping[blBottom].BoundMapping[sg];
-                    cd.BoundType = CDBlockBound.BoundTypeType.Model;
+                    cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                     cd.Handling = BdHBottomOldC;
                     BdHBottomOldC.RefManager.Attach(cd);
                 }
@@ -132,7 +132,7 @@ namespace TELVINO.ConTeSt.Problem
                     var sg = blTop.FindBound((p5 + p6) / 2.0, 0.0005);
                     sg.Name.GivenName = Xlator.XI(@"851ce374-cb32-4318-a332-19df28b1e8b6",@"Ovansida ung betong");
                     var cd = p.Descr.BlockMapping[blTop].BoundMapping[sg];
-                    cd.BoundType = CDBlockBound.BoundTypeType.Model;
+                    cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                     cd.Handling = BdHTopYCGlatt;
                     BdHTopYCGlatt.RefManager.Attach(cd);
                 }
@@ -159,63 +159,63 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI(@"eb9b5e07-d7f3-4888-8976-3f798a0f3644",@"Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.T));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI(@"eb9b5e07-d7f3-4888-8976-3f798a0f3644",@"Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI(@"a3e5651a-1da1-49c2-a8ec-7467587e9b86",@"Animerad färgkarta"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.T));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI(@"a3e5651a-1da1-49c2-a8ec-7467587e9b86",@"Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI(@"2fb4f15a-4241-47ac-8a64-398b76daadd4",@"Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.T));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI(@"2fb4f15a-4241-47ac-8a64-398b76daadd4",@"Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             // Moisture-field charts (P, W, RH and swelling) are added only for moist simulations,
             // matching the IsMoist flag passed to the weather and surface handlings.
             if (p.IsMoist)
             {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.P, RSSourceCompTypeEnum.T));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.P, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.W, RSSourceCompTypeEnum.T));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.W, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.T));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.SwellingVolPerM3, RSSourceCompTypeEnum.T));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.SwellingVolPerM3, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.SwellingYoungVolPerM3, RSSourceCompTypeEnum.T));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.SwellingYoungVolPerM3, RSSourceCompTypeEnum.T, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.CurvePlusSpace));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             }
 
             {
-                var rscd = new RSCurveDiagDef(Xlator.XI(@"466fcd84-289c-4f3b-9bca-98229ab232ef",@"Blockens min/max/medel"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.T);
+                var rscd = new RSCurveDiagDef(Xlator.XI(@"466fcd84-289c-4f3b-9bca-98229ab232ef",@"Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // Temperature is shown for both blocks, while the TMax and maturity charts below
                 // cover only the young top block.
                 rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Min));
                 rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Max));
-                rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Average));
+                rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Ave));
                 rscd.ListDefs.Add(new RSBlockCurveDef(blBottom, RSMinMaxAveEnum.Min));
                 rscd.ListDefs.Add(new RSBlockCurveDef(blBottom, RSMinMaxAveEnum.Max));
-                rscd.ListDefs.Add(new RSBlockCurveDef(blBottom, RSMinMaxAveEnum.Average));
+                rscd.ListDefs.Add(new RSBlockCurveDef(blBottom, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscd);
             }
             {
-                var rscd = new RSCurveDiagDef(Xlator.XI(@"1d9a8be5-8412-47b2-9031-a4dc9281b165",@"Blockens min/max/medel"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.T);
+                var rscd = new RSCurveDiagDef(Xlator.XI(@"1d9a8be5-8412-47b2-9031-a4dc9281b165",@"Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Min));
                 rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Max));
-                rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Average));
+                rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscd);
             }
             {
-                var rscd = new RSCurveDiagDef(Xlator.XI(@"dd308c32-d076-4ed9-aee8-2ce97145f623",@"Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.T);
+                var rscd = new RSCurveDiagDef(Xlator.XI(@"dd308c32-d076-4ed9-aee8-2ce97145f623",@"Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Min));
                 rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Max));
-                rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Average));
+                rscd.ListDefs.Add(new RSBlockCurveDef(blTop, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscd);
             }
 
             {
-                var rscd = new RSCurveDiagDef(Xlator.XI(@"948eac59-222c-47ca-8e61-bac11cf25d6f",@"Mätdata jmf. simulering"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.T);
+                var rscd = new RSCurveDiagDef(Xlator.XI(@"948eac59-222c-47ca-8e61-bac11cf25d6f",@"Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // Each channel gets two curves that differ only in the boolean flag, one false and
                 // one true, so the pair can be plotted side by side as the chart title suggests;
                 // air is added only to the temperature chart.
@@ -229,7 +229,7 @@ namespace TELVINO.ConTeSt.Problem
                 p.Results.AddDiagDef(rscd);
             }
             {
-                var rscd = new RSCurveDiagDef(Xlator.XI(@"02982af7-40d9-4d2f-b9b0-d8f34b0a9e09",@"Mätdata jmf. simulering"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.T);
+                var rscd = new RSCurveDiagDef(Xlator.XI(@"02982af7-40d9-4d2f-b9b0-d8f34b0a9e09",@"Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 rscd.ListDefs.Add(new RSChannelCurveDef(sgmcTop, false));
                 rscd.ListDefs.Add(new RSChannelCurveDef(sgmcTop, true));
                 rscd.ListDefs.Add(new RSChannelCurveDef(sgmcMid, false));
@@ -239,7 +239,7 @@ namespace TELVINO.ConTeSt.Problem
                 p.Results.AddDiagDef(rscd);
             }
             {
-                var rscd = new RSCurveDiagDef(Xlator.XI(@"4d189629-c348-407a-923d-e429aac9bdc5",@"Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.T);
+                var rscd = new RSCurveDiagDef(Xlator.XI(@"4d189629-c348-407a-923d-e429aac9bdc5",@"Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 rscd.ListDefs.Add(new RSChannelCurveDef(sgmcTop, false));
                 rscd.ListDefs.Add(new RSChannelCurveDef(sgmcTop, true));
                 rscd.ListDefs.Add(new RSChannelCurveDef(sgmcMid, false));

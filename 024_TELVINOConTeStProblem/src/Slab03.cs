@@ -49,8 +49,8 @@ namespace TELVINO.ConTeSt.Problem
 			oldTop.Weather = p.Descr.ListWeather[0];
 			p.Descr.ListWeather[0].RefManager.Attach(oldTop);
 			p.Descr.ListBoundHandling.Add(oldTop);
-			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("a06bb3c5-8674-4de4-a59c-e3000c20f191", "Gammal betong"), CDSimTypeEnum.Heat));
-			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("fcf64bd8-4354-4027-9d6e-baf036769f1f", "Ung betong"), CDSimTypeEnum.Heat));
+			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("a06bb3c5-8674-4de4-a59c-e3000c20f191", "Gammal betong"), CDSimTypeEnum.Temp));
+			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("fcf64bd8-4354-4027-9d6e-baf036769f1f", "Ung betong"), CDSimTypeEnum.Temp));
 
 			// The size manager must be set before any base point is added, because the x/y symbol
 			// names are resolved through it.
@@ -106,19 +106,19 @@ namespace TELVINO.ConTeSt.Problem
 			bou = bl.FindBound((p10 + p12) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("da0556ab-c55b-428b-b40a-ef436b60b218", "Höger sida");
 			var bd = p.Descr.BlockMapping[bl].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Spara;
+			bd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd.Handling = right;
 			right.RefManager.Attach(bd);
 			bou = bl.FindBound((p00 + p01) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("be388fbe-9b0e-4162-90a3-a1d0a7692a7f", "Vänster sida nedre del");
 			bd = p.Descr.BlockMapping[bl].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Spara;
+			bd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd.Handling = left;
 			left.RefManager.Attach(bd);
 			bou = bl.FindBound((p01 + p02) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("cf50abf3-bc88-4c11-b036-919eedf1c50c", "Vänster sida övre del");
 			bd = p.Descr.BlockMapping[bl].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Dela;
+			bd.BoundType = CDBlockBound.BoundTypeType.COPY;
 			// The wall's upper-left bound is set to Dela and takes its conditions from the slab's
 			// left bound, so it follows whatever handling that bound gets below (vert). The slab
 			// bound is looked up here, before it is named or configured, so it must already exist
@@ -131,20 +131,20 @@ namespace TELVINO.ConTeSt.Problem
 			bou = bl.FindBound((p02 + p12) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("5282756d-964f-400e-9b92-1d94caa95194", "Ovansida");
 			bd = p.Descr.BlockMapping[bl].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Spara;
+			bd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd.Handling = oldTop;
 			oldTop.RefManager.Attach(bd);
 
 			bou = bl2.FindBound((p02 + p03) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("6f170c09-054e-486b-b44f-2dd7652c57bc", "Vänster sida ung betong");
 			bd = p.Descr.BlockMapping[bl2].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Spara;
+			bd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd.Handling = vert;
 			vert.RefManager.Attach(bd);
 			bou = bl2.FindBound((p12 + p22) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("495b9415-8bc6-4292-82d7-ecef4373b5d4", "Undersida ung betong");
 			bd = p.Descr.BlockMapping[bl2].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Spara;
+			bd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd.Handling = bot;
 			bot.RefManager.Attach(bd);
 			// This bound is only named. Its bound type and handling are left as created.
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Problem
 			bou = bl2.FindBound((p03 + p23) / 2, 0.0005);
 			bou.Name.GivenName = Xlator.XI("5479f4e9-fd16-4556-9342-93e3c78cd611", "Ovansida ung betong");
 			bd = p.Descr.BlockMapping[bl2].BoundMapping[bou];
-			bd.BoundType = CDBlockBound.BoundTypeType.Spara;
+			bd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd.Handling = top;
 			top.RefManager.Attach(bd);
 
@@ -171,10 +171,10 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSEventListDef());
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4255fc86-ab6e-47f1-b247-83c5a46b1216", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Age));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("7ebabbcc-1337-4716-ac23-a831a894088b", "Animerad färgkarta"), RSResultValueTypeEnum.DegreeOfHyd, RSSourceCompTypeEnum.Age));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("9ab15172-55de-4fa7-8cf8-784a39979e28", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Age));
-			var rd = new RSCurveDiagDef(Xlator.XI("40b8c022-9c44-4950-89cb-e5c31eb292c8", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Age);
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4255fc86-ab6e-47f1-b247-83c5a46b1216", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("7ebabbcc-1337-4716-ac23-a831a894088b", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("9ab15172-55de-4fa7-8cf8-784a39979e28", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+			var rd = new RSCurveDiagDef(Xlator.XI("40b8c022-9c44-4950-89cb-e5c31eb292c8", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Temperature curves cover both blocks. The hydration and strength diagrams further
 			// down list only the slab.
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Min));
@@ -184,19 +184,19 @@ namespace TELVINO.ConTeSt.Problem
 			rd.ListDefs.Add(new RSBlockCurveDef(bl, RSMinMaxAveEnum.Max));
 			rd.ListDefs.Add(new RSBlockCurveDef(bl, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("0d770b08-7a3f-4fc3-8df2-f96de52845a2", "Blockens min/max/medel"), RSResultValueTypeEnum.DegreeOfHyd, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("0d770b08-7a3f-4fc3-8df2-f96de52845a2", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Min));
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("0f3ebfda-5d5c-4ec2-a8a5-1e42986d8db9", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("0f3ebfda-5d5c-4ec2-a8a5-1e42986d8db9", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Min));
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Max));
 			rd.ListDefs.Add(new RSBlockCurveDef(bl2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rd);
 			// Channels ch to ch7 form the corner diagrams and ch8 to ch10 the inner-section
 			// diagrams. The same split is repeated for hydration and strength.
-			rd = new RSCurveDiagDef(Xlator.XI("f9ea465a-7d15-4eee-966c-27d1847f8965", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("f9ea465a-7d15-4eee-966c-27d1847f8965", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Each sensor channel is added twice, with the flag false and then true, giving two
 			// curves per sensor. The air channel is added once with false, and only to the
 			// temperature diagrams.
@@ -216,7 +216,7 @@ namespace TELVINO.ConTeSt.Problem
 			rd.ListDefs.Add(new RSChannelCurveDef(ch7, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch11, false));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("b615d385-ab77-4dbf-8065-7f1d711e6161", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("b615d385-ab77-4dbf-8065-7f1d711e6161", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSChannelCurveDef(ch8, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch8, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch9, false));
@@ -225,7 +225,7 @@ namespace TELVINO.ConTeSt.Problem
 			rd.ListDefs.Add(new RSChannelCurveDef(ch10, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch11, false));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("35fbf07c-3b13-4c47-a25d-9334e803dfc9", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.DegreeOfHyd, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("35fbf07c-3b13-4c47-a25d-9334e803dfc9", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSChannelCurveDef(ch, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
 			rd.ListDefs.Add(new RSChannelCurveDef(ch7, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch7, true));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("435a389d-044d-4beb-9b2b-0a57764531da", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.DegreeOfHyd, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("435a389d-044d-4beb-9b2b-0a57764531da", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSChannelCurveDef(ch8, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch8, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch9, false));
@@ -249,7 +249,7 @@ namespace TELVINO.ConTeSt.Problem
 			rd.ListDefs.Add(new RSChannelCurveDef(ch10, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch10, true));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("bbc718a7-d50e-467b-ba80-78069a52f103", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("bbc718a7-d50e-467b-ba80-78069a52f103", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSChannelCurveDef(ch, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -265,7 +265,7 @@ namespace TELVINO.ConTeSt.Problem
 			rd.ListDefs.Add(new RSChannelCurveDef(ch7, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch7, true));
 			p.Results.AddDiagDef(rd);
-			rd = new RSCurveDiagDef(Xlator.XI("5c001e28-ddd3-44bc-991c-b7d30d40c56c", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Age);
+			rd = new RSCurveDiagDef(Xlator.XI("5c001e28-ddd3-44bc-991c-b7d30d40c56c", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			rd.ListDefs.Add(new RSChannelCurveDef(ch8, false));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch8, true));
 			rd.ListDefs.Add(new RSChannelCurveDef(ch9, false));

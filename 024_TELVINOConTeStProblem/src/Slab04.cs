@@ -51,8 +51,8 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.ListBoundHandling.Add(bhTopOld);
 			// The order of the two block handlings matters. The wall takes index 0 (old concrete)
 			// and the slab takes index 1 (young concrete).
-			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("022e9f47-57ac-41f0-a793-55aa1e8306c1", "Gammal betong"), CDSimTypeEnum.TM_H));
-			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("90d1b950-9c4c-42e9-a38b-725fbea851f3", "Ung betong"), CDSimTypeEnum.TM_H));
+			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("022e9f47-57ac-41f0-a793-55aa1e8306c1", "Gammal betong"), CDSimTypeEnum.Temp));
+			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("90d1b950-9c4c-42e9-a38b-725fbea851f3", "Ung betong"), CDSimTypeEnum.Temp));
 
 			// The base points are named grid coordinates resolved by this size manager. Renaming a
 			// coordinate here requires the same name in SGSMSlab04.
@@ -100,7 +100,7 @@ namespace TELVINO.ConTeSt.Problem
 			var channel53 = p.AddChannel("mx5", "my3", Xlator.XI("a3cb2c04-3b58-4e31-8263-2bea0d350006", "Högra snitt övre ung betong"));
 			// The air channel has no position. It appears only in the temperature charts, and only
 			// with the false flag.
-			var channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.eAir, Xlator.XI("2fde42a4-68a6-47c3-a3a0-2650beb6b2e1", "Luft"));
+			var channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("2fde42a4-68a6-47c3-a3a0-2650beb6b2e1", "Luft"));
 
 			// A bound is located by the midpoint of its edge, within a tolerance of 0.0005. The
 			// midpoint of p00 and p10 lies on the lowest wall edge at y1, away from every other
@@ -112,13 +112,13 @@ namespace TELVINO.ConTeSt.Problem
 			// Bounds are configured through the block's BoundMapping. The handling Attach mirrors
 			// the assignment on the line before it, the same as for blocks.
 			var bwawl = p.Descr.BlockMapping[blockWall].BoundMapping[wallleft];
-			bwawl.BoundType = CDBlockBound.BoundTypeType.eCold;
+			bwawl.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwawl.Handling = bhLeftOld;
 			bhLeftOld.RefManager.Attach(bwawl as CDPelsaniaBound);
 			var wallright = blockWall.FindBound(((GPelsaniaPoint)p10+(GPelsaniaPoint)p21)/2.0, 0.0005);
 			wallright.Name.GivenName = Xlator.XI("49cbb7f6-7d4c-4f41-818f-8fc2b9e7a159", "Höger sida");
 			var bwar = p.Descr.BlockMapping[blockWall].BoundMapping[wallright];
-			bwar.BoundType = CDBlockBound.BoundTypeType.eCold;
+			bwar.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwar.Handling = bhRightOld;
 			bhRightOld.RefManager.Attach(bwar as CDPelsaniaBound);
 			// Registers the right wall bound with both the left and right handlings. The slab
@@ -129,7 +129,7 @@ namespace TELVINO.ConTeSt.Problem
 			var wallbottom = blockWall.FindBound(((GPelsaniaPoint)p11+(GPelsaniaPoint)p21)/2.0, 0.0005);
 			wallbottom.Name.GivenName = Xlator.XI("ddfcf577-9046-40f5-8e27-485b7eca20a2", "Ovansida");
 			var bwaw = p.Descr.BlockMapping[blockWall].BoundMapping[wallbottom];
-			bwaw.BoundType = CDBlockBound.BoundTypeType.eCold;
+			bwaw.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwaw.Handling = bhTopOld;
 			bhTopOld.RefManager.Attach(bwaw as CDPelsaniaBound);
 
@@ -144,13 +144,13 @@ namespace TELVINO.ConTeSt.Problem
 			var slabbottomleft = blockSlab.FindBound(((GPelsaniaPoint)p01+(GPelsaniaPoint)p11)/2.0, 0.0005);
 			slabbottomleft.Name.GivenName = Xlator.XI("c1c362fd-9e18-4195-9add-5ddc4c3aacc7", "Undersida vänster");
 			var bsblomra = p.Descr.BlockMapping[blockSlab].BoundMapping[slabbottomleft];
-			bsblomra.BoundType = CDBlockBound.BoundTypeType.eCold;
+			bsblomra.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bsblomra.Handling = bhBottomLeft;
 			bhBottomLeft.RefManager.Attach(bsblomra as CDPelsaniaBound);
 			var slabbottom = blockSlab.FindBound(((GPelsaniaPoint)p21+(GPelsaniaPoint)p30)/2.0, 0.0005);
 			slabbottom.Name.GivenName = Xlator.XI("27583619-2fef-4e02-9a2f-be689ca86218", "Undersida höger");
 			var bsba = p.Descr.BlockMapping[blockSlab].BoundMapping[slabbottom];
-			bsba.BoundType = CDBlockBound.BoundTypeType.eCold;
+			bsba.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bsba.Handling = bhBottomRight;
 			bhBottomRight.RefManager.Attach(bsba as CDPelsaniaBound);
 			tmSymmetry.Add(bsba, bhBottomLeft, bhBottomRight);
@@ -159,7 +159,7 @@ namespace TELVINO.ConTeSt.Problem
 			var slabtop = blockSlab.FindBound(((GPelsaniaPoint)p02+(GPelsaniaPoint)p31)/2.0, 0.0005);
 			slabtop.Name.GivenName = Xlator.XI("7e68e510-f8ec-4d8f-86b3-4fa4e1ef1e8b", "Ovansida ung betong");
 			var bst = p.Descr.BlockMapping[blockSlab].BoundMapping[slabtop];
-			bst.BoundType = CDBlockBound.BoundTypeType.eCold;
+			bst.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bst.Handling = bhTopYoung;
 			bhTopYoung.RefManager.Attach(bst as CDPelsaniaBound);
 
@@ -179,37 +179,37 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 			// The three color maps share one default text but have distinct ids. The value type
 			// (temperature, maturity, relative strength) is what tells them apart.
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a4d171ea-2fb4-491e-a2c6-f613d582cce6", "Animerad färgkarta"), RSResultValueTypeEnum.eTemperature, RSSourceCompTypeEnum.eConcreteType));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("9b13fe03-cc08-408f-b330-c6b46310970b", "Animerad färgkarta"), RSResultValueTypeEnum.eMaturity, RSSourceCompTypeEnum.eConcreteType));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("addf14ec-bff3-4728-9e2b-05236d6cb285", "Animerad färgkarta"), RSResultValueTypeEnum.eRelStr, RSSourceCompTypeEnum.eConcreteType));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a4d171ea-2fb4-491e-a2c6-f613d582cce6", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("9b13fe03-cc08-408f-b330-c6b46310970b", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("addf14ec-bff3-4728-9e2b-05236d6cb285", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
 			// Only the temperature curve includes the wall's min/max/average. The maturity and
 			// strength curves below cover the slab only.
-			var curvedef11 = new RSCurveDiagDef(Xlator.XI("aaa3a6aa-35e6-41aa-aa4e-c8c75b57e5be", "Blockens min/max/medel"), RSResultValueTypeEnum.eTemperature, RSSourceCompTypeEnum.eConcreteType);
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eMin));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eMax));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eAverage));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.eMin));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.eMax));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.eAverage));
+			var curvedef11 = new RSCurveDiagDef(Xlator.XI("aaa3a6aa-35e6-41aa-aa4e-c8c75b57e5be", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curvedef11);
 			// The variable is reused. Each diagram is added before the variable is reassigned, so
 			// every diagram keeps its own list.
-			curvedef11 = new RSCurveDiagDef(Xlator.XI("569c3981-a14f-4cf2-b092-474facff28f5", "Blockens min/max/medel"), RSResultValueTypeEnum.eMaturity, RSSourceCompTypeEnum.eConcreteType);
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eMin));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eMax));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eAverage));
+			curvedef11 = new RSCurveDiagDef(Xlator.XI("569c3981-a14f-4cf2-b092-474facff28f5", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curvedef11);
-			curvedef11 = new RSCurveDiagDef(Xlator.XI("aeb1e893-eddb-4112-9b4f-34b64ceb4449", "Blockens min/max/medel"), RSResultValueTypeEnum.eRelStr, RSSourceCompTypeEnum.eConcreteType);
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eMin));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eMax));
-			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.eAverage));
+			curvedef11 = new RSCurveDiagDef(Xlator.XI("aeb1e893-eddb-4112-9b4f-34b64ceb4449", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
+			curvedef11.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curvedef11);
 
 			// Every concrete channel is added twice, with false and with true, giving a
 			// measured-versus-simulated pair per sensor. Keep the pairs together when adding
 			// sensors.
-			var curvedef12 = new RSCurveDiagDef(Xlator.XI("d1da235d-6f98-4863-b31b-b06db2469ecf", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.eTemperature, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef12 = new RSCurveDiagDef(Xlator.XI("d1da235d-6f98-4863-b31b-b06db2469ecf", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			curvedef12.ListDefs.Add(new RSChannelCurveDef(channel11, false));
 			curvedef12.ListDefs.Add(new RSChannelCurveDef(channel11, true));
 			curvedef12.ListDefs.Add(new RSChannelCurveDef(channel12, false));
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef12.ListDefs.Add(new RSChannelCurveDef(channel13, true));
 			curvedef12.ListDefs.Add(new RSChannelCurveDef(channelAir, false));
 			p.Results.AddDiagDef(curvedef12);
-			var curvedef121 = new RSCurveDiagDef(Xlator.XI("c154b6a5-f377-4d40-a269-6a3f48c42ead", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.eTemperature, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef121 = new RSCurveDiagDef(Xlator.XI("c154b6a5-f377-4d40-a269-6a3f48c42ead", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			curvedef121.ListDefs.Add(new RSChannelCurveDef(channel21, false));
 			curvedef121.ListDefs.Add(new RSChannelCurveDef(channel21, true));
 			curvedef121.ListDefs.Add(new RSChannelCurveDef(channel31, false));
@@ -231,7 +231,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef121.ListDefs.Add(new RSChannelCurveDef(channel41, true));
 			curvedef121.ListDefs.Add(new RSChannelCurveDef(channelAir, false));
 			p.Results.AddDiagDef(curvedef121);
-			var curvedef122 = new RSCurveDiagDef(Xlator.XI("484b7ca0-f480-4973-932c-9191592ab6b7", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.eTemperature, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef122 = new RSCurveDiagDef(Xlator.XI("484b7ca0-f480-4973-932c-9191592ab6b7", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			curvedef122.ListDefs.Add(new RSChannelCurveDef(channel51, false));
 			curvedef122.ListDefs.Add(new RSChannelCurveDef(channel51, true));
 			curvedef122.ListDefs.Add(new RSChannelCurveDef(channel52, false));
@@ -243,7 +243,7 @@ namespace TELVINO.ConTeSt.Problem
 
 			// The maturity and strength charts repeat the temperature groupings without the air
 			// channel.
-			var curvedef21 = new RSCurveDiagDef(Xlator.XI("4ac6560c-d8f9-4d6d-a75e-20494e5095ef", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.eMaturity, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef21 = new RSCurveDiagDef(Xlator.XI("4ac6560c-d8f9-4d6d-a75e-20494e5095ef", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curvedef21.ListDefs.Add(new RSChannelCurveDef(channel11, false));
 			curvedef21.ListDefs.Add(new RSChannelCurveDef(channel11, true));
 			curvedef21.ListDefs.Add(new RSChannelCurveDef(channel12, false));
@@ -251,7 +251,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef21.ListDefs.Add(new RSChannelCurveDef(channel13, false));
 			curvedef21.ListDefs.Add(new RSChannelCurveDef(channel13, true));
 			p.Results.AddDiagDef(curvedef21);
-			var curvedef211 = new RSCurveDiagDef(Xlator.XI("a57bd7a0-c62c-4819-8e8d-0a5653caf435", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.eMaturity, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef211 = new RSCurveDiagDef(Xlator.XI("a57bd7a0-c62c-4819-8e8d-0a5653caf435", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curvedef211.ListDefs.Add(new RSChannelCurveDef(channel21, false));
 			curvedef211.ListDefs.Add(new RSChannelCurveDef(channel21, true));
 			curvedef211.ListDefs.Add(new RSChannelCurveDef(channel31, false));
@@ -263,7 +263,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef211.ListDefs.Add(new RSChannelCurveDef(channel41, false));
 			curvedef211.ListDefs.Add(new RSChannelCurveDef(channel41, true));
 			p.Results.AddDiagDef(curvedef211);
-			var curvedef212 = new RSCurveDiagDef(Xlator.XI("072ecf83-a0e2-4c02-a677-b975c4f7daca", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.eMaturity, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef212 = new RSCurveDiagDef(Xlator.XI("072ecf83-a0e2-4c02-a677-b975c4f7daca", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curvedef212.ListDefs.Add(new RSChannelCurveDef(channel51, false));
 			curvedef212.ListDefs.Add(new RSChannelCurveDef(channel51, true));
 			curvedef212.ListDefs.Add(new RSChannelCurveDef(channel52, false));
@@ -272,7 +272,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef212.ListDefs.Add(new RSChannelCurveDef(channel53, true));
 			p.Results.AddDiagDef(curvedef212);
 
-			var curvedef31 = new RSCurveDiagDef(Xlator.XI("2733b698-bfcb-4e11-9507-9aebbafed53c", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.eRelStr, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef31 = new RSCurveDiagDef(Xlator.XI("2733b698-bfcb-4e11-9507-9aebbafed53c", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curvedef31.ListDefs.Add(new RSChannelCurveDef(channel11, false));
 			curvedef31.ListDefs.Add(new RSChannelCurveDef(channel11, true));
 			curvedef31.ListDefs.Add(new RSChannelCurveDef(channel12, false));
@@ -280,7 +280,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef31.ListDefs.Add(new RSChannelCurveDef(channel13, false));
 			curvedef31.ListDefs.Add(new RSChannelCurveDef(channel13, true));
 			p.Results.AddDiagDef(curvedef31);
-			var curvedef311 = new RSCurveDiagDef(Xlator.XI("6000d1ff-4a1d-4fa9-b7a7-67046089b52b", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.eRelStr, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef311 = new RSCurveDiagDef(Xlator.XI("6000d1ff-4a1d-4fa9-b7a7-67046089b52b", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curvedef311.ListDefs.Add(new RSChannelCurveDef(channel21, false));
 			curvedef311.ListDefs.Add(new RSChannelCurveDef(channel21, true));
 			curvedef311.ListDefs.Add(new RSChannelCurveDef(channel31, false));
@@ -292,7 +292,7 @@ namespace TELVINO.ConTeSt.Problem
 			curvedef311.ListDefs.Add(new RSChannelCurveDef(channel41, false));
 			curvedef311.ListDefs.Add(new RSChannelCurveDef(channel41, true));
 			p.Results.AddDiagDef(curvedef311);
-			var curvedef312 = new RSCurveDiagDef(Xlator.XI("a4dac384-4464-4302-8272-da072e9971e0", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.eRelStr, RSSourceCompTypeEnum.eConcreteType);
+			var curvedef312 = new RSCurveDiagDef(Xlator.XI("a4dac384-4464-4302-8272-da072e9971e0", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curvedef312.ListDefs.Add(new RSChannelCurveDef(channel51, false));
 			curvedef312.ListDefs.Add(new RSChannelCurveDef(channel51, true));
 			curvedef312.ListDefs.Add(new RSChannelCurveDef(channel52, false));

@@ -77,10 +77,10 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListBoundHandling.Add(bh7);
 
             CDBlHOldConcrete blh1 =
-                new CDBlHOldConcrete(Xlator.XI("5a4c8d9b-77ba-46ab-8fd0-74bd6beb01c6", "Gammal betong"), CDSimTypeEnum.Time);
+                new CDBlHOldConcrete(Xlator.XI("5a4c8d9b-77ba-46ab-8fd0-74bd6beb01c6", "Gammal betong"), CDSimTypeEnum.Temp);
             p.Descr.ListBlockHandling.Add(blh1);
             CDBlHYoungConcrete blh2 =
-                new CDBlHYoungConcrete(Xlator.XI("a3454f47-cc7e-4248-8c03-dd254bd5e687", "Ung betong"), CDSimTypeEnum.Time);
+                new CDBlHYoungConcrete(Xlator.XI("a3454f47-cc7e-4248-8c03-dd254bd5e687", "Ung betong"), CDSimTypeEnum.Temp);
             p.Descr.ListBlockHandling.Add(blh2);
             
             p.Geo.SizeManager = new SGSMSlab05();
@@ -151,13 +151,13 @@ namespace TELVINO.ConTeSt.Problem
             bd1 = b1.FindBound((p0 + p3) / 2, 0.0005); // Vänster sida av vägg
             bd1.Name.GivenName = Xlator.XI("64e675f4-2f93-48ce-8647-199e24a4e110", "Vänster sida");
             CDBlockBound cdbd1 = p.Descr.BlockMapping[b1].BoundMapping[bd1];
-            cdbd1.BoundType = CDBlockBound.BoundTypeType.Outdoor;
+            cdbd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbd1.Handling = bh5;
             bh5.RefManager.Attach(cdbd1);
             bd1 = b1.FindBound((p1 + p4) / 2, 0.0005); // Höger sida av vägg
             bd1.Name.GivenName = Xlator.XI("e96a0eca-681e-4bf1-bb52-7da4aff745c4", "Höger sida");
             CDBlockBound cdbd2 = p.Descr.BlockMapping[b1].BoundMapping[bd1];
-            cdbd2.BoundType = CDBlockBound.BoundTypeType.Outdoor;
+            cdbd2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbd2.Handling = bh6;
             bh6.RefManager.Attach(cdbd2);
             // This pairs the right wall face with the left one for symmetry. cdbd2 is the
@@ -176,14 +176,14 @@ namespace TELVINO.ConTeSt.Problem
             bd1 = b2.FindBound((p2 + p3) / 2, 0.0005); // Undersida vänster av undre bjälklag
             bd1.Name.GivenName = Xlator.XI("a2330fae-2608-4abf-b899-d64c5d32a659", "Undersida vänster");
             cdbd1 = p.Descr.BlockMapping[b2].BoundMapping[bd1];
-            cdbd1.BoundType = CDBlockBound.BoundTypeType.Outdoor;
+            cdbd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbd1.Handling = bh3;
             bh3.RefManager.Attach(cdbd1);
 
             bd1 = b2.FindBound((p4 + p5) / 2, 0.0005); // Undersida höger av undre bjälklag
             bd1.Name.GivenName = Xlator.XI("9bc6c383-8985-4f4e-acbd-c1a816e0433c", "Undersida höger");
             cdbd2 = p.Descr.BlockMapping[b2].BoundMapping[bd1];
-            cdbd2.BoundType = CDBlockBound.BoundTypeType.Outdoor;
+            cdbd2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbd2.Handling = bh2;
             bh2.RefManager.Attach(cdbd2);
             // The same pairing applies to the two halves of the lower slab's underside. bh3 covers
@@ -194,7 +194,7 @@ namespace TELVINO.ConTeSt.Problem
             bd1 = b2.FindBound((p6 + p7) / 2, 0.0005); // Ovansida av undre bjälklag
             bd1.Name.GivenName = Xlator.XI("2a61819e-52f8-4101-9989-cbbcc6c43846", "Ovansida");
             cdbd1 = p.Descr.BlockMapping[b2].BoundMapping[bd1];
-            cdbd1.BoundType = CDBlockBound.BoundTypeType.Outdoor;
+            cdbd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbd1.Handling = bh7;
             bh7.RefManager.Attach(cdbd1);
 
@@ -207,7 +207,7 @@ namespace TELVINO.ConTeSt.Problem
             bd1 = b3.FindBound((p8 + p9) / 2, 0.0005); // Ovansida av övre bjälklag
             bd1.Name.GivenName = Xlator.XI("35b9d06d-311e-4f59-9e17-f09f0a2311ca", "Ovansida ung betong");
             cdbd1 = p.Descr.BlockMapping[b3].BoundMapping[bd1];
-            cdbd1.BoundType = CDBlockBound.BoundTypeType.Outdoor;
+            cdbd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbd1.Handling = bh4;
             bh4.RefManager.Attach(cdbd1);
             // The moving bound of the young slab uses bh1, whose TempDiff was set to 5 when it was
@@ -225,13 +225,13 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSEventListDef());
             p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a05f61f3-8618-4f9f-a05c-a40c1cccf0d3", "Animerad färgkarta"), RSResultValueTypeEnum.Tmp, RSSourceCompTypeEnum.Median));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ad528139-4ff6-420b-a5ce-90b5f3346ea1", "Animerad färgkarta"), RSResultValueTypeEnum.RelW, RSSourceCompTypeEnum.Median));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("64632d15-06d4-4036-84ff-b070ce90730f", "Animerad färgkarta"), RSResultValueTypeEnum.Restrain, RSSourceCompTypeEnum.Median));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a05f61f3-8618-4f9f-a05c-a40c1cccf0d3", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ad528139-4ff6-420b-a5ce-90b5f3346ea1", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("64632d15-06d4-4036-84ff-b070ce90730f", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             // The temperature min/max/average chart covers both slabs. The moisture and restraint
             // charts that follow cover only the young slab.
-            RSCurveDiagDef curvedef = new RSCurveDiagDef(Xlator.XI("c6c3a4f5-15f5-4c4d-abb5-ed52b27e10d7", "Blockens min/max/medel"), RSResultValueTypeEnum.Tmp, RSSourceCompTypeEnum.Median);
+            RSCurveDiagDef curvedef = new RSCurveDiagDef(Xlator.XI("c6c3a4f5-15f5-4c4d-abb5-ed52b27e10d7", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Min));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Max));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Ave));
@@ -239,17 +239,17 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Max));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("49dc8df8-df07-4805-9988-b0184ea75102", "Blockens min/max/medel"), RSResultValueTypeEnum.RelW, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("49dc8df8-df07-4805-9988-b0184ea75102", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Min));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Max));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("d35c2519-5dc2-4215-bac8-3c946be075fc", "Blockens min/max/medel"), RSResultValueTypeEnum.Restrain, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("d35c2519-5dc2-4215-bac8-3c946be075fc", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Min));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Max));
             curvedef.ListDefs.Add(new RSBlockCurveDef(b3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("ef8c6347-cf3d-414d-857a-b48a88044d2f", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Tmp, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("ef8c6347-cf3d-414d-857a-b48a88044d2f", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each sensor channel is added twice, once with false and once with true, so both
             // series for a position appear in the same chart. The air channel is added only once,
             // and only to the temperature charts.
@@ -261,7 +261,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs3, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvluft, false));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("9a39f1c8-4def-49ef-8b26-1b535c97f932", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Tmp, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("9a39f1c8-4def-49ef-8b26-1b535c97f932", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv21, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv21, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv22, false));
@@ -270,7 +270,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv23, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvluft, false));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("7c68d3fd-3ca2-4d4a-9d38-8ab0fb31c807", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Tmp, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("7c68d3fd-3ca2-4d4a-9d38-8ab0fb31c807", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh1, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh1, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh2, false));
@@ -279,7 +279,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh3, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvluft, false));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("90a179fd-4cc2-4fd8-bac4-035eb1d8685d", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.RelW, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("90a179fd-4cc2-4fd8-bac4-035eb1d8685d", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs1, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs1, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs2, false));
@@ -287,7 +287,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs3, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs3, true));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("8d029fbf-b1b4-4be2-997f-dfc447e25366", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.RelW, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("8d029fbf-b1b4-4be2-997f-dfc447e25366", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv21, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv21, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv22, false));
@@ -295,7 +295,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv23, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv23, true));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("0e7302e2-121a-4312-b1ab-44d1e89a5bfa", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.RelW, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("0e7302e2-121a-4312-b1ab-44d1e89a5bfa", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh1, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh1, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh2, false));
@@ -303,7 +303,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh3, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh3, true));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("eb3138be-9cf0-4c75-8d5f-b4b877af7905", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Restrain, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("eb3138be-9cf0-4c75-8d5f-b4b877af7905", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs1, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs1, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs2, false));
@@ -311,7 +311,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs3, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvs3, true));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("70f67223-c7f1-47c7-93c3-ce8af4dc8bc1", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Restrain, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("70f67223-c7f1-47c7-93c3-ce8af4dc8bc1", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv21, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv21, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv22, false));
@@ -319,7 +319,7 @@ namespace TELVINO.ConTeSt.Problem
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv23, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvbv23, true));
             p.Results.AddDiagDef(curvedef);
-            curvedef = new RSCurveDiagDef(Xlator.XI("671639dd-6ef3-4234-8afb-fcb97b3cc025", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Restrain, RSSourceCompTypeEnum.Median);
+            curvedef = new RSCurveDiagDef(Xlator.XI("671639dd-6ef3-4234-8afb-fcb97b3cc025", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh1, false));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh1, true));
             curvedef.ListDefs.Add(new RSChannelCurveDef(cvh2, false));

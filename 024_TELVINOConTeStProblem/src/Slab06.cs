@@ -60,8 +60,8 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListWeather[0].RefManager.Attach(newBH7);
             p.Descr.ListBoundHandling.Add(newBH7);
 			// Block handling
-			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("d7b180a9-b63a-4f00-b89e-3be5601e80af", "Gammal betong"), CDSimTypeEnum.NormalIsADW));
-			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("0051728c-4a53-4fb2-a9fb-1a867af42193", "Ung betong"), CDSimTypeEnum.NormalIsADW));
+			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("d7b180a9-b63a-4f00-b89e-3be5601e80af", "Gammal betong"), CDSimTypeEnum.Temp));
+			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("0051728c-4a53-4fb2-a9fb-1a867af42193", "Ung betong"), CDSimTypeEnum.Temp));
 			// The geometry
 			SGSMSlab06 BPMethod = new SGSMSlab06();
 			// The size manager must be set before any base point is added, because AddBasePoint
@@ -115,14 +115,14 @@ namespace TELVINO.ConTeSt.Problem
             SGMeasurementChannel mc10 = p.AddChannel("mx4", "my1", Xlator.XI("6813a703-e7af-4a38-9d6f-5cf897af2483", "Inre snitt underst ung betong"));
             // The air channel has no position; it only appears as a measured curve in the
             // temperature diagrams.
-            SGMeasurementChannel mc11 = p.AddChannel(SGMeasurementChannel.TypeEnum.Realtime, Xlator.XI("ccf5e371-e769-47a9-be36-88992f024625", "Luft"));
+            SGMeasurementChannel mc11 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("ccf5e371-e769-47a9-be36-88992f024625", "Luft"));
 			// Name boundaries and change handling for boundaries
 			SGBlockBound b = bk1.FindBound((pLL + pLM) / 2, 0.0005);
 			b.Name.GivenName =  Xlator.XI("a05e34c6-42fb-4eb8-a89f-e89e542d6692", "Undersida");
 			b = bk1.FindBound((pLM + pM) / 2, 0.0005);
 			b.Name.GivenName = Xlator.XI("29f02119-209d-49e7-bc0f-ccefd1c7a80a", "Höger sida");
 			CDBlockBound cb = p.Descr.BlockMapping[bk1].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			// ListBoundHandling is addressed by index, so the Add order above fixes the meaning of
 			// each number: 0 moving edge, 1 bottom, 2 young top, 3 young vertical side, 4 left old
 			// side, 5 right old side, 6 old top. Inserting or reordering handlings silently
@@ -134,13 +134,13 @@ namespace TELVINO.ConTeSt.Problem
 			// cb is reused across boundaries; it must be reloaded from BoundMapping after each
 			// FindBound so settings go to the right edge.
 			cb = p.Descr.BlockMapping[bk1].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cb.Handling = p.Descr.ListBoundHandling[4];
 			p.Descr.ListBoundHandling[4].RefManager.Attach(cb);
 			b = bk2.FindBound((pM + pMR) / 2, 0.0005);
 			b.Name.GivenName = Xlator.XI("97911036-734d-4fa3-a0e3-3c95cff9f382", "Undersida");
 			cb = p.Descr.BlockMapping[bk2].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cb.Handling = p.Descr.ListBoundHandling[1];
 			p.Descr.ListBoundHandling[1].RefManager.Attach(cb);
 			b = bk2.FindBound((pMR + pCR) / 2, 0.0005);
@@ -150,13 +150,13 @@ namespace TELVINO.ConTeSt.Problem
 			b = bk2.FindBound((pLR + pUL) / 2, 0.0005);
 			b.Name.GivenName = Xlator.XI("bb792445-20be-4ebd-95b9-4b9551b460cd", "Vänster sida nedre del");
 			cb = p.Descr.BlockMapping[bk2].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cb.Handling = p.Descr.ListBoundHandling[4];
 			p.Descr.ListBoundHandling[4].RefManager.Attach(cb);
 			b = bk2.FindBound((pUL + pCL) / 2, 0.0005);
 			b.Name.GivenName = Xlator.XI("be6cb683-56f5-44b9-b648-0d58aeebe7f2", "Vänster sida övre del");
 			cb = p.Descr.BlockMapping[bk2].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.Adiabatic;
+			cb.BoundType = CDBlockBound.BoundTypeType.COPY;
 			// The upper-left side of the lower slab and the left side of the young slab share the
 			// x1 line, one from y3 to y4 and the other from y4 to y5. The lower part copies the
 			// young slab's boundary instead of having its own handling, so its type is Adiabatic
@@ -167,13 +167,13 @@ namespace TELVINO.ConTeSt.Problem
 			b = bk2.FindBound((pCL + pCR) / 2, 0.0005);
 			b.Name.GivenName = Xlator.XI("b437d7b6-1717-461d-9f59-20250520ada1", "Ovansida");
 			cb = p.Descr.BlockMapping[bk2].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cb.Handling = p.Descr.ListBoundHandling[6];
 			p.Descr.ListBoundHandling[6].RefManager.Attach(cb);
 			b = bk3.FindBound((pCL + pUR) / 2, 0.0005);
 			b.Name.GivenName =Xlator.XI("395e3fd5-a4e5-4fe4-bea9-87d12dee0865", "Vänster sida ung betong");
 			cb = p.Descr.BlockMapping[bk3].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cb.Handling = p.Descr.ListBoundHandling[3];
 			p.Descr.ListBoundHandling[3].RefManager.Attach(cb);
 			b = bk3.FindBound((pCR + pR) / 2, 0.0005);
@@ -181,7 +181,7 @@ namespace TELVINO.ConTeSt.Problem
 			b = bk3.FindBound((pUR + pR) / 2, 0.0005);
 			b.Name.GivenName = Xlator.XI("f829cee9-403c-4357-ace3-24d85dbf98f6", "Ovansida ung betong");
 			cb = p.Descr.BlockMapping[bk3].BoundMapping[b];
-			cb.BoundType = CDBlockBound.BoundTypeType.MiddleOfWallInsulated;
+			cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cb.Handling = p.Descr.ListBoundHandling[2];
 			p.Descr.ListBoundHandling[2].RefManager.Attach(cb);
 			// The moving edge of the young slab is the casting front and uses handling 0, the one
@@ -203,14 +203,14 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());  // "Tjälrisktjälr"
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef()); // "Maxtemperaturtabell"
 			// Color maps in the form of animation-DiagDef:s.
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ccebe43f-35ec-401f-9bc4-968c965b68b1", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Concrete));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("81df1e4d-9ad8-4444-9741-8ead3cc0299e", "Animerad färgkarta"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Concrete));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("59b3ef73-b6f3-4f4a-96f9-1e79f9d1e9b9", "Animerad färgkarta"), RSResultValueTypeEnum.HydrationHeatPower, RSSourceCompTypeEnum.Concrete));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ccebe43f-35ec-401f-9bc4-968c965b68b1", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("81df1e4d-9ad8-4444-9741-8ead3cc0299e", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("59b3ef73-b6f3-4f4a-96f9-1e79f9d1e9b9", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 			// Curve defs
 			RSCurveDiagDef curveDef;
 			// Temperature curves cover both the young slab and the lower slab; hydration degree
 			// and heat power below cover only the young slab.
-			curveDef = new RSCurveDiagDef(Xlator.XI("869b8b50-8773-470d-8a4c-fdcf2b5e5637", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Concrete);
+			curveDef = new RSCurveDiagDef(Xlator.XI("869b8b50-8773-470d-8a4c-fdcf2b5e5637", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
@@ -219,19 +219,19 @@ namespace TELVINO.ConTeSt.Problem
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curveDef);
 
-			curveDef = new RSCurveDiagDef(Xlator.XI("43ece11c-0c48-4dbb-b5d9-815e938f6bac", "Blockens min/max/medel"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Concrete);
+			curveDef = new RSCurveDiagDef(Xlator.XI("43ece11c-0c48-4dbb-b5d9-815e938f6bac", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curveDef);
 
-			curveDef = new RSCurveDiagDef(Xlator.XI("4d873e2a-dfc6-4653-af07-21eeb877e640", "Blockens min/max/medel"), RSResultValueTypeEnum.HydrationHeatPower, RSSourceCompTypeEnum.Concrete);
+			curveDef = new RSCurveDiagDef(Xlator.XI("4d873e2a-dfc6-4653-af07-21eeb877e640", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
 			curveDef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curveDef);
             // Diagrams
-            curveDef = new RSCurveDiagDef(Xlator.XI("46d426b0-b5b7-4c33-b0b9-d832f533b9e5", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Concrete);
+            curveDef = new RSCurveDiagDef(Xlator.XI("46d426b0-b5b7-4c33-b0b9-d832f533b9e5", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each probe contributes a pair of curves distinguished by the boolean flag, in the
             // comparison of measured and simulated values that the diagram title names.
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc1, false));
@@ -252,7 +252,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc11, false));
             p.Results.AddDiagDef(curveDef);
 
-            curveDef = new RSCurveDiagDef(Xlator.XI("3bf28817-f1ea-4cac-8c55-bd5b6c517468", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Concrete);
+            curveDef = new RSCurveDiagDef(Xlator.XI("3bf28817-f1ea-4cac-8c55-bd5b6c517468", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc8, false));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc8, true));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc9, false));
@@ -264,7 +264,7 @@ namespace TELVINO.ConTeSt.Problem
 
             // Hydration degree and heat power diagrams use the same probe sets as the temperature
             // ones but leave out the air channel.
-            curveDef = new RSCurveDiagDef(Xlator.XI("6e86dcdf-4561-4c80-884e-dbde4d6e7508", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Concrete);
+            curveDef = new RSCurveDiagDef(Xlator.XI("6e86dcdf-4561-4c80-884e-dbde4d6e7508", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc1, false));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc1, true));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc2, false));
@@ -281,7 +281,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc7, true));
             p.Results.AddDiagDef(curveDef);
 
-            curveDef = new RSCurveDiagDef(Xlator.XI("76f737d4-47f4-42e6-8309-2c0b6cd419ec", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Concrete);
+            curveDef = new RSCurveDiagDef(Xlator.XI("76f737d4-47f4-42e6-8309-2c0b6cd419ec", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc8, false));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc8, true));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc9, false));
@@ -290,7 +290,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc10, true));
             p.Results.AddDiagDef(curveDef);
 
-            curveDef = new RSCurveDiagDef(Xlator.XI("cf8adb3f-f7fa-454c-95e1-d0feca405b4c", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.HydrationHeatPower, RSSourceCompTypeEnum.Concrete);
+            curveDef = new RSCurveDiagDef(Xlator.XI("cf8adb3f-f7fa-454c-95e1-d0feca405b4c", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc1, false));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc1, true));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc2, false));
@@ -307,7 +307,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc7, true));
             p.Results.AddDiagDef(curveDef);
 
-            curveDef = new RSCurveDiagDef(Xlator.XI("84e43faa-37b1-4cea-b162-1cf867e8da44", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.HydrationHeatPower, RSSourceCompTypeEnum.Concrete);
+            curveDef = new RSCurveDiagDef(Xlator.XI("84e43faa-37b1-4cea-b162-1cf867e8da44", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc8, false));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc8, true));
             curveDef.ListDefs.Add(new RSChannelCurveDef(mc9, false));

@@ -64,9 +64,9 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListBoundHandling.Add(bdH7);
 
             // Add block Handling Profiles
-            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("8060f584-d472-42ba-9d00-1f86c69f4493", "Gammal betong plattbärlag"), CDSimTypeEnum.Thermal));
-            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("8a9607d6-6eaf-4a8f-af96-359f610ac1dc", "Gammal betong vägg"), CDSimTypeEnum.Thermal));
-            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("099ff72e-a62f-4e60-8032-54ff9ea4354f", "Ung betong"), CDSimTypeEnum.Thermal));
+            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("8060f584-d472-42ba-9d00-1f86c69f4493", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp));
+            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("8a9607d6-6eaf-4a8f-af96-359f610ac1dc", "Gammal betong vägg"), CDSimTypeEnum.Temp));
+            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("099ff72e-a62f-4e60-8032-54ff9ea4354f", "Ung betong"), CDSimTypeEnum.Temp));
 
             // Must be set before AddBasePoint. Every base point is resolved through this size
             // manager from named coordinates such as "x1" and "y3".
@@ -140,14 +140,14 @@ namespace TELVINO.ConTeSt.Problem
             // Giving a name only labels the bound. Its behaviour comes from the BoundMapping
             // entry, whose type and handling are set next.
             var bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH6;
             bdH6.RefManager.Attach(bndh);
 
             bnd = bl1.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p1 + (GPelsaniaPoint)p3) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("5b2d0d74-d2e7-4705-a2df-5466429065b5", "Vänster sida nedre del");
             bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH5;
             bdH5.RefManager.Attach(bndh);
 
@@ -157,7 +157,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl1.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p3 + (GPelsaniaPoint)p4) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("053f7108-3a04-426d-8d35-85e01fa34c9a", "Vänster sida övre del");
             bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralSymmetry;
+            bndh.BoundType = CDBlockBound.BoundTypeType.COPY;
             // The bl3 mapping is fetched here before its handling is assigned further down. The
             // copy holds that mapping, so the later assignment is what it sees.
             var tempbnd = p.Descr.BlockMapping[bl3].BoundMapping[bl3.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p4 + (GPelsaniaPoint)p10) / 2), 0.0005)];
@@ -169,7 +169,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl1.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p4 + (GPelsaniaPoint)p5) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("e17f90ff-f31d-4f2a-bef0-3a66e70d6bcf", "Ovansida");
             bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH7;
             bdH7.RefManager.Attach(bndh);
 
@@ -177,7 +177,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl2.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p6 + (GPelsaniaPoint)p7) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("4f7de4d0-9990-45bd-a0d9-94455baa54dc", "Undersida");
             bndh = p.Descr.BlockMapping[bl2].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH2;
             bdH2.RefManager.Attach(bndh);
 
@@ -186,7 +186,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl2.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p5 + (GPelsaniaPoint)p8) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("a8812088-bab5-4c38-bfe4-4a77a80507ee", "Vänster sida");
             bndh = p.Descr.BlockMapping[bl2].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // The left side of bl2 and its top both share bdH7 with the wall's top, and each use
             // is attached separately.
             bndh.Handling = bdH7;
@@ -195,7 +195,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl2.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p8 + (GPelsaniaPoint)p9) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("d2fcde04-b7c4-4cd3-8b01-a87fd4a6a39a", "Ovansida");
             bndh = p.Descr.BlockMapping[bl2].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH7;
             bdH7.RefManager.Attach(bndh);
 
@@ -203,7 +203,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl3.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p4 + (GPelsaniaPoint)p10) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("7636fd31-7393-4743-aa19-923a1ab88643", "Vänster sida ung betong");
             bndh = p.Descr.BlockMapping[bl3].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH4;
             bdH4.RefManager.Attach(bndh);
 
@@ -213,7 +213,7 @@ namespace TELVINO.ConTeSt.Problem
             bnd = bl3.FindBound((GPelsaniaPoint)(((GPelsaniaPoint)p10 + (GPelsaniaPoint)p11) / 2), 0.0005);
             bnd.Name.GivenName = Xlator.XI("0348b7a4-fbd8-4a42-ae6a-73a3637f2104", "Ovansida ung betong");
             bndh = p.Descr.BlockMapping[bl3].BoundMapping[bnd];
-            bndh.BoundType = CDBlockBound.BoundTypeType.GeneralBoundary;
+            bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH3;
             bdH3.RefManager.Attach(bndh);
 
@@ -237,14 +237,14 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSEventListDef());
             p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("865ec074-d2b1-467b-a611-4c1cf01ae403", "Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Sum));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d0b82870-218f-496d-97ad-728760d5b272", "Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Sum));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("789a8033-e176-46d0-9c50-398ebdd614dc", "Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Sum));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("865ec074-d2b1-467b-a611-4c1cf01ae403", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d0b82870-218f-496d-97ad-728760d5b272", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("789a8033-e176-46d0-9c50-398ebdd614dc", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
 
             // The temperature chart lists min, max and average for all three blocks, in the order
             // bl3, bl2, bl1.
-            var def = new RSCurveDiagDef(Xlator.XI("8d96bf56-0421-4b11-8627-1358ea8dca1d", "Blockens min/max/medel"), RSResultValueTypeEnum.Temp);
+            var def = new RSCurveDiagDef(Xlator.XI("8d96bf56-0421-4b11-8627-1358ea8dca1d", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature);
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Min));
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Ave));
@@ -257,13 +257,13 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(def);
 
             // Strain and stress block charts cover only bl3.
-            def = new RSCurveDiagDef(Xlator.XI("8ad221b9-e241-42a2-89e1-04a0ea4e0058", "Blockens min/max/medel"), RSResultValueTypeEnum.Strain);
+            def = new RSCurveDiagDef(Xlator.XI("8ad221b9-e241-42a2-89e1-04a0ea4e0058", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity);
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Min));
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(def);
 
-            def = new RSCurveDiagDef(Xlator.XI("8f3c45c4-e06c-4155-a1df-7172c6a37eec", "Blockens min/max/medel"), RSResultValueTypeEnum.Stress);
+            def = new RSCurveDiagDef(Xlator.XI("8f3c45c4-e06c-4155-a1df-7172c6a37eec", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength);
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Min));
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(bl3, RSMinMaxAveEnum.Ave));
@@ -271,7 +271,7 @@ namespace TELVINO.ConTeSt.Problem
 
             // Each sensor channel gets two curves that differ only in the boolean argument. The
             // air channel appears once, with false, and only in the temperature charts.
-            var dd3 = new RSCurveDiagDef(Xlator.XI("25c66b7c-d12c-42f6-92d2-69f1296284ea", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temp);
+            var dd3 = new RSCurveDiagDef(Xlator.XI("25c66b7c-d12c-42f6-92d2-69f1296284ea", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature);
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc1, false));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc1, true));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc2, false));
@@ -288,7 +288,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(dd3);
 
             // The inner-section charts use channels 7 to 9; the corner charts use channels 1 to 6.
-            dd3 = new RSCurveDiagDef(Xlator.XI("204a3b4e-2608-4d6f-b071-a7abb3c8492d", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temp);
+            dd3 = new RSCurveDiagDef(Xlator.XI("204a3b4e-2608-4d6f-b071-a7abb3c8492d", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temperature);
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc7, false));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc7, true));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc8, false));
@@ -299,7 +299,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(dd3);
 
             // The strain and stress charts repeat the same channel groups without the air channel.
-            dd3 = new RSCurveDiagDef(Xlator.XI("de5f2477-7231-462f-8297-91ccd73453a2", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strain);
+            dd3 = new RSCurveDiagDef(Xlator.XI("de5f2477-7231-462f-8297-91ccd73453a2", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Maturity);
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc1, false));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc1, true));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc2, false));
@@ -314,7 +314,7 @@ namespace TELVINO.ConTeSt.Problem
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc6, true));
             p.Results.AddDiagDef(dd3);
 
-            dd3 = new RSCurveDiagDef(Xlator.XI("d30b0b40-cb6e-4d09-80f5-ede5ee294ff1", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Strain);
+            dd3 = new RSCurveDiagDef(Xlator.XI("d30b0b40-cb6e-4d09-80f5-ede5ee294ff1", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Maturity);
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc7, false));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc7, true));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc8, false));
@@ -323,7 +323,7 @@ namespace TELVINO.ConTeSt.Problem
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc9, true));
             p.Results.AddDiagDef(dd3);
 
-            dd3 = new RSCurveDiagDef(Xlator.XI("c2742f6b-4812-407d-b3fa-6a8bad280dbb", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Stress);
+            dd3 = new RSCurveDiagDef(Xlator.XI("c2742f6b-4812-407d-b3fa-6a8bad280dbb", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strength);
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc1, false));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc1, true));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc2, false));
@@ -338,7 +338,7 @@ namespace TELVINO.ConTeSt.Problem
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc6, true));
             p.Results.AddDiagDef(dd3);
 
-            dd3 = new RSCurveDiagDef(Xlator.XI("6d273edd-4699-452e-b72d-7a394a7fe70e", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Stress);
+            dd3 = new RSCurveDiagDef(Xlator.XI("6d273edd-4699-452e-b72d-7a394a7fe70e", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Strength);
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc7, false));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc7, true));
             dd3.ListDefs.Add(new RSChannelCurveDef(ldc8, false));

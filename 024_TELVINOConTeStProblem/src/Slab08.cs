@@ -65,9 +65,9 @@ namespace TELVINO.ConTeSt.Problem
 
             // The order of these three adds matters. Blocks below pick their handling by index: 0
             // is the wall, 1 is shared by both slab supports, and 2 is the young concrete.
-            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("f048612e-3328-45b8-a4e9-650b39cf5c1b", "Gammal betong vägg"), CDSimTypeEnum.Legacy));
-            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("ddce9eaa-1c24-4c01-83fa-9c6eb7eeb4c5","Gammal betong plattbärlag"), CDSimTypeEnum.Legacy));
-            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("b8fe2268-285f-4cd7-9de5-61786e40f12e", "Ung betong"), CDSimTypeEnum.Legacy));
+            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("f048612e-3328-45b8-a4e9-650b39cf5c1b", "Gammal betong vägg"), CDSimTypeEnum.Temp));
+            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("ddce9eaa-1c24-4c01-83fa-9c6eb7eeb4c5","Gammal betong plattbärlag"), CDSimTypeEnum.Temp));
+            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("b8fe2268-285f-4cd7-9de5-61786e40f12e", "Ung betong"), CDSimTypeEnum.Temp));
            
 
             // Geometry:
@@ -141,7 +141,7 @@ namespace TELVINO.ConTeSt.Problem
             var cxmx5ymy5 = p.AddChannel("mx5", "my5", Xlator.XI("fd47a9e3-d4d3-4207-b186-4a4aa5695075","Högra snitt övre ung betong"));
             // This free channel is not tied to a grid position. It appears only in the temperature
             // comparison charts, and there only once.
-            var caym = p.AddChannel(SGMeasurementChannel.TypeEnum.FreeChannel, Xlator.XI("81fca059-431f-4c42-ac17-8fb099a18361","Luft"));
+            var caym = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("81fca059-431f-4c42-ac17-8fb099a18361","Luft"));
 
             // Find and name bounds:
             SGBlockBound b = bVag.FindBound((px2y1 + px3y1) / 2, 0.0005);
@@ -152,14 +152,14 @@ namespace TELVINO.ConTeSt.Problem
             b = bVag.FindBound((px2y1 + px2y2) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("de017883-fd14-436e-b504-5cdd99ab113e","Vänster sida");
             var bHVert = p.Descr.BlockMapping[bVag].BoundMapping[b];
-            bHVert.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHVert.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHVert.Handling = bdhVerticalYCL;
             bdhVerticalYCL.RefManager.Attach(bHVert);
 
             b = bVag.FindBound((px3y1 + px3y2) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("e555bd21-12f7-46c3-856f-5d97f23e29eb","Höger sida");
             var bHVert2 = p.Descr.BlockMapping[bVag].BoundMapping[b];
-            bHVert2.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHVert2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHVert2.Handling = bdhVerticalYCR;
             bdhVerticalYCR.RefManager.Attach(bHVert2);
             // Registers the right wall side together with both vertical handlings, the left and
@@ -169,7 +169,7 @@ namespace TELVINO.ConTeSt.Problem
             b = bVag.FindBound((px2sy2 + px3sy2) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("801aeb36-97bc-4f53-b9df-4e3a9a2e3c5d","Ovansida");
             var bHTop = p.Descr.BlockMapping[bVag].BoundMapping[b];
-            bHTop.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHTop.Handling = bdhTopOC;
             bdhTopOC.RefManager.Attach(bHTop);
 
@@ -183,14 +183,14 @@ namespace TELVINO.ConTeSt.Problem
             b = bPlattL.FindBound((px2sy2 + px2y2s) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("df8d1d20-8597-4865-aeec-dafa04c253b3","Höger sida");
             var bHVertPl = p.Descr.BlockMapping[bPlattL].BoundMapping[b];
-            bHVertPl.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHVertPl.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHVertPl.Handling = bdhTopOC;
             bdhTopOC.RefManager.Attach(bHVertPl);
 
             b = bPlattL.FindBound((px1y2 + px2y2) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("b5799410-c96d-4599-b9ae-5563a94213f8","Undersida");
             var bHButtom = p.Descr.BlockMapping[bPlattL].BoundMapping[b];
-            bHButtom.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHButtom.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // The left slab underside uses the "left" bottom handling. The right one below uses
             // the other handling, and the two are then paired in the symmetry object.
             bHButtom.Handling = bdhBottomYC;
@@ -199,14 +199,14 @@ namespace TELVINO.ConTeSt.Problem
             b = bPlattL.FindBound((px1y2s + px2y2s) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("7141cc31-8b5e-445f-b560-70abc0f41495","Ovansida");
             var bHTopPl = p.Descr.BlockMapping[bPlattL].BoundMapping[b];
-            bHTopPl.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHTopPl.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHTopPl.Handling = bdhTopOC;
             bdhTopOC.RefManager.Attach(bHTopPl);
 
             b = bPlattR.FindBound((px3sy2 + px3y2s) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("95526990-362b-4dc8-85ac-0b687bea52c4","Vänster sida");
             var bHVertPr = p.Descr.BlockMapping[bPlattR].BoundMapping[b];
-            bHVertPr.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHVertPr.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHVertPr.Handling = bdhTopOC;
             bdhTopOC.RefManager.Attach(bHVertPr);
 
@@ -216,7 +216,7 @@ namespace TELVINO.ConTeSt.Problem
             b = bPlattR.FindBound((px3y2 + px4y2) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("6deb476b-62d7-4c6c-b7be-24d06ad98661","Undersida");
             var bHButtom2 = p.Descr.BlockMapping[bPlattR].BoundMapping[b];
-            bHButtom2.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHButtom2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHButtom2.Handling = bdhBottomOC;
             bdhBottomOC.RefManager.Attach(bHButtom2);
             // Pairs the right slab underside with both bottom handlings, the same way the two wall
@@ -226,7 +226,7 @@ namespace TELVINO.ConTeSt.Problem
             b = bPlattR.FindBound((px3y2s + px4y2s) / 2, 0.0005);
             b.Name.GivenName = Xlator.XI("807bdf3f-c6db-4091-bfb7-cfb6eba5cb83","Ovansida");
             var bHTopPr = p.Descr.BlockMapping[bPlattR].BoundMapping[b];
-            bHTopPr.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHTopPr.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHTopPr.Handling = bdhTopOC;
             bdhTopOC.RefManager.Attach(bHTopPr);
 
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
             // edges above stay unassigned.
             b.Name.GivenName = Xlator.XI("304b2075-076d-4877-ba06-f3891ae3c782","Ovansida ung betong");
             var bHTopYC = p.Descr.BlockMapping[bYC].BoundMapping[b];
-            bHTopYC.BoundType = CDBlockBound.BoundTypeType.YoungOld;
+            bHTopYC.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bHTopYC.Handling = bdhTopYCGlatt;
             bdhTopYCGlatt.RefManager.Attach(bHTopYC);
 
@@ -263,40 +263,40 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
             // The three colour maps share one label and differ only in value type: temperature,
             // degree of hydration and maturity.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("f07f4cf8-a69e-49a0-9b49-062f946fd668","Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Air));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fc18455a-98b1-48ae-955f-b413d4dd50cc","Animerad färgkarta"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Air));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fa7bebf1-23b4-4e23-939f-ec0bdff87879","Animerad färgkarta"), RSResultValueTypeEnum.MaturityTemperatureInTimeHR, RSSourceCompTypeEnum.Air));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("f07f4cf8-a69e-49a0-9b49-062f946fd668","Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fc18455a-98b1-48ae-955f-b413d4dd50cc","Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fa7bebf1-23b4-4e23-939f-ec0bdff87879","Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             
             // Blocks:
-            RSCurveDiagDef ctDef = new RSCurveDiagDef(Xlator.XI("fcb9b5ef-dfae-451e-b414-45eebee988d6","Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef ctDef = new RSCurveDiagDef(Xlator.XI("fcb9b5ef-dfae-451e-b414-45eebee988d6","Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             ctDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Min));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Max));
-            ctDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Average));
+            ctDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Ave));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattL, RSMinMaxAveEnum.Min));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattL, RSMinMaxAveEnum.Max));
-            ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattL, RSMinMaxAveEnum.Average));
+            ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattL, RSMinMaxAveEnum.Ave));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattR, RSMinMaxAveEnum.Min));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattR, RSMinMaxAveEnum.Max));
-            ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattR, RSMinMaxAveEnum.Average));
+            ctDef.ListDefs.Add(new RSBlockCurveDef(bPlattR, RSMinMaxAveEnum.Ave));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bVag, RSMinMaxAveEnum.Min));
             ctDef.ListDefs.Add(new RSBlockCurveDef(bVag, RSMinMaxAveEnum.Max));
-            ctDef.ListDefs.Add(new RSBlockCurveDef(bVag, RSMinMaxAveEnum.Average));
+            ctDef.ListDefs.Add(new RSBlockCurveDef(bVag, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(ctDef);
             
-            RSCurveDiagDef csDef = new RSCurveDiagDef(Xlator.XI("ff3a032b-7783-4ca9-acad-bdcb4a7fc1d0","Blockens min/max/medel"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef csDef = new RSCurveDiagDef(Xlator.XI("ff3a032b-7783-4ca9-acad-bdcb4a7fc1d0","Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             csDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Min));
             csDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Max));
-            csDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Average));
+            csDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(csDef);
             
-            RSCurveDiagDef ceDef = new RSCurveDiagDef(Xlator.XI("e0016336-bd68-4e7d-a37e-d68afdbcbac0","Blockens min/max/medel"), RSResultValueTypeEnum.MaturityTemperatureInTimeHR, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef ceDef = new RSCurveDiagDef(Xlator.XI("e0016336-bd68-4e7d-a37e-d68afdbcbac0","Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             ceDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Min));
             ceDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Max));
-            ceDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Average));
+            ceDef.ListDefs.Add(new RSBlockCurveDef(bYC, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(ceDef);
 
             // Measured data:
-            RSCurveDiagDef ctmxDef = new RSCurveDiagDef(Xlator.XI("14322297-bdec-44be-9697-c0fd0fdc931b","Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef ctmxDef = new RSCurveDiagDef(Xlator.XI("14322297-bdec-44be-9697-c0fd0fdc931b","Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             ctmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy3, false));
             ctmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy3, true));
             ctmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy4, false));
@@ -308,7 +308,7 @@ namespace TELVINO.ConTeSt.Problem
           
             // This chart covers the sensors above the wall: the two corners (my1) and three
             // heights at the middle (my2, my4, my5).
-            RSCurveDiagDef ctmx2Def = new RSCurveDiagDef(Xlator.XI("807aa837-c5ad-4ce9-ac46-98a213bffcea","Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef ctmx2Def = new RSCurveDiagDef(Xlator.XI("807aa837-c5ad-4ce9-ac46-98a213bffcea","Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             ctmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx2ymy1, false));
             ctmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx2ymy1, true));
             ctmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx3ymy2, false));
@@ -322,7 +322,7 @@ namespace TELVINO.ConTeSt.Problem
             ctmx2Def.ListDefs.Add(new RSChannelCurveDef(caym, false));
             p.Results.AddDiagDef(ctmx2Def);
             
-            RSCurveDiagDef ctmx3Def = new RSCurveDiagDef(Xlator.XI("5d0e4eac-5fa7-4484-af85-d31c9022707c","Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef ctmx3Def = new RSCurveDiagDef(Xlator.XI("5d0e4eac-5fa7-4484-af85-d31c9022707c","Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             ctmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy3, false));
             ctmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy3, true));
             ctmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy4, false));
@@ -334,7 +334,7 @@ namespace TELVINO.ConTeSt.Problem
             
             // The hydration and maturity comparison charts repeat the same channel pairs as the
             // temperature charts, but leave out the air channel.
-            RSCurveDiagDef cdmxDef = new RSCurveDiagDef(Xlator.XI("b275686d-2e21-4c68-b6a2-c1df9cc4a110","Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef cdmxDef = new RSCurveDiagDef(Xlator.XI("b275686d-2e21-4c68-b6a2-c1df9cc4a110","Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy3, false));
             cdmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy3, true));
             cdmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy4, false));
@@ -343,7 +343,7 @@ namespace TELVINO.ConTeSt.Problem
             cdmxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy5, true));
             p.Results.AddDiagDef(cdmxDef);
             
-            RSCurveDiagDef cdmx2Def = new RSCurveDiagDef(Xlator.XI("bb0dadbe-5952-4300-bccb-2cd63afb1c65","Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef cdmx2Def = new RSCurveDiagDef(Xlator.XI("bb0dadbe-5952-4300-bccb-2cd63afb1c65","Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx2ymy1, false));
             cdmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx2ymy1, true));
             cdmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx3ymy2, false));
@@ -356,7 +356,7 @@ namespace TELVINO.ConTeSt.Problem
             cdmx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx4ymy1, true));
             p.Results.AddDiagDef(cdmx2Def);
             
-            RSCurveDiagDef cdmx3Def = new RSCurveDiagDef(Xlator.XI("536f19e7-0679-4f7c-8b11-5aa69f8895f3","Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef cdmx3Def = new RSCurveDiagDef(Xlator.XI("536f19e7-0679-4f7c-8b11-5aa69f8895f3","Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy3, false));
             cdmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy3, true));
             cdmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy4, false));
@@ -365,7 +365,7 @@ namespace TELVINO.ConTeSt.Problem
             cdmx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy5, true));
             p.Results.AddDiagDef(cdmx3Def);
 
-            RSCurveDiagDef cemxDef = new RSCurveDiagDef(Xlator.XI("e3ce50ed-9697-487d-9131-e108879fa6b2","Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.MaturityTemperatureInTimeHR, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef cemxDef = new RSCurveDiagDef(Xlator.XI("e3ce50ed-9697-487d-9131-e108879fa6b2","Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cemxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy3, false));
             cemxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy3, true));
             cemxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy4, false));
@@ -374,7 +374,7 @@ namespace TELVINO.ConTeSt.Problem
             cemxDef.ListDefs.Add(new RSChannelCurveDef(cxmx1ymy5, true));
             p.Results.AddDiagDef(cemxDef);
 
-            RSCurveDiagDef cemx2Def = new RSCurveDiagDef(Xlator.XI("49af08e8-e7ce-4bc1-b7ef-608a7d423dbd","Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.MaturityTemperatureInTimeHR, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef cemx2Def = new RSCurveDiagDef(Xlator.XI("49af08e8-e7ce-4bc1-b7ef-608a7d423dbd","Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cemx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx2ymy1, false));
             cemx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx2ymy1, true));
             cemx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx3ymy2, false));
@@ -387,7 +387,7 @@ namespace TELVINO.ConTeSt.Problem
             cemx2Def.ListDefs.Add(new RSChannelCurveDef(cxmx4ymy1, true));
             p.Results.AddDiagDef(cemx2Def);
 
-            RSCurveDiagDef cemx3Def = new RSCurveDiagDef(Xlator.XI("ef62ad30-323b-45fc-8f20-2e0694d1190b","Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.MaturityTemperatureInTimeHR, RSSourceCompTypeEnum.Air);
+            RSCurveDiagDef cemx3Def = new RSCurveDiagDef(Xlator.XI("ef62ad30-323b-45fc-8f20-2e0694d1190b","Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cemx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy3, false));
             cemx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy3, true));
             cemx3Def.ListDefs.Add(new RSChannelCurveDef(cxmx5ymy4, false));

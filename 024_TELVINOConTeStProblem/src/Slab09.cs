@@ -116,7 +116,7 @@ namespace TELVINO.ConTeSt.Problem
 			{
 				// This becomes ListBlockHandling[0] and is shared by the wall, bl0, and the lower
 				// slab, bl1.
-				CDBlHOldConcrete old = new CDBlHOldConcrete(Xlator.XI("955e4691-cbdb-4b2b-9605-5f8a69071d83","Gammal betong vägg/nedre bjälklag"), CDSimTypeEnum.Compute);
+				CDBlHOldConcrete old = new CDBlHOldConcrete(Xlator.XI("955e4691-cbdb-4b2b-9605-5f8a69071d83","Gammal betong vägg/nedre bjälklag"), CDSimTypeEnum.Temp);
 				p.Descr.ListBlockHandling.Add(old);
 			}			
 
@@ -124,14 +124,14 @@ namespace TELVINO.ConTeSt.Problem
 			{
 				// This becomes ListBlockHandling[1] and is shared by the outer and inner shells,
 				// bl2 and bl3.
-				CDBlHOldConcrete old = new CDBlHOldConcrete(Xlator.XI("b210eb47-6f58-40e2-a679-aef0847f1625","Gammal betong skalmur"), CDSimTypeEnum.Compute);
+				CDBlHOldConcrete old = new CDBlHOldConcrete(Xlator.XI("b210eb47-6f58-40e2-a679-aef0847f1625","Gammal betong skalmur"), CDSimTypeEnum.Temp);
 				p.Descr.ListBlockHandling.Add(old);
 			}
 			
 			// Hantering av plattbärlag
 			{
 				// This becomes ListBlockHandling[2] and is used only by the precast slab, bl4.
-				CDBlHOldConcrete old = new CDBlHOldConcrete(Xlator.XI("a299da1d-e5ed-4cd6-a544-a53a8354c95a","Gammal betong plattbärlag"), CDSimTypeEnum.Compute);
+				CDBlHOldConcrete old = new CDBlHOldConcrete(Xlator.XI("a299da1d-e5ed-4cd6-a544-a53a8354c95a","Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
 				p.Descr.ListBlockHandling.Add(old);
 			}
 
@@ -139,7 +139,7 @@ namespace TELVINO.ConTeSt.Problem
 			{
 				// This becomes ListBlockHandling[3] and is the only young-concrete handling. Both
 				// casts, bl5 and bl6, point to it.
-				CDBlHYoungConcrete young = new CDBlHYoungConcrete(Xlator.XI("5b6aeb46-daff-4f20-8422-3be57f37dd1f","Ung betong"), CDSimTypeEnum.Compute);
+				CDBlHYoungConcrete young = new CDBlHYoungConcrete(Xlator.XI("5b6aeb46-daff-4f20-8422-3be57f37dd1f","Ung betong"), CDSimTypeEnum.Temp);
 				p.Descr.ListBlockHandling.Add(young);
 			}
 
@@ -243,7 +243,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGMeasurementChannel ch20 = p.AddChannel("mx6","my8",Xlator.XI("4d296bee-3167-4109-9abc-0f02f32fb0f0","Högra snitt övre del 2 ung betong"));
 
 			// Luftstemperaturgivare
-			SGMeasurementChannel ch21 = p.AddChannel(SGMeasurementChannel.TypeEnum.AirMeasurementChannel,Xlator.XI("d1b0c0b3-c064-4ec1-b8d5-4406ffe96595","Luft"));
+			SGMeasurementChannel ch21 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air,Xlator.XI("d1b0c0b3-c064-4ec1-b8d5-4406ffe96595","Luft"));
 
 
 			{
@@ -259,7 +259,7 @@ namespace TELVINO.ConTeSt.Problem
 				bb = bl0.FindBound((p1+p3)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("9965f589-9392-47d3-9e4f-927b1805ddbb","Vänster sida");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl0].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[4];
 				p.Descr.ListBoundHandling[4].RefManager.Attach(cdb);
 			
@@ -267,7 +267,7 @@ namespace TELVINO.ConTeSt.Problem
 				bb = bl0.FindBound((p2+p4)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("40de53e4-0c67-4fd7-8473-b160554341da","Höger sida");
                 cdb = p.Descr.BlockMapping[bl0].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[5];
                 p.Descr.ListBoundHandling[5].RefManager.Attach(cdb);
 			}
@@ -281,21 +281,21 @@ namespace TELVINO.ConTeSt.Problem
 				bb = bl1.FindBound((p3+p6)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("b82950ae-8b51-43de-bdf9-f1b09f969f8f","Vänster sida");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl1].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[4];
 				p.Descr.ListBoundHandling[4].RefManager.Attach(cdb);
 				
 				bb = bl1.FindBound((p7+p8)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("be58e9e4-14b9-4dba-936b-2191240dcfb1","Ovansida inre");
                 cdb = p.Descr.BlockMapping[bl1].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[7];
 				p.Descr.ListBoundHandling[7].RefManager.Attach(cdb);
 				
 				bb = bl1.FindBound((p9+p10)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("c6d6eee4-6f85-4231-99e2-e7ff2f8ab7d1","Ovansida höger");
                 cdb = p.Descr.BlockMapping[bl1].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[7];
 				p.Descr.ListBoundHandling[7].RefManager.Attach(cdb);
 				
@@ -304,7 +304,7 @@ namespace TELVINO.ConTeSt.Problem
 				bb = bl1.FindBound((p4+p5)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("b305c0bb-9125-4a14-854a-078aa7655059","Undersida");
                 cdb = p.Descr.BlockMapping[bl1].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[1];
 				p.Descr.ListBoundHandling[1].RefManager.Attach(cdb);
 			}
@@ -313,28 +313,28 @@ namespace TELVINO.ConTeSt.Problem
 				SGBlockBound bb = bl2.FindBound((p6+p19)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("0c552138-98b9-4e70-871f-0d1f8db9c3d4","Vänster sida");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl2].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[4];
 				p.Descr.ListBoundHandling[4].RefManager.Attach(cdb);
 
 				bb = bl2.FindBound((p7+p11)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("2ae94439-3071-4fb0-82c4-b2ea95ce3ba7","Höger sida nedre");
                 cdb = p.Descr.BlockMapping[bl2].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[6];
 				p.Descr.ListBoundHandling[6].RefManager.Attach(cdb);
 				
 				bb = bl2.FindBound((p11+p20)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("0ddd20ed-a972-4e43-a21d-3eb2a23088db","Höger sida övre");
                 cdb = p.Descr.BlockMapping[bl2].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[6];
 				p.Descr.ListBoundHandling[6].RefManager.Attach(cdb);
 
 				bb = bl2.FindBound((p19+p20)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("b47ac135-c5cc-4c77-81bb-f68929abdfbd","Ovansida");
                 cdb = p.Descr.BlockMapping[bl2].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[7];
 				p.Descr.ListBoundHandling[7].RefManager.Attach(cdb);
 			}
@@ -343,28 +343,28 @@ namespace TELVINO.ConTeSt.Problem
 				SGBlockBound bb = bl3.FindBound((p8+p12)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("7070d76e-4185-4618-bce5-5d210a8fd1bd","Vänster sida nedre del");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl3].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[6];
 				p.Descr.ListBoundHandling[6].RefManager.Attach(cdb);
 
 				bb = bl3.FindBound((p12+p13)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("2aee582d-03a5-4f4e-9aa8-3400d7cf8241","Vänster sida övre del");
                 cdb = p.Descr.BlockMapping[bl3].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[6];
 				p.Descr.ListBoundHandling[6].RefManager.Attach(cdb);
 				
 				bb = bl3.FindBound((p13+p14)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("90fb3c41-c118-40e8-98c5-d5dec3a81cdd","Ovansida");
                 cdb = p.Descr.BlockMapping[bl3].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[7];
 				p.Descr.ListBoundHandling[7].RefManager.Attach(cdb);
 				
 				bb = bl3.FindBound((p9+p15)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("7e807f1e-f014-469a-92a7-f427e1c88ac2","Höger sida");
                 cdb = p.Descr.BlockMapping[bl3].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[5];
 				p.Descr.ListBoundHandling[5].RefManager.Attach(cdb);
 			}	   
@@ -379,21 +379,21 @@ namespace TELVINO.ConTeSt.Problem
 				bb = bl4.FindBound((p14+p17)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("4f01b825-f236-4253-9c46-8b1df5322d29","Vänster sida");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl4].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[7];
 				p.Descr.ListBoundHandling[7].RefManager.Attach(cdb);
 
 				bb = bl4.FindBound((p17+p18)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("d3ca1298-4234-4f2d-9659-cf093e7f541b","Ovansida");
                 cdb = p.Descr.BlockMapping[bl4].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[7];
 				p.Descr.ListBoundHandling[7].RefManager.Attach(cdb);
 
 				bb = bl4.FindBound((p15+p16)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("1f68ea54-80c9-4368-b5e5-c05ad8f8fcb9","Undersida");
                 cdb = p.Descr.BlockMapping[bl4].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[1];
 				p.Descr.ListBoundHandling[1].RefManager.Attach(cdb);
 			}		
@@ -402,7 +402,7 @@ namespace TELVINO.ConTeSt.Problem
 				SGBlockBound bb = bl5.FindBound((p11+p12)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("bdf22ee7-cf13-433b-9245-435565496e84","Ovansida ung betong");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl5].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 // The top of the first cast uses index 3, while the top of the second cast further
                 // down uses index 2.
                 cdb.Handling = p.Descr.ListBoundHandling[3];
@@ -420,7 +420,7 @@ namespace TELVINO.ConTeSt.Problem
 				bb = bl6.FindBound((p20+p21)/2, 0.0005);
 				bb.Name.GivenName = Xlator.XI("e95eeb8b-dd07-45df-a9a5-f63f8eb1d968","Ovansida ung betong");
                 CDBlockBound cdb = p.Descr.BlockMapping[bl6].BoundMapping[bb];
-                cdb.BoundType = CDBlockBound.BoundTypeType.External;
+                cdb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 cdb.Handling = p.Descr.ListBoundHandling[2];
 				p.Descr.ListBoundHandling[2].RefManager.Attach(cdb);
                 p.Descr.BlockMapping[bl6].MovingBound.Handling = p.Descr.ListBoundHandling[0];
@@ -441,59 +441,59 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSEventListDef());
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("6b3b12c7-73c6-4b32-94b4-d7cc4b5ceebd","Animerad färgkarta"),RSResultValueTypeEnum.TempContour,RSSourceCompTypeEnum.MinComp));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a98bb2d8-2a96-47d9-89e8-1b9183e41c04","Animerad färgkarta"),RSResultValueTypeEnum.MatHydHeat,RSSourceCompTypeEnum.MinComp));						    
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1332a565-ffb6-45dd-b522-f2a3e3a51cbe","Animerad färgkarta"),RSResultValueTypeEnum.MatStrain,RSSourceCompTypeEnum.MinComp));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("6b3b12c7-73c6-4b32-94b4-d7cc4b5ceebd","Animerad färgkarta"),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a98bb2d8-2a96-47d9-89e8-1b9183e41c04","Animerad färgkarta"),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat));						    
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1332a565-ffb6-45dd-b522-f2a3e3a51cbe","Animerad färgkarta"),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat));
 
 			
 			// The variable d1 is reused for every chart. Each definition must be passed to
 			// AddDiagDef before d1 is reassigned, otherwise that chart is lost.
-			RSCurveDiagDef d1 = new RSCurveDiagDef(Xlator.XI("07e6d899-2e62-4591-9cf8-c4f949b66866","Blockens min/max/medel"),RSResultValueTypeEnum.TempContour,RSSourceCompTypeEnum.MinComp );
+			RSCurveDiagDef d1 = new RSCurveDiagDef(Xlator.XI("07e6d899-2e62-4591-9cf8-c4f949b66866","Blockens min/max/medel"),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat );
 			// Only the two casts, the precast slab and the lower slab get min/max/average
 			// temperature curves. The wall and the shells are left out.
 			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Average));						
+			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Ave));						
 			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Average));
+			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Ave));
 
 			d1.ListDefs.Add(new RSBlockCurveDef(bl4,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl4,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl4,RSMinMaxAveEnum.Average));
+			d1.ListDefs.Add(new RSBlockCurveDef(bl4,RSMinMaxAveEnum.Ave));
 
 			d1.ListDefs.Add(new RSBlockCurveDef(bl1,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl1,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl1,RSMinMaxAveEnum.Average));
+			d1.ListDefs.Add(new RSBlockCurveDef(bl1,RSMinMaxAveEnum.Ave));
 
 			p.Results.AddDiagDef(d1);
 
 
 			// The hydration heat and strain summaries cover only the young blocks, bl5 and bl6.
-			d1 = new RSCurveDiagDef(Xlator.XI("8e863b2d-4b56-463f-985f-28af158e16d4","Blockens min/max/medel"),RSResultValueTypeEnum.MatHydHeat,RSSourceCompTypeEnum.MinComp);
+			d1 = new RSCurveDiagDef(Xlator.XI("8e863b2d-4b56-463f-985f-28af158e16d4","Blockens min/max/medel"),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat);
 			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Average));						
+			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Ave));						
 			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Average));
+			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Ave));
 
 			p.Results.AddDiagDef(d1);
 
 
-			d1 = new RSCurveDiagDef(Xlator.XI("39519a66-e3d0-4cf6-ba72-f285088330ca","Blockens min/max/medel"),RSResultValueTypeEnum.MatStrain,RSSourceCompTypeEnum.MinComp);
+			d1 = new RSCurveDiagDef(Xlator.XI("39519a66-e3d0-4cf6-ba72-f285088330ca","Blockens min/max/medel"),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat);
 			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Average));						
+			d1.ListDefs.Add(new RSBlockCurveDef(bl5,RSMinMaxAveEnum.Ave));						
 			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Min));
 			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Max));
-			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Average));
+			d1.ListDefs.Add(new RSBlockCurveDef(bl6,RSMinMaxAveEnum.Ave));
 
 
 			p.Results.AddDiagDef(d1);
 
 
-			d1 = new RSCurveDiagDef(Xlator.XI("1ff52d75-f9ef-4895-bfcf-0529324dc323","Mätdata jmf. simulering del 1"),RSResultValueTypeEnum.TempContour,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("1ff52d75-f9ef-4895-bfcf-0529324dc323","Mätdata jmf. simulering del 1"),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat );
 			// Every concrete channel is added twice, once with false and once with true, so each
 			// channel contributes a pair of curves.
 			d1.ListDefs.Add(new RSChannelCurveDef(ch1,false));
@@ -517,7 +517,7 @@ namespace TELVINO.ConTeSt.Problem
 			d1.ListDefs.Add(new RSChannelCurveDef(ch21,false));
 			p.Results.AddDiagDef(d1);
 
-			d1 = new RSCurveDiagDef(Xlator.XI("08062a31-baae-48d4-8ed2-67c4ecbbf2df","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.TempContour,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("08062a31-baae-48d4-8ed2-67c4ecbbf2df","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch10,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch10,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch11,false));
@@ -538,7 +538,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(d1);
 
 	
-			d1 = new RSCurveDiagDef(Xlator.XI("702555a8-e5a7-4c50-a3b0-eea3df72bb5f","Mätdata jmf. simulering del 2 höger snitt"),RSResultValueTypeEnum.TempContour,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("702555a8-e5a7-4c50-a3b0-eea3df72bb5f","Mätdata jmf. simulering del 2 höger snitt"),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch18,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch18,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch19,false));
@@ -550,7 +550,7 @@ namespace TELVINO.ConTeSt.Problem
 	
 			// The hydration heat and strain comparison charts repeat the same channel groups as
 			// the temperature charts, but without the air channel ch21.
-			d1 = new RSCurveDiagDef(Xlator.XI("e1abe822-fb52-4c9a-a9d2-7de7d473eb5f","Mätdata jmf. simulering del 1"),RSResultValueTypeEnum.MatHydHeat,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("e1abe822-fb52-4c9a-a9d2-7de7d473eb5f","Mätdata jmf. simulering del 1"),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch1,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch1,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch2,false));
@@ -571,7 +571,7 @@ namespace TELVINO.ConTeSt.Problem
 			d1.ListDefs.Add(new RSChannelCurveDef(ch9,true));
 			p.Results.AddDiagDef(d1);
 
-			d1 = new RSCurveDiagDef(Xlator.XI("c69a57d5-a199-48cd-bacb-01389f19ae0d","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.MatHydHeat,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("c69a57d5-a199-48cd-bacb-01389f19ae0d","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch10,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch10,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch11,false));
@@ -591,7 +591,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(d1);
 
 	
-			d1 = new RSCurveDiagDef(Xlator.XI("e6fd9c5c-2750-451a-be57-0b7e6c65e2ff","Mätdata jmf. simulering del 2 höger snitt"),RSResultValueTypeEnum.MatHydHeat,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("e6fd9c5c-2750-451a-be57-0b7e6c65e2ff","Mätdata jmf. simulering del 2 höger snitt"),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch18,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch18,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch19,false));
@@ -600,7 +600,7 @@ namespace TELVINO.ConTeSt.Problem
 			d1.ListDefs.Add(new RSChannelCurveDef(ch20,true));
 			p.Results.AddDiagDef(d1);
 	
-			d1 = new RSCurveDiagDef(Xlator.XI("be6c9852-3105-4458-8819-7459adc2a76d","Mätdata jmf. simulering del 1"),RSResultValueTypeEnum.MatStrain,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("be6c9852-3105-4458-8819-7459adc2a76d","Mätdata jmf. simulering del 1"),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch1,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch1,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch2,false));
@@ -621,7 +621,7 @@ namespace TELVINO.ConTeSt.Problem
 			d1.ListDefs.Add(new RSChannelCurveDef(ch9,true));
 			p.Results.AddDiagDef(d1);
 
-			d1 = new RSCurveDiagDef(Xlator.XI("90f8b53c-9ea3-4bae-9d0c-80ca9a2e63f8","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.MatStrain,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("90f8b53c-9ea3-4bae-9d0c-80ca9a2e63f8","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch10,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch10,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch11,false));
@@ -640,7 +640,7 @@ namespace TELVINO.ConTeSt.Problem
 			d1.ListDefs.Add(new RSChannelCurveDef(ch17,true));
 			p.Results.AddDiagDef(d1);
 	
-			d1 = new RSCurveDiagDef(Xlator.XI("14f5b082-8fc9-47eb-ad7e-83772ead5bd2","Mätdata jmf. simulering del 2 höger snitt"),RSResultValueTypeEnum.MatStrain,RSSourceCompTypeEnum.MinComp );
+			d1 = new RSCurveDiagDef(Xlator.XI("14f5b082-8fc9-47eb-ad7e-83772ead5bd2","Mätdata jmf. simulering del 2 höger snitt"),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat );
 			d1.ListDefs.Add(new RSChannelCurveDef(ch18,false));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch18,true));
 			d1.ListDefs.Add(new RSChannelCurveDef(ch19,false));

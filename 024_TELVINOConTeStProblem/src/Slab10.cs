@@ -102,22 +102,22 @@ namespace TELVINO.ConTeSt.Problem
       // of its kind.
       CDBlHOldConcrete bhOld = new CDBlHOldConcrete(
         Xlator.XI("0300090b-8719-49c1-8e5c-2ba162e6e05a", "Gammal betong vägg/nedre bjälklag"),
-        CDSimTypeEnum.Active
+        CDSimTypeEnum.Temp
         );
 
       CDBlHOldConcrete bhlHOldB = new CDBlHOldConcrete(
         Xlator.XI("0f163ef7-95fb-40dd-9a45-07fcc89668cb", "Gammal betong skalmur"),
-        CDSimTypeEnum.Active
+        CDSimTypeEnum.Temp
         );
 
       CDBlHOldConcrete bhlHOldC = new CDBlHOldConcrete(
         Xlator.XI("71153c58-0ae8-4fd5-b9e2-eda4415465df", "Gammal betong plattbärlag"),
-        CDSimTypeEnum.Active
+        CDSimTypeEnum.Temp
         );
 
       CDBlHYoungConcrete bhlHYoung = new CDBlHYoungConcrete(
         Xlator.XI("afd585ec-4217-429c-b2ec-166db731beea", "Ung betong"),
-        CDSimTypeEnum.Active
+        CDSimTypeEnum.Temp
         );
 
       // Handlings must be in ListBlockHandling before the blocks below are mapped to them.
@@ -274,7 +274,7 @@ namespace TELVINO.ConTeSt.Problem
       // it as an insulated boundary, assign the handling, and attach the mapping to the handling's
       // RefManager.
       CDBlockBound cDBlockBound = p.Descr.BlockMapping[Beam].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh6;
       bdh6.RefManager.Attach(cDBlockBound);
 
@@ -282,7 +282,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("184c801a-01f0-415f-959b-5de905738d51", "Höger sida");
 
       cDBlockBound = p.Descr.BlockMapping[Beam].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh7;
       bdh7.RefManager.Attach(cDBlockBound);
       // This registers the left/right pair bdh6/bdh7 with the symmetry object, using the
@@ -300,7 +300,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("d0018664-3dc8-4c67-8203-b60b48baacfa", "Undersida vänster");
 
       cDBlockBound = p.Descr.BlockMapping[Slab].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh3;
       bdh3.RefManager.Attach(cDBlockBound);
 
@@ -308,7 +308,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("4e5b7d8e-82c6-4514-889c-8cd7e415b629", "Undersida höger");
 
       cDBlockBound = p.Descr.BlockMapping[Slab].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh4;
       bdh4.RefManager.Attach(cDBlockBound);
       // Left and right undersides of the slab are paired for symmetry through bdh3/bdh4. The right
@@ -319,7 +319,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("a1cfe2e9-b562-4fc3-8306-df5280a4e659", "Ovansida vänster");
 
       cDBlockBound = p.Descr.BlockMapping[Slab].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh11;
       bdh11.RefManager.Attach(cDBlockBound);
 
@@ -329,7 +329,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("d4b3dd29-d266-4780-8cbc-fe6c239703fe", "Ovansida inre");
 
       cDBlockBound = p.Descr.BlockMapping[Slab].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -337,7 +337,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("dc4ccbeb-6999-449c-9303-53ceea8e85a1", "Ovansida höger");
 
       cDBlockBound = p.Descr.BlockMapping[Slab].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh12;
       bdh12.RefManager.Attach(cDBlockBound);
       // This pairs the left and right slab tops, bdh11/bdh12.
@@ -348,7 +348,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("6c1aab84-5a5c-4c8b-98c0-542166fd48d7", "Vänster sida");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurVä].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh6;
       bdh6.RefManager.Attach(cDBlockBound);
 
@@ -358,7 +358,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("7c7487b4-f3a7-4cdf-a306-02b013956e3a", "Höger sida nedre");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurVä].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh8;
       bdh8.RefManager.Attach(cDBlockBound);
 
@@ -366,7 +366,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("80b9dcab-1a53-4def-98fd-d8c71bd0da78", "Höger sida övre");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurVä].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh8;
       bdh8.RefManager.Attach(cDBlockBound);
 
@@ -374,7 +374,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("33487cb6-3569-495d-bbdd-a35645a87b10", "Ovansida");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurVä].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -382,7 +382,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("95157247-9780-4d21-9cc0-635f4360e3a2", "Vänster sida nedre del");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurHö].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh8;
       bdh8.RefManager.Attach(cDBlockBound);
 
@@ -390,7 +390,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("19844793-77c5-4f23-b971-f3f1c3624af9", "Vänster sida övre del");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurHö].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh8;
       bdh8.RefManager.Attach(cDBlockBound);
 
@@ -398,7 +398,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("ca042bbd-ccb9-4772-9b95-c94e862d9f5e", "Ovansida");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurHö].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -406,7 +406,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("796d788e-eeb8-4638-88de-85a3803d8e20", "Höger sida");
 
       cDBlockBound = p.Descr.BlockMapping[SkalmurHö].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh7;
       bdh7.RefManager.Attach(cDBlockBound);
       // This is the same bdh6/bdh7 pair as the wall sides, now registered from the right shell's
@@ -423,7 +423,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("09a4691c-20e8-4596-8346-54bc67d38470", "Höger sida");
 
       cDBlockBound = p.Descr.BlockMapping[PbV].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -431,7 +431,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("0448bea3-f4cd-46bc-9798-3af752657b11", "Ovansida");
 
       cDBlockBound = p.Descr.BlockMapping[PbV].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -441,7 +441,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("17d01720-9bff-42a5-a856-522891ddd67c", "Undersida");
 
       cDBlockBound = p.Descr.BlockMapping[PbV].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh3;
       bdh3.RefManager.Attach(cDBlockBound);
 
@@ -452,7 +452,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("45a38025-c302-4009-a5d8-481c4eaf5597", "Vänster sida");
 
       cDBlockBound = p.Descr.BlockMapping[PbH].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -460,7 +460,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("9685c7e2-adf1-4abb-b29e-f394cfe73d6b", "Ovansida");
 
       cDBlockBound = p.Descr.BlockMapping[PbH].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh13;
       bdh13.RefManager.Attach(cDBlockBound);
 
@@ -468,7 +468,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("1229b56c-8f3d-483f-aeb2-df7131853439", "Undersida");
 
       cDBlockBound = p.Descr.BlockMapping[PbH].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh4;
       bdh4.RefManager.Attach(cDBlockBound);
       tmSymmetry.Add(cDBlockBound, bdh3, bdh4);
@@ -478,7 +478,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("9525ef45-0457-4a7b-90b3-b70df194ad21", "Ovansida ung betong");
 
       cDBlockBound = p.Descr.BlockMapping[Ung1].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cDBlockBound.Handling = bdh1;
       bdh1.RefManager.Attach(cDBlockBound);
       // The first pour gets both a fixed top bound (bdh1) and the shared moving casting edge bdh.
@@ -496,7 +496,7 @@ namespace TELVINO.ConTeSt.Problem
       datb.Name.GivenName = Xlator.XI("ba466cce-f7ad-4117-a70a-d66be6056377", "Ovansida ung betong");
 
       cDBlockBound = p.Descr.BlockMapping[Ung2].BoundMapping[datb];
-      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.InsulatedBoundary;
+      cDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       // The second pour's top uses the smoothing variant bdh1b instead of bdh1, so its surface can
       // be described separately from the first pour's top.
       cDBlockBound.Handling = bdh1b;

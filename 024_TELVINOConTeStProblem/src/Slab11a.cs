@@ -164,7 +164,7 @@ namespace TELVINO.ConTeSt.Problem
             ((CDPelsaniaBlockHandling)bhg).RefManager.Attach(p.Descr.BlockMapping[block1]);
             // The ground block takes its starting temperature from its top block surface. No other
             // block sets StartTemp here.
-            p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.UseTopBlockSurface;
+            p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
 
             // The outline of block2 reuses block1's upper vertices and block3's lower vertices, so
@@ -246,7 +246,7 @@ namespace TELVINO.ConTeSt.Problem
             CDBlockBound bound = p.Descr.BlockMapping[block1].BoundMapping[B];
             // Each assigned bound follows the same steps: set BoundType to Location, set Handling,
             // then attach the bound to the handling's RefManager.
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = bgu;
             bgu.RefManager.Attach(bound);
 
@@ -261,7 +261,7 @@ namespace TELVINO.ConTeSt.Problem
             B = block1.FindBound((((GPelsaniaPoint)p5 + pa3) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("f78a0d9b-ee5b-4623-9997-3cd66cfa25a0", "Ovansida");
             bound = p.Descr.BlockMapping[block1].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tbg;
             tbg.RefManager.Attach(bound);
 
@@ -273,7 +273,7 @@ namespace TELVINO.ConTeSt.Problem
             B = block2.FindBound((((GPelsaniaPoint)p6 + pa3) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("ea7d76d0-87e2-4830-b9fb-3f60a2455106", "Ovansida");
             bound = p.Descr.BlockMapping[block2].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tbg;
             tbg.RefManager.Attach(bound);
 
@@ -283,14 +283,14 @@ namespace TELVINO.ConTeSt.Problem
             B = block3.FindBound((((GPelsaniaPoint)pb2 + pb3) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("9d9c6ca2-5515-4c67-896e-58b09eba966f", "Ovansida inre");
             bound = p.Descr.BlockMapping[block3].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
             B = block3.FindBound((((GPelsaniaPoint)pb4 + pb5) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("590ead18-2b77-491e-8841-4d8d07d6012a", "Ovansida höger");
             bound = p.Descr.BlockMapping[block3].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
  
@@ -301,63 +301,63 @@ namespace TELVINO.ConTeSt.Problem
             B = block3.FindBound((((GPelsaniaPoint)p6 + pb1) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("c6433458-c0a9-4e37-acff-f7904e98ba9c", "Vänster sida");
             bound = p.Descr.BlockMapping[block3].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = lvb1;
             lvb1.RefManager.Attach(bound);
 
             B = block4.FindBound((((GPelsaniaPoint)pb1 + pb1a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("6d25d7da-b12a-4904-9fec-9c7f462d80d4", "Vänster sida");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = lvb1;
             lvb1.RefManager.Attach(bound);
 
             B = block4.FindBound((((GPelsaniaPoint)pb2 + pb6) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("9a18108e-0222-4d9e-8383-56b15db9ef69", "Höger sida nedre");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
             B = block4.FindBound((((GPelsaniaPoint)pb6 + pb2a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("181e5b02-38bb-450c-8ca8-4f831d2a235f", "Höger sida övre");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
             B = block4.FindBound((((GPelsaniaPoint)pb1a + pb2a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("7c432dc4-241c-476c-b23e-93510cd5897d", "Ovansida");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
             B = block5.FindBound((((GPelsaniaPoint)pb3 + pb7) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("26816693-f12a-45d2-9bd0-2ba7a2cb6ded", "Vänster sida nedre del");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
             B = block5.FindBound((((GPelsaniaPoint)pb7 + pb8) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("d482b38e-6828-4488-8114-2283cfb9651c", "Vänster sida övre del");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
             B = block5.FindBound((((GPelsaniaPoint)pb8 + pb9) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("e59bc283-1e5b-4ce9-94d8-e40f2ea9d007", "Ovansida");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
             B = block5.FindBound((((GPelsaniaPoint)pb4 + pb10) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("2c5c7504-b080-43b0-9dc8-e2437586dd75", "Höger sida");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = rvb1;
             rvb1.RefManager.Attach(bound);
 
@@ -367,21 +367,21 @@ namespace TELVINO.ConTeSt.Problem
             B = block6.FindBound((((GPelsaniaPoint)pb9 + pb12) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("1ff00171-bac0-4302-8b2c-b0a23965daa3", "Vänster sida");
             bound = p.Descr.BlockMapping[block6].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
             B = block6.FindBound((((GPelsaniaPoint)pb12 + pb13) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("c97cd72a-70db-435e-a022-b4d572bcc7f6", "Ovansida");
             bound = p.Descr.BlockMapping[block6].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
             B = block6.FindBound((((GPelsaniaPoint)pb10 + pb11) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("ff4ba4d6-ba73-4432-bc96-c9c1f0dbbd0d", "Undersida");
             bound = p.Descr.BlockMapping[block6].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = bh;
             bh.RefManager.Attach(bound);
             
@@ -390,7 +390,7 @@ namespace TELVINO.ConTeSt.Problem
             B = block7.FindBound((((GPelsaniaPoint)pb6 + pb7) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("a0e4ebf4-f38e-41a7-a324-1ab0fcd5d181", "Ovansida ung betong");
             bound = p.Descr.BlockMapping[block7].BoundMapping[B];
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb;
             tb.RefManager.Attach(bound);
             // The cast to CDPelsaniaBoundHandling matches how RefManager is reached for the block
@@ -406,7 +406,7 @@ namespace TELVINO.ConTeSt.Problem
             B = block8.FindBound((((GPelsaniaPoint)pb2a + pb5a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("273776c7-0e12-4fa3-816e-12c7ebcae523", "Ovansida ung betong");
             bound = p.Descr.BlockMapping[block8].BoundMapping[B];           
-            bound.BoundType = CDBlockBound.BoundTypeType.Location;
+            bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tgb;
             tgb.RefManager.Attach(bound);
             p.Descr.BlockMapping[block8].MovingBound.Handling = movb;
@@ -429,8 +429,8 @@ namespace TELVINO.ConTeSt.Problem
             // Three animated colour maps are added: temperature by default, then strain and
             // stress. They are told apart only by their value type, because their display texts
             // are the same.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bfa97837-7916-42f7-8469-b41861b85960","Animerad färgkarta"), RSResultValueTypeEnum.Strain));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b9a76279-25f0-469f-876a-a8db36bd00cf","Animerad färgkarta"), RSResultValueTypeEnum.Stress));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bfa97837-7916-42f7-8469-b41861b85960","Animerad färgkarta"), RSResultValueTypeEnum.Temperature));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b9a76279-25f0-469f-876a-a8db36bd00cf","Animerad färgkarta"), RSResultValueTypeEnum.Maturity));
             // The temperature min/max/average curves cover blocks 7, 8, 6 and 3. The strain and
             // stress versions below cover only the young blocks 7 and 8.
             RSCurveDiagDef def = new RSCurveDiagDef(Xlator.XI("94b09062-0a5e-4616-946f-28eeba9e5625","Blockens min/max/medel"));
@@ -447,7 +447,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(def);
-            def = new RSCurveDiagDef(Xlator.XI("ac439768-f463-4007-909b-40c1e869aee2","Blockens min/max/medel"),RSResultValueTypeEnum.Strain);
+            def = new RSCurveDiagDef(Xlator.XI("ac439768-f463-4007-909b-40c1e869aee2","Blockens min/max/medel"),RSResultValueTypeEnum.Temperature);
             def.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Min));
             def.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Ave));
@@ -455,7 +455,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSBlockCurveDef(block8, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(block8, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(def);
-            def = new RSCurveDiagDef(Xlator.XI("4329dae4-cd65-442a-8f9a-cdc5763e87b8","Blockens min/max/medel"), RSResultValueTypeEnum.Stress);
+            def = new RSCurveDiagDef(Xlator.XI("4329dae4-cd65-442a-8f9a-cdc5763e87b8","Blockens min/max/medel"), RSResultValueTypeEnum.Maturity);
             def.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Min));
             def.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Max));
             def.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Ave));
@@ -524,7 +524,7 @@ namespace TELVINO.ConTeSt.Problem
 
             // The strain and stress comparison diagrams repeat the temperature groups with a
             // different value type and leave out ch21.
-            def = new RSCurveDiagDef(Xlator.XI("b6e676e3-0518-4473-b1ca-6be9c519d885","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strain);
+            def = new RSCurveDiagDef(Xlator.XI("b6e676e3-0518-4473-b1ca-6be9c519d885","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature);
             def.ListDefs.Add(new RSChannelCurveDef(ch1));
             def.ListDefs.Add(new RSChannelCurveDef(ch1, true));
             def.ListDefs.Add(new RSChannelCurveDef(ch2));
@@ -545,7 +545,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSChannelCurveDef(ch9, true));
             p.Results.AddDiagDef(def);
 
-            def = new RSCurveDiagDef(Xlator.XI("925bf8cd-f272-4b81-9b92-96c68399a2d6","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.Strain);
+            def = new RSCurveDiagDef(Xlator.XI("925bf8cd-f272-4b81-9b92-96c68399a2d6","Mätdata jmf. simulering del 2 ovanför vägg"),RSResultValueTypeEnum.Temperature);
             def.ListDefs.Add(new RSChannelCurveDef(ch10));
             def.ListDefs.Add(new RSChannelCurveDef(ch10, true));
             def.ListDefs.Add(new RSChannelCurveDef(ch11));
@@ -563,7 +563,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSChannelCurveDef(ch17));
             def.ListDefs.Add(new RSChannelCurveDef(ch17, true));
             p.Results.AddDiagDef(def);
-            def = new RSCurveDiagDef(Xlator.XI("36fa88f8-42d0-4017-8b68-af94faf814be","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strain);
+            def = new RSCurveDiagDef(Xlator.XI("36fa88f8-42d0-4017-8b68-af94faf814be","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temperature);
             def.ListDefs.Add(new RSChannelCurveDef(ch18));
             def.ListDefs.Add(new RSChannelCurveDef(ch18, true));
             def.ListDefs.Add(new RSChannelCurveDef(ch19));
@@ -572,7 +572,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSChannelCurveDef(ch20, true));
             p.Results.AddDiagDef(def);
 
-            def = new RSCurveDiagDef(Xlator.XI("3a9d2f16-60cb-4faf-b4ca-8913697296ec","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Stress);
+            def = new RSCurveDiagDef(Xlator.XI("3a9d2f16-60cb-4faf-b4ca-8913697296ec","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity);
             def.ListDefs.Add(new RSChannelCurveDef(ch1));
             def.ListDefs.Add(new RSChannelCurveDef(ch1, true));
             def.ListDefs.Add(new RSChannelCurveDef(ch2));
@@ -593,7 +593,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSChannelCurveDef(ch9, true));
             p.Results.AddDiagDef(def);
 
-            def = new RSCurveDiagDef(Xlator.XI("269e62d4-e5a6-4287-9067-6a7508f86476","Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Stress);
+            def = new RSCurveDiagDef(Xlator.XI("269e62d4-e5a6-4287-9067-6a7508f86476","Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity);
             def.ListDefs.Add(new RSChannelCurveDef(ch10));
             def.ListDefs.Add(new RSChannelCurveDef(ch10, true));
             def.ListDefs.Add(new RSChannelCurveDef(ch11));
@@ -611,7 +611,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add(new RSChannelCurveDef(ch17));
             def.ListDefs.Add(new RSChannelCurveDef(ch17, true));
             p.Results.AddDiagDef(def);
-            def = new RSCurveDiagDef(Xlator.XI("db9736ec-c5e2-40f0-8200-818b9c153d2a","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Stress);
+            def = new RSCurveDiagDef(Xlator.XI("db9736ec-c5e2-40f0-8200-818b9c153d2a","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Maturity);
             def.ListDefs.Add(new RSChannelCurveDef(ch18));
             def.ListDefs.Add(new RSChannelCurveDef(ch18, true));
             def.ListDefs.Add(new RSChannelCurveDef(ch19));

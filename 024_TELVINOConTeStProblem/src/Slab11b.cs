@@ -6,9 +6,7 @@ using TELVINO.ConTeSt.Results;
 using TELVINO.ConTeSt.Materials;
 using TELVINO.ConTeSt.MiscNoSer;
 using System.Windows.Media.Media3D;
-using TELVINO.ConTeSt.Graph;
 using TELVINO.ConTeSt.StructureGeometry;
-using TELVINO.ConTeSt.Meshing;
 
 namespace TELVINO.ConTeSt.Problem
 {
@@ -124,10 +122,10 @@ namespace TELVINO.ConTeSt.Problem
             var bl1 = new CDBlHGround(Xlator.XI("6cbb5b72-5f4e-4470-a35b-234497931ac0", "Mark"));
             // The three old-concrete handlings use the same Ground simulation type as the young
             // concrete in bl5.
-            var bl2 = new CDBlHOldConcrete(Xlator.XI("46ae6577-e09f-4ca1-bea4-31c5e850d37c", "Gammal betong platta på mark"), CDSimTypeEnum.Ground);
-            var bl3 = new CDBlHOldConcrete(Xlator.XI("a2268ae0-ab9b-4c75-868a-a4b55b8e62ac", "Gammal betong skalmur"), CDSimTypeEnum.Ground);
-            var bl4 = new CDBlHOldConcrete(Xlator.XI("8041e4c4-4f07-45ce-bf8d-0f009be6661b", "Gammal betong plattbärlag"), CDSimTypeEnum.Ground);
-            var bl5 = new CDBlHYoungConcrete(Xlator.XI("b45f9c23-d087-4eab-aedf-a4e262e23000", "Ung betong"), CDSimTypeEnum.Ground);
+            var bl2 = new CDBlHOldConcrete(Xlator.XI("46ae6577-e09f-4ca1-bea4-31c5e850d37c", "Gammal betong platta på mark"), CDSimTypeEnum.Temp);
+            var bl3 = new CDBlHOldConcrete(Xlator.XI("a2268ae0-ab9b-4c75-868a-a4b55b8e62ac", "Gammal betong skalmur"), CDSimTypeEnum.Temp);
+            var bl4 = new CDBlHOldConcrete(Xlator.XI("8041e4c4-4f07-45ce-bf8d-0f009be6661b", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
+            var bl5 = new CDBlHYoungConcrete(Xlator.XI("b45f9c23-d087-4eab-aedf-a4e262e23000", "Ung betong"), CDSimTypeEnum.Temp);
             p.Descr.ListBlockHandling.Add(bl1);
             p.Descr.ListBlockHandling.Add(bl2);
             p.Descr.ListBlockHandling.Add(bl3);
@@ -180,7 +178,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[bk1].Handling.RefManager.Attach(p.Descr.BlockMapping[bk1]);
             // Only the ground block gets the Cube start-temperature type. The other blocks keep
             // whatever the mapping starts with.
-            p.Descr.BlockMapping[bk1].StartTemp.TempType = CDStartTemp.StartTempType.Cube;
+            p.Descr.BlockMapping[bk1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             // The old slab outline runs from the ground surface (p6 to p7) up to the wall footing
             // points (p9 to p13). This shares edges with the ground block, bk3, bk4 and bk6.
             var bk2 = p.AddBlock(new List<SGPoint> { p6, p3, p4, p7, p8, p13, p12, p11, p10, p9 });
@@ -279,7 +277,7 @@ namespace TELVINO.ConTeSt.Problem
             bd1.Name.GivenName = Xlator.XI("59a0476a-0049-4fac-96ce-86fd39125e6c", "Undre snitt");
             var cd1 = p.Descr.BlockMapping[bk1].BoundMapping[bd1];
             // TypeIn is set on every bound that gets a handling here.
-            cd1.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd1.Handling = bg1;
             bg1.RefManager.Attach(cd1);
 
@@ -292,7 +290,7 @@ namespace TELVINO.ConTeSt.Problem
             bd1 = bk1.FindBound((p5 + p6) / 2, 0.0005);
             bd1.Name.GivenName = Xlator.XI("b0812583-4154-4d3e-8b96-9e78f8ec5459", "Ovansida");
             var cd2 = p.Descr.BlockMapping[bk1].BoundMapping[bd1];
-            cd2.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd2.Handling = on4;
             on4.RefManager.Attach(cd2);
             #endregion
@@ -303,7 +301,7 @@ namespace TELVINO.ConTeSt.Problem
             var bd2 = bk2.FindBound((p10 + p11) / 2, 0.0005);
             bd2.Name.GivenName = Xlator.XI("20fe16a7-1c3a-4140-982e-1551b9757c86", "Ovansida inre");
             var cd3 = p.Descr.BlockMapping[bk2].BoundMapping[bd2];
-            cd3.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd3.Handling = ow2;
             ow2.RefManager.Attach(cd3);
 
@@ -312,7 +310,7 @@ namespace TELVINO.ConTeSt.Problem
             // The bd2 and cd3 variables are reused for each face. Each mapping is taken again
             // after the new FindBound, so it belongs to the current face.
             cd3 = p.Descr.BlockMapping[bk2].BoundMapping[bd2];
-            cd3.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd3.Handling = ow2;
             ow2.RefManager.Attach(cd3);
 
@@ -321,7 +319,7 @@ namespace TELVINO.ConTeSt.Problem
             bd2 = bk2.FindBound((p6 + p9) / 2, 0.0005);
             bd2.Name.GivenName = Xlator.XI("7248d197-578a-4bd5-8c66-5fd400df10d9", "Vänster sida");
             var cd4 = p.Descr.BlockMapping[bk2].BoundMapping[bd2];
-            cd4.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd4.Handling = on2;
             on2.RefManager.Attach(cd4);
             #endregion
@@ -329,7 +327,7 @@ namespace TELVINO.ConTeSt.Problem
             var bd3 = bk3.FindBound((p9 + p22) / 2, 0.0005);
             bd3.Name.GivenName = Xlator.XI("bac437eb-710a-48bf-9cee-d7910f62f492", "Vänster sida");
             var cd5 = p.Descr.BlockMapping[bk3].BoundMapping[bd3];
-            cd5.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd5.Handling = on2;
             on2.RefManager.Attach(cd5);
 
@@ -338,21 +336,21 @@ namespace TELVINO.ConTeSt.Problem
             bd3 = bk3.FindBound((p10 + p14) / 2, 0.0005);
             bd3.Name.GivenName = Xlator.XI("5a9a92ff-a6b0-482c-92d6-d669aa42bcee", "Höger sida nedre");
             var cd6 = p.Descr.BlockMapping[bk3].BoundMapping[bd3];
-            cd6.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd6.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd6.Handling = on1;
             on1.RefManager.Attach(cd6);
 
             bd3 = bk3.FindBound((p14 + p23) / 2, 0.0005);
             bd3.Name.GivenName = Xlator.XI("dc727e6d-3253-48a6-a0f5-d0724ed1252f", "Höger sida övre");
             cd6 = p.Descr.BlockMapping[bk3].BoundMapping[bd3];
-            cd6.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd6.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd6.Handling = on1;
             on1.RefManager.Attach(cd6);
 
             bd3 = bk3.FindBound((p22 + p23) / 2, 0.0005);
             bd3.Name.GivenName = Xlator.XI("8f6fe1d9-e4e2-4c6a-a84a-376a7cde6ffd", "Ovansida");
             cd6 = p.Descr.BlockMapping[bk3].BoundMapping[bd3];
-            cd6.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd6.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd6.Handling = ow2;
             ow2.RefManager.Attach(cd6);
             #endregion
@@ -360,28 +358,28 @@ namespace TELVINO.ConTeSt.Problem
             var bd4 = bk4.FindBound((p11 + p15) / 2, 0.0005);
             bd4.Name.GivenName = Xlator.XI("2e967e45-19d6-42ff-a0ae-e5cf6114c763", "Vänster sida nedre del");
             var cd7 = p.Descr.BlockMapping[bk4].BoundMapping[bd4];
-            cd7.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd7.Handling = on1;
             on1.RefManager.Attach(cd7);
 
             bd4 = bk4.FindBound((p15 + p16) / 2, 0.0005);
             bd4.Name.GivenName = Xlator.XI("b675c21d-99d0-4ec5-8454-275920e05a02", "Vänster sida övre del");
             cd7 = p.Descr.BlockMapping[bk4].BoundMapping[bd4];
-            cd7.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd7.Handling = on1;
             on1.RefManager.Attach(cd7);
 
             bd4 = bk4.FindBound((p16 + p17) / 2, 0.0005);
             bd4.Name.GivenName = Xlator.XI("fcdea70e-e5e4-474e-b256-d3790aa8da33", "Ovansida");
             cd7 = p.Descr.BlockMapping[bk4].BoundMapping[bd4];
-            cd7.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd7.Handling = ow2;
             ow2.RefManager.Attach(cd7);
 
             bd4 = bk4.FindBound((p12 + p18) / 2, 0.0005);
             bd4.Name.GivenName = Xlator.XI("0b6eebba-c6c3-4653-9973-763777007f46", "Höger sida");
             var cd8 = p.Descr.BlockMapping[bk4].BoundMapping[bd4];
-            cd8.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd8.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd8.Handling = on3;
             on3.RefManager.Attach(cd8);
             #endregion
@@ -394,14 +392,14 @@ namespace TELVINO.ConTeSt.Problem
             // ow2, not a vertical handling.
             bd5.Name.GivenName = Xlator.XI("26cd0ed4-52be-40a6-a00d-eb686333b83d", "Vänster sida");
             var cd10 = p.Descr.BlockMapping[bk5].BoundMapping[bd5];
-            cd10.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd10.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd10.Handling = ow2;
             ow2.RefManager.Attach(cd10);
 
             bd5 = bk5.FindBound((p20 + p21) / 2, 0.0005);
             bd5.Name.GivenName = Xlator.XI("3bca4dc4-e5ed-4f3c-a367-61e99c99c94a", "Ovansida");
             cd10 = p.Descr.BlockMapping[bk5].BoundMapping[bd5];
-            cd10.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd10.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd10.Handling = ow2;
             ow2.RefManager.Attach(cd10);
 
@@ -410,7 +408,7 @@ namespace TELVINO.ConTeSt.Problem
             // ob.
             bd5.Name.GivenName = Xlator.XI("f4e6a996-be5d-482a-b5ce-fb6871e24920", "Undersida");
             cd10 = p.Descr.BlockMapping[bk5].BoundMapping[bd5];
-            cd10.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd10.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd10.Handling = ob;
             ob.RefManager.Attach(cd10);
             #endregion
@@ -418,7 +416,7 @@ namespace TELVINO.ConTeSt.Problem
             var bd6 = bk6.FindBound((p14 + p15) / 2, 0.0005);
             bd6.Name.GivenName = Xlator.XI("be6eb6e4-a82c-4b95-9f66-8b4f26c3a3e3", "Ovansida ung betong");
             var cd11 = p.Descr.BlockMapping[bk6].BoundMapping[bd6];
-            cd11.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd11.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd11.Handling = ow3;
             ow3.RefManager.Attach(cd11);
             // Both young-concrete blocks get the same moving-bound handling. Each block's
@@ -432,7 +430,7 @@ namespace TELVINO.ConTeSt.Problem
             bd7 = bk7.FindBound((p23 + p24) / 2, 0.0005);
             bd7.Name.GivenName = Xlator.XI("e444c0d7-eaf6-4ccd-9d1c-6ebdec4c72ae", "Ovansida ung betong");
             var cd16 = p.Descr.BlockMapping[bk7].BoundMapping[bd7];
-            cd16.BoundType = CDBlockBound.BoundTypeType.TypeIn;
+            cd16.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cd16.Handling = ow4;
             ow4.RefManager.Attach(cd16);
             p.Descr.BlockMapping[bk7].MovingBound.Handling = mb;
@@ -456,11 +454,11 @@ namespace TELVINO.ConTeSt.Problem
 
             // The three animated maps share one title text but have separate identifiers. They
             // differ only in the value type: temperature, stress and strain.
-            var dia = new RSAnimColorMapDef(Xlator.XI("a7e24d3e-2f73-4eba-9584-2cac36fad368", "Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Total);
+            var dia = new RSAnimColorMapDef(Xlator.XI("a7e24d3e-2f73-4eba-9584-2cac36fad368", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             p.Results.AddDiagDef(dia);
-            dia = new RSAnimColorMapDef(Xlator.XI("ad15f980-9f76-436a-9a17-a93dc4339f26", "Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+            dia = new RSAnimColorMapDef(Xlator.XI("ad15f980-9f76-436a-9a17-a93dc4339f26", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             p.Results.AddDiagDef(dia);
-            dia = new RSAnimColorMapDef(Xlator.XI("98760bf4-521b-4845-aeac-2e9a3044462a", "Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+            dia = new RSAnimColorMapDef(Xlator.XI("98760bf4-521b-4845-aeac-2e9a3044462a", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             p.Results.AddDiagDef(dia);
 
             // The cdia variable is reused for each curve diagram. Each instance is passed to
@@ -471,39 +469,39 @@ namespace TELVINO.ConTeSt.Problem
             // The temperature diagram covers both casting stages plus the slab support (bk5) and
             // the old slab (bk2). The stress and strain diagrams below cover only the two casting
             // stages.
-            cdia = new RSCurveDiagDef(Xlator.XI("154d607a-dbd4-49e0-86ee-e752154d2ffe", "Blockens min/max/medel"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("154d607a-dbd4-49e0-86ee-e752154d2ffe", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk2, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk2, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk2, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdia);
             #endregion
             #region Spänning
-            cdia = new RSCurveDiagDef(Xlator.XI("6a35b668-44b5-47eb-b4d8-b54ad5d030ad", "Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("6a35b668-44b5-47eb-b4d8-b54ad5d030ad", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdia);
             #endregion
             #region Töjning
-            cdia = new RSCurveDiagDef(Xlator.XI("0a12ad2e-207a-4855-9b67-21ca6956abd5", "Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("0a12ad2e-207a-4855-9b67-21ca6956abd5", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk6, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Min));
-            cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Ave));
             cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Max));
+            cdia.ListDefs.Add(new RSBlockCurveDef(bk7, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdia);
             #endregion
 
@@ -513,7 +511,7 @@ namespace TELVINO.ConTeSt.Problem
             // Each channel is added twice, once with false and once with true, so each measurement
             // point gives two curves that can be set side by side.
             cdia = new RSCurveDiagDef(Xlator.XI("74c42977-90cf-47cf-81c1-49997919b162", "Mätdata jmf. simulering del 1"),
-                RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Total);
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c1, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c1, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c2, false));
@@ -540,7 +538,7 @@ namespace TELVINO.ConTeSt.Problem
             #region Temp del 2 ovanför vägg
             // Channels c10 to c17 are the second-stage points above the wall and around the
             // corner, and they form this diagram.
-            cdia = new RSCurveDiagDef(Xlator.XI("5439c6f7-0886-489a-837b-c95195093642", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("5439c6f7-0886-489a-837b-c95195093642", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c10, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c10, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c11, false));
@@ -562,7 +560,7 @@ namespace TELVINO.ConTeSt.Problem
             #endregion //Temp del 2 ovanför vägg
             #region Temp del 2 högra snittet
             // Channels c18 to c20 are the points in the right cut of the second stage.
-            cdia = new RSCurveDiagDef(Xlator.XI("88c382d6-82b7-43c0-a955-53c8ca0ead06","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("88c382d6-82b7-43c0-a955-53c8ca0ead06","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c18, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c18, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c19, false));
@@ -577,7 +575,7 @@ namespace TELVINO.ConTeSt.Problem
             #region Spänning del 1
             // The stress and strain diagrams repeat the same channel groups and pairing as the
             // temperature diagrams, without the air channel.
-            cdia = new RSCurveDiagDef(Xlator.XI("3c36b41e-f117-46fd-907d-91210dd3adb6","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("3c36b41e-f117-46fd-907d-91210dd3adb6","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c1, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c1, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c2, false));
@@ -599,7 +597,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(cdia);
             #endregion //Spänning del 1
             #region Spänning del 2 ovanför vägg
-            cdia = new RSCurveDiagDef(Xlator.XI("a8ffb6c9-23e7-4fd6-b879-3ad93659ea34","Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("a8ffb6c9-23e7-4fd6-b879-3ad93659ea34","Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c10, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c10, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c11, false));
@@ -619,7 +617,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(cdia);
             #endregion //Spänning del 2 ovanför vägg
             #region Spänning del 2 högra snittet
-            cdia = new RSCurveDiagDef(Xlator.XI("f082c916-d237-42cd-85a3-2f8cd666374d","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("f082c916-d237-42cd-85a3-2f8cd666374d","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c18, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c18, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c19, false));
@@ -631,7 +629,7 @@ namespace TELVINO.ConTeSt.Problem
             #endregion
             #region Töjning
             #region Töjning del 1
-            cdia = new RSCurveDiagDef(Xlator.XI("05cdd900-0a3a-4324-81dd-8329cc90eb2c","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("05cdd900-0a3a-4324-81dd-8329cc90eb2c","Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c1, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c1, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c2, false));
@@ -653,7 +651,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(cdia);
             #endregion //Töjning del 1
             #region Töjning del 2 ovanför vägg
-            cdia = new RSCurveDiagDef(Xlator.XI("bbc9fbe2-65ce-4848-9a15-8dba0dc0a6c0","Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("bbc9fbe2-65ce-4848-9a15-8dba0dc0a6c0","Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c10, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c10, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c11, false));
@@ -673,7 +671,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(cdia);
             #endregion //Töjning del 2 ovanför vägg
             #region Töjning del 2 högra snittet
-            cdia = new RSCurveDiagDef(Xlator.XI("007dbf32-57bc-4f6f-9b1b-0620d4005e8d","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Total);
+            cdia = new RSCurveDiagDef(Xlator.XI("007dbf32-57bc-4f6f-9b1b-0620d4005e8d","Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cdia.ListDefs.Add(new RSChannelCurveDef(c18, false));
             cdia.ListDefs.Add(new RSChannelCurveDef(c18, true));
             cdia.ListDefs.Add(new RSChannelCurveDef(c19, false));

@@ -91,13 +91,13 @@ namespace TELVINO.ConTeSt.Problem
             // Three separate old-concrete handlings are used so the slab-on-ground, the cavity
             // wall leaves and the slab bearing layer can be given different material data; the two
             // wall leaves share one handling.
-            CDBlHOldConcrete OldBlockHandling = new CDBlHOldConcrete(Xlator.XI("50b0eff8-3629-46b6-a873-66711367afaf", "Gammal betong platta på mark"), CDSimTypeEnum.ReClay);
+            CDBlHOldConcrete OldBlockHandling = new CDBlHOldConcrete(Xlator.XI("50b0eff8-3629-46b6-a873-66711367afaf", "Gammal betong platta på mark"), CDSimTypeEnum.Temp);
 
-            CDBlHOldConcrete OldBlockHandling0 = new CDBlHOldConcrete(Xlator.XI("6fc15264-05f3-4ab9-aebb-940cd60a9e4d", "Gammal betong skalmur"), CDSimTypeEnum.ReClay);
+            CDBlHOldConcrete OldBlockHandling0 = new CDBlHOldConcrete(Xlator.XI("6fc15264-05f3-4ab9-aebb-940cd60a9e4d", "Gammal betong skalmur"), CDSimTypeEnum.Temp);
 
-            CDBlHOldConcrete OldBlockHandling1 = new CDBlHOldConcrete(Xlator.XI("ebcb3da9-8e9e-4615-8205-f3adc7fbd4c6", "Gammal betong plattbärlag"), CDSimTypeEnum.ReClay);
+            CDBlHOldConcrete OldBlockHandling1 = new CDBlHOldConcrete(Xlator.XI("ebcb3da9-8e9e-4615-8205-f3adc7fbd4c6", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
 
-            CDBlHYoungConcrete YoungBlockHandling = new CDBlHYoungConcrete(Xlator.XI("eff7b03b-7ae4-44cf-a321-879d54e26ed4", "Ung betong"), CDSimTypeEnum.ReClay);
+            CDBlHYoungConcrete YoungBlockHandling = new CDBlHYoungConcrete(Xlator.XI("eff7b03b-7ae4-44cf-a321-879d54e26ed4", "Ung betong"), CDSimTypeEnum.Temp);
 
             CDBlHInsMtrl InsBlockHandling = new CDBlHInsMtrl(Xlator.XI("058b88f5-2459-4acd-9e7c-c8444faf9c39", "Isolering"));
 
@@ -150,7 +150,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[block0].Handling.RefManager.Attach(p.Descr.BlockMapping[block0]);
             // Only the ground block is given a constant start temperature here; the other blocks
             // keep whatever start-temperature setting their mapping has by default.
-            p.Descr.BlockMapping[block0].StartTemp.TempType = CDStartTemp.StartTempType.ConstantTemp;
+            p.Descr.BlockMapping[block0].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             SGBlock block1 = p.AddBlock(new System.Collections.Generic.List<SGPoint>() { xx21, xx22, xx12, xx11 });
             block1.Name.GivenName = Xlator.XI("0cea468e-442e-45b2-9d6b-ee145ca3edf4", "Isolering");
             p.Descr.BlockMapping[block1].IsYoungConcrete = false;
@@ -226,7 +226,7 @@ namespace TELVINO.ConTeSt.Problem
             // description object, and that object's handling and RefManager link must be set
             // together, as on every other bound below.
             CDBlockBound boundIns0x0 = p.Descr.BlockMapping[block0].BoundMapping[bload0];
-            boundIns0x0.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns0x0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns0x0.Handling = MarkNon0;
             MarkNon0.RefManager.Attach(boundIns0x0);
 
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
             bload0 = block0.FindBound((xx01 + xx11) / 2, 0.0005);
             bload0.Name.GivenName = Xlator.XI("4813c01d-e4f4-4e2d-9fd0-9fc291e11292", "Ovansida");
             CDBlockBound boundIns0x0y = p.Descr.BlockMapping[block0].BoundMapping[bload0];
-            boundIns0x0y.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns0x0y.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns0x0y.Handling = MarkTopYC0;
             MarkTopYC0.RefManager.Attach(boundIns0x0y);
 
@@ -255,14 +255,14 @@ namespace TELVINO.ConTeSt.Problem
             bload0 = block2.FindBound((xx41 + xx51) / 2, 0.0005);
             bload0.Name.GivenName = Xlator.XI("9f193652-55df-44c8-a089-97df00733641", "Ovansida inre");
             CDBlockBound boundIns2x0y = p.Descr.BlockMapping[block2].BoundMapping[bload0];
-            boundIns2x0y.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns2x0y.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns2x0y.Handling = InsulPlasticTop0;
             InsulPlasticTop0.RefManager.Attach(boundIns2x0y);
 
             bload0 = block2.FindBound((xx61 + xx71) / 2, 0.0005);
             bload0.Name.GivenName = Xlator.XI("78dd08a0-354f-4d94-bc52-d66f6e607dea", "Ovansida höger");
             CDBlockBound boundIns2x0y0 = p.Descr.BlockMapping[block2].BoundMapping[bload0];
-            boundIns2x0y0.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns2x0y0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns2x0y0.Handling = InsulPlasticTop0;
             InsulPlasticTop0.RefManager.Attach(boundIns2x0y0);
 
@@ -273,7 +273,7 @@ namespace TELVINO.ConTeSt.Problem
             bload0 = block2.FindBound((xx11 + xx31) / 2, 0.0005);
             bload0.Name.GivenName = Xlator.XI("8c7f6818-0cef-4ffd-96d5-a5ab7d75596d", "Vänster sida");
             CDBlockBound boundIns2x2 = p.Descr.BlockMapping[block2].BoundMapping[bload0];
-            boundIns2x2.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns2x2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // The left side of the slab and of the outer wall leaf both use ConstRight0 even
             // though that name says right; the label given in its constructor is what is shown to
             // the user.
@@ -283,56 +283,56 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bload3 = block3.FindBound((xx31 + xx40) / 2, 0.0005);
             bload3.Name.GivenName = Xlator.XI("4e37491f-2ca2-4159-84e7-725bb08d0af2", "Vänster sida");
             CDBlockBound boundIns3x2 = p.Descr.BlockMapping[block3].BoundMapping[bload3];
-            boundIns3x2.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x2.Handling = ConstRight0;
             ConstRight0.RefManager.Attach(boundIns3x2);
 
             SGBlockBound bload3x0 = block3.FindBound((xx41 + xx42) / 2, 0.0005);
             bload3x0.Name.GivenName = Xlator.XI("4fa7ed9d-a3ef-4fce-80ec-b5f5ecf7454b", "Höger sida nedre");
             CDBlockBound boundIns3x0 = p.Descr.BlockMapping[block3].BoundMapping[bload3x0];
-            boundIns3x0.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x0.Handling = InsulPlasticInner0;
             InsulPlasticInner0.RefManager.Attach(boundIns3x0);
 
             SGBlockBound bload3x1 = block3.FindBound((xx42 + xx50) / 2, 0.0005);
             bload3x1.Name.GivenName = Xlator.XI("24ed96f1-04a0-48e6-ad57-6041a8e4c320", "Höger sida övre");
             CDBlockBound boundIns3x1 = p.Descr.BlockMapping[block3].BoundMapping[bload3x1];
-            boundIns3x1.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x1.Handling = InsulPlasticInner0;
             InsulPlasticInner0.RefManager.Attach(boundIns3x1);
 
             SGBlockBound bload3x2 = block3.FindBound((xx40 + xx50) / 2, 0.0005);
             bload3x2.Name.GivenName = Xlator.XI("55237b0f-3998-4239-9c3a-bcd05d8acf02", "Ovansida");
             CDBlockBound boundIns3x2x2 = p.Descr.BlockMapping[block3].BoundMapping[bload3x2];
-            boundIns3x2x2.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x2x2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x2x2.Handling = InsulPlasticTop0;
             InsulPlasticTop0.RefManager.Attach(boundIns3x2x2);
 
             SGBlockBound bload3x3 = block4.FindBound((xx51 + xx52) / 2, 0.0005);
             bload3x3.Name.GivenName = Xlator.XI("798525fb-ee82-4f23-943e-0f7c89f6aa09", "Vänster sida nedre del");
             CDBlockBound boundIns3x3 = p.Descr.BlockMapping[block4].BoundMapping[bload3x3];
-            boundIns3x3.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x3.Handling = InsulPlasticInner0;
             InsulPlasticInner0.RefManager.Attach(boundIns3x3);
 
             SGBlockBound bload3x4 = block4.FindBound((xx52 + xx53) / 2, 0.0005);
             bload3x4.Name.GivenName = Xlator.XI("f84e3345-707e-49c8-9024-80c16c1329ba", "Vänster sida övre del");
             CDBlockBound boundIns3x4 = p.Descr.BlockMapping[block4].BoundMapping[bload3x4];
-            boundIns3x4.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x4.Handling = InsulPlasticInner0;
             InsulPlasticInner0.RefManager.Attach(boundIns3x4);
 
             SGBlockBound bload3x5 = block4.FindBound((xx53 + xx63s) / 2, 0.0005);
             bload3x5.Name.GivenName = Xlator.XI("eb2432d6-bb6c-4bb6-afea-d7fe196640c3", "Ovansida");
             CDBlockBound boundIns3x5 = p.Descr.BlockMapping[block4].BoundMapping[bload3x5];
-            boundIns3x5.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns3x5.Handling = InsulPlasticTop0;
             InsulPlasticTop0.RefManager.Attach(boundIns3x5);
 
             SGBlockBound bload3x6 = block4.FindBound((xx61 + xx63) / 2, 0.0005);
             bload3x6.Name.GivenName = Xlator.XI("61f216c2-de08-4e4a-9d6a-107feb2f73d5", "Höger sida");
             CDBlockBound boundIns3x6 = p.Descr.BlockMapping[block4].BoundMapping[bload3x6];
-            boundIns3x6.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns3x6.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // Likewise the right side of the inner wall leaf uses ConstLeft0.
             boundIns3x6.Handling = ConstLeft0;
             ConstLeft0.RefManager.Attach(boundIns3x6);
@@ -345,21 +345,21 @@ namespace TELVINO.ConTeSt.Problem
             bload3 = block5.FindBound((xx63s + xx64s) / 2, 0.0005);
             bload3.Name.GivenName = Xlator.XI("769cb0c2-2512-402c-86b6-0a95ab129b93", "Vänster sida");
             CDBlockBound boundIns5x3 = p.Descr.BlockMapping[block5].BoundMapping[bload3];
-            boundIns5x3.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns5x3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns5x3.Handling = InsulPlasticTop0;
             InsulPlasticTop0.RefManager.Attach(boundIns5x3);
 
             bload3 = block5.FindBound((xx64s + xx74s) / 2, 0.0005);
             bload3.Name.GivenName = Xlator.XI("74a2f639-bcf5-441d-b545-90d42a114d71", "Ovansida");
             CDBlockBound boundIns5x3x3 = p.Descr.BlockMapping[block5].BoundMapping[bload3];
-            boundIns5x3x3.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns5x3x3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns5x3x3.Handling = InsulPlasticTop0;
             InsulPlasticTop0.RefManager.Attach(boundIns5x3x3);
 
             bload3 = block5.FindBound((xx63 + xx73) / 2, 0.0005);
             bload3.Name.GivenName = Xlator.XI("eb92a944-9c6a-4284-9fa8-6acb00915b81", "Undersida");
             CDBlockBound boundIns5x3x3x3 = p.Descr.BlockMapping[block5].BoundMapping[bload3];
-            boundIns5x3x3x3.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns5x3x3x3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns5x3x3x3.Handling = ConstBot0;
             ConstBot0.RefManager.Attach(boundIns5x3x3x3);
 
@@ -367,7 +367,7 @@ namespace TELVINO.ConTeSt.Problem
             bload3.Name.GivenName = Xlator.XI("897c1a5d-2c1f-46f8-84e0-a2f96a892148", "Ovansida ung betong");
 
             CDBlockBound boundIns6x3x3x3 = p.Descr.BlockMapping[block6].BoundMapping[bload3];
-            boundIns6x3x3x3.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns6x3x3x3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns6x3x3x3.Handling = OldWallTop;
             OldWallTop.RefManager.Attach(boundIns6x3x3x3);
 
@@ -381,7 +381,7 @@ namespace TELVINO.ConTeSt.Problem
             bload7 = block7.FindBound((xx50 + xx70) / 2, 0.0005);
             bload7.Name.GivenName = Xlator.XI("ab916f36-0a1b-480c-b8ef-b40a0c5676c4", "Ovansida ung betong");
             CDBlockBound boundIns7x1 = p.Descr.BlockMapping[block7].BoundMapping[bload7];
-            boundIns7x1.BoundType = CDBlockBound.BoundTypeType.BoundTypeFixedTemperature;
+            boundIns7x1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundIns7x1.Handling = OldSlabTop;
             OldSlabTop.RefManager.Attach(boundIns7x1);
 
@@ -400,47 +400,47 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSEventListDef());
             p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("92f1b373-c844-4d0d-b8b0-c15f9cc0fd35", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("43753cec-44ea-4386-a2f5-cf6d1b4b560d", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("24885c01-acc2-4725-b52c-7b9395ba44b6", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("92f1b373-c844-4d0d-b8b0-c15f9cc0fd35", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("43753cec-44ea-4386-a2f5-cf6d1b4b560d", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("24885c01-acc2-4725-b52c-7b9395ba44b6", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             // Each block contributes three curves to this chart: the default constructor, then Max
             // and Average; blocks 6, 7, 5 and 2 are shown for temperature, while maturity and
             // strength show only the young blocks 6 and 7.
-            RSCurveDiagDef curveT = new RSCurveDiagDef(Xlator.XI("3dbba1a0-0c2d-48b6-9733-db4d29946a9a", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveT = new RSCurveDiagDef(Xlator.XI("3dbba1a0-0c2d-48b6-9733-db4d29946a9a", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveT.ListDefs.Add(new RSBlockCurveDef(block6));
+            curveT.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Min));
             curveT.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Max));
-            curveT.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Average));
             curveT.ListDefs.Add(new RSBlockCurveDef(block7));
+            curveT.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Min));
             curveT.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Max));
-            curveT.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Average));
             curveT.ListDefs.Add(new RSBlockCurveDef(block5));
+            curveT.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Min));
             curveT.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
-            curveT.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Average));
             curveT.ListDefs.Add(new RSBlockCurveDef(block2));
+            curveT.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Min));
             curveT.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Max));
-            curveT.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Average));
             p.Results.AddDiagDef(curveT);
-            RSCurveDiagDef curveM = new RSCurveDiagDef(Xlator.XI("738a445e-8360-40a2-b04f-cf22c6e5793d", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveM = new RSCurveDiagDef(Xlator.XI("738a445e-8360-40a2-b04f-cf22c6e5793d", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveM.ListDefs.Add(new RSBlockCurveDef(block6));
+            curveM.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Min));
             curveM.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Max));
-            curveM.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Average));
             curveM.ListDefs.Add(new RSBlockCurveDef(block7));
+            curveM.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Min));
             curveM.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Max));
-            curveM.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Average));
             p.Results.AddDiagDef(curveM);
-            RSCurveDiagDef curveR = new RSCurveDiagDef(Xlator.XI("c8ee9d64-b244-412b-89b4-4d3a81e6d2f4", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveR = new RSCurveDiagDef(Xlator.XI("c8ee9d64-b244-412b-89b4-4d3a81e6d2f4", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveR.ListDefs.Add(new RSBlockCurveDef(block6));
+            curveR.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Min));
             curveR.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Max));
-            curveR.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Average));
             curveR.ListDefs.Add(new RSBlockCurveDef(block7));
+            curveR.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Min));
             curveR.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Max));
-            curveR.ListDefs.Add(new RSBlockCurveDef(block7, RSMinMaxAveEnum.Average));
             p.Results.AddDiagDef(curveR);
 
             // Each channel is added twice, once plain and once with true, so measured and
             // simulated values can be compared point by point; the same channel sets are reused
             // for the maturity and strength charts.
-            RSCurveDiagDef curveTM = new RSCurveDiagDef(Xlator.XI("d72cab84-2520-4af9-9ea0-e2ea344b34bd", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTM = new RSCurveDiagDef(Xlator.XI("d72cab84-2520-4af9-9ea0-e2ea344b34bd", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveTM.ListDefs.Add(new RSChannelCurveDef(chBl10));
             curveTM.ListDefs.Add(new RSChannelCurveDef(chBl10, true));
             curveTM.ListDefs.Add(new RSChannelCurveDef(chBl20));
@@ -463,7 +463,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(curveTM);
             // Part 2 channels are split into a set above the wall and a set at the right cut,
             // giving three comparison charts for each of temperature, maturity and strength.
-            RSCurveDiagDef curveTM2 = new RSCurveDiagDef(Xlator.XI("1bcb32f0-2b64-4d44-8dba-b113ea6f5826", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTM2 = new RSCurveDiagDef(Xlator.XI("1bcb32f0-2b64-4d44-8dba-b113ea6f5826", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveTM2.ListDefs.Add(new RSChannelCurveDef(chBl103));
             curveTM2.ListDefs.Add(new RSChannelCurveDef(chBl103, true));
             curveTM2.ListDefs.Add(new RSChannelCurveDef(chBl113));
@@ -482,7 +482,7 @@ namespace TELVINO.ConTeSt.Problem
             curveTM2.ListDefs.Add(new RSChannelCurveDef(chBl123b, true));
             curveTM2.ListDefs.Add(new RSChannelCurveDef(chAir));
             p.Results.AddDiagDef(curveTM2);
-            RSCurveDiagDef curveTM3 = new RSCurveDiagDef(Xlator.XI("b28c64ae-c5a9-4a93-8c75-7f22b082f5d1", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTM3 = new RSCurveDiagDef(Xlator.XI("b28c64ae-c5a9-4a93-8c75-7f22b082f5d1", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveTM3.ListDefs.Add(new RSChannelCurveDef(chBl133x));
             curveTM3.ListDefs.Add(new RSChannelCurveDef(chBl133x, true));
             curveTM3.ListDefs.Add(new RSChannelCurveDef(chBl133));
@@ -493,7 +493,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(curveTM3);
 
 
-            RSCurveDiagDef curveTK = new RSCurveDiagDef(Xlator.XI("38b01bf7-5928-4e77-ad2d-665b58fed33d", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTK = new RSCurveDiagDef(Xlator.XI("38b01bf7-5928-4e77-ad2d-665b58fed33d", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveTK.ListDefs.Add(new RSChannelCurveDef(chBl10));
             curveTK.ListDefs.Add(new RSChannelCurveDef(chBl10, true));
             curveTK.ListDefs.Add(new RSChannelCurveDef(chBl20));
@@ -513,7 +513,7 @@ namespace TELVINO.ConTeSt.Problem
             curveTK.ListDefs.Add(new RSChannelCurveDef(chBl32));
             curveTK.ListDefs.Add(new RSChannelCurveDef(chBl32, true));
             p.Results.AddDiagDef(curveTK);
-            RSCurveDiagDef curveTK2 = new RSCurveDiagDef(Xlator.XI("6d9818e0-c1ed-47ea-a787-1488d761ec6c", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTK2 = new RSCurveDiagDef(Xlator.XI("6d9818e0-c1ed-47ea-a787-1488d761ec6c", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveTK2.ListDefs.Add(new RSChannelCurveDef(chBl103));
             curveTK2.ListDefs.Add(new RSChannelCurveDef(chBl103, true));
             curveTK2.ListDefs.Add(new RSChannelCurveDef(chBl113));
@@ -531,7 +531,7 @@ namespace TELVINO.ConTeSt.Problem
             curveTK2.ListDefs.Add(new RSChannelCurveDef(chBl123b));
             curveTK2.ListDefs.Add(new RSChannelCurveDef(chBl123b, true));
             p.Results.AddDiagDef(curveTK2);
-            RSCurveDiagDef curveTK3 = new RSCurveDiagDef(Xlator.XI("e680e300-1b69-40b5-b860-eeb51260e024", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTK3 = new RSCurveDiagDef(Xlator.XI("e680e300-1b69-40b5-b860-eeb51260e024", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveTK3.ListDefs.Add(new RSChannelCurveDef(chBl133x));
             curveTK3.ListDefs.Add(new RSChannelCurveDef(chBl133x, true));
             curveTK3.ListDefs.Add(new RSChannelCurveDef(chBl133));
@@ -541,7 +541,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(curveTK3);
 
 
-            RSCurveDiagDef curveTT = new RSCurveDiagDef(Xlator.XI("792624cd-7c22-45da-8f54-02131d875946", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTT = new RSCurveDiagDef(Xlator.XI("792624cd-7c22-45da-8f54-02131d875946", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveTT.ListDefs.Add(new RSChannelCurveDef(chBl10));
             curveTT.ListDefs.Add(new RSChannelCurveDef(chBl10, true));
             curveTT.ListDefs.Add(new RSChannelCurveDef(chBl20));
@@ -561,7 +561,7 @@ namespace TELVINO.ConTeSt.Problem
             curveTT.ListDefs.Add(new RSChannelCurveDef(chBl32));
             curveTT.ListDefs.Add(new RSChannelCurveDef(chBl32, true));
             p.Results.AddDiagDef(curveTT);
-            RSCurveDiagDef curveTT2 = new RSCurveDiagDef(Xlator.XI("b91b40c8-78dd-44c3-88c1-003561bbde1e", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTT2 = new RSCurveDiagDef(Xlator.XI("b91b40c8-78dd-44c3-88c1-003561bbde1e", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveTT2.ListDefs.Add(new RSChannelCurveDef(chBl103));
             curveTT2.ListDefs.Add(new RSChannelCurveDef(chBl103, true));
             curveTT2.ListDefs.Add(new RSChannelCurveDef(chBl113));
@@ -579,7 +579,7 @@ namespace TELVINO.ConTeSt.Problem
             curveTT2.ListDefs.Add(new RSChannelCurveDef(chBl123b));
             curveTT2.ListDefs.Add(new RSChannelCurveDef(chBl123b, true));
             p.Results.AddDiagDef(curveTT2);
-            RSCurveDiagDef curveTT3 = new RSCurveDiagDef(Xlator.XI("db145c84-2dac-4e28-9037-6d54a1d50257", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            RSCurveDiagDef curveTT3 = new RSCurveDiagDef(Xlator.XI("db145c84-2dac-4e28-9037-6d54a1d50257", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveTT3.ListDefs.Add(new RSChannelCurveDef(chBl133x));
             curveTT3.ListDefs.Add(new RSChannelCurveDef(chBl133x, true));
             curveTT3.ListDefs.Add(new RSChannelCurveDef(chBl133));

@@ -103,16 +103,16 @@ namespace TELVINO.ConTeSt.Problem {
       CDBlHGround CDMarken = new CDBlHGround(Xlator.XI("c883d364-b886-48e8-b7bd-4ad4dc8848d7", "Mark"));
 
       //Old concrete slab
-      CDBlHOldConcrete CDPlatta = new CDBlHOldConcrete(Xlator.XI("2aa549fd-1515-4110-b865-59b98e1a3e8b", "Gammal betong platta på mark"), CDSimTypeEnum.SimTypeCast1);
+      CDBlHOldConcrete CDPlatta = new CDBlHOldConcrete(Xlator.XI("2aa549fd-1515-4110-b865-59b98e1a3e8b", "Gammal betong platta på mark"), CDSimTypeEnum.Temp);
 
       //Old concrete skalmur
-      CDBlHOldConcrete CDPlatta2 = new CDBlHOldConcrete(Xlator.XI("3a697b89-1409-400b-adf4-18e281a0a47e", "Gammal betong skalmur"), CDSimTypeEnum.SimTypeCast1);
+      CDBlHOldConcrete CDPlatta2 = new CDBlHOldConcrete(Xlator.XI("3a697b89-1409-400b-adf4-18e281a0a47e", "Gammal betong skalmur"), CDSimTypeEnum.Temp);
 
       //Old concrete plattbärlag
-      CDBlHOldConcrete CDPlatta3 = new CDBlHOldConcrete(Xlator.XI("91925f10-e389-455c-af70-3fbea87bc165", "Gammal betong plattbärlag"), CDSimTypeEnum.SimTypeCast1);
+      CDBlHOldConcrete CDPlatta3 = new CDBlHOldConcrete(Xlator.XI("91925f10-e389-455c-af70-3fbea87bc165", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
 
       //Young concrete
-      CDBlHYoungConcrete CDPlattayc = new CDBlHYoungConcrete(Xlator.XI("92ae54a0-b4ae-47ca-bac5-972e9d1c48c0", "Ung betong"), CDSimTypeEnum.SimTypeCast1);
+      CDBlHYoungConcrete CDPlattayc = new CDBlHYoungConcrete(Xlator.XI("92ae54a0-b4ae-47ca-bac5-972e9d1c48c0", "Ung betong"), CDSimTypeEnum.Temp);
 
       // Only handlings in ListBlockHandling can be chosen for blocks. The BlockMapping entries
       // below reuse these same instances, so they must be registered before the blocks are
@@ -164,7 +164,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Descr.BlockMapping[block1].Handling.RefManager.Attach(p.Descr.BlockMapping[block1]);
       // The start temperature type is set explicitly only for the ground block. The other blocks
       // keep whatever their mapping starts with.
-      p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.Initial;
+      p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
 
       // This block shares edge 6–7 with the ground and shares its top points 8–12 with the shell
@@ -250,7 +250,7 @@ namespace TELVINO.ConTeSt.Problem {
       CDBlockBound cdbound1 = p.Descr.BlockMapping[block1].BoundMapping[bound1];
       // Each boundary given a handling is first marked as an outer block bound. Edges shared
       // between blocks are never given handlings here.
-      cdbound1.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound1.Handling = CDMarkenundre;
       // Each boundary handling assignment is followed by an Attach on that handling. Without it,
       // the handling does not know that this boundary uses it.
@@ -271,7 +271,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound4 = block1.FindBound((sgp5 + sgp6) / 2, 0.0005);
       bound4.Name.GivenName = Xlator.XI("a424efb1-fbbd-4030-aec3-3f5f62f0d475", "Ovansida");
       CDBlockBound cdbound4 = p.Descr.BlockMapping[block1].BoundMapping[bound4];
-      cdbound4.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound4.Handling = CDMarkenover;
       CDMarkenover.RefManager.Attach(cdbound4);
 
@@ -281,7 +281,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound5 = block2.FindBound((sgp9 + sgp10) / 2, 0.0005);
       bound5.Name.GivenName = Xlator.XI("3e508990-66d1-49dc-9497-174b5cf499c6", "Ovansida inre");
       CDBlockBound cdbound5 = p.Descr.BlockMapping[block2].BoundMapping[bound5];
-      cdbound5.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound5.Handling = CDOvansidagammal;
       CDOvansidagammal.RefManager.Attach(cdbound5);
 
@@ -289,7 +289,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound6 = block2.FindBound((sgp11 + sgp12) / 2, 0.0005);
       bound6.Name.GivenName = Xlator.XI("f2d7aa5c-a49c-4723-ba95-42c737b03b8f", "Ovansida höger");
       CDBlockBound cdbound6 = p.Descr.BlockMapping[block2].BoundMapping[bound6];
-      cdbound6.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound6.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound6.Handling = CDOvansidagammal;
       CDOvansidagammal.RefManager.Attach(cdbound6);
 
@@ -305,7 +305,7 @@ namespace TELVINO.ConTeSt.Problem {
       // Bound9 is attached to it as well.
       bound8.Name.GivenName = Xlator.XI("8005d70c-f09f-444e-be62-77e126cf6349", "Vänster sida");
       CDBlockBound cdbound8 = p.Descr.BlockMapping[block2].BoundMapping[bound8];
-      cdbound8.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound8.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound8.Handling = CDVanster;
       CDVanster.RefManager.Attach(cdbound8);
 
@@ -315,7 +315,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound9 = block3.FindBound((sgp8 + sgp20) / 2, 0.0005);
       bound9.Name.GivenName = Xlator.XI("33ce1005-e34a-4e49-b0ef-df31cb7a98ee", "Vänster sida");
       CDBlockBound cdbound9 = p.Descr.BlockMapping[block3].BoundMapping[bound9];
-      cdbound9.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound9.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound9.Handling = CDVanster;
       CDVanster.RefManager.Attach(cdbound9);
 
@@ -325,7 +325,7 @@ namespace TELVINO.ConTeSt.Problem {
       // the young concrete region.
       bound10.Name.GivenName = Xlator.XI("1af13079-aaad-45ec-b661-f8159d82f455", "Höger sida nedre");
       CDBlockBound cdbound10 = p.Descr.BlockMapping[block3].BoundMapping[bound10];
-      cdbound10.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound10.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound10.Handling = CDInside;
       CDInside.RefManager.Attach(cdbound10);
 
@@ -333,7 +333,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound11 = block3.FindBound((sgp13 + sgp21) / 2, 0.0005);
       bound11.Name.GivenName = Xlator.XI("de9158aa-86d6-49a6-a24e-5a9da21332d2", "Höger sida övre");
       CDBlockBound cdbound11 = p.Descr.BlockMapping[block3].BoundMapping[bound11];
-      cdbound11.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound11.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound11.Handling = CDInside;
       CDInside.RefManager.Attach(cdbound11);
 
@@ -341,7 +341,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound12 = block3.FindBound((sgp20 + sgp21) / 2, 0.0005);
       bound12.Name.GivenName = Xlator.XI("dfc966a1-fa37-45fa-a06a-bbebebdbd25d", "Ovansida");
       CDBlockBound cdbound12 = p.Descr.BlockMapping[block3].BoundMapping[bound12];
-      cdbound12.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound12.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound12.Handling = CDOvansidagammal;
       CDOvansidagammal.RefManager.Attach(cdbound12);
 
@@ -351,7 +351,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound13 = block4.FindBound((sgp10 + sgp14) / 2, 0.0005);
       bound13.Name.GivenName = Xlator.XI("905811b5-7ed1-49cc-b4a9-f9284b78b279", "Vänster sida nedre del");
       CDBlockBound cdbound13 = p.Descr.BlockMapping[block4].BoundMapping[bound13];
-      cdbound13.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound13.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound13.Handling = CDInside;
       CDInside.RefManager.Attach(cdbound13);
 
@@ -359,7 +359,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound14 = block4.FindBound((sgp14 + sgp15) / 2, 0.0005);
       bound14.Name.GivenName = Xlator.XI("f6a78aff-b182-4d15-973b-46f41475974b", "Vänster sida övre del");
       CDBlockBound cdbound14 = p.Descr.BlockMapping[block4].BoundMapping[bound14];
-      cdbound14.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound14.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound14.Handling = CDInside;
       CDInside.RefManager.Attach(cdbound14);
 
@@ -367,7 +367,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound15 = block4.FindBound((sgp15 + sgp16) / 2, 0.0005);
       bound15.Name.GivenName = Xlator.XI("78105a56-fc81-465d-9ec2-e9f0c1479d85", "Ovansida");
       CDBlockBound cdbound15 = p.Descr.BlockMapping[block4].BoundMapping[bound15];
-      cdbound15.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound15.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound15.Handling = CDOvansidagammal;
       CDOvansidagammal.RefManager.Attach(cdbound15);
 
@@ -375,7 +375,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound16 = block4.FindBound((sgp11 + sgp17) / 2, 0.0005);
       bound16.Name.GivenName = Xlator.XI("471fda52-2ddb-4125-94c5-514d34ff95e2", "Höger sida");
       CDBlockBound cdbound16 = p.Descr.BlockMapping[block4].BoundMapping[bound16];
-      cdbound16.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound16.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound16.Handling = CDHoger;
       CDHoger.RefManager.Attach(cdbound16);
 
@@ -390,14 +390,14 @@ namespace TELVINO.ConTeSt.Problem {
       // bound19.
       bound18.Name.GivenName = Xlator.XI("78d6de07-e7af-42a7-bc8e-67e834bf3c77", "Vänster sida");
       CDBlockBound cdbound18 = p.Descr.BlockMapping[block5].BoundMapping[bound18];
-      cdbound18.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound18.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound18.Handling = CDOvansidagammal;
       CDOvansidagammal.RefManager.Attach(cdbound18);
 
       var bound19 = block5.FindBound((sgp19 + sgp17s) / 2, 0.0005);
       bound19.Name.GivenName = Xlator.XI("fbc57665-364e-49cc-b851-5f46e93b2f13", "Ovansida");
       CDBlockBound cdbound19 = p.Descr.BlockMapping[block5].BoundMapping[bound19];
-      cdbound19.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound19.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound19.Handling = CDOvansidagammal;
       CDOvansidagammal.RefManager.Attach(cdbound19);
 
@@ -405,7 +405,7 @@ namespace TELVINO.ConTeSt.Problem {
       // The underside of the support layer is the only user of CDUndersida.
       bound20.Name.GivenName = Xlator.XI("91512dbe-3520-41b8-8708-9d5a82ab596a", "Undersida");
       CDBlockBound cdbound20 = p.Descr.BlockMapping[block5].BoundMapping[bound20];
-      cdbound20.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound20.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound20.Handling = CDUndersida;
       CDUndersida.RefManager.Attach(cdbound20);
 
@@ -417,7 +417,7 @@ namespace TELVINO.ConTeSt.Problem {
       // young concrete tops are handled differently.
       bound21.Name.GivenName = Xlator.XI("8e9215c3-a559-40d6-a0c2-993058a4fb17", "Ovansida ung betong");
       CDBlockBound cdbound21 = p.Descr.BlockMapping[block6].BoundMapping[bound21];
-      cdbound21.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound21.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound21.Handling = CDOvansida2;
       CDOvansida2.RefManager.Attach(cdbound21);
 
@@ -433,7 +433,7 @@ namespace TELVINO.ConTeSt.Problem {
       var bound24 = block7.FindBound((sgp21 + sgp22) / 2, 0.0005);
       bound24.Name.GivenName = Xlator.XI("e5176fc3-3e86-4332-86fc-a5777cdbc64d", "Ovansida ung betong");
       CDBlockBound cdbound24 = p.Descr.BlockMapping[block7].BoundMapping[bound24];
-      cdbound24.BoundType = CDBlockBound.BoundTypeType.OuterBlockBound;
+      cdbound24.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdbound24.Handling = CDOvansida;
       CDOvansida.RefManager.Attach(cdbound24);
 
@@ -467,14 +467,14 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
       //Animated maps
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("69d5db55-9b24-4387-b8c3-08fc85f1fea0", "Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Pelsania));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("69d5db55-9b24-4387-b8c3-08fc85f1fea0", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
       // The three animated maps share a caption and differ only in the result type: temperature,
       // strain and capillary stress.
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("0fcc9910-c3a5-4a5a-8d8d-cbc8f6d48136", "Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Pelsania));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ca2e0c79-66eb-4547-b12c-b09d3e1120f0", "Animerad färgkarta"), RSResultValueTypeEnum.CapStress, RSSourceCompTypeEnum.Pelsania));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("0fcc9910-c3a5-4a5a-8d8d-cbc8f6d48136", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ca2e0c79-66eb-4547-b12c-b09d3e1120f0", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
       //Curves for new concrete minmaxave
-      var curve = new RSCurveDiagDef(Xlator.XI("c7a6c4b7-838b-44ac-8d3c-ef4214b824d3", "Blockens min/max/medel"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Pelsania);
+      var curve = new RSCurveDiagDef(Xlator.XI("c7a6c4b7-838b-44ac-8d3c-ef4214b824d3", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       // Curves come in Min, Max and Ave triples per block. The temperature diagram also covers the
       // support layer (block5) and the slab (block2), while the strain and capillary-stress
       // diagrams below show only the young blocks 6 and 7.
@@ -493,7 +493,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for new concrete minmaxave
-      curve = new RSCurveDiagDef(Xlator.XI("09669086-5052-4426-a728-297f296fd769", "Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("09669086-5052-4426-a728-297f296fd769", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Min));
       curve.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Max));
       curve.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Ave));
@@ -503,7 +503,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for new concrete minmaxave
-      curve = new RSCurveDiagDef(Xlator.XI("90925bcd-b7d9-40d7-8aaf-ccd67086920f", "Blockens min/max/medel"), RSResultValueTypeEnum.CapStress, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("90925bcd-b7d9-40d7-8aaf-ccd67086920f", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Min));
       curve.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Max));
       curve.ListDefs.Add(new RSBlockCurveDef(block6, RSMinMaxAveEnum.Ave));
@@ -513,7 +513,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, temp, young block
-      curve = new RSCurveDiagDef(Xlator.XI("9a831c68-306f-4ce1-bed5-b685d14aee57", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("9a831c68-306f-4ce1-bed5-b685d14aee57", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       // Each channel is added twice, once with false and once with true, giving two curves per
       // channel in the diagram.
       curve.ListDefs.Add(new RSChannelCurveDef(channel1, false));
@@ -539,7 +539,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, temp, young block
-      curve = new RSCurveDiagDef(Xlator.XI("a057046c-1e54-49b0-9354-37299f9babc8", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("a057046c-1e54-49b0-9354-37299f9babc8", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel10, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel10, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel11, false));
@@ -560,7 +560,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, temp, young block between channels 18-20
-      curve = new RSCurveDiagDef(Xlator.XI("c34450b4-42dd-4053-86b9-62bb4eec3fd3", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("c34450b4-42dd-4053-86b9-62bb4eec3fd3", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel18, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel18, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel19, false));
@@ -571,7 +571,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, strain, young block
-      curve = new RSCurveDiagDef(Xlator.XI("b410e100-2ce8-41cb-9fba-2fd5f8105006", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("b410e100-2ce8-41cb-9fba-2fd5f8105006", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       // The strain and capillary-stress comparisons repeat the channel groups used for
       // temperature, 1–9, 10–17 and 18–20, but without the air channel.
       curve.ListDefs.Add(new RSChannelCurveDef(channel1, false));
@@ -595,7 +595,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, strain, young block between channels 10 - 17
-      curve = new RSCurveDiagDef(Xlator.XI("cc24ec20-1005-44f0-b6e3-43b00f186389", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("cc24ec20-1005-44f0-b6e3-43b00f186389", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel10, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel10, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel11, false));
@@ -615,7 +615,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, strain, young block between channels 18-20
-      curve = new RSCurveDiagDef(Xlator.XI("e21ea146-1eb9-4078-b714-151cbc926f4f", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("e21ea146-1eb9-4078-b714-151cbc926f4f", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel18, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel18, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel19, false));
@@ -625,7 +625,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, capillary stress, young block
-      curve = new RSCurveDiagDef(Xlator.XI("c5e3faa7-4289-4281-9112-71d330bce074", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.CapStress, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("c5e3faa7-4289-4281-9112-71d330bce074", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel1, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel1, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel2, false));
@@ -647,7 +647,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, capillary stress, young block between channels 10 - 17
-      curve = new RSCurveDiagDef(Xlator.XI("53cd8f23-f0e2-4598-9bfe-548f886f6db7", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.CapStress, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("53cd8f23-f0e2-4598-9bfe-548f886f6db7", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel10, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel10, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel11, false));
@@ -667,7 +667,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Results.AddDiagDef(curve);
 
       //Curves for comparison with measurements middle, capillary stress, young block between channels 18-20
-      curve = new RSCurveDiagDef(Xlator.XI("dd611ab8-8ac1-42ca-9029-0d20d1281e6e", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.CapStress, RSSourceCompTypeEnum.Pelsania);
+      curve = new RSCurveDiagDef(Xlator.XI("dd611ab8-8ac1-42ca-9029-0d20d1281e6e", "Mätdata jmf. simulering del 2 höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSChannelCurveDef(channel18, false));
       curve.ListDefs.Add(new RSChannelCurveDef(channel18, true));
       curve.ListDefs.Add(new RSChannelCurveDef(channel19, false));

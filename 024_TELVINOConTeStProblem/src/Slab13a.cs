@@ -31,54 +31,54 @@ namespace TELVINO.ConTeSt.Problem
             CDBdHMoving movingEdge = new CDBdHMoving(Xlator.XI("18917cde-973d-4bdf-b6ae-d5a99fb4af4c", "Rörlig gjutrand"));
             movingEdge.TempDiff = 5;
             prob.Descr.ListBoundHandling.Add(movingEdge);
-            CDBdHBottom bottomLeftOld = new CDBdHBottom(Xlator.XI("c40cbfc2-4d9a-4108-8583-411e0fe7164e", "Undersida vänster gammal betong"), withIsolation: false);
+            CDBdHBottom bottomLeftOld = new CDBdHBottom(Xlator.XI("c40cbfc2-4d9a-4108-8583-411e0fe7164e", "Undersida vänster gammal betong"), moist: false);
             // Each exposed boundary handling is wired to the weather in two directions. It stores
             // the weather, and the weather's RefManager records the handling. Setting only one
             // side leaves the two references out of step.
             bottomLeftOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(bottomLeftOld);
             prob.Descr.ListBoundHandling.Add(bottomLeftOld);
-            CDBdHBottom bottomRightOld = new CDBdHBottom(Xlator.XI("9eebc2ae-31fa-4efc-aa00-936ec0aa9180", "Undersida höger gammal betong"), withIsolation: false);
+            CDBdHBottom bottomRightOld = new CDBdHBottom(Xlator.XI("9eebc2ae-31fa-4efc-aa00-936ec0aa9180", "Undersida höger gammal betong"), moist: false);
             bottomRightOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(bottomRightOld);
             prob.Descr.ListBoundHandling.Add(bottomRightOld);
             // The trowelled variant is used only on the top of cast part 2. Cast part 1's top uses
             // the plain young-concrete top handling.
-            CDBdHTopYCGlatt topYoungTrowelled = new CDBdHTopYCGlatt(Xlator.XI("67ca232d-1c41-44c2-86bf-ba629fc6f93e", "Ovansida ung betong glättning"), withIsolation: false);
+            CDBdHTopYCGlatt topYoungTrowelled = new CDBdHTopYCGlatt(Xlator.XI("67ca232d-1c41-44c2-86bf-ba629fc6f93e", "Ovansida ung betong glättning"), moist: false);
             topYoungTrowelled.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(topYoungTrowelled);
             prob.Descr.ListBoundHandling.Add(topYoungTrowelled);
             // Both old and young top surfaces are created without insulation, so every top edge in
             // this case is exposed directly to the weather.
-            CDBdHTopYC topYoung = new CDBdHTopYC(Xlator.XI("4ce54e76-f15e-44c3-b6ed-f8f26e74b67f", "Ovansida ung betong"), withIsolation: false);
+            CDBdHTopYC topYoung = new CDBdHTopYC(Xlator.XI("4ce54e76-f15e-44c3-b6ed-f8f26e74b67f", "Ovansida ung betong"), moist: false);
             topYoung.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(topYoung);
             prob.Descr.ListBoundHandling.Add(topYoung);
-            CDBdHVertical sideLeftOld = new CDBdHVertical(Xlator.XI("37b2998c-1ea1-42ac-8245-fac2900302c2", "Vänster sida gammal betong"), withIsolation: false);
+            CDBdHVertical sideLeftOld = new CDBdHVertical(Xlator.XI("37b2998c-1ea1-42ac-8245-fac2900302c2", "Vänster sida gammal betong"), moist: false);
             sideLeftOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(sideLeftOld);
             prob.Descr.ListBoundHandling.Add(sideLeftOld);
-            CDBdHVertical sideRightOld = new CDBdHVertical(Xlator.XI("7caec8f4-74cd-4fd6-bc2a-10b3adfbf507", "Höger sida gammal betong"), withIsolation: false);
+            CDBdHVertical sideRightOld = new CDBdHVertical(Xlator.XI("7caec8f4-74cd-4fd6-bc2a-10b3adfbf507", "Höger sida gammal betong"), moist: false);
             sideRightOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(sideRightOld);
             prob.Descr.ListBoundHandling.Add(sideRightOld);
             // Every inner face of both shells, four edges in all, uses this handling. It is the
             // surface that cast part 1 is poured against.
-            CDBdHVertical insideOld = new CDBdHVertical(Xlator.XI("40d367f3-0349-4775-b74e-a50a64edb76f", "Insida gammal betong"), withIsolation: false);
+            CDBdHVertical insideOld = new CDBdHVertical(Xlator.XI("40d367f3-0349-4775-b74e-a50a64edb76f", "Insida gammal betong"), moist: false);
             insideOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(insideOld);
             prob.Descr.ListBoundHandling.Add(insideOld);
-            CDBdHTopYC topLeftOld = new CDBdHTopYC(Xlator.XI("969aa1c2-818b-4f4f-8a6c-52c814ea28b2", "Ovansida vänster gammal betong"), withIsolation: false);
+            CDBdHTopYC topLeftOld = new CDBdHTopYC(Xlator.XI("969aa1c2-818b-4f4f-8a6c-52c814ea28b2", "Ovansida vänster gammal betong"), moist: false);
             topLeftOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(topLeftOld);
             prob.Descr.ListBoundHandling.Add(topLeftOld);
-            CDBdHTopYC topRightOld = new CDBdHTopYC(Xlator.XI("576b437b-3dcb-4004-b0f6-d132237499de", "Ovansida höger gammal betong"), withIsolation: false);
+            CDBdHTopYC topRightOld = new CDBdHTopYC(Xlator.XI("576b437b-3dcb-4004-b0f6-d132237499de", "Ovansida höger gammal betong"), moist: false);
             topRightOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(topRightOld);
             prob.Descr.ListBoundHandling.Add(topRightOld);
             // This handling is shared by the slab's inner top, both shell tops, and the top and
             // inner side of both carriers. Editing it changes all of those edges together.
-            CDBdHTopYC topOld = new CDBdHTopYC(Xlator.XI("4832b7a1-f6c3-4c07-923d-2342e5b20b71", "Ovansida gammal betong"), withIsolation: false);
+            CDBdHTopYC topOld = new CDBdHTopYC(Xlator.XI("4832b7a1-f6c3-4c07-923d-2342e5b20b71", "Ovansida gammal betong"), moist: false);
             topOld.Weather = prob.Descr.ListWeather[0];
             prob.Descr.ListWeather[0].RefManager.Attach(topOld);
             prob.Descr.ListBoundHandling.Add(topOld);
@@ -93,12 +93,12 @@ namespace TELVINO.ConTeSt.Problem
             CDBlHGround groundHandling = new CDBlHGround(Xlator.XI("e41c86ef-beda-49aa-9be9-f2053566845e", "Mark"));
             // The three old-concrete handlings are separate instances even though all are thermal.
             // Slab, shells and carriers can therefore be given different material data.
-            CDBlHOldConcrete slabOnGroundHandling = new CDBlHOldConcrete(Xlator.XI("4a8b1dc7-050e-40f5-908d-ff5c3dde9534", "Gammal betong platta på mark"), CDSimTypeEnum.Thermal);
-            CDBlHOldConcrete shellWallHandling = new CDBlHOldConcrete(Xlator.XI("eeeb6a03-ad3f-4b42-8f53-1fa361af0617", "Gammal betong skalmur"), CDSimTypeEnum.Thermal);
-            CDBlHOldConcrete slabCarrierHandling = new CDBlHOldConcrete(Xlator.XI("c9ce4c64-8379-485c-ab74-990eead1f689", "Gammal betong plattbärlag"), CDSimTypeEnum.Thermal);
+            CDBlHOldConcrete slabOnGroundHandling = new CDBlHOldConcrete(Xlator.XI("4a8b1dc7-050e-40f5-908d-ff5c3dde9534", "Gammal betong platta på mark"), CDSimTypeEnum.Temp);
+            CDBlHOldConcrete shellWallHandling = new CDBlHOldConcrete(Xlator.XI("eeeb6a03-ad3f-4b42-8f53-1fa361af0617", "Gammal betong skalmur"), CDSimTypeEnum.Temp);
+            CDBlHOldConcrete slabCarrierHandling = new CDBlHOldConcrete(Xlator.XI("c9ce4c64-8379-485c-ab74-990eead1f689", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
             // Both cast stages share this one young-concrete handling, so they always have the
             // same mix.
-            CDBlHYoungConcrete youngConcreteHandling = new CDBlHYoungConcrete(Xlator.XI("eb48da5c-fa37-4948-a068-fe55bca4ee1b", "Ung betong"), CDSimTypeEnum.Thermal);
+            CDBlHYoungConcrete youngConcreteHandling = new CDBlHYoungConcrete(Xlator.XI("eb48da5c-fa37-4948-a068-fe55bca4ee1b", "Ung betong"), CDSimTypeEnum.Temp);
             CDBlHInsMtrl insulationHandling = new CDBlHInsMtrl(Xlator.XI("2ee7cc8b-3c4c-4873-a730-53179e55643b", "Isolering"));
             prob.Descr.ListBlockHandling.Add(groundHandling);
             prob.Descr.ListBlockHandling.Add(slabOnGroundHandling);
@@ -172,7 +172,7 @@ namespace TELVINO.ConTeSt.Problem
             prob.Descr.BlockMapping[groundBlock].Handling.RefManager.Attach(prob.Descr.BlockMapping[groundBlock]);
             // Only the ground block is given the end-of-cast start temperature type. All other
             // blocks keep whatever start temperature the mapping defaults to.
-            prob.Descr.BlockMapping[groundBlock].StartTemp.TempType = CDStartTemp.StartTempType.EndCast;
+            prob.Descr.BlockMapping[groundBlock].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             // The insulation block is the band between the ground's top outline and the slab's
             // underside. It follows the raised x3..x4 section on both faces, so it keeps an even
             // shape around that step.
@@ -339,7 +339,7 @@ namespace TELVINO.ConTeSt.Problem
             // The air channel has no position. It is the only channel drawn in the temperature
             // diagrams without a smoothed companion, and it does not appear in the rate or stress
             // diagrams.
-            SGMeasurementChannel airChannel = prob.AddChannel(SGMeasurementChannel.TypeEnum.AirTemp, Xlator.XI("ea5427a5-7bf2-4d49-b4c1-cb2fb1eaca6a", "Luft"));
+            SGMeasurementChannel airChannel = prob.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("ea5427a5-7bf2-4d49-b4c1-cb2fb1eaca6a", "Luft"));
             // An edge is found by its midpoint, with a tolerance of 0.0005 in geometry units. Each
             // midpoint must lie on exactly one edge of that block. Moving a point without updating
             // the pair used here makes the lookup miss or hit another edge.
@@ -351,7 +351,7 @@ namespace TELVINO.ConTeSt.Problem
             // Giving an edge a handling takes four steps: set the type to RefTempConstraint, set
             // Handling, and attach the boundary to the handling's RefManager. These three must
             // stay together.
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = groundLowerCut;
             groundLowerCut.RefManager.Attach(blockBound);
             // The vertical cut edges on the left and right of the ground, insulation, slab,
@@ -372,20 +372,20 @@ namespace TELVINO.ConTeSt.Problem
             bound = slabBlock.FindBound((ptXx1Yy3 + ptXx2Yy3) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("617f248b-1e02-4c0c-b84d-9490b6eaac06", "Ovansida vänster");
             blockBound = prob.Descr.BlockMapping[slabBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topLeftOld;
             topLeftOld.RefManager.Attach(blockBound);
             // The slab's inner top is the edge under cast part 1, between the shells.
             bound = slabBlock.FindBound((ptXx3Yy3 + ptXx4Yy3) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("47251106-b561-42e6-ab3b-e4f33021e14e", "Ovansida inre");
             blockBound = prob.Descr.BlockMapping[slabBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             bound = slabBlock.FindBound((ptXx5Yy3 + ptXx6Yy3) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("dcb91dd1-b89f-4e4a-a0d9-0206e38c84cf", "Ovansida höger");
             blockBound = prob.Descr.BlockMapping[slabBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topRightOld;
             topRightOld.RefManager.Attach(blockBound);
             // This is called after the right-hand edge is assigned, and it passes that right-hand
@@ -395,13 +395,13 @@ namespace TELVINO.ConTeSt.Problem
             bound = leftShellBlock.FindBound((ptXx2Yy3 + ptXx2Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("798ed625-91c7-400b-a021-c08633c7ffe8", "Vänster sida");
             blockBound = prob.Descr.BlockMapping[leftShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = sideLeftOld;
             sideLeftOld.RefManager.Attach(blockBound);
             bound = leftShellBlock.FindBound((ptXx3Yy3 + ptXx3Yy4) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("8f082b85-e902-4038-b1b2-0675befbe6e0", "Höger sida nedre");
             blockBound = prob.Descr.BlockMapping[leftShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = insideOld;
             insideOld.RefManager.Attach(blockBound);
             // The shell's inner face is split into two edges at the yy4 node. Both take insideOld,
@@ -409,38 +409,38 @@ namespace TELVINO.ConTeSt.Problem
             bound = leftShellBlock.FindBound((ptXx3Yy4 + ptXx3Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("d6b0ebb7-a086-4ad7-8bb0-562026a080bf", "Höger sida övre");
             blockBound = prob.Descr.BlockMapping[leftShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = insideOld;
             insideOld.RefManager.Attach(blockBound);
             // The shell top runs from xx2s to xx3, the part not covered by the carrier.
             bound = leftShellBlock.FindBound((ptXx2sYy5 + ptXx3Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("97a382bf-ae05-459c-8355-d883d764f005", "Ovansida");
             blockBound = prob.Descr.BlockMapping[leftShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             bound = rightShellBlock.FindBound((ptXx4Yy3 + ptXx4Yy4) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("8b78291c-bbe2-40d3-8b8b-49e32b4e5e2f", "Vänster sida nedre del");
             blockBound = prob.Descr.BlockMapping[rightShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = insideOld;
             insideOld.RefManager.Attach(blockBound);
             bound = rightShellBlock.FindBound((ptXx4Yy4 + ptXx4Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("31cec82a-a585-4dd4-a605-be612fb3510d", "Vänster sida övre del");
             blockBound = prob.Descr.BlockMapping[rightShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = insideOld;
             insideOld.RefManager.Attach(blockBound);
             bound = rightShellBlock.FindBound((ptXx4Yy5 + ptXx5sYy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("475ed21b-7397-4017-b799-4c8d8c42fde1", "Ovansida");
             blockBound = prob.Descr.BlockMapping[rightShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             bound = rightShellBlock.FindBound((ptXx5Yy3 + ptXx5Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("e18339cc-e555-4a40-8555-d0c6b6cb7b2f", "Höger sida");
             blockBound = prob.Descr.BlockMapping[rightShellBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = sideRightOld;
             sideRightOld.RefManager.Attach(blockBound);
             // The symmetry pairs follow a fixed order, always left handling first and right
@@ -453,13 +453,13 @@ namespace TELVINO.ConTeSt.Problem
             bound = leftCarrierBlock.FindBound((ptXx2sYy5 + ptXx2sYy5s) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("93e93774-5e0f-4e4b-a882-55b69052091f", "Höger sida");
             blockBound = prob.Descr.BlockMapping[leftCarrierBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             bound = leftCarrierBlock.FindBound((ptXx1Yy5s + ptXx2sYy5s) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("869e4f30-274e-4a95-9e8c-301fa1a53f4b", "Ovansida");
             blockBound = prob.Descr.BlockMapping[leftCarrierBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             // The carrier undersides are the only edges that use the bottom handlings. They are
@@ -467,7 +467,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = leftCarrierBlock.FindBound((ptXx1Yy5 + ptXx2Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("42bc6312-6a75-4a77-8b8f-ed4412ccfec3", "Undersida");
             blockBound = prob.Descr.BlockMapping[leftCarrierBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = bottomLeftOld;
             bottomLeftOld.RefManager.Attach(blockBound);
             bound = rightCarrierBlock.FindBound((ptXx6Yy5 + ptXx6Yy5s) / 2.0, 0.0005);
@@ -475,19 +475,19 @@ namespace TELVINO.ConTeSt.Problem
             bound = rightCarrierBlock.FindBound((ptXx5sYy5 + ptXx5sYy5s) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("73ba9958-fb8e-4950-b9a9-8417f1632205", "Vänster sida");
             blockBound = prob.Descr.BlockMapping[rightCarrierBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             bound = rightCarrierBlock.FindBound((ptXx5sYy5s + ptXx6Yy5s) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("3febf65d-2c54-4d49-8e67-b46eb2182943", "Ovansida");
             blockBound = prob.Descr.BlockMapping[rightCarrierBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topOld;
             topOld.RefManager.Attach(blockBound);
             bound = rightCarrierBlock.FindBound((ptXx5Yy5 + ptXx6Yy5) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("fdcf85f8-9ac1-423f-80f0-b61ecf620961", "Undersida");
             blockBound = prob.Descr.BlockMapping[rightCarrierBlock].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = bottomRightOld;
             bottomRightOld.RefManager.Attach(blockBound);
             tmSymmetry.Add(blockBound, bottomLeftOld, bottomRightOld);
@@ -496,7 +496,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = castPart1Block.FindBound((ptXx3Yy4 + ptXx4Yy4) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("b334b267-51f2-42ad-9b97-9c395719080a", "Ovansida ung betong");
             blockBound = prob.Descr.BlockMapping[castPart1Block].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topYoung;
             topYoung.RefManager.Attach(blockBound);
             // Each cast part's moving bound is given the shared moving-edge handling and is
@@ -512,7 +512,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = castPart2Block.FindBound((ptXx1Yy6 + ptXx6Yy6) / 2.0, 0.0005);
             bound.Name.GivenName = Xlator.XI("aeab9217-012d-4f48-9c35-57ca55b76b0a", "Ovansida ung betong");
             blockBound = prob.Descr.BlockMapping[castPart2Block].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RefTempConstraint;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = topYoungTrowelled;
             topYoungTrowelled.RefManager.Attach(blockBound);
             prob.Descr.BlockMapping[castPart2Block].MovingBound.Handling = movingEdge;
@@ -521,7 +521,7 @@ namespace TELVINO.ConTeSt.Problem
             // filling, boundary visibility and mesh sizing from the finished description, without
             // rebuilding the mesh.
             prob.Descr.RecalcFilling();
-            prob.Descr.CheckBoundVisibility(recalculateMesh: false);
+            prob.Descr.CheckBoundVisibility(isfree: false);
             prob.MeshSize.Analyze(prob.Descr);
             // Diagrams are added in a fixed order: overview maps, then animated maps, block curves
             // and channel curves.
@@ -531,12 +531,12 @@ namespace TELVINO.ConTeSt.Problem
             prob.Results.AddDiagDef(new RSTMaxExceededMapDef());
             // The three animated colour maps share a label and differ only by value type:
             // temperature, temperature rate and stress.
-            prob.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d2ccf566-df87-4398-b856-16f151f4abcb", "Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.X));
-            prob.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5dc7b5f9-5f11-4f46-9a24-afdb343f642b", "Animerad färgkarta"), RSResultValueTypeEnum.TempRate, RSSourceCompTypeEnum.X));
-            prob.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ac9e8200-59af-48aa-bf56-61fb2e5aeae3", "Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.X));
+            prob.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d2ccf566-df87-4398-b856-16f151f4abcb", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            prob.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5dc7b5f9-5f11-4f46-9a24-afdb343f642b", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            prob.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ac9e8200-59af-48aa-bf56-61fb2e5aeae3", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             // Block curves plot minimum, maximum and average for each listed block. This one
             // covers the two cast parts.
-            RSCurveDiagDef diagDef = new RSCurveDiagDef(Xlator.XI("1e0d3898-2c94-447c-b527-8ef24296eab8", "Blockens min/max/medel ung betong"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.X);
+            RSCurveDiagDef diagDef = new RSCurveDiagDef(Xlator.XI("1e0d3898-2c94-447c-b527-8ef24296eab8", "Blockens min/max/medel ung betong"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Min));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Max));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Ave));
@@ -546,7 +546,7 @@ namespace TELVINO.ConTeSt.Problem
             prob.Results.AddDiagDef(diagDef);
             // This temperature diagram covers the old slab and both carriers instead of the cast
             // parts.
-            diagDef = new RSCurveDiagDef(Xlator.XI("335ee27d-e8cb-4809-9773-12369694c47e", "Blockens min/max/medel plattbärlag+undre bjälklag"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("335ee27d-e8cb-4809-9773-12369694c47e", "Blockens min/max/medel plattbärlag+undre bjälklag"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Min));
             diagDef.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Max));
             diagDef.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Ave));
@@ -557,7 +557,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSBlockCurveDef(rightCarrierBlock, RSMinMaxAveEnum.Max));
             diagDef.ListDefs.Add(new RSBlockCurveDef(rightCarrierBlock, RSMinMaxAveEnum.Ave));
             prob.Results.AddDiagDef(diagDef);
-            diagDef = new RSCurveDiagDef(Xlator.XI("2b8f4a2b-db27-4198-a6a3-49c60a04d165", "Blockens min/max/medel"), RSResultValueTypeEnum.TempRate, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("2b8f4a2b-db27-4198-a6a3-49c60a04d165", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Min));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Max));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Ave));
@@ -565,7 +565,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart2Block, RSMinMaxAveEnum.Max));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart2Block, RSMinMaxAveEnum.Ave));
             prob.Results.AddDiagDef(diagDef);
-            diagDef = new RSCurveDiagDef(Xlator.XI("83776b64-8398-4214-8bcf-5e9641417da0", "Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("83776b64-8398-4214-8bcf-5e9641417da0", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Min));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Max));
             diagDef.ListDefs.Add(new RSBlockCurveDef(castPart1Block, RSMinMaxAveEnum.Ave));
@@ -576,7 +576,7 @@ namespace TELVINO.ConTeSt.Problem
             // Each channel is plotted twice, raw and smoothed, followed by the air temperature.
             // The channel groups in the temperature diagrams repeat in the rate and stress
             // diagrams, without the air curve.
-            diagDef = new RSCurveDiagDef(Xlator.XI("ac972ab5-3abc-4f4c-a879-19873ce44496", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("ac972ab5-3abc-4f4c-a879-19873ce44496", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My1, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My1, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx4My1, smoothed: false));
@@ -598,7 +598,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSChannelCurveDef(airChannel, smoothed: false));
             prob.Results.AddDiagDef(diagDef);
             // This group covers the my4 row and the sensors above the wall.
-            diagDef = new RSCurveDiagDef(Xlator.XI("d5d37d32-dbd4-45fb-8f28-8880ff85bd4c", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("d5d37d32-dbd4-45fb-8f28-8880ff85bd4c", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My4, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My4, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx4My4, smoothed: false));
@@ -618,7 +618,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSChannelCurveDef(airChannel, smoothed: false));
             prob.Results.AddDiagDef(diagDef);
             // This group covers the left (mx1) and right (mx7) section columns, rows my7 to my9.
-            diagDef = new RSCurveDiagDef(Xlator.XI("89f0188e-bded-4519-b037-247f3b986589", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("89f0188e-bded-4519-b037-247f3b986589", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My7, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My7, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My8, smoothed: false));
@@ -635,7 +635,7 @@ namespace TELVINO.ConTeSt.Problem
             prob.Results.AddDiagDef(diagDef);
             // Rate diagrams reuse the temperature groups and their labels. Only the value type
             // tells them apart.
-            diagDef = new RSCurveDiagDef(Xlator.XI("cde4899d-a6aa-495e-98a1-6ed717803dab", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.TempRate, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("cde4899d-a6aa-495e-98a1-6ed717803dab", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My1, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My1, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx4My1, smoothed: false));
@@ -655,7 +655,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx5My3, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx5My3, smoothed: true));
             prob.Results.AddDiagDef(diagDef);
-            diagDef = new RSCurveDiagDef(Xlator.XI("46f75dde-5ade-43e8-b880-89294ec16955", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.TempRate, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("46f75dde-5ade-43e8-b880-89294ec16955", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My4, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My4, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx4My4, smoothed: false));
@@ -673,7 +673,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx6My5, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx6My5, smoothed: true));
             prob.Results.AddDiagDef(diagDef);
-            diagDef = new RSCurveDiagDef(Xlator.XI("28de9ddd-60df-4947-8014-63822367e3ea", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.TempRate, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("28de9ddd-60df-4947-8014-63822367e3ea", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My7, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My7, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My8, smoothed: false));
@@ -689,7 +689,7 @@ namespace TELVINO.ConTeSt.Problem
             prob.Results.AddDiagDef(diagDef);
             // Stress diagrams repeat the same three channel groups a third time, with the value
             // type set to stress.
-            diagDef = new RSCurveDiagDef(Xlator.XI("9d656be1-6a2b-455d-a460-65dd453e6d27", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("9d656be1-6a2b-455d-a460-65dd453e6d27", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My1, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My1, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx4My1, smoothed: false));
@@ -709,7 +709,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx5My3, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx5My3, smoothed: true));
             prob.Results.AddDiagDef(diagDef);
-            diagDef = new RSCurveDiagDef(Xlator.XI("cf4ac3ac-68cd-48a6-99cf-b5802ef58d89", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("cf4ac3ac-68cd-48a6-99cf-b5802ef58d89", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My4, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx3My4, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx4My4, smoothed: false));
@@ -727,7 +727,7 @@ namespace TELVINO.ConTeSt.Problem
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx6My5, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx6My5, smoothed: true));
             prob.Results.AddDiagDef(diagDef);
-            diagDef = new RSCurveDiagDef(Xlator.XI("8bdd3f23-362c-4cfd-9b2b-52db357e6253", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.X);
+            diagDef = new RSCurveDiagDef(Xlator.XI("8bdd3f23-362c-4cfd-9b2b-52db357e6253", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My7, smoothed: false));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My7, smoothed: true));
             diagDef.ListDefs.Add(new RSChannelCurveDef(chMx7My8, smoothed: false));

@@ -93,10 +93,10 @@ namespace TELVINO.ConTeSt.Problem
       // All three old-concrete handlers are created as PartOfCalculation. The wall handler lbht3
       // is shared by both wall shells, and lbht4 by both plattbärlag blocks. Changing one of them
       // therefore changes both sides.
-      CDBlHOldConcrete lbht2 = new CDBlHOldConcrete(Xlator.XI("6556738c-0f65-4b24-a4f3-9ae4879e70fa", "Gammal betong platta på mark"), CDSimTypeEnum.PartOfCalculation);
-      CDBlHOldConcrete lbht3 = new CDBlHOldConcrete(Xlator.XI("879cf4bf-80d2-46b5-8cbb-db250246e564", "Gammal betong skalmur"), CDSimTypeEnum.PartOfCalculation);
-      CDBlHOldConcrete lbht4 = new CDBlHOldConcrete(Xlator.XI("2d9f2952-1175-4ac1-8ba8-39132a730152", "Gammal betong plattbärlag"), CDSimTypeEnum.PartOfCalculation);
-      CDBlHYoungConcrete lbht5 = new CDBlHYoungConcrete(Xlator.XI("fa57c72b-6416-4048-ab36-0f56f19cf785", "Ung betong"), CDSimTypeEnum.PartOfCalculation);
+      CDBlHOldConcrete lbht2 = new CDBlHOldConcrete(Xlator.XI("6556738c-0f65-4b24-a4f3-9ae4879e70fa", "Gammal betong platta på mark"), CDSimTypeEnum.Temp);
+      CDBlHOldConcrete lbht3 = new CDBlHOldConcrete(Xlator.XI("879cf4bf-80d2-46b5-8cbb-db250246e564", "Gammal betong skalmur"), CDSimTypeEnum.Temp);
+      CDBlHOldConcrete lbht4 = new CDBlHOldConcrete(Xlator.XI("2d9f2952-1175-4ac1-8ba8-39132a730152", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
+      CDBlHYoungConcrete lbht5 = new CDBlHYoungConcrete(Xlator.XI("fa57c72b-6416-4048-ab36-0f56f19cf785", "Ung betong"), CDSimTypeEnum.Temp);
       p.Descr.ListBlockHandling.Add(lbht1);
       p.Descr.ListBlockHandling.Add(lbht2);
       p.Descr.ListBlockHandling.Add(lbht3);
@@ -160,7 +160,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Descr.BlockMapping[bl0].Handling.RefManager.Attach(p.Descr.BlockMapping[bl0]);
       // Only the ground block has its start temperature turned off. The other blocks keep whatever
       // start temperature their mapping was given by default.
-      p.Descr.BlockMapping[bl0].StartTemp.TempType = CDStartTemp.StartTempType.NoneNotUsed;
+      p.Descr.BlockMapping[bl0].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
       SGBlock bl1 = p.AddBlock(new List<SGPoint> { p1, p2, p3, p4, p5, p6, p13, p12, p11, p10, p9, p8 });
       bl1.Name.GivenName = Xlator.XI("fcd0bb91-ed65-4bbf-b006-cf3f197690cd", "Platta på mark");
       p.Descr.BlockMapping[bl1].IsYoungConcrete = false;
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
       // A bound is reached through its block's mapping. The same physical edge shared by two
       // blocks has a separate entry in each block's BoundMapping.
       cob = p.Descr.BlockMapping[bl0].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bht1;
       bht1.RefManager.Attach(cob);
       // These cut edges are given a name only. Their BoundType and Handling stay as they were when
@@ -257,19 +257,19 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl1.FindBound((p8 + p9) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("f918cd09-0baa-414a-9cb8-a70c15a7e687", "Ovansida vänster");
       cob = p.Descr.BlockMapping[bl1].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh9;
       bh9.RefManager.Attach(cob);
       bo = bl1.FindBound((p10 + p11) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("0e0e71e1-8a03-419f-9359-b0172b0530b9", "Ovansida inre");
       cob = p.Descr.BlockMapping[bl1].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       bo = bl1.FindBound((p12 + p13) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("d4177d68-fadf-487e-80cd-09c7cf7d531e", "Ovansida höger");
       cob = p.Descr.BlockMapping[bl1].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh10;
       bh10.RefManager.Attach(cob);
       // cob here is the right top edge that was just wired to bh10. The call pairs it with the
@@ -279,7 +279,7 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl2.FindBound((p9 + p19) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("265175e4-cce6-4e8e-906c-564ccd1fe168", "Vänster sida");
       cob = p.Descr.BlockMapping[bl2].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh6;
       bh6.RefManager.Attach(cob);
       // Both the lower and upper inner edges of the left shell, split at p16, use bh8. Each edge
@@ -287,43 +287,43 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl2.FindBound((p10 + p16) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("62580c25-7b8c-425c-b15e-21c2c538a44d", "Höger sida nedre");
       cob = p.Descr.BlockMapping[bl2].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh8;
       bh8.RefManager.Attach(cob);
       bo = bl2.FindBound((p16 + p21) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("a72d97b7-40f5-430a-9542-8d9afd96224d", "Höger sida övre");
       cob = p.Descr.BlockMapping[bl2].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh8;
       bh8.RefManager.Attach(cob);
       bo = bl2.FindBound((p19 + p21) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("c372d55f-b94e-47b7-9e66-b4b0928e77a0", "Ovansida");
       cob = p.Descr.BlockMapping[bl2].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       bo = bl3.FindBound((p11 + p17) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("16641480-8f0e-4bda-9356-9c7248e90eb4", "Vänster sida nedre del");
       cob = p.Descr.BlockMapping[bl3].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh8;
       bh8.RefManager.Attach(cob);
       bo = bl3.FindBound((p17 + p22) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("1e8a47af-6667-471b-911c-739c8c8e333f", "Vänster sida övre del");
       cob = p.Descr.BlockMapping[bl3].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh8;
       bh8.RefManager.Attach(cob);
       bo = bl3.FindBound((p22 + p23) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("82c57a93-67ad-4f35-bac8-6cbf98281b7f", "Ovansida");
       cob = p.Descr.BlockMapping[bl3].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       bo = bl3.FindBound((p12 + p24) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("23c1150c-4a00-4265-972b-d64860879a83", "Höger sida");
       cob = p.Descr.BlockMapping[bl3].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh7;
       bh7.RefManager.Attach(cob);
       // This pairs the right outer side of the right shell with bh6 and bh7, the same way the top
@@ -334,13 +334,13 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl4.FindBound((p20 + p27) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("86fa3284-9906-45fd-a20e-b1d531ab2509", "Höger sida");
       cob = p.Descr.BlockMapping[bl4].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       bo = bl4.FindBound((p26 + p27) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("0c072263-e8ab-4e23-83db-69eb10b483c1", "Ovansida");
       cob = p.Descr.BlockMapping[bl4].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       // The underside of each plattbärlag block uses its own weather-linked handler, bh2 on the
@@ -349,7 +349,7 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl4.FindBound((p18 + p19) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("41abd285-55ae-424d-a292-b1538c11b8a8", "Undersida");
       cob = p.Descr.BlockMapping[bl4].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh2;
       bh2.RefManager.Attach(cob);
       bo = bl5.FindBound((p25 + p29) / 2, 0.0005);
@@ -357,19 +357,19 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl5.FindBound((p23 + p28) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("c161677e-280f-4c19-85f5-6943154dbcdc", "Vänster sida");
       cob = p.Descr.BlockMapping[bl5].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       bo = bl5.FindBound((p28 + p29) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("ff6b5fda-2995-43dd-b8ba-6d0cc22faeef", "Ovansida");
       cob = p.Descr.BlockMapping[bl5].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh11;
       bh11.RefManager.Attach(cob);
       bo = bl5.FindBound((p24 + p25) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("fc059c8c-b159-4c4c-979b-09a189d68311", "Undersida");
       cob = p.Descr.BlockMapping[bl5].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh3;
       bh3.RefManager.Attach(cob);
       // This is the last of the three symmetry pairs: top edges, outer wall sides and plattbärlag
@@ -379,7 +379,7 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl6.FindBound((p16 + p17) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("580d413c-5da4-45aa-bbfe-a44aaf497b45", "Ovansida ung betong");
       cob = p.Descr.BlockMapping[bl6].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cob.Handling = bh5;
       bh5.RefManager.Attach(cob);
       // The moving boundary is set on the block mapping itself, not on an edge found by FindBound.
@@ -393,7 +393,7 @@ namespace TELVINO.ConTeSt.Problem
       bo = bl7.FindBound((p14 + p15) / 2, 0.0005);
       bo.Name.GivenName = Xlator.XI("182cb92a-d2cc-4e0f-9400-19ec79306d19", "Ovansida ung betong");
       cob = p.Descr.BlockMapping[bl7].BoundMapping[bo];
-      cob.BoundType = CDBlockBound.BoundTypeType.Conductive;
+      cob.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       // The top of bl7 uses bh4, which is a different handler type from bh5 on the top of bl6. The
       // two young concrete tops are therefore configured independently.
       cob.Handling = bh4;
@@ -416,15 +416,15 @@ namespace TELVINO.ConTeSt.Problem
       p.Results.AddDiagDef(new RSTMaxExceededMapDef());
       // The three animated colour maps share one label text but differ in result type:
       // temperature, total stress and total strength. The XI keys keep them apart.
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5128839e-ad2e-4783-8929-53fd96bc928a", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MaxTensile));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("39c196e4-e7eb-4a29-896c-32906b26eaa9", "Animerad färgkarta"), RSResultValueTypeEnum.TotalStress, RSSourceCompTypeEnum.MaxTensile));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("58e694af-2a64-4da2-82e1-da838a3a2d59", "Animerad färgkarta"), RSResultValueTypeEnum.TotalStrength, RSSourceCompTypeEnum.MaxTensile));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5128839e-ad2e-4783-8929-53fd96bc928a", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("39c196e4-e7eb-4a29-896c-32906b26eaa9", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("58e694af-2a64-4da2-82e1-da838a3a2d59", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
       RSCurveDiagDef cd;
       // Each block curve diagram lists min, max and average for every block it covers, in that
       // order per block. The same pattern is repeated for stress and strength, covering only the
       // young concrete blocks bl6 and bl7.
-      cd = new RSCurveDiagDef(Xlator.XI("6f582b32-d505-4d5f-ac76-96759e68b203", "Blockens min/max/medel ung betong"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("6f582b32-d505-4d5f-ac76-96759e68b203", "Blockens min/max/medel ung betong"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Min));
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Max));
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Ave));
@@ -434,7 +434,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Results.AddDiagDef(cd);
       // This temperature diagram covers the old concrete blocks bl1, bl4 and bl5. There is no
       // matching stress or strength diagram for them.
-      cd = new RSCurveDiagDef(Xlator.XI("d54ccaa6-f2a6-449b-922f-71e957dfeefd", "Blockens min/max/medel plattbärlag+undre bjälklag"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("d54ccaa6-f2a6-449b-922f-71e957dfeefd", "Blockens min/max/medel plattbärlag+undre bjälklag"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Min));
       cd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Max));
       cd.ListDefs.Add(new RSBlockCurveDef(bl1, RSMinMaxAveEnum.Ave));
@@ -445,7 +445,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSBlockCurveDef(bl5, RSMinMaxAveEnum.Max));
       cd.ListDefs.Add(new RSBlockCurveDef(bl5, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("0448a043-fd63-499c-9efe-dca12864f3a2", "Blockens min/max/medel"), RSResultValueTypeEnum.TotalStress, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("0448a043-fd63-499c-9efe-dca12864f3a2", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Min));
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Max));
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Ave));
@@ -453,7 +453,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSBlockCurveDef(bl7, RSMinMaxAveEnum.Max));
       cd.ListDefs.Add(new RSBlockCurveDef(bl7, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("e2fb560a-03dc-433e-b7c2-b6ad40654acf", "Blockens min/max/medel"), RSResultValueTypeEnum.TotalStrength, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("e2fb560a-03dc-433e-b7c2-b6ad40654acf", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Min));
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Max));
       cd.ListDefs.Add(new RSBlockCurveDef(bl6, RSMinMaxAveEnum.Ave));
@@ -464,7 +464,7 @@ namespace TELVINO.ConTeSt.Problem
       // Each channel is added twice in a row, first with false and then with true, so every point
       // gives two curves side by side. The diagram groups follow the channel layout: ch1..ch9,
       // ch10..ch17 and ch18..ch23.
-      cd = new RSCurveDiagDef(Xlator.XI("6612465a-73f4-48c7-b5fc-4ac7b8222f07", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("6612465a-73f4-48c7-b5fc-4ac7b8222f07", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch1, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch1, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -487,7 +487,7 @@ namespace TELVINO.ConTeSt.Problem
       // diagrams below list the same channels without it.
       cd.ListDefs.Add(new RSChannelCurveDef(chAir, false));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("7df594cb-44b8-437c-af67-9b4f013d1536", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("7df594cb-44b8-437c-af67-9b4f013d1536", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch10, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch10, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch11, false));
@@ -506,7 +506,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSChannelCurveDef(ch17, true));
       cd.ListDefs.Add(new RSChannelCurveDef(chAir, false));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("e8b7f0e4-637e-46ce-8377-873f9a63ca5a", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("e8b7f0e4-637e-46ce-8377-873f9a63ca5a", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch18, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch18, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch19, false));
@@ -523,7 +523,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Results.AddDiagDef(cd);
       // The stress diagrams repeat the three channel groups used for temperature, in the same
       // order. Each uses its own XI key, even where the label text is the same.
-      cd = new RSCurveDiagDef(Xlator.XI("9210362a-be51-4374-b516-0c2a88ffcb3e", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.TotalStress, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("9210362a-be51-4374-b516-0c2a88ffcb3e", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch1, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch1, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -543,7 +543,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSChannelCurveDef(ch9, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch9, true));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("401cbd49-05f8-423d-b23b-184cc6011ff1", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.TotalStress, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("401cbd49-05f8-423d-b23b-184cc6011ff1", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch10, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch10, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch11, false));
@@ -561,7 +561,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSChannelCurveDef(ch17, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch17, true));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("6ab4cfbf-61d2-4c0b-93e1-aa9da6a19ed6", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.TotalStress, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("6ab4cfbf-61d2-4c0b-93e1-aa9da6a19ed6", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch18, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch18, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch19, false));
@@ -577,7 +577,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Results.AddDiagDef(cd);
       // The strength diagrams are the third copy of the same three channel groups. A channel added
       // to one group should be added to all three result types to keep them aligned.
-      cd = new RSCurveDiagDef(Xlator.XI("e25b8be7-6fee-4121-b8bb-09a8931c3866", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.TotalStrength, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("e25b8be7-6fee-4121-b8bb-09a8931c3866", "Mätdata jmf. simulering del 1"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch1, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch1, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -597,7 +597,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSChannelCurveDef(ch9, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch9, true));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("a4800a20-6391-4149-8a16-b958b99baaa6", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.TotalStrength, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("a4800a20-6391-4149-8a16-b958b99baaa6", "Mätdata jmf. simulering del 2 ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch10, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch10, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch11, false));
@@ -615,7 +615,7 @@ namespace TELVINO.ConTeSt.Problem
       cd.ListDefs.Add(new RSChannelCurveDef(ch17, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch17, true));
       p.Results.AddDiagDef(cd);
-      cd = new RSCurveDiagDef(Xlator.XI("acd08ad4-88d0-4747-8336-a94b5fd18b3f", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.TotalStrength, RSSourceCompTypeEnum.MaxTensile);
+      cd = new RSCurveDiagDef(Xlator.XI("acd08ad4-88d0-4747-8336-a94b5fd18b3f", "Mätdata jmf. simulering del 2 höger/vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       cd.ListDefs.Add(new RSChannelCurveDef(ch18, false));
       cd.ListDefs.Add(new RSChannelCurveDef(ch18, true));
       cd.ListDefs.Add(new RSChannelCurveDef(ch19, false));

@@ -139,13 +139,13 @@ namespace TELVINO.ConTeSt.Problem
 			pelsania = block0.FindBound((bp1 + bp2) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("2047c03f-f5c2-4236-93a4-1d18f4ec1cf1", "Undersida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh1;
 			bh1.RefManager.Attach(d0);
 			pelsania = block0.FindBound((bp2 + bp5) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("be91bb56-61e0-455b-9a17-f98437806943", "Nedre högra sida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh1;
 			bh1.RefManager.Attach(d0);
 			// The beam's inner faces touch the topping while it is cast. They use the same
@@ -153,37 +153,37 @@ namespace TELVINO.ConTeSt.Problem
 			pelsania = block0.FindBound((bp3 + bp4) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("3a9ba9e4-3441-42d9-8739-2aac5fdd46f8", "Nedre insida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			pelsania = block0.FindBound((bp3 + bp9) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("e977539d-380e-4071-a8be-17b5ce43aed8", "Vertikal insida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			pelsania = block0.FindBound((bp9 + bp10) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("a9904bfd-e6d3-4ad0-8231-ed4a87c76e26", "Övre insida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			pelsania = block0.FindBound((bp10 + bp13) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("aa6bc0e0-148d-4c8f-901d-a438af89ff51", "Övre högra sida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			pelsania = block0.FindBound((bp12 + bp13) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("4b764d4f-d671-4f8e-a918-ca4c8ea73189", "Ovansida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			pelsania = block0.FindBound((bp1 + bp12) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("47b95f7a-45b0-43ed-b8b8-46300acc681c", "Vänstra sida");
 			d0 = p.Descr.BlockMapping[block0].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh3;
 			bh3.RefManager.Attach(d0);
 			// Plattbärlag
@@ -194,19 +194,19 @@ namespace TELVINO.ConTeSt.Problem
 			pelsania = block1.FindBound((bp5 + bp6) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("f11df8ec-d662-4884-ab2a-84de6e0094fd", "Undersida");
 			d0 = p.Descr.BlockMapping[block1].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh1;
 			bh1.RefManager.Attach(d0);
 			pelsania = block1.FindBound((bp4 + bp7) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("5d83d779-b637-43d6-833a-d2fd7f246051", "Vänster sida");
 			d0 = p.Descr.BlockMapping[block1].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			pelsania = block1.FindBound((bp7 + bp8) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("8049e5b4-c0c0-4f5b-bdde-c47631ffa828", "Ovansida");
 			d0 = p.Descr.BlockMapping[block1].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			// Pågjutning
@@ -217,7 +217,7 @@ namespace TELVINO.ConTeSt.Problem
 			pelsania = block2.FindBound((bp10 + bp11) / 2, 0.0005);
 			pelsania.Name.GivenName = Xlator.XI("0ddb702f-b6e0-4b1f-986a-b7fc49d97d0d", "Ovansida");
 			d0 = p.Descr.BlockMapping[block2].BoundMapping[pelsania];
-			d0.BoundType = CDBlockBound.BoundTypeType.OuterGeom21;
+			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh2;
 			bh2.RefManager.Attach(d0);
 			((CDPelsaniaBound)p.Descr.BlockMapping[block2].MovingBound).Handling = bh0;
@@ -238,36 +238,36 @@ namespace TELVINO.ConTeSt.Problem
 			// The three animated maps share one display text and differ only in the value type.
 			// The key passed to Xlator.XI is what tells them apart, so each key must stay unique.
 			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("80b70285-14a6-4cfa-a78f-25b2df845254", "Animerad färgkarta"),
-				RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.AllComp));
+				RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
 			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a1f6b96b-c8b6-4e39-a3c3-e31d36a691e2", "Animerad färgkarta"),
-				RSResultValueTypeEnum.Mech1, RSSourceCompTypeEnum.AllComp));
+				RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
 			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a5807537-11bf-4662-a1ee-9e423448c6e3", "Animerad färgkarta"),
-				RSResultValueTypeEnum.SafetyFactorStrength, RSSourceCompTypeEnum.AllComp));
+				RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 			// Temperature curves cover both the topping (block2) and the slab carrier (block1).
 			// The mechanical and safety factor curves below cover only the topping.
 			RSCurveDiagDef rscd0 = new RSCurveDiagDef(Xlator.XI("5a35524d-4976-44ca-b212-e7b937b24712", "Blockens min/max/medel"), 
-				RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.AllComp);
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Minimum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Maximum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Average));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Minimum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Maximum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Average));
+				RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Min));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Max));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Ave));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Min));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Max));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("717638a3-0200-4ad7-bddd-a9bf5722a822", "Blockens min/max/medel"),
-				RSResultValueTypeEnum.Mech1, RSSourceCompTypeEnum.AllComp);
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Minimum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Maximum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Average));
+				RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Min));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Max));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("233cf543-840b-4ec7-ac46-ae67bc5ecc54", "Blockens min/max/medel"),
-				RSResultValueTypeEnum.SafetyFactorStrength, RSSourceCompTypeEnum.AllComp);
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Minimum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Maximum));
-			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Average));
+				RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Min));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Max));
+			rscd0.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("ac79ef13-1fbd-45a6-b13c-e1f412970712", "Mätdata jmf. simulering hörnet"),
-				RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.AllComp);
+				RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Each measuring channel is added twice, once with false and once with true. This
 			// gives two curves per point in the same diagram.
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch0, false));
@@ -289,7 +289,7 @@ namespace TELVINO.ConTeSt.Problem
 			// Channels 6 to 8 lie on the right cut and get their own diagram. Channels 0 to 5
 			// belong to the corner diagrams.
 			rscd0 = new RSCurveDiagDef(Xlator.XI("d0913a15-b9bb-4c17-a534-1fe0c2d90c34", "Mätdata jmf. simulering höger snitt"),
-				RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.AllComp);
+				RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch6, false));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch6, true));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch7, false));
@@ -299,7 +299,7 @@ namespace TELVINO.ConTeSt.Problem
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch9, false));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("60122633-04e9-4c65-aaea-a8bcaf1ae08d", "Mätdata jmf. simulering hörnet"),
-				RSResultValueTypeEnum.Mech1, RSSourceCompTypeEnum.AllComp);
+				RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch0, false));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch0, true));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch1, false));
@@ -314,7 +314,7 @@ namespace TELVINO.ConTeSt.Problem
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch5, true));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("5561b5e9-2f37-4bc7-bdd2-58449838acf6", "Mätdata jmf. simulering höger snitt"),
-				RSResultValueTypeEnum.Mech1, RSSourceCompTypeEnum.AllComp);
+				RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch6, false));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch6, true));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch7, false));
@@ -323,7 +323,7 @@ namespace TELVINO.ConTeSt.Problem
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch8, true));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("d71ae96c-5b79-40fd-bb56-d0f1a15d801e", "Mätdata jmf. simulering hörnet"),
-				RSResultValueTypeEnum.SafetyFactorStrength, RSSourceCompTypeEnum.AllComp);
+				RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch0, false));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch0, true));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch1, false));
@@ -338,7 +338,7 @@ namespace TELVINO.ConTeSt.Problem
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch5, true));
 			p.Results.AddDiagDef(rscd0);
 			rscd0 = new RSCurveDiagDef(Xlator.XI("3faf7ded-a8f6-41f4-870a-38ef07beb1f8", "Mätdata jmf. simulering höger snitt"),
-				RSResultValueTypeEnum.SafetyFactorStrength, RSSourceCompTypeEnum.AllComp);
+				RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch6, false));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch6, true));
 			rscd0.ListDefs.Add(new RSChannelCurveDef(mch7, false));

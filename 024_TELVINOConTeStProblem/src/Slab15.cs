@@ -156,7 +156,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound1 = block1.FindBound((p1 + p2) / 2, 0.0005);
             bound1.Name.GivenName = Xlator.XI("54f2392b-9bfb-462b-a4c9-a7616bbaf8aa", "Undersida");
             CDBlockBound blBound1 = p.Descr.BlockMapping[block1].BoundMapping[bound1];
-            blBound1.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // Every bound that gets a handling must also be attached to that handling's
             // RefManager, as in the next line. This mirrors the attach done for blocks.
             blBound1.Handling = bottom;
@@ -164,13 +164,13 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound2 = block1.FindBound((p2 + p11) / 2, 0.0005);
             bound2.Name.GivenName = Xlator.XI("f6306b14-d49c-44e3-9d7c-a805eff850cf", "Nedre högra sida");
             blBound1 = p.Descr.BlockMapping[block1].BoundMapping[bound2];
-            blBound1.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound1.Handling = bottom;
             bottom.RefManager.Attach(blBound1);
             SGBlockBound bound3 = block1.FindBound((p1 + p4) / 2, 0.0005);
             bound3.Name.GivenName = Xlator.XI("528f403f-882d-4b9f-be11-09aa1728e718", "Nedre vänstra sida");
             blBound1 = p.Descr.BlockMapping[block1].BoundMapping[bound3];
-            blBound1.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound1.Handling = bottom;
             bottom.RefManager.Attach(blBound1);
             SGBlockBound bound4 = block1.FindBound((p5 + p6) / 2, 0.0005);
@@ -178,13 +178,13 @@ namespace TELVINO.ConTeSt.Problem
             blBound1 = p.Descr.BlockMapping[block1].BoundMapping[bound4];
             // The bound type stays Bottom even on upper or side faces. The heat exchange for the
             // face comes from the handling assigned on the next line, here topYC.
-            blBound1.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound1.Handling = topYC;
             topYC.RefManager.Attach(blBound1);
             SGBlockBound bound5 = block1.FindBound((p9 + p10) / 2, 0.0005);
             bound5.Name.GivenName = Xlator.XI("ae139297-e60a-4a0c-9044-4f409e8f0791", "Övre sida höger");
             blBound1 = p.Descr.BlockMapping[block1].BoundMapping[bound5];
-            blBound1.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound1.Handling = topYC;
             topYC.RefManager.Attach(blBound1);
             // This inner face of the beam, like the other inner faces of block4 and the cut faces
@@ -196,19 +196,19 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound7 = block4.FindBound((p19 + p20) / 2, 0.0005);
             bound7.Name.GivenName = Xlator.XI("f4d9b297-5cc6-42de-a120-6dd676a550f6", "Ovansida");
             CDBlockBound blBound2 = p.Descr.BlockMapping[block4].BoundMapping[bound7];
-            blBound2.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound2.Handling = topYC;
             topYC.RefManager.Attach(blBound2);
             SGBlockBound bound8 = block4.FindBound((p6 + p19) / 2, 0.0005);
             bound8.Name.GivenName = Xlator.XI("9bf39f94-277a-4af4-945d-33e2d30dc701", "Vänster sida");
             blBound2 = p.Descr.BlockMapping[block4].BoundMapping[bound8];
-            blBound2.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound2.Handling = topYC;
             topYC.RefManager.Attach(blBound2);
             SGBlockBound bound9 = block4.FindBound((p9 + p20) / 2, 0.0005);
             bound9.Name.GivenName = Xlator.XI("b6406726-4a84-436b-bed8-da61805b3239", "Höger sida");
             blBound2 = p.Descr.BlockMapping[block4].BoundMapping[bound9];
-            blBound2.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound2.Handling = topYC;
             topYC.RefManager.Attach(blBound2);
             SGBlockBound bound10 = block4.FindBound((p17 + p18) / 2, 0.0005);
@@ -224,19 +224,19 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound14 = block3.FindBound((p11 + p12) / 2, 0.0005);
             bound14.Name.GivenName = Xlator.XI("57bb5748-6c96-47f2-9fd9-49b798a37bdf", "Undersida");
             CDBlockBound blBound3 = p.Descr.BlockMapping[block3].BoundMapping[bound14];
-            blBound3.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound3.Handling = bottom;
             bottom.RefManager.Attach(blBound3);
             SGBlockBound bound15 = block3.FindBound((p10 + p15) / 2, 0.0005);
             bound15.Name.GivenName = Xlator.XI("8f1a0f31-91e9-45e8-bd75-b5106481d1b4", "Vänster sida");
             blBound3 = p.Descr.BlockMapping[block3].BoundMapping[bound15];
-            blBound3.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound3.Handling = topYC;
             topYC.RefManager.Attach(blBound3);
             SGBlockBound bound16 = block3.FindBound((p15 + p16) / 2, 0.0005);
             bound16.Name.GivenName = Xlator.XI("855c090b-5f10-4e29-aa20-5008e9991683", "Ovansida");
             blBound3 = p.Descr.BlockMapping[block3].BoundMapping[bound16];
-            blBound3.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound3.Handling = topYC;
             topYC.RefManager.Attach(blBound3);
 
@@ -246,19 +246,19 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound18 = block2.FindBound((p3 + p4) / 2, 0.0005);
             bound18.Name.GivenName = Xlator.XI("adb86731-2cf3-4ea8-969e-95f5023a6d68", "Undersida");
             CDBlockBound blBound4 = p.Descr.BlockMapping[block2].BoundMapping[bound18];
-            blBound4.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound4.Handling = bottom;
             bottom.RefManager.Attach(blBound4);
             SGBlockBound bound19 = block2.FindBound((p5 + p14) / 2, 0.0005);
             bound19.Name.GivenName = Xlator.XI("e5c685f0-129e-437d-a024-16fd085dbf8a", "Vänster sida");
             blBound4 = p.Descr.BlockMapping[block2].BoundMapping[bound19];
-            blBound4.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound4.Handling = topYC;
             topYC.RefManager.Attach(blBound4);
             SGBlockBound bound20 = block2.FindBound((p13 + p14) / 2, 0.0005);
             bound20.Name.GivenName = Xlator.XI("3a3c6804-682e-433f-8268-739865481843", "Ovansida");
             blBound4 = p.Descr.BlockMapping[block2].BoundMapping[bound20];
-            blBound4.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blBound4.Handling = topYC;
             topYC.RefManager.Attach(blBound4);
 
@@ -270,7 +270,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound23 = block5.FindBound((p21 + p22) / 2, 0.0005);
             bound23.Name.GivenName = Xlator.XI("f1ee03b5-0af3-40ab-a2be-52d97fa77ebb", "Ovansida");
             CDBlockBound blBound5 = p.Descr.BlockMapping[block5].BoundMapping[bound23];
-            blBound5.BoundType = CDBlockBound.BoundTypeType.Bottom;
+            blBound5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // The exposed top of the fresh topping uses the smoothing variant of the top handling.
             // The other top faces use the plain topYC.
             blBound5.Handling = topYCGlatt;
@@ -295,39 +295,39 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
             // The three animated colour maps share one display name but have separate keys, one
             // for each result value type.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("18a7e80a-4af6-46aa-9ff2-cd37d4a97a89", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Real));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("e59796b2-9c63-4fc5-88ca-df157fa19f63", "Animerad färgkarta"), RSResultValueTypeEnum.RelHum, RSSourceCompTypeEnum.Real));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b2f72960-b3cb-4fcf-a678-52cdbdd00641", "Animerad färgkarta"), RSResultValueTypeEnum.CompStrengthRatio, RSSourceCompTypeEnum.Real));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("18a7e80a-4af6-46aa-9ff2-cd37d4a97a89", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("e59796b2-9c63-4fc5-88ca-df157fa19f63", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b2f72960-b3cb-4fcf-a678-52cdbdd00641", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             //Definition of diagram "Blockens min/max/medel" for Temperature
-            RSCurveDiagDef diagdefBlockensminmaxmedel = new RSCurveDiagDef(Xlator.XI("74b60d3a-d01c-4462-b41b-2da9502dc418", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefBlockensminmaxmedel = new RSCurveDiagDef(Xlator.XI("74b60d3a-d01c-4462-b41b-2da9502dc418", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Min));
             diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
-            diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Average));
+            diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
             diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Min));
             diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Max));
-            diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Average));
+            diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Ave));
             diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
             diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-            diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+            diagdefBlockensminmaxmedel.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diagdefBlockensminmaxmedel);
 
             //Definition of diagram "Blockens min/max/medel" for RelHum
-            RSCurveDiagDef diagdefBlockensminmaxmedel2 = new RSCurveDiagDef(Xlator.XI("dace9b4d-2443-48e5-9b0b-ddb1fe0763ea", "Blockens min/max/medel"), RSResultValueTypeEnum.RelHum, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefBlockensminmaxmedel2 = new RSCurveDiagDef(Xlator.XI("dace9b4d-2443-48e5-9b0b-ddb1fe0763ea", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagdefBlockensminmaxmedel2.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Min));
             diagdefBlockensminmaxmedel2.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
-            diagdefBlockensminmaxmedel2.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Average));
+            diagdefBlockensminmaxmedel2.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diagdefBlockensminmaxmedel2);
 
             //Definition of diagram "Blockens min/max/medel" for CompStrengthRatio
-            RSCurveDiagDef diagdefBlockensminmaxmedel3 = new RSCurveDiagDef(Xlator.XI("5d03f574-3283-438d-aa11-f1a1c413d84b", "Blockens min/max/medel"), RSResultValueTypeEnum.CompStrengthRatio, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefBlockensminmaxmedel3 = new RSCurveDiagDef(Xlator.XI("5d03f574-3283-438d-aa11-f1a1c413d84b", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagdefBlockensminmaxmedel3.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Min));
             diagdefBlockensminmaxmedel3.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
-            diagdefBlockensminmaxmedel3.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Average));
+            diagdefBlockensminmaxmedel3.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diagdefBlockensminmaxmedel3);
 
             //Definition of diagram "Mätdata jmf. simulering runt balken" for Temperature
-            RSCurveDiagDef diagdefMtdatajmf = new RSCurveDiagDef(Xlator.XI("826e8d77-9db4-496c-8e68-950c1d4035b3", "Mätdata jmf. simulering runt balken"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefMtdatajmf = new RSCurveDiagDef(Xlator.XI("826e8d77-9db4-496c-8e68-950c1d4035b3", "Mätdata jmf. simulering runt balken"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each channel contributes two curves, one with false and one with true, so that both
             // series can be compared side by side. The air channel is added only once, with false.
             diagdefMtdatajmf.ListDefs.Add(new RSChannelCurveDef(measChannel4, false));
@@ -352,7 +352,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(diagdefMtdatajmf);
 
             //Definition of diagram "Mätdata jmf. simulering höger/vänster snitt" for Temperature
-            RSCurveDiagDef diagdefMtdatajmf2 = new RSCurveDiagDef(Xlator.XI("90eb0030-ef1a-4c34-adb4-4131669a9b20", "Mätdata jmf. simulering höger/vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefMtdatajmf2 = new RSCurveDiagDef(Xlator.XI("90eb0030-ef1a-4c34-adb4-4131669a9b20", "Mätdata jmf. simulering höger/vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             diagdefMtdatajmf2.ListDefs.Add(new RSChannelCurveDef(measChannel1, false));
             diagdefMtdatajmf2.ListDefs.Add(new RSChannelCurveDef(measChannel1, true));
             diagdefMtdatajmf2.ListDefs.Add(new RSChannelCurveDef(measChannel2, false));
@@ -369,7 +369,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(diagdefMtdatajmf2);
 
             //Definition of diagram "Mätdata jmf. simulering runt balken" for RelHum
-            RSCurveDiagDef diagdefMtdatajmf3 = new RSCurveDiagDef(Xlator.XI("f75a2e57-1158-4a60-afc6-2384ce318422", "Mätdata jmf. simulering runt balken"), RSResultValueTypeEnum.RelHum, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefMtdatajmf3 = new RSCurveDiagDef(Xlator.XI("f75a2e57-1158-4a60-afc6-2384ce318422", "Mätdata jmf. simulering runt balken"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagdefMtdatajmf3.ListDefs.Add(new RSChannelCurveDef(measChannel4, false));
             diagdefMtdatajmf3.ListDefs.Add(new RSChannelCurveDef(measChannel4, true));
             diagdefMtdatajmf3.ListDefs.Add(new RSChannelCurveDef(measChannel5, false));
@@ -391,7 +391,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(diagdefMtdatajmf3);
 
             //Definition of diagram "Mätdata jmf. simulering höger/vänster snitt" for RelHum
-            RSCurveDiagDef diagdefMtdatajmf4 = new RSCurveDiagDef(Xlator.XI("959e33a6-eab7-4697-bb61-0a8ab69d14d9", "Mätdata jmf. simulering höger/vänster snitt"), RSResultValueTypeEnum.RelHum, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefMtdatajmf4 = new RSCurveDiagDef(Xlator.XI("959e33a6-eab7-4697-bb61-0a8ab69d14d9", "Mätdata jmf. simulering höger/vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diagdefMtdatajmf4.ListDefs.Add(new RSChannelCurveDef(measChannel1, false));
             diagdefMtdatajmf4.ListDefs.Add(new RSChannelCurveDef(measChannel1, true));
             diagdefMtdatajmf4.ListDefs.Add(new RSChannelCurveDef(measChannel2, false));
@@ -407,7 +407,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(diagdefMtdatajmf4);
 
             //Definition of diagram "Mätdata jmf. simulering runt balken" for CompStrengthRatio
-            RSCurveDiagDef diagdefMtdatajmf5 = new RSCurveDiagDef(Xlator.XI("88b4e7e2-3973-4d82-8e0a-097e2f886152", "Mätdata jmf. simulering runt balken"), RSResultValueTypeEnum.CompStrengthRatio, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefMtdatajmf5 = new RSCurveDiagDef(Xlator.XI("88b4e7e2-3973-4d82-8e0a-097e2f886152", "Mätdata jmf. simulering runt balken"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagdefMtdatajmf5.ListDefs.Add(new RSChannelCurveDef(measChannel4, false));
             diagdefMtdatajmf5.ListDefs.Add(new RSChannelCurveDef(measChannel4, true));
             diagdefMtdatajmf5.ListDefs.Add(new RSChannelCurveDef(measChannel5, false));
@@ -429,7 +429,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(diagdefMtdatajmf5);
 
             //Definition of diagram "Mätdata jmf. simulering höger/vänster snitt" for CompStrengthRatio
-            RSCurveDiagDef diagdefMtdatajmf6 = new RSCurveDiagDef(Xlator.XI("bdc53635-ce50-409e-881b-141276153d04", "Mätdata jmf. simulering höger/vänster snitt"), RSResultValueTypeEnum.CompStrengthRatio, RSSourceCompTypeEnum.Real);
+            RSCurveDiagDef diagdefMtdatajmf6 = new RSCurveDiagDef(Xlator.XI("bdc53635-ce50-409e-881b-141276153d04", "Mätdata jmf. simulering höger/vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diagdefMtdatajmf6.ListDefs.Add(new RSChannelCurveDef(measChannel1, false));
             diagdefMtdatajmf6.ListDefs.Add(new RSChannelCurveDef(measChannel1, true));
             diagdefMtdatajmf6.ListDefs.Add(new RSChannelCurveDef(measChannel2, false));

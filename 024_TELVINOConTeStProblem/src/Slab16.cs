@@ -78,13 +78,13 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.ListBoundHandling.Add(cdbh1);
 
 			CDBlHOldConcrete cdbol;
-			// All three block handlings are built with CDSimTypeEnum.PCAT, so the old and young
+			// All three block handlings are built with CDSimTypeEnum.Temp, so the old and young
 			// concrete use the same simulation type.
-			cdbol = new CDBlHOldConcrete(Xlator.XI("2e78e3a4-055f-4e4a-aa47-e0a5a1c7e9ea", "Gammal betong balk"), CDSimTypeEnum.PCAT);
+			cdbol = new CDBlHOldConcrete(Xlator.XI("2e78e3a4-055f-4e4a-aa47-e0a5a1c7e9ea", "Gammal betong balk"), CDSimTypeEnum.Temp);
 			CDBlHOldConcrete cdblp;
-			cdblp = new CDBlHOldConcrete(Xlator.XI("34f0f989-ecff-4a48-beac-19fb14e729a3", "Gammal betong plattbärlag"), CDSimTypeEnum.PCAT);
+			cdblp = new CDBlHOldConcrete(Xlator.XI("34f0f989-ecff-4a48-beac-19fb14e729a3", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
 			CDBlHYoungConcrete cdbly;
-			cdbly = new CDBlHYoungConcrete(Xlator.XI("be9c345c-7ad4-492a-ae46-48d2260a8b7e", "Ung betong"), CDSimTypeEnum.PCAT);
+			cdbly = new CDBlHYoungConcrete(Xlator.XI("be9c345c-7ad4-492a-ae46-48d2260a8b7e", "Ung betong"), CDSimTypeEnum.Temp);
 			p.Descr.ListBlockHandling.Add(cdbol);
 			p.Descr.ListBlockHandling.Add(cdblp);
 			p.Descr.ListBlockHandling.Add(cdbly);
@@ -199,7 +199,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGMeasurementChannel measChYA;
 			// This channel is of air type and has no position. Each measurement chart below adds
 			// it as a single curve, with the flag false only.
-			measChYA = p.AddChannel(SGMeasurementChannel.TypeEnum.IA, Xlator.XI("0076dad6-029b-4915-ac8e-5cb915534325", "Luft"));
+			measChYA = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("0076dad6-029b-4915-ac8e-5cb915534325", "Luft"));
 
 
 			// Assign actions to boundaries (find the right ones)
@@ -211,7 +211,7 @@ namespace TELVINO.ConTeSt.Problem
 			bbUnder = oldBeam.FindBound((bp11 + bp31) / 2, 0.0005);
 			bbUnder.Name.GivenName = Xlator.XI("f28aa2f4-2cae-4aa6-8319-2ebb6b024a4b", "Undersida");
 			CDBlockBound cdbbUnder = p.Descr.BlockMapping[oldBeam].BoundMapping[bbUnder];
-			cdbbUnder.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbUnder.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			// The bottom handling cdbhb is shared by the old beam's underside, its right side and
 			// the precast slab's underside, and each of these bounds is attached to it separately.
 			cdbbUnder.Handling = cdbhb;
@@ -221,7 +221,7 @@ namespace TELVINO.ConTeSt.Problem
 			bbRight = oldBeam.FindBound((bp31 + bp33) / 2, 0.0005);
 			bbRight.Name.GivenName = Xlator.XI("ff822314-cf86-47fd-9f49-60533a21d40d", "Höger sida");
 			CDBlockBound cdbbRight = p.Descr.BlockMapping[oldBeam].BoundMapping[bbRight];
-			cdbbRight.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbRight.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbbRight.Handling = cdbhb;
 			cdbhb.RefManager.Attach(cdbbRight);
 			//
@@ -229,7 +229,7 @@ namespace TELVINO.ConTeSt.Problem
 			bbLeftFirst = oldBeam.FindBound((bp11 + bp12) / 2, 0.0005);
 			bbLeftFirst.Name.GivenName = Xlator.XI("6e1a932c-5922-4291-9874-91d7300e4366", "Vänstra sida nedre del");
 			CDBlockBound cdbbLeftFirst = p.Descr.BlockMapping[oldBeam].BoundMapping[bbLeftFirst];
-			cdbbLeftFirst.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbLeftFirst.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbbLeftFirst.Handling = cdv;
 			cdv.RefManager.Attach(cdbbLeftFirst);
 			//
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
 			// takes its conditions from the young block's left bound. That bound only gets its
 			// handling and type further down, from bbFourthLeft. This step only links the two, so
 			// it does not depend on the young bound being set up first.
-			cdbbLeftSecond.BoundType = CDBlockBound.BoundTypeType.Cut;
+			cdbbLeftSecond.BoundType = CDBlockBound.BoundTypeType.COPY;
 
 			// Attach CDBlockBounds to assign their boundary conditions to be the same as in the young block.
 			CDBlockBound cdbbLeftYoung = p.Descr.BlockMapping[youngBlock].BoundMapping[youngBlock.FindBound((bp13 + bp15) / 2, 0.0005)];
@@ -255,7 +255,7 @@ namespace TELVINO.ConTeSt.Problem
 			bbTop = oldBeam.FindBound((bp13 + bp23) / 2, 0.0005);
 			bbTop.Name.GivenName = Xlator.XI("0ec32a63-c43e-47b7-9d98-6b08b7d86c40", "Ovansida");
 			CDBlockBound cdbbTop = p.Descr.BlockMapping[oldBeam].BoundMapping[bbTop];
-			cdbbTop.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			// cdbh1 is shared by the old beam's top and by the precast slab's left side and top.
 			cdbbTop.Handling = cdbh1;
 			cdbh1.RefManager.Attach(cdbbTop);
@@ -271,21 +271,21 @@ namespace TELVINO.ConTeSt.Problem
 			// undersides see the same surroundings.
 			bbThirdBotRight.Name.GivenName = Xlator.XI("b61b854c-443b-4561-a70a-9098775dd91a", "Undersida");
 			CDBlockBound cdbbThirdBotRight = p.Descr.BlockMapping[precBeam].BoundMapping[bbThirdBotRight];
-			cdbbThirdBotRight.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbThirdBotRight.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbbThirdBotRight.Handling = cdbhb;
 			cdbhb.RefManager.Attach(cdbbThirdBotRight);
 			SGBlockBound bbThirdLeft;   // Block 3 Vänstra snittet
 			bbThirdLeft = precBeam.FindBound((bp23 + bp24) / 2, 0.0005);
 			bbThirdLeft.Name.GivenName = Xlator.XI("27382e6d-b12b-499b-9576-830a7cace031", "Vänster sida");
 			CDBlockBound cdbbThirdLeft = p.Descr.BlockMapping[precBeam].BoundMapping[bbThirdLeft];
-			cdbbThirdLeft.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbThirdLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbbThirdLeft.Handling = cdbh1;
 			cdbh1.RefManager.Attach(cdbbThirdLeft);
 			SGBlockBound bbThirdTop;   // Block 3 Ovansida
 			bbThirdTop = precBeam.FindBound((bp24 + bp44) / 2, 0.0005);
 			bbThirdTop.Name.GivenName = Xlator.XI("9332faa0-eb3f-4a17-9373-6f7381ad0ad7", "Ovansida");
 			CDBlockBound cdbbThirdTop = p.Descr.BlockMapping[precBeam].BoundMapping[bbThirdTop];
-			cdbbThirdTop.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbThirdTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbbThirdTop.Handling = cdbh1;
 			cdbh1.RefManager.Attach(cdbbThirdTop);
 
@@ -297,14 +297,14 @@ namespace TELVINO.ConTeSt.Problem
 			bbFourthLeft = youngBlock.FindBound((bp13 + bp15) / 2, 0.0005);
 			bbFourthLeft.Name.GivenName = Xlator.XI("5ec4ee40-b53e-478d-b648-a5c087a4f789", "Vänster sida");
 			CDBlockBound cdbbFourthLeft = p.Descr.BlockMapping[youngBlock].BoundMapping[bbFourthLeft];
-			cdbbFourthLeft.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbFourthLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbbFourthLeft.Handling = cdbvy;
 			cdbvy.RefManager.Attach(cdbbFourthLeft);
 			SGBlockBound bbFourthTop;   // Block 2 Ovansida
 			bbFourthTop = youngBlock.FindBound((bp15 + bp45) / 2, 0.0005);
 			bbFourthTop.Name.GivenName = Xlator.XI("5e5ab0c6-eaba-46fd-a5d3-d46808541acb", "Ovansida");
 			CDBlockBound cdbbFourthTop = p.Descr.BlockMapping[youngBlock].BoundMapping[bbFourthTop];
-			cdbbFourthTop.BoundType = CDBlockBound.BoundTypeType.FixedEnvironment;
+			cdbbFourthTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			// Only the topping's upper surface uses the handling with the extra boolean-free
 			// finishing variant, created earlier as cdbhy.
 			cdbbFourthTop.Handling = cdbhy;
@@ -332,48 +332,48 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
 			// Lägg animerad diagramdefinition för temperaturen
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1d3fcf36-a7d8-4d6a-95b9-2d89e999941b", "Animerad färgkarta"), RSResultValueTypeEnum.TE, RSSourceCompTypeEnum.TE));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1d3fcf36-a7d8-4d6a-95b9-2d89e999941b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
 
 			// Lägg animerad diagramdefinition för termisk mognad
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("c3607593-3505-444a-a014-964972590396", "Animerad färgkarta"), RSResultValueTypeEnum.MAT, RSSourceCompTypeEnum.TE));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("c3607593-3505-444a-a014-964972590396", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
 
 			// Lägg animerad diagramdefinition för E-modul
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1776d1d9-da99-407e-8f34-92eb668c171f", "Animerad färgkarta"), RSResultValueTypeEnum.E, RSSourceCompTypeEnum.TE));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1776d1d9-da99-407e-8f34-92eb668c171f", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
 			// Lägg diagramdefinition för blocket i temperaturen
 			RSCurveDiagDef resDiagDef;
 			// resDiagDef is reused. Each chart is a new object, created only after the previous
 			// one has been handed to AddDiagDef.
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("6df35c42-bb3d-4210-9ece-5e0f02498b61", "Blockens min/max/medel"), RSResultValueTypeEnum.TE, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("6df35c42-bb3d-4210-9ece-5e0f02498b61", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// The temperature chart shows min, max and mean for all three blocks. The maturity and
 			// stiffness charts below cover only the young block.
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.MIN));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.MAX));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.AVE));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(precBeam, RSMinMaxAveEnum.MIN));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(precBeam, RSMinMaxAveEnum.MAX));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(precBeam, RSMinMaxAveEnum.AVE));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(oldBeam, RSMinMaxAveEnum.MIN));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(oldBeam, RSMinMaxAveEnum.MAX));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(oldBeam, RSMinMaxAveEnum.AVE));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Min));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Max));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Ave));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(precBeam, RSMinMaxAveEnum.Min));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(precBeam, RSMinMaxAveEnum.Max));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(precBeam, RSMinMaxAveEnum.Ave));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(oldBeam, RSMinMaxAveEnum.Min));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(oldBeam, RSMinMaxAveEnum.Max));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(oldBeam, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för blocktemperaturmognaden
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("a2a6632e-1b25-450b-bfd6-91747f472248", "Blockens min/max/medel"), RSResultValueTypeEnum.MAT, RSSourceCompTypeEnum.TE);
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.MIN));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.MAX));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.AVE));
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("a2a6632e-1b25-450b-bfd6-91747f472248", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Min));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Max));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för blockens E-modul
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("ca206098-5a51-44d9-b774-4e880fe0e3ef", "Blockens min/max/medel"), RSResultValueTypeEnum.E, RSSourceCompTypeEnum.TE);
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.MIN));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.MAX));
-			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.AVE));
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("ca206098-5a51-44d9-b774-4e880fe0e3ef", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Min));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Max));
+			resDiagDef.ListDefs.Add(new RSBlockCurveDef(youngBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för jämförelse med mätningar för hörnet vad gäller temperaturen
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("1ce1b920-03fd-4a76-a03b-df88a7e9e59d", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.TE, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("1ce1b920-03fd-4a76-a03b-df88a7e9e59d", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Each sensor is added twice, once with the flag false and once with true, so that the
 			// measured and simulated curves of a channel appear side by side.
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY10, false));
@@ -392,7 +392,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för jämförelse med mätningar för högra snittet vad gäller temperaturen
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("cb7edac8-df67-4139-ae5b-d9a26c3b37ec", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.TE, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("cb7edac8-df67-4139-ae5b-d9a26c3b37ec", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// The right-section chart uses the three channels placed at mx4.
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY42, false));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY42, true));
@@ -404,7 +404,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för jämförelse med mätningar för hörnet vad gäller termisk mognad
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("54a13642-a37b-47a7-a141-397aae60bf71", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.MAT, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("54a13642-a37b-47a7-a141-397aae60bf71", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			// The maturity and stiffness comparisons use the same channel pairs as the temperature
 			// charts, but without the air channel.
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY10, false));
@@ -422,7 +422,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för jämförelse med mätningar för högra snittet vad gäller termisk mognad
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("f30e9a99-eb7d-44dc-acde-7eeba77ef3c9", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.MAT, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("f30e9a99-eb7d-44dc-acde-7eeba77ef3c9", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY42, false));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY42, true));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY43, false));
@@ -432,7 +432,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för jämförelse med mätningar för hörnet vad gäller E-modul
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("631a9164-6c95-4702-afee-5afe6922d1ac", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.E, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("631a9164-6c95-4702-afee-5afe6922d1ac", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY10, false));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY10, true));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY20, false));
@@ -448,7 +448,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(resDiagDef);
 
 			// Lägg diagramdefinition för jämförelse med mätningar för högra snittet vad gäller E-modul
-			resDiagDef = new RSCurveDiagDef(Xlator.XI("8356700f-4dda-4b4c-b1c3-79004bf92a3b", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.E, RSSourceCompTypeEnum.TE);
+			resDiagDef = new RSCurveDiagDef(Xlator.XI("8356700f-4dda-4b4c-b1c3-79004bf92a3b", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY42, false));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY42, true));
 			resDiagDef.ListDefs.Add(new RSChannelCurveDef(measChY43, false));

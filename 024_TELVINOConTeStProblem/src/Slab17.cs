@@ -39,9 +39,9 @@ namespace TELVINO.ConTeSt.Problem
 
             // The beam and the planks get separate old-concrete handlings so their material data
             // can differ; both planks share the one platta handling.
-            CDBlHOldConcrete baralhg = new CDBlHOldConcrete(Xlator.XI("9224578f-a2ae-45a4-8eb7-f76c3cc11422", "Gammal betong balk"), CDSimTypeEnum.HeatMoist);
-            CDBlHOldConcrete platta = new CDBlHOldConcrete(Xlator.XI("977c9c9c-0c78-4a36-a630-845b0090f1ed", "Gammal betong plattbärlag"), CDSimTypeEnum.HeatMoist);
-            CDBlHYoungConcrete ungbetong = new CDBlHYoungConcrete(Xlator.XI("ef075785-8b27-48fc-9a83-e0022dcfee88", "Ung betong"), CDSimTypeEnum.HeatMoist);
+            CDBlHOldConcrete baralhg = new CDBlHOldConcrete(Xlator.XI("9224578f-a2ae-45a4-8eb7-f76c3cc11422", "Gammal betong balk"), CDSimTypeEnum.Temp);
+            CDBlHOldConcrete platta = new CDBlHOldConcrete(Xlator.XI("977c9c9c-0c78-4a36-a630-845b0090f1ed", "Gammal betong plattbärlag"), CDSimTypeEnum.Temp);
+            CDBlHYoungConcrete ungbetong = new CDBlHYoungConcrete(Xlator.XI("ef075785-8b27-48fc-9a83-e0022dcfee88", "Ung betong"), CDSimTypeEnum.Temp);
             p.Descr.ListBlockHandling.Add(baralhg);
             p.Descr.ListBlockHandling.Add(platta);
             p.Descr.ListBlockHandling.Add(ungbetong);
@@ -131,7 +131,7 @@ namespace TELVINO.ConTeSt.Problem
             bb.Name.GivenName = Xlator.XI("66d14996-9df0-48df-b246-e723b29ce2fb", "Undersida");
             CDBlockBound bdbb;
             bdbb = p.Descr.BlockMapping[Bbalk].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = botten;
             botten.RefManager.Attach(bdbb);
             // The beam's sides take the bottom-surface handling, the same as its underside, while
@@ -139,13 +139,13 @@ namespace TELVINO.ConTeSt.Problem
             bb = Bbalk.FindBound((pX2_Y1 + pX2_Y2) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("b169de82-fa31-42d3-b3a1-6159a2b52126", "Vänster sida");
             bdbb = p.Descr.BlockMapping[Bbalk].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = botten;
             botten.RefManager.Attach(bdbb);
             bb = Bbalk.FindBound((pX5_Y1 + pX5_Y2) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("8fdeb4a9-ba7f-4faa-b7ed-8e0e093760b9", "Höger sida");
             bdbb = p.Descr.BlockMapping[Bbalk].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = botten;
             botten.RefManager.Attach(bdbb);
             // This is the part of the beam top between the planks, which lies against the cast; it
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Problem
             bb = Bbalk.FindBound((pX3_Y2 + pX4_Y2) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("03120a4e-afe9-499d-a95a-5e43ccc5363a", "Ovansida");
             bdbb = p.Descr.BlockMapping[Bbalk].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppluft;
             toppluft.RefManager.Attach(bdbb);
 
@@ -166,26 +166,26 @@ namespace TELVINO.ConTeSt.Problem
             bb = Bplat1.FindBound((pX3_Y2 + pX3_Y3) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("8378f803-6941-41f9-bf2b-00338b28a753", "Höger sida");
             bdbb = p.Descr.BlockMapping[Bplat1].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppluft;
             toppluft.RefManager.Attach(bdbb);
             bb = Bplat1.FindBound((pX1_Y2 + pX2_Y2) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("dd833c20-7c54-4d0f-9535-2254d3a53449", "Undersida");
             bdbb = p.Descr.BlockMapping[Bplat1].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = botten;
             botten.RefManager.Attach(bdbb);
             bb = Bplat1.FindBound((pX1_Y3 + pX3_Y3) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("633d3c02-417d-4069-94e1-8a8fa532ba6c", "Ovansida");
             bdbb = p.Descr.BlockMapping[Bplat1].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppluft;
             toppluft.RefManager.Attach(bdbb);
 
             bb = Bplat2.FindBound((pX4_Y2 + pX4_Y3) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("c1b0abf4-7b0d-4f6a-8ddd-6cc97b37d099", "Vänster sida");
             bdbb = p.Descr.BlockMapping[Bplat2].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppluft;
             toppluft.RefManager.Attach(bdbb);
             // The right cut is named only, leaving it without handling, in the same way as the
@@ -195,13 +195,13 @@ namespace TELVINO.ConTeSt.Problem
             bb = Bplat2.FindBound((pX5_Y2 + pX6_Y2) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("782bdaba-a8d4-468c-acf9-793d998a4754", "Undersida");
             bdbb = p.Descr.BlockMapping[Bplat2].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = botten;
             botten.RefManager.Attach(bdbb);
             bb = Bplat2.FindBound((pX4_Y3 + pX6_Y3) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("1cface96-f1fb-4c14-b664-61452daefa6d", "Ovansida");
             bdbb = p.Descr.BlockMapping[Bplat2].BoundMapping[bb];
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppluft;
             toppluft.RefManager.Attach(bdbb);
 
@@ -216,7 +216,7 @@ namespace TELVINO.ConTeSt.Problem
             bdbb = p.Descr.BlockMapping[Bungbetong].BoundMapping[bb];
             // The top of the young concrete is marked ExistingConcrete, the same bound type used
             // on every bound set in this method.
-            bdbb.BoundType = CDBlockBound.BoundTypeType.ExistingConcrete;
+            bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppung;
             toppung.RefManager.Attach(bdbb);
             // The moving casting edge is handled by blokkant, whose TempDiff is 5; it is attached
@@ -241,13 +241,13 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
             // All three colour maps share the same display name and differ only in the value type.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bc96bfc4-5a3c-4f43-ba9a-a27bf7564622", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5dccaee4-f44e-4d86-9d27-9c01a6d0d0a1", "Animerad färgkarta"), RSResultValueTypeEnum.RelHumidity, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("df5f698e-f3e1-4ee0-bb70-541c95d1aa96", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bc96bfc4-5a3c-4f43-ba9a-a27bf7564622", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5dccaee4-f44e-4d86-9d27-9c01a6d0d0a1", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("df5f698e-f3e1-4ee0-bb70-541c95d1aa96", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             RSCurveDiagDef c;
             // 1. Temperatur, uppdelat i min, max och medel, för pågjutning, plattbärlag och balk
-            c = new RSCurveDiagDef(Xlator.XI("c06fe3d5-5789-4578-9860-fd746d190289", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("c06fe3d5-5789-4578-9860-fd746d190289", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Min));
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Max));
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Ave));
@@ -262,20 +262,20 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSBlockCurveDef(Bbalk, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(c);
             // 2. RF, uppdelat i min, max och medel, för pågjutning
-            c = new RSCurveDiagDef(Xlator.XI("2c4d2b10-e741-4719-8b69-6b09d2f36603", "Blockens min/max/medel"), RSResultValueTypeEnum.RelHumidity, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("2c4d2b10-e741-4719-8b69-6b09d2f36603", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Min));
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Max));
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(c);
             // 3. Betonghållfasthet, uppdelat i min, max och medel, för pågjutning
-            c = new RSCurveDiagDef(Xlator.XI("9fa4a084-ca2a-4ec4-a906-228e799fefcb", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("9fa4a084-ca2a-4ec4-a906-228e799fefcb", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Min));
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Max));
             c.ListDefs.Add(new RSBlockCurveDef(Bungbetong, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(c);
 
             // 4. Jämförelse temperaturutveckling mätning och beräkning vänster snitt
-            c = new RSCurveDiagDef(Xlator.XI("fdda3cae-7223-45f0-9b5c-d5f82525b91a", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("fdda3cae-7223-45f0-9b5c-d5f82525b91a", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each channel appears twice, once with false and once with true, giving a pair of
             // curves per sensor position for the measured and computed comparison.
             c.ListDefs.Add(new RSChannelCurveDef(channel11, false));
@@ -288,7 +288,7 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSChannelCurveDef(channel0, false));
             p.Results.AddDiagDef(c);
             // 5. Jämförelse temperaturutveckling mätning och beräkning ovanför balk
-            c = new RSCurveDiagDef(Xlator.XI("d411a593-8771-4f4e-a6e6-d76a877b6bc9", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("d411a593-8771-4f4e-a6e6-d76a877b6bc9", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel21, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel21, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel32, false));
@@ -302,7 +302,7 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSChannelCurveDef(channel0, false));
             p.Results.AddDiagDef(c);
             // 6. Jämförelse temperaturutveckling mätning och beräkning höger snitt
-            c = new RSCurveDiagDef(Xlator.XI("5eecc5d4-150b-4c89-a19d-f2c9ec5e9cea", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("5eecc5d4-150b-4c89-a19d-f2c9ec5e9cea", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel51, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel51, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel52, false));
@@ -316,7 +316,7 @@ namespace TELVINO.ConTeSt.Problem
 
 
             // 13. Jämförelse RF mätning och beräkning vänster snitt
-            c = new RSCurveDiagDef(Xlator.XI("56a5fbc1-2d0d-478b-9246-4100559cec47", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.RelHumidity, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("56a5fbc1-2d0d-478b-9246-4100559cec47", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel11, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel11, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel12, false));
@@ -325,7 +325,7 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSChannelCurveDef(channel13, true));
             p.Results.AddDiagDef(c);
             // 14. Jämförelse RF mätning och beräkning ovanför balk
-            c = new RSCurveDiagDef(Xlator.XI("f7be116a-b31b-4417-9867-a6b8843f18de", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.RelHumidity, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("f7be116a-b31b-4417-9867-a6b8843f18de", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel21, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel21, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel32, false));
@@ -338,7 +338,7 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSChannelCurveDef(channel41, true));
             p.Results.AddDiagDef(c);
             // 15. Jämförelse RF mätning och beräkning höger snitt
-            c = new RSCurveDiagDef(Xlator.XI("6f139a8c-68b1-4b8d-9300-97da0b3863fe", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.RelHumidity, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("6f139a8c-68b1-4b8d-9300-97da0b3863fe", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel51, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel51, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel52, false));
@@ -348,7 +348,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(c);
 
             // 19. Jämförelse hållfasthet mätning och beräkning vänster snitt
-            c = new RSCurveDiagDef(Xlator.XI("293d554c-3091-43a9-b5f6-4268ad622ff2", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("293d554c-3091-43a9-b5f6-4268ad622ff2", "Mätdata jmf. simulering vänster snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel11, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel11, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel12, false));
@@ -357,7 +357,7 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSChannelCurveDef(channel13, true));
             p.Results.AddDiagDef(c);
             // 20. Jämförelse hållfasthet mätning och beräkning ovanför balk
-            c = new RSCurveDiagDef(Xlator.XI("d90cc43e-f9e0-46a4-b0cb-dd592a484814", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("d90cc43e-f9e0-46a4-b0cb-dd592a484814", "Mätdata jmf. simulering ovanför vägg"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel21, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel21, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel32, false));
@@ -370,7 +370,7 @@ namespace TELVINO.ConTeSt.Problem
             c.ListDefs.Add(new RSChannelCurveDef(channel41, true));
             p.Results.AddDiagDef(c);
             // 21. Jämförelse hållfasthet mätning och beräkning höger snitt
-            c = new RSCurveDiagDef(Xlator.XI("e11ae094-d061-46bd-b3cd-bd48fc1cf1e5", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Total);
+            c = new RSCurveDiagDef(Xlator.XI("e11ae094-d061-46bd-b3cd-bd48fc1cf1e5", "Mätdata jmf. simulering höger snitt"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             c.ListDefs.Add(new RSChannelCurveDef(channel51, false));
             c.ListDefs.Add(new RSChannelCurveDef(channel51, true));
             c.ListDefs.Add(new RSChannelCurveDef(channel52, false));

@@ -33,8 +33,8 @@ namespace TELVINO.ConTeSt.Problem
       cdBdHtopYc.Weather = p.Descr.ListWeather[0];
       p.Descr.ListWeather[0].RefManager.Attach(cdBdHtopYc);
       p.Descr.ListBoundHandling.Add(cdBdHtopYc);
-      p.Descr.ListBlockHandling.Add(new TELVINO.ConTeSt.CastingDescription.CDBlHOldConcrete(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("990bf0f5-9089-49f7-bdfb-1c337fa708fb", "Gammal betong"), TELVINO.ConTeSt.CastingDescription.CDSimTypeEnum.TempMoist));
-      p.Descr.ListBlockHandling.Add(new TELVINO.ConTeSt.CastingDescription.CDBlHYoungConcrete(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("ce78fd2b-b99d-477e-892c-e598e445fe32", "Ung betong"), TELVINO.ConTeSt.CastingDescription.CDSimTypeEnum.TempMoist));
+      p.Descr.ListBlockHandling.Add(new TELVINO.ConTeSt.CastingDescription.CDBlHOldConcrete(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("990bf0f5-9089-49f7-bdfb-1c337fa708fb", "Gammal betong"), TELVINO.ConTeSt.CastingDescription.CDSimTypeEnum.Temp));
+      p.Descr.ListBlockHandling.Add(new TELVINO.ConTeSt.CastingDescription.CDBlHYoungConcrete(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("ce78fd2b-b99d-477e-892c-e598e445fe32", "Ung betong"), TELVINO.ConTeSt.CastingDescription.CDSimTypeEnum.Temp));
       p.Geo.SizeManager = new TELVINO.ConTeSt.StructureGeometry.SGSMSlab18();
       // Base points are given by named size parameters from the SGSMSlab18 size manager, so the
       // size manager must be set first. x1..x4 run left to right and y1..y3 bottom to top as they
@@ -94,14 +94,14 @@ namespace TELVINO.ConTeSt.Problem
       TELVINO.ConTeSt.StructureGeometry.SGMeasurementChannel ch11 = p.AddChannel("mx5", "my3", TELVINO.ConTeSt.MiscNoSer.Xlator.XI("97977378-d471-4066-8aa4-3f4e4e43fe43", "Högra snitt övre ung betong"));
       // This channel has no position and only a temperature type; it is the air reading that is
       // added as a measured curve to each temperature comparison chart.
-      TELVINO.ConTeSt.StructureGeometry.SGMeasurementChannel ch12 = p.AddChannel(TELVINO.ConTeSt.StructureGeometry.SGMeasurementChannel.TypeEnum.Temperature, TELVINO.ConTeSt.MiscNoSer.Xlator.XI("feb19b93-fbc4-4851-b2f8-133519b07085", "Luft"));
+      TELVINO.ConTeSt.StructureGeometry.SGMeasurementChannel ch12 = p.AddChannel(TELVINO.ConTeSt.StructureGeometry.SGMeasurementChannel.TypeEnum.Air, TELVINO.ConTeSt.MiscNoSer.Xlator.XI("feb19b93-fbc4-4851-b2f8-133519b07085", "Luft"));
       // The probe point is the midpoint of the two corners that bound the edge, e.g. corners at
       // (0,0) and (0.4,0) give (0.2,0); FindBound matches it within 0.0005, so moving a base point
       // without updating the pair here would miss or pick a different edge.
       TELVINO.ConTeSt.StructureGeometry.SGBlockBound sgBlockBound1 = block1.FindBound((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) (((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint1 + (TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint2) / 2.0), 0.0005);
       sgBlockBound1.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.XI("074f1d67-548f-41cc-9ece-90fb3c483f00", "Undersida");
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey1 = p.Descr.BlockMapping[block1].BoundMapping[sgBlockBound1];
-      blockNoKey1.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey1.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey1.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHbottom;
       cdBdHbottom.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey1);
       // The beam's sides use the same bottom handling as its underside, so all three faces that
@@ -109,13 +109,13 @@ namespace TELVINO.ConTeSt.Problem
       TELVINO.ConTeSt.StructureGeometry.SGBlockBound sgBlockBound2 = block1.FindBound((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) (((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint1 + (TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint4) / 2.0), 0.0005);
       sgBlockBound2.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.XI("27f6574c-da91-4bd3-927d-f867aa08faca", "Vänster sida");
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey2 = p.Descr.BlockMapping[block1].BoundMapping[sgBlockBound2];
-      blockNoKey2.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey2.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey2.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHbottom;
       cdBdHbottom.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey2);
       TELVINO.ConTeSt.StructureGeometry.SGBlockBound sgBlockBound3 = block1.FindBound((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) (((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint2 + (TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint5) / 2.0), 0.0005);
       sgBlockBound3.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.XI("5f3c79cc-a382-4709-925e-73300e6c88fd", "Höger sida");
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey3 = p.Descr.BlockMapping[block1].BoundMapping[sgBlockBound3];
-      blockNoKey3.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey3.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey3.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHbottom;
       cdBdHbottom.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey3);
       // The beam top lies along the shared edge with the slab and gets the old-concrete top
@@ -123,7 +123,7 @@ namespace TELVINO.ConTeSt.Problem
       TELVINO.ConTeSt.StructureGeometry.SGBlockBound sgBlockBound4 = block1.FindBound((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) (((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint4 + (TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint5) / 2.0), 0.0005);
       sgBlockBound4.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.XI("7d009e33-0f0c-4841-95cf-0d0234fcb881", "Ovansida");
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey4 = p.Descr.BlockMapping[block1].BoundMapping[sgBlockBound4];
-      blockNoKey4.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey4.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey4.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHtopYc;
       cdBdHtopYc.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey4);
       // The two cut edges of the slab are only named and keep their default bound settings, unlike
@@ -137,13 +137,13 @@ namespace TELVINO.ConTeSt.Problem
       // The slab's underside is split by the beam into a left part and a right part; both use the
       // young-concrete underside handling.
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey5 = p.Descr.BlockMapping[block2].BoundMapping[sgBlockBound7];
-      blockNoKey5.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey5.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey5.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHbottomYc1;
       cdBdHbottomYc1.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey5);
       TELVINO.ConTeSt.StructureGeometry.SGBlockBound sgBlockBound8 = block2.FindBound((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) (((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint5 + (TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint6) / 2.0), 0.0005);
       sgBlockBound8.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.XI("6be1378b-d2ca-460f-81cc-512385cc6707", "Undersida höger");
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey6 = p.Descr.BlockMapping[block2].BoundMapping[sgBlockBound8];
-      blockNoKey6.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey6.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey6.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHbottomYc1;
       cdBdHbottomYc1.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey6);
       // The slab top uses the smooth young-concrete top handling, kept apart from the old-concrete
@@ -151,7 +151,7 @@ namespace TELVINO.ConTeSt.Problem
       TELVINO.ConTeSt.StructureGeometry.SGBlockBound sgBlockBound9 = block2.FindBound((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) (((TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint7 + (TELVINO.ConTeSt.FloatGeometry2D.GPelsaniaPoint) sgPoint8) / 2.0), 0.0005);
       sgBlockBound9.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.XI("9204203f-5b3e-4c6e-aa59-eefc6160cb34", "Ovansida ung betong");
       TELVINO.ConTeSt.CastingDescription.CDBlockBound blockNoKey7 = p.Descr.BlockMapping[block2].BoundMapping[sgBlockBound9];
-      blockNoKey7.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.Moving;
+      blockNoKey7.BoundType = TELVINO.ConTeSt.CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
       blockNoKey7.Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHtopYcglatt1;
       cdBdHtopYcglatt1.RefManager.Attach((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) blockNoKey7);
       ((TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound) p.Descr.BlockMapping[block2].MovingBound).Handling = (TELVINO.ConTeSt.CastingDescription.CDPelsaniaBoundHandling) cdBdHmoving;
@@ -168,10 +168,10 @@ namespace TELVINO.ConTeSt.Problem
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSEventListDef());
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSEarlyFreezingMapDef());
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSTMaxExceededMapDef());
-      p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("6f4a607e-3922-41bd-9139-05c15a249680", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max));
-      p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("a73c78cb-d6d3-47c3-ab59-af2b14f1a492", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Moisture, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max));
-      p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("ed45816d-2629-4d2f-abd9-c65e463b4e7a", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MaturityIndex, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max));
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef1 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("c2be5ff8-e37c-46c2-823c-c8ef335796e2", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("6f4a607e-3922-41bd-9139-05c15a249680", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("a73c78cb-d6d3-47c3-ab59-af2b14f1a492", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) new TELVINO.ConTeSt.Results.RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("ed45816d-2629-4d2f-abd9-c65e463b4e7a", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat));
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef1 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("c2be5ff8-e37c-46c2-823c-c8ef335796e2", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       // The temperature chart plots min, max and average for both blocks; the moisture and
       // maturity charts that follow plot only the slab.
       rsCurveDiagDef1.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Min));
@@ -181,12 +181,12 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef1.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block1, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Max));
       rsCurveDiagDef1.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block1, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef1);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef2 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("348555b0-99b2-4ce4-990a-b20dd013a062", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Moisture, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef2 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("348555b0-99b2-4ce4-990a-b20dd013a062", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef2.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Min));
       rsCurveDiagDef2.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Max));
       rsCurveDiagDef2.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef2);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef3 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("4deea197-6acc-4a4e-a8db-e737b864bf16", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MaturityIndex, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef3 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("4deea197-6acc-4a4e-a8db-e737b864bf16", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef3.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Min));
       rsCurveDiagDef3.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Max));
       rsCurveDiagDef3.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSBlockCurveDef(block2, TELVINO.ConTeSt.Results.RSMinMaxAveEnum.Ave));
@@ -194,7 +194,7 @@ namespace TELVINO.ConTeSt.Problem
       // Nine comparison charts follow: three sensor groups (left cut, above the wall, right cut)
       // for each of temperature, moisture and maturity. Only the temperature charts add the air
       // channel.
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef4 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("4d97b301-d314-479d-8d73-57f23f8bec9b", "Mätdata jmf. simulering vänster snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef4 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("4d97b301-d314-479d-8d73-57f23f8bec9b", "Mätdata jmf. simulering vänster snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       // Each sensor is added twice, once with false and once with true, so its two curves sit next
       // to each other in the chart.
       rsCurveDiagDef4.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch1, false));
@@ -205,7 +205,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef4.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch3, true));
       rsCurveDiagDef4.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch12, false));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef4);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef5 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("231204cc-a947-4151-a7fc-e3d29623c984", "Mätdata jmf. simulering ovanför vägg"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef5 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("231204cc-a947-4151-a7fc-e3d29623c984", "Mätdata jmf. simulering ovanför vägg"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef5.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch4, false));
       rsCurveDiagDef5.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch4, true));
       rsCurveDiagDef5.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch5, false));
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef5.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch8, true));
       rsCurveDiagDef5.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch12, false));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef5);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef6 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("eb0ffe85-6f16-4ac6-9e6d-3267427c4048", "Mätdata jmf. simulering höger snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef6 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("eb0ffe85-6f16-4ac6-9e6d-3267427c4048", "Mätdata jmf. simulering höger snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef6.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch9, false));
       rsCurveDiagDef6.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch9, true));
       rsCurveDiagDef6.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch10, false));
@@ -227,7 +227,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef6.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch11, true));
       rsCurveDiagDef6.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch12, false));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef6);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef7 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("14631339-9618-4b98-bc07-7d6e6568d27b", "Mätdata jmf. simulering vänster snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Moisture, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef7 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("14631339-9618-4b98-bc07-7d6e6568d27b", "Mätdata jmf. simulering vänster snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef7.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch1, false));
       rsCurveDiagDef7.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch1, true));
       rsCurveDiagDef7.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch2, false));
@@ -235,7 +235,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef7.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch3, false));
       rsCurveDiagDef7.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch3, true));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef7);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef8 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("faef677c-3a5b-4dc5-98e9-5315046f2d29", "Mätdata jmf. simulering ovanför vägg"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Moisture, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef8 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("faef677c-3a5b-4dc5-98e9-5315046f2d29", "Mätdata jmf. simulering ovanför vägg"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef8.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch4, false));
       rsCurveDiagDef8.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch4, true));
       rsCurveDiagDef8.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch5, false));
@@ -247,7 +247,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef8.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch8, false));
       rsCurveDiagDef8.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch8, true));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef8);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef9 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("3222e296-cdb6-4d24-ae39-2850a3d8413b", "Mätdata jmf. simulering höger snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Moisture, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef9 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("3222e296-cdb6-4d24-ae39-2850a3d8413b", "Mätdata jmf. simulering höger snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef9.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch9, false));
       rsCurveDiagDef9.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch9, true));
       rsCurveDiagDef9.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch10, false));
@@ -255,7 +255,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef9.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch11, false));
       rsCurveDiagDef9.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch11, true));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef9);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef10 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("5c4875dc-e4b5-4d69-ada5-4504e7513667", "Mätdata jmf. simulering vänster snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MaturityIndex, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef10 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("5c4875dc-e4b5-4d69-ada5-4504e7513667", "Mätdata jmf. simulering vänster snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef10.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch1, false));
       rsCurveDiagDef10.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch1, true));
       rsCurveDiagDef10.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch2, false));
@@ -263,7 +263,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef10.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch3, false));
       rsCurveDiagDef10.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch3, true));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef10);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef11 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("2b11912c-ab4c-42a8-974c-2067f60deeeb", "Mätdata jmf. simulering ovanför vägg"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MaturityIndex, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef11 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("2b11912c-ab4c-42a8-974c-2067f60deeeb", "Mätdata jmf. simulering ovanför vägg"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef11.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch4, false));
       rsCurveDiagDef11.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch4, true));
       rsCurveDiagDef11.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch5, false));
@@ -275,7 +275,7 @@ namespace TELVINO.ConTeSt.Problem
       rsCurveDiagDef11.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch8, false));
       rsCurveDiagDef11.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch8, true));
       p.Results.AddDiagDef((TELVINO.ConTeSt.Results.RSPelsaniaDiagDef) rsCurveDiagDef11);
-      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef12 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("03533fe1-b120-46e5-82f9-fe74213f0e6a", "Mätdata jmf. simulering höger snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MaturityIndex, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Max);
+      TELVINO.ConTeSt.Results.RSCurveDiagDef rsCurveDiagDef12 = new TELVINO.ConTeSt.Results.RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.XI("03533fe1-b120-46e5-82f9-fe74213f0e6a", "Mätdata jmf. simulering höger snitt"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength, TELVINO.ConTeSt.Results.RSSourceCompTypeEnum.Heat);
       rsCurveDiagDef12.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch9, false));
       rsCurveDiagDef12.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch9, true));
       rsCurveDiagDef12.ListDefs.Add((TELVINO.ConTeSt.Results.RSPelsaniaCurveDef) new TELVINO.ConTeSt.Results.RSChannelCurveDef(ch10, false));

@@ -76,9 +76,9 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.ListWeather[0].RefManager.Attach(wh6);
 			p.Descr.ListBoundHandling.Add(wh6);
 
-			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("1ee2fa02-c2d7-4197-b491-31147ab200fc", "Gammal betong"), CDSimTypeEnum.Whole));
+			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("1ee2fa02-c2d7-4197-b491-31147ab200fc", "Gammal betong"), CDSimTypeEnum.Temp));
 
-			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("1ec198a1-d77d-4209-a500-584667d406bf", "Ung betong"), CDSimTypeEnum.Whole));
+			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("1ec198a1-d77d-4209-a500-584667d406bf", "Ung betong"), CDSimTypeEnum.Temp));
 
 			// The size manager must be set before any base point or channel is added, because the
 			// named sizes such as "x1" and "my1" are resolved through it.
@@ -131,7 +131,7 @@ namespace TELVINO.ConTeSt.Problem
 
 			// The air channel has no position; it records the weather and is added only to the
 			// temperature charts.
-			SGMeasurementChannel mch1a = p.AddChannel(SGMeasurementChannel.TypeEnum.Weather, Xlator.XI("1bc2a4ce-6d10-4c4a-9ab5-f0e770fd31f5", "Luft"));
+			SGMeasurementChannel mch1a = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("1bc2a4ce-6d10-4c4a-9ab5-f0e770fd31f5", "Luft"));
 
 			SGBlockBound bo;
 			CDBlockBound bho;
@@ -142,7 +142,7 @@ namespace TELVINO.ConTeSt.Problem
 			bo = b.FindBound((p1 + p2) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("8735ed6b-d70d-4fee-a25f-a0e85d924c80", "Undersida");
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh5;
 			// Every handling assignment is paired with an Attach on the handling's reference
 			// manager, so the handling knows which edges use it; the wall's underside, right side
@@ -152,21 +152,21 @@ namespace TELVINO.ConTeSt.Problem
 			bo = b.FindBound((p2 + p5) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("b4f5e959-3d4a-4b34-b074-68f92bcf571d", "Höger sida");
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh5;
 			wh5.RefManager.Attach(bho);
 
 			bo = b.FindBound((p1 + p3) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("0247e573-a208-4b2e-a62d-f3ae0b210351", "Vänster sida nedre del");
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh5;
 			wh5.RefManager.Attach((CDPelsaniaBound)bho);
 
 			bo = b.FindBound((p3 + p4) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("0373c838-0eb8-4e3d-a474-1b7522d262b7", "Vänster sida övre del");
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.InteriorOther;
+			bho.BoundType = CDBlockBound.BoundTypeType.COPY;
 			// The upper left edge of the wall gets no handling of its own; it copies the boundary
 			// of the slab's left edge, so that edge must exist in the slab before this lookup, and
 			// a change to the slab's left side also changes this edge.
@@ -177,21 +177,21 @@ namespace TELVINO.ConTeSt.Problem
 			bo = b.FindBound((p4 + p5) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("d60a6e44-4e1a-4aa4-b679-8a2a96fce365", "Ovansida");
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh6;
 			wh6.RefManager.Attach((CDPelsaniaBound)bho);
 
 			bo = b2.FindBound((p4 + p7) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("dce2082f-dff9-41f9-b83f-634a7fabe132", "Vänster sida ung betong");
 			bho = p.Descr.BlockMapping[b2].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh4;
 			wh4.RefManager.Attach(bho);
 
 			bo = b2.FindBound((p5 + p6) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("8faf3c23-3a55-4a93-a582-cbc87d686e6a", "Undersida ung betong");
 			bho = p.Descr.BlockMapping[b2].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh2;
 			wh2.RefManager.Attach((CDPelsaniaBound)bho);
 
@@ -203,7 +203,7 @@ namespace TELVINO.ConTeSt.Problem
 			bo = b2.FindBound((p7 + p8) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("d78c7fe5-547f-47ab-9c48-99b8d8ffcac2", "Ovansida ung betong");
 			bho = p.Descr.BlockMapping[b2].BoundMapping[bo];
-			bho.BoundType = CDBlockBound.BoundTypeType.ThermalAndMoisture;
+			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh3;
 			wh3.RefManager.Attach((CDPelsaniaBound)bho);
 
@@ -224,35 +224,35 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fcbc92da-c01e-46b5-9eae-630726e366ee", "Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.None));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1d5ec5db-ecc8-475e-9d60-872dd60485a1", "Animerad färgkarta"), RSResultValueTypeEnum.MC, RSSourceCompTypeEnum.None));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ac49b297-d887-4dac-9314-e3788ce10f0b", "Animerad färgkarta"), RSResultValueTypeEnum.MoistDegree, RSSourceCompTypeEnum.None));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fcbc92da-c01e-46b5-9eae-630726e366ee", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1d5ec5db-ecc8-475e-9d60-872dd60485a1", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ac49b297-d887-4dac-9314-e3788ce10f0b", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
-			RSCurveDiagDef curves = new RSCurveDiagDef(Xlator.XI("1b9e793e-1ccd-4dfa-a396-ab8d30150aec", "Blockens min/max/medel"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.None);
-			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
+			RSCurveDiagDef curves = new RSCurveDiagDef(Xlator.XI("1b9e793e-1ccd-4dfa-a396-ab8d30150aec", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Min));
 			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Max));
+			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
 			// Temperature charts cover both blocks, but the moisture and moisture degree charts
 			// below show only the young concrete slab.
-			curves.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Ave));
 			curves.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Min));
 			curves.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Max));
+			curves.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("93c7693a-4a53-4315-b52c-d7cd9d815bac", "Blockens min/max/medel"), RSResultValueTypeEnum.MC, RSSourceCompTypeEnum.None);
-			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
+			curves = new RSCurveDiagDef(Xlator.XI("93c7693a-4a53-4315-b52c-d7cd9d815bac", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Min));
 			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Max));
+			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("339753aa-5e7f-44a9-9085-b5ba054738e0", "Blockens min/max/medel"), RSResultValueTypeEnum.MoistDegree, RSSourceCompTypeEnum.None);
-			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
+			curves = new RSCurveDiagDef(Xlator.XI("339753aa-5e7f-44a9-9085-b5ba054738e0", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Min));
 			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Max));
+			curves.ListDefs.Add(new RSBlockCurveDef(b2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curves);
 
 			// Channels
-			curves = new RSCurveDiagDef(Xlator.XI("8caabe4a-f03a-4464-bea8-513896129ec8", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.None);
+			curves = new RSCurveDiagDef(Xlator.XI("8caabe4a-f03a-4464-bea8-513896129ec8", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Each channel is added twice: false gives the measured curve and true the simulated
 			// one, so the chart compares them pair by pair.
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1, false));
@@ -274,7 +274,7 @@ namespace TELVINO.ConTeSt.Problem
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1a, false));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("76a6de25-d284-4a86-a245-06ffe554c010", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.None);
+			curves = new RSCurveDiagDef(Xlator.XI("76a6de25-d284-4a86-a245-06ffe554c010", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSChannelCurveDef(mch8, false));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch8, true));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch9, false));
@@ -284,7 +284,7 @@ namespace TELVINO.ConTeSt.Problem
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1a, false));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("ef43bddb-6a1d-4f89-b039-411df7f1ef54", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.MC, RSSourceCompTypeEnum.None);
+			curves = new RSCurveDiagDef(Xlator.XI("ef43bddb-6a1d-4f89-b039-411df7f1ef54", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1, false));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1, true));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch2, false));
@@ -301,7 +301,7 @@ namespace TELVINO.ConTeSt.Problem
 			curves.ListDefs.Add(new RSChannelCurveDef(mch7, true));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("54f67dc6-46bb-4e09-884b-33cc6081201f", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.MC, RSSourceCompTypeEnum.None);
+			curves = new RSCurveDiagDef(Xlator.XI("54f67dc6-46bb-4e09-884b-33cc6081201f", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSChannelCurveDef(mch8, false));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch8, true));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch9, false));
@@ -310,7 +310,7 @@ namespace TELVINO.ConTeSt.Problem
 			curves.ListDefs.Add(new RSChannelCurveDef(mch10, true));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("2d124c46-200c-4800-a646-2c53b0f3dbb8", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.MoistDegree, RSSourceCompTypeEnum.None);
+			curves = new RSCurveDiagDef(Xlator.XI("2d124c46-200c-4800-a646-2c53b0f3dbb8", "Mätdata jmf. simulering hörnet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1, false));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch1, true));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch2, false));
@@ -327,7 +327,7 @@ namespace TELVINO.ConTeSt.Problem
 			curves.ListDefs.Add(new RSChannelCurveDef(mch7, true));
 			p.Results.AddDiagDef(curves);
 
-			curves = new RSCurveDiagDef(Xlator.XI("b0557f7d-0a78-4ed5-8599-453e8371152b", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.MoistDegree, RSSourceCompTypeEnum.None);
+			curves = new RSCurveDiagDef(Xlator.XI("b0557f7d-0a78-4ed5-8599-453e8371152b", "Mätdata jmf. simulering inre snittet"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			curves.ListDefs.Add(new RSChannelCurveDef(mch8, false));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch8, true));
 			curves.ListDefs.Add(new RSChannelCurveDef(mch9, false));

@@ -98,7 +98,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[block1].Handling.RefManager.Attach(p.Descr.BlockMapping[block1]);
             // Only the ground block is set to a user-given start temperature. The other blocks
             // keep whatever start temperature type their mapping defaults to.
-            p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.UserInput;
+            p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             SGBlock block2 = p.AddBlock(new List<SGPoint>(new SGPoint[] { p3, p4, p6, p5 }));
             block2.Name.GivenName = Xlator.XI("59be29ce-8122-4ec5-b9c7-8537c89aa230", "Isolering");
             p.Descr.BlockMapping[block2].IsYoungConcrete = false;
@@ -127,11 +127,11 @@ namespace TELVINO.ConTeSt.Problem
                 // vertical limit. Horizontal rotation is set to None, so its 0.1 value carries no
                 // restraint.
                 p.Descr.RestraintPLS.Translation.SetTo(
-                    CDRestraintPart.RestraintTypeEnum.Linear, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Vertical);
+                    CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
                 p.Descr.RestraintPLS.RotationVert.SetTo(
-                    CDRestraintPart.RestraintTypeEnum.Linear, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Vertical);
+                    CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
                 p.Descr.RestraintPLS.RotationHorz.SetTo(
-                    CDRestraintPart.RestraintTypeEnum.None, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Complete);
+                    CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             // The moisture boundary between the slab and the layers below is tied to the ground
@@ -162,7 +162,7 @@ namespace TELVINO.ConTeSt.Problem
                 c3 = p.AddChannel("mx1", "my1", Xlator.XI("59025bf7-150d-4fa0-bb5f-fa0772d597f9", "Snitt underst ung betong"));
                 // The air channel is placed by type, above the model, rather than by measurement
                 // coordinates.
-                c4 = p.AddChannel(SGMeasurementChannel.TypeEnum.Above, Xlator.XI("75130ec1-9e23-40dc-95c4-3d89e26e5637", "Luft"));
+                c4 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("75130ec1-9e23-40dc-95c4-3d89e26e5637", "Luft"));
             }
 
             // Sets the handling for bounds in block 1.
@@ -177,7 +177,7 @@ namespace TELVINO.ConTeSt.Problem
             cbound = p.Descr.BlockMapping[block1].BoundMapping[bound];
             // The bottom of the ground is marked Inner and given a constant non-air handling. Any
             // other handling or type would change what the lower cut of the model represents.
-            cbound.BoundType = CDBlockBound.BoundTypeType.Inner;
+            cbound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbound.Handling = bottomHand;
             bottomHand.RefManager.Attach(cbound);
 
@@ -195,7 +195,7 @@ namespace TELVINO.ConTeSt.Problem
             // bound object for a shared edge.
             bound.Name.GivenName = Xlator.XI("b8c4f016-c52a-48e3-92e2-5a9b639ecc2e", "Ovansida");
             cbound = p.Descr.BlockMapping[block2].BoundMapping[bound];
-            cbound.BoundType = CDBlockBound.BoundTypeType.Inner;
+            cbound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbound.Handling = topHand2;
             topHand2.RefManager.Attach(cbound);
 
@@ -210,7 +210,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = block3.FindBound((p6 + p5) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Undersida mot isolering/mark");
             cbound = p.Descr.BlockMapping[block3].BoundMapping[bound];
-            cbound.BoundType = CDBlockBound.BoundTypeType.Inner;
+            cbound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // iso is non-null only when IsMoist is true. This guard must stay the same as the one
             // that created iso, or Moist.Handling would be null and Attach would throw.
             if (p.IsMoist)
@@ -228,7 +228,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = block3.FindBound((p7 + p8) / 2, 0.0005);
             bound.Name.GivenName = Xlator.XI("b7c44e23-392c-4812-b1ec-636f250f274f", "Ovansida ung betong");
             cbound = p.Descr.BlockMapping[block3].BoundMapping[bound];
-            cbound.BoundType = CDBlockBound.BoundTypeType.Inner;
+            cbound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cbound.Handling = topHand;
             topHand.RefManager.Attach(cbound);
 
@@ -261,71 +261,71 @@ namespace TELVINO.ConTeSt.Problem
             // Each result value gets one animated map and one depth-plus-time map that averages
             // over the slab. The Xlator ids differ per value even though the visible texts repeat.
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("dd19b985-fd32-40fb-af04-9addea882c23", "Animerad färgkarta"),
-                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Actual));
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
                 Xlator.X("Färgkarta djup+tid"),
-                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("83a122d3-7662-4d62-a098-6af3c6cdb936", "Animerad färgkarta"),
-                RSResultValueTypeEnum.BindingEx, RSSourceCompTypeEnum.Actual));
+                RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
                 Xlator.X("Färgkarta djup+tid"),
-                RSResultValueTypeEnum.BindingEx, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("fafa7d5c-b8c0-4e79-93e1-d77771e6569d", "Animerad färgkarta"),
-                RSResultValueTypeEnum.Hydration, RSSourceCompTypeEnum.Actual));
+                RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
                 Xlator.X("Färgkarta djup+tid"),
-                RSResultValueTypeEnum.Hydration, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
             if (p.IsMoist)
             {
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"),RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Actual));
+                    Xlator.X("Animerad färgkarta"),RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"),RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"),RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DryPerc, RSSourceCompTypeEnum.Actual));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DryPerc, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistBindingFactor, RSSourceCompTypeEnum.Actual));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistBindingFactor, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistTransport, RSSourceCompTypeEnum.Actual));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistTransport, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RHDrop, RSSourceCompTypeEnum.Actual));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RHDrop, RSSourceCompTypeEnum.Actual, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             }
 
             // Temperatures
             RSCurveDiagDef curveDef = new RSCurveDiagDef(
-                Xlator.XI("eefd3f69-b266-42b9-8f87-47cd1043fb7b", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Actual);
+                Xlator.XI("eefd3f69-b266-42b9-8f87-47cd1043fb7b", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // In moist mode, the temperature curve also gets the depth-40 curve flagged true, in
             // line with EquDepth.
             if (p.IsMoist)
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 40, true, false));
             curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
             curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-            curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+            curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDef);
             // Binding extent.
             curveDef = new RSCurveDiagDef(
-                Xlator.XI("d33c0bcb-aabe-45fa-9976-95133795536d", "Blockens min/max/medel"), RSResultValueTypeEnum.BindingEx, RSSourceCompTypeEnum.Actual);
+                Xlator.XI("d33c0bcb-aabe-45fa-9976-95133795536d", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
             curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-            curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+            curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDef);
             // Hydration.
             curveDef = new RSCurveDiagDef(
-                Xlator.XI("f00035b2-9fec-486d-a672-05e9ae25a3c9", "Blockens min/max/medel"), RSResultValueTypeEnum.Hydration, RSSourceCompTypeEnum.Actual);
+                Xlator.XI("f00035b2-9fec-486d-a672-05e9ae25a3c9", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
             curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-            curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+            curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDef);
 
             // Measured-versus-simulated curves are made only when neither moist nor PLS is set.
@@ -334,7 +334,7 @@ namespace TELVINO.ConTeSt.Problem
             {
                 // Measurement points.
                 curveDef = new RSCurveDiagDef(
-                    Xlator.XI("d7ae0229-1f95-4bbd-ad46-d48221687aad", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Actual);
+                    Xlator.XI("d7ae0229-1f95-4bbd-ad46-d48221687aad", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // Each concrete channel is added twice, once with false and once with true. The
                 // air channel is added only once, and only to the temperature chart.
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c1, false));
@@ -346,7 +346,7 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c4, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef(
-                    Xlator.XI("75adc25f-88be-47c8-8e57-6f79e7f4559a", "Mätdata jmf. simulering"), RSResultValueTypeEnum.BindingEx, RSSourceCompTypeEnum.Actual);
+                    Xlator.XI("75adc25f-88be-47c8-8e57-6f79e7f4559a", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c1, false));
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c1, true));
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c2, false));
@@ -355,7 +355,7 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c3, true));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef(
-                    Xlator.XI("19eddfce-95be-4664-aa51-13445dfc3c82", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Hydration, RSSourceCompTypeEnum.Actual);
+                    Xlator.XI("19eddfce-95be-4664-aa51-13445dfc3c82", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c1, false));
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c1, true));
                 curveDef.ListDefs.Add(new RSChannelCurveDef(c2, false));
@@ -369,7 +369,7 @@ namespace TELVINO.ConTeSt.Problem
             {
                 // Temperature at different depths.
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Actual);
+                    Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // Depth curves sample the slab at 1, 10, 20, 40, 60, 80, 90 and 99. The same list
                 // is repeated for every moist result value, so keep the lists in step if one
                 // changes.
@@ -383,7 +383,7 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 99, false, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.BindingEx, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -394,7 +394,7 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 99, false, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.Hydration, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -406,16 +406,16 @@ namespace TELVINO.ConTeSt.Problem
                 p.Results.AddDiagDef(curveDef);
                 // Depths.
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 // Each moisture value gets a min/max/average chart that begins with the depth-40
                 // curve flagged true, followed by a separate chart of the depth list.
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 40, true, false));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -426,14 +426,14 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 99, false, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.DryPerc, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 40, true, false));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.DryPerc, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -444,14 +444,14 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 99, false, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistBindingFactor, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 40, true, false));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistBindingFactor, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -462,14 +462,14 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 99, false, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistTransport, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 40, true, false));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistTransport, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -480,14 +480,14 @@ namespace TELVINO.ConTeSt.Problem
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 99, false, false));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RHDrop, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 40, true, false));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 curveDef = new RSCurveDiagDef
-                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.RHDrop, RSSourceCompTypeEnum.Actual);
+                    (Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 1, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 10, false, false));
                 curveDef.ListDefs.Add(new RSDepthCurveDef(block3, 20, false, false));
@@ -507,64 +507,64 @@ namespace TELVINO.ConTeSt.Problem
                 // PLS results use the Simulated source instead of Actual. Each value gets an
                 // animated map, a depth-plus-time map and a min/max/average chart for the slab.
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HeatDevelopment, RSSourceCompTypeEnum.Simulated));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.HeatDevelopment, RSSourceCompTypeEnum.Simulated, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HeatDevelopment, RSSourceCompTypeEnum.Simulated);
+                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Relaxation, RSSourceCompTypeEnum.Simulated));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Relaxation, RSSourceCompTypeEnum.Simulated, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Relaxation, RSSourceCompTypeEnum.Simulated);
+                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.SimStrength, RSSourceCompTypeEnum.Simulated));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.SimStrength, RSSourceCompTypeEnum.Simulated, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.SimStrength, RSSourceCompTypeEnum.Simulated);
+                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.ConcreteStrength, RSSourceCompTypeEnum.Simulated));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.ConcreteStrength, RSSourceCompTypeEnum.Simulated, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.ConcreteStrength, RSSourceCompTypeEnum.Simulated);
+                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.UtilFactor, RSSourceCompTypeEnum.Simulated));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.UtilFactor, RSSourceCompTypeEnum.Simulated, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.UtilFactor, RSSourceCompTypeEnum.Simulated);
+                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(
-                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Simulated));
+                    Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
                 p.Results.AddDiagDef(new RSOneDTimeColorMapDef(
-                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Simulated, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.Average));
+                    Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 curveDef = new RSCurveDiagDef(
-                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Simulated);
+                    Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
-                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Average));
+                curveDef.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDef);
             }
         }

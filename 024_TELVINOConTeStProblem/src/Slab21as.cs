@@ -99,7 +99,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[ytblock].Handling.RefManager.Attach(p.Descr.BlockMapping[ytblock]);
 			// Only the ground block has its start temperature type set to GivenAll here. The other
 			// blocks keep whatever start temperature their mapping had.
-			p.Descr.BlockMapping[ytblock].StartTemp.TempType = CDStartTemp.StartTempType.GivenAll;
+			p.Descr.BlockMapping[ytblock].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
 			SGBlock isolblock = p.AddBlock(new List<SGPoint> { B1, B2, C2, C1});
 			isolblock.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Isolering");
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGBlockBound bb = ytblock.FindBound((A1 + A2) / 2, 5e-4);		//Undre snitt 
 			bb.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Undre snitt");
 			CDBlockBound cdbb = p.Descr.BlockMapping[ytblock].BoundMapping[bb];
-			cdbb.BoundType = CDBlockBound.BoundTypeType.FixedTemp;
+			cdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbb.Handling = undreytasnittethandling;
 			undreytasnittethandling.RefManager.Attach(cdbb);
 
@@ -166,7 +166,7 @@ namespace TELVINO.ConTeSt.Problem
 			bb = isolblock.FindBound((C1 + C2) / 2, 5e-4);		//Ovansida 
 			bb.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida");
 			cdbb = p.Descr.BlockMapping[isolblock].BoundMapping[bb];
-			cdbb.BoundType = CDBlockBound.BoundTypeType.FixedTemp;
+			cdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbb.Handling = ovansidahandling;
 			ovansidahandling.RefManager.Attach(cdbb);
 
@@ -181,7 +181,7 @@ namespace TELVINO.ConTeSt.Problem
 			bb = plattblock.FindBound((C2 + C1) / 2, 5e-4);		//Undersida
 			bb.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Undersida mot isolering/mark");
 			cdbb = p.Descr.BlockMapping[plattblock].BoundMapping[bb];
-			cdbb.BoundType = CDBlockBound.BoundTypeType.FixedTemp;
+			cdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			if (p.IsMoist)
 			{
 				// This runs only when p.IsMoist is true, and cdbreledis was created under the same
@@ -199,7 +199,7 @@ namespace TELVINO.ConTeSt.Problem
 			bb = plattblock.FindBound((D1 + D2) / 2, 5e-4);		//Ovansida ung betong
 			bb.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida ung betong");
 			cdbb = p.Descr.BlockMapping[plattblock].BoundMapping[bb];
-			cdbb.BoundType = CDBlockBound.BoundTypeType.FixedTemp;
+			cdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbb.Handling = ovansidayglatthandling;
 			ovansidayglatthandling.RefManager.Attach(cdbb);
 			// The slab's moving bound is tied to the moving casting edge handling and attached to
@@ -216,7 +216,7 @@ namespace TELVINO.ConTeSt.Problem
 			bb = avjblock.FindBound((E1 + E2) / 2, 5e-4);		//Ovansida avjämningslagret
 			bb.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida avjämning");
 			cdbb = p.Descr.BlockMapping[avjblock].BoundMapping[bb];
-			cdbb.BoundType = CDBlockBound.BoundTypeType.FixedTemp;
+			cdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbb.Handling = ovansidaavjamningarhandling;
 			ovansidaavjamningarhandling.RefManager.Attach(cdbb);
 
@@ -236,53 +236,53 @@ namespace TELVINO.ConTeSt.Problem
 
 			// The color maps come in pairs for each result type: one animated map and one
 			// depth-over-time map.
-			p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Latest));
-			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TempSCD, RSSourceCompTypeEnum.Latest));
-			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TempSCD, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TAfterMax, RSSourceCompTypeEnum.Latest));
-			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TAfterMax, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
 			if (p.IsMoist)
 			{
-				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Latest));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
-				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CritEquDepthTime, RSSourceCompTypeEnum.Latest));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.CritEquDepthTime, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
-				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CritRelDisTime, RSSourceCompTypeEnum.Latest));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.CritRelDisTime, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
-				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RHBelow95TimeAfterGSK40, RSSourceCompTypeEnum.Latest));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RHBelow95TimeAfterGSK40, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
-				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RHBelow90TimeAfterGSK40, RSSourceCompTypeEnum.Latest));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RHBelow90TimeAfterGSK40, RSSourceCompTypeEnum.Latest, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TempDepthLinear, null, null));
+				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
+				p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY, null, null));
 			}
 
 			// In moist cases this Temp diagram also carries the curve at depth 40.0 flagged true.
 			// The TempSCD and TAfterMax diagrams below do not.
-			RSCurveDiagDef dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Latest);
+			RSCurveDiagDef dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			if (p.IsMoist)
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 40.0, true, false));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-			dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+			dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(dia);
-			dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TempSCD, RSSourceCompTypeEnum.Latest);
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-			dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+			dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+			dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(dia);
-			dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TAfterMax, RSSourceCompTypeEnum.Latest);
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-			dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+			dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+			dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+			dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(dia);
 			if (!p.IsMoist)
 			{
 				// Each slab channel appears twice in this diagram, once as plain and once with the
 				// extra true flag. The TempSCD and TAfterMax versions leave out the air channel.
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSChannelCurveDef(c1));
 				dia.ListDefs.Add(new RSChannelCurveDef(c1, true));
 				dia.ListDefs.Add(new RSChannelCurveDef(c2));
@@ -291,7 +291,7 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSChannelCurveDef(c3, true));
 				dia.ListDefs.Add(new RSChannelCurveDef(csurr));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.TempSCD, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSChannelCurveDef(c1));
 				dia.ListDefs.Add(new RSChannelCurveDef(c1, true));
 				dia.ListDefs.Add(new RSChannelCurveDef(c2));
@@ -299,7 +299,7 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSChannelCurveDef(c3));
 				dia.ListDefs.Add(new RSChannelCurveDef(c3, true));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.TAfterMax, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSChannelCurveDef(c1));
 				dia.ListDefs.Add(new RSChannelCurveDef(c1, true));
 				dia.ListDefs.Add(new RSChannelCurveDef(c2));
@@ -313,7 +313,7 @@ namespace TELVINO.ConTeSt.Problem
 			{
 				// The depth curves use the same eight depths, from 1.0 to 99.0, for every result
 				// type. A change to the set needs to be made in each block of them.
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -323,7 +323,7 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 90.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 99.0, false, false));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.TempSCD, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -333,7 +333,7 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 90.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 99.0, false, false));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.TAfterMax, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -345,16 +345,16 @@ namespace TELVINO.ConTeSt.Problem
 				p.Results.AddDiagDef(dia);
 				// Each moisture result type gets two diagrams: min/max/average for slab and screed
 				// plus the curve at depth 40.0, and a second one over the eight depths.
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 40.0, true, false));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -364,16 +364,16 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 90.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 99.0, false, false));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.CritEquDepthTime, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 40.0, true, false));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.CritEquDepthTime, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -383,16 +383,16 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 90.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 99.0, false, false));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.CritRelDisTime, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 40.0, true, false));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.CritRelDisTime, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -402,16 +402,16 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 90.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 99.0, false, false));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RHBelow95TimeAfterGSK40, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 40.0, true, false));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.RHBelow95TimeAfterGSK40, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));
@@ -421,16 +421,16 @@ namespace TELVINO.ConTeSt.Problem
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 90.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 99.0, false, false));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RHBelow90TimeAfterGSK40, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 40.0, true, false));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Average));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MinVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.MaxVal));
-				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Average));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(plattblock, RSMinMaxAveEnum.Ave));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Min));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Max));
+				dia.ListDefs.Add(new RSBlockCurveDef(avjblock, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(dia);
-				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.RHBelow90TimeAfterGSK40, RSSourceCompTypeEnum.Latest);
+				dia = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 1.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 10.0, false, false));
 				dia.ListDefs.Add(new RSDepthCurveDef(plattblock, 20.0, false, false));

@@ -106,7 +106,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[block1].Handling.RefManager.Attach(p.Descr.BlockMapping[block1]);
             // Only the ground block is given a ground-type start temperature. The other blocks
             // keep whatever their mapping starts with.
-            p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.Ground;
+            p.Descr.BlockMapping[block1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             SGBlock block2 = p.AddBlock(new System.Collections.Generic.List<SGPoint>() { p3, p4, p6, p5 });
             block2.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Isolering");
             p.Descr.BlockMapping[block2].IsYoungConcrete = false;
@@ -166,7 +166,7 @@ namespace TELVINO.ConTeSt.Problem
             bIntern = block1.FindBound((p1 + p2) / 2);
             bIntern.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Undre snitt");
             hb = p.Descr.BlockMapping[block1].BoundMapping[bIntern];
-            hb.BoundType = CDBlockBound.BoundTypeType.NoFlux;
+            hb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             hb.Handling = constant;
             constant.RefManager.Attach(hb);
             // Side edges are only named here. They keep the bound type and handling their mapping
@@ -181,7 +181,7 @@ namespace TELVINO.ConTeSt.Problem
             bIntern = block2.FindBound((p5 + p6) / 2);
             bIntern.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida");
             hb = p.Descr.BlockMapping[block2].BoundMapping[bIntern];
-            hb.BoundType = CDBlockBound.BoundTypeType.NoFlux;
+            hb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             hb.Handling = bdHTopYC;
             bdHTopYC.RefManager.Attach(hb);
             bIntern = block2.FindBound((p3 + p5) / 2);
@@ -191,7 +191,7 @@ namespace TELVINO.ConTeSt.Problem
             bIntern = block3.FindBound((p6 + p5) / 2);
             bIntern.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Undersida mot isolering/mark");
             hb = p.Descr.BlockMapping[block3].BoundMapping[bIntern];
-            hb.BoundType = CDBlockBound.BoundTypeType.NoFlux;
+            hb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // isoGroundH is only created when p.IsMoist holds and is null otherwise. This guard
             // must match the one that builds it, or hb.Moist would get a null handling and the
             // Attach call would throw.
@@ -209,7 +209,7 @@ namespace TELVINO.ConTeSt.Problem
             bIntern = block3.FindBound((p7 + p8) / 2);
             bIntern.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida ung betong");
             hb = p.Descr.BlockMapping[block3].BoundMapping[bIntern];
-            hb.BoundType = CDBlockBound.BoundTypeType.NoFlux;
+            hb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             hb.Handling = bdHTopYCGlatt;
             bdHTopYCGlatt.RefManager.Attach(hb);
             // The moving casting bound belongs to the slab block itself rather than to one of its
@@ -227,7 +227,7 @@ namespace TELVINO.ConTeSt.Problem
             bIntern = block4.FindBound((p9 + p10) / 2);
             bIntern.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida avjämning");
             hb = p.Descr.BlockMapping[block4].BoundMapping[bIntern];
-            hb.BoundType = CDBlockBound.BoundTypeType.NoFlux;
+            hb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             hb.Handling = bdHTopSc;
             bdHTopSc.RefManager.Attach(hb);
             bIntern = block5.FindBound((p9 + p10) / 2);
@@ -239,14 +239,14 @@ namespace TELVINO.ConTeSt.Problem
             bIntern = block5.FindBound((p11 + p12) / 2);
             bIntern.Name.GivenName = TELVINO.ConTeSt.MiscNoSer.Xlator.X("Ovansida avjämning");
             hb = p.Descr.BlockMapping[block5].BoundMapping[bIntern];
-            hb.BoundType = CDBlockBound.BoundTypeType.NoFlux;
+            hb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             hb.Handling = bdHTopScFloor;
             bdHTopScFloor.RefManager.Attach(hb);
             // These three calls come only after every block, bound, moving bound and moisture
             // bound has been given its handling. Moving them earlier would run them on a
             // half-built description.
             p.Descr.RecalcFilling();
-            p.Descr.CheckBoundVisibility();
+            p.Descr.CheckBoundVisibility(false);
             p.MeshSize.Analyze(p.Descr);
             {
                 // These four diagram definitions are always added, whatever the simulation type.
@@ -256,30 +256,30 @@ namespace TELVINO.ConTeSt.Problem
                 p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
                 // Each result type gets an animated map and a depth-time map, added in that order.
-                p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.All));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.All));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Beta, RSSourceCompTypeEnum.All));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Beta, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 // Colour maps for RH, moisture content, porosity, self-desiccation and degree of
                 // saturation exist only when the case simulates moisture.
                 if (p.IsMoist)
                 {
-                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.All));
-                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
-                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.All));
-                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
-                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Porosity, RSSourceCompTypeEnum.All));
-                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Porosity, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
-                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.SelfDesiccation, RSSourceCompTypeEnum.All));
-                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.SelfDesiccation, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
-                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DegreeOfSaturation, RSSourceCompTypeEnum.All));
-                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DegreeOfSaturation, RSSourceCompTypeEnum.All, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.StdMap));
+                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                    p.Results.AddDiagDef(new RSAnimColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+                    p.Results.AddDiagDef(new RSOneDTimeColorMapDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
                 }
 
                 RSCurveDiagDef def;
-                def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.All);
+                def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // In moisture cases the temperature diagram also starts with the depth curve at 40
                 // with the flag true, the same as the RH and other moisture diagrams.
                 if (p.IsMoist) def.ListDefs.Add(new RSDepthCurveDef(block3, 40, true));
@@ -289,14 +289,14 @@ namespace TELVINO.ConTeSt.Problem
                 def.ListDefs.Add(new RSBlockCurveDef(block4, RSMinMaxAveEnum.Ave));
                 def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(def);
-                def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.All);
+                def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
                 def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
                 def.ListDefs.Add(new RSBlockCurveDef(block4, RSMinMaxAveEnum.Ave));
                 def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(def);
-                def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Beta, RSSourceCompTypeEnum.All);
+                def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                 def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
                 def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
@@ -309,7 +309,7 @@ namespace TELVINO.ConTeSt.Problem
                 // channel appears only in the temperature diagram.
                 if (!p.IsMoist)
                 {
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSChannelCurveDef(t1Channel, false));
                     def.ListDefs.Add(new RSChannelCurveDef(t1Channel, true));
                     def.ListDefs.Add(new RSChannelCurveDef(t2Channel, false));
@@ -319,7 +319,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSChannelCurveDef(airChannel, false));
                     p.Results.AddDiagDef(def);
 
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSChannelCurveDef(t1Channel, false));
                     def.ListDefs.Add(new RSChannelCurveDef(t1Channel, true));
                     def.ListDefs.Add(new RSChannelCurveDef(t2Channel, false));
@@ -328,7 +328,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSChannelCurveDef(t3Channel, true));
                     p.Results.AddDiagDef(def);
 
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Beta, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSChannelCurveDef(t1Channel, false));
                     def.ListDefs.Add(new RSChannelCurveDef(t1Channel, true));
                     def.ListDefs.Add(new RSChannelCurveDef(t2Channel, false));
@@ -344,7 +344,7 @@ namespace TELVINO.ConTeSt.Problem
                     // The depth curves at 1, 10, 20, 40, 60, 80, 90 and 99 in the slab are
                     // repeated unchanged for every result type. Keep the lists the same if one is
                     // edited.
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -354,7 +354,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 90, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 99, false));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -364,7 +364,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 90, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 99, false));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Beta, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -378,7 +378,7 @@ namespace TELVINO.ConTeSt.Problem
                     // Moisture diagrams show min, max and average for all three upper blocks. The
                     // temperature, maturity and Beta diagrams show these only for the slab and
                     // averages for the screeds.
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 40, true));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
@@ -390,7 +390,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -401,7 +401,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 99, false));
                     p.Results.AddDiagDef(def);
 
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 40, true));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
@@ -413,7 +413,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -424,7 +424,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 99, false));
                     p.Results.AddDiagDef(def);
 
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.Porosity, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 40, true));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
@@ -436,7 +436,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.Porosity, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -447,7 +447,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 99, false));
                     p.Results.AddDiagDef(def);
 
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.SelfDesiccation, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 40, true));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
@@ -459,7 +459,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.SelfDesiccation, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));
@@ -470,7 +470,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 99, false));
                     p.Results.AddDiagDef(def);
 
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.DegreeOfSaturation, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 40, true));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
                     def.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
@@ -482,7 +482,7 @@ namespace TELVINO.ConTeSt.Problem
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Max));
                     def.ListDefs.Add(new RSBlockCurveDef(block5, RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(def);
-                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.DegreeOfSaturation, RSSourceCompTypeEnum.All);
+                    def = new RSCurveDiagDef(TELVINO.ConTeSt.MiscNoSer.Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 1, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 10, false));
                     def.ListDefs.Add(new RSDepthCurveDef(block3, 20, false));

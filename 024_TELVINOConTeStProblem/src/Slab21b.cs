@@ -80,7 +80,7 @@ namespace TELVINO.ConTeSt.Problem {
 			p.Descr.BlockMapping[go1].IsYoungConcrete = false;
 			p.Descr.BlockMapping[go1].Handling = ground;
 			p.Descr.BlockMapping[go1].Handling.RefManager.Attach(p.Descr.BlockMapping[go1]);
-			p.Descr.BlockMapping[go1].StartTemp.TempType = CastingDescription.CDStartTemp.StartTempType.Digital;
+			p.Descr.BlockMapping[go1].StartTemp.TempType = CastingDescription.CDStartTemp.StartTempType.GroundModel;
 
 			StructureGeometry.SGBlock go2 = p.AddBlock(new List<SGPoint> { sgp12, sgp22, sgp23, sgp13 });
 			go2.Name.GivenName = Xlator.XI("10c07293-7e1d-4c09-80a1-7d6022e1a4fe", "Platta");
@@ -99,9 +99,9 @@ namespace TELVINO.ConTeSt.Problem {
 			}
 
 			if (p.IsPLS) {
-				p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Springy, 0.1, CDRestraintPart.RestraintLimitTypeEnum.RealLimit);
-				p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Springy, 0.1, CDRestraintPart.RestraintLimitTypeEnum.RealLimit);
-				p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Fixed, 0.1, CDRestraintPart.RestraintLimitTypeEnum.UseMin);
+				p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+				p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+				p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
 			}
 
 			// This stays null unless IsMoist. It is only dereferenced inside the IsMoist branch
@@ -128,7 +128,7 @@ namespace TELVINO.ConTeSt.Problem {
 				channelTopOldest = p.AddChannel("mx1", "my3", Xlator.XI("0754c670-1bb8-4cab-863e-5557341e4557", "Snitt överst ung betong"));
 				channelTopMiddle = p.AddChannel("mx1", "my2", Xlator.XI("0b28d165-7d65-4042-b542-01e995199b85", "Snitt mitten ung betong"));
 				channelTopYoungest = p.AddChannel("mx1", "my1", Xlator.XI("fd78299d-b200-4580-b92c-94d1e4fa61b7", "Snitt underst ung betong"));
-				channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.AirTemperature, Xlator.XI("9610c8d6-c441-474f-b036-2390e31337b6", "Luft"));
+				channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("9610c8d6-c441-474f-b036-2390e31337b6", "Luft"));
 			}
 
 			// Each bound is located by the midpoint of its two corner points, within a tolerance
@@ -137,7 +137,7 @@ namespace TELVINO.ConTeSt.Problem {
 			SGBlockBound bottom = go1.FindBound((sgp11 + sgp21) / 2.0, 0.0005);
 			bottom.Name.GivenName = Xlator.XI("70ef85a0-11d0-4f7b-8d35-0f98f4db072b", "Undre snitt");
 			CDBlockBound undersideD = p.Descr.BlockMapping[go1].BoundMapping[bottom];
-			undersideD.BoundType = CDBlockBound.BoundTypeType.Heat;
+			undersideD.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			undersideD.Handling = bdHGround;
 			bdHGround.RefManager.Attach(undersideD);
 
@@ -150,7 +150,7 @@ namespace TELVINO.ConTeSt.Problem {
 			var top = go1.FindBound((sgp12 + sgp22) / 2.0, 0.0005);
 			top.Name.GivenName = Xlator.XI("7a1dacea-fbf0-466f-8003-48c75f074195", "Ovansida");
 			CDBlockBound topD = p.Descr.BlockMapping[go1].BoundMapping[top];
-			topD.BoundType = CDBlockBound.BoundTypeType.Heat;
+			topD.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			topD.Handling = bdHtop;
 			bdHtop.RefManager.Attach(topD);
 
@@ -161,7 +161,7 @@ namespace TELVINO.ConTeSt.Problem {
 			CDBlockBound undersideY = p.Descr.BlockMapping[go2].BoundMapping[bottom];
 			// The underside of the slab gets the Heat type but no heat handling. Only the moist
 			// boundary is attached to it, and only when IsMoist.
-			undersideY.BoundType = CDBlockBound.BoundTypeType.Heat;
+			undersideY.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			if (p.IsMoist) {
 				undersideY.Moist.Handling = meIsoGround;
 				meIsoGround.RefManager.Attach(undersideY.Moist);
@@ -173,7 +173,7 @@ namespace TELVINO.ConTeSt.Problem {
 			top = go2.FindBound((sgp13 + sgp23) / 2.0, 0.0005);
 			top.Name.GivenName = Xlator.XI("f6b45e50-f39e-4228-882f-be21174e190d", "Ovansida ung betong");
 			CDBlockBound topY = p.Descr.BlockMapping[go2].BoundMapping[top];
-			topY.BoundType = CDBlockBound.BoundTypeType.Heat;
+			topY.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			topY.Handling = bdHTopYCGlatt;
 			bdHTopYCGlatt.RefManager.Attach(topY);
 			// The moving-casting-edge handling created at the start is bound to the slab's moving
@@ -203,21 +203,21 @@ namespace TELVINO.ConTeSt.Problem {
 
 			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.XI("1e767050-bf9c-4826-b437-a946ffe202f8", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature));
 			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Temperature));
-			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.XI("aa978e83-09f7-44dd-93ab-387b6d566550", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain));
-			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain));
-			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.XI("57cf1edd-9984-4a37-abd2-84d45e9e2ce9", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TetaEmiss));
-			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TetaEmiss));
+			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.XI("aa978e83-09f7-44dd-93ab-387b6d566550", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity));
+			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity));
+			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.XI("57cf1edd-9984-4a37-abd2-84d45e9e2ce9", "Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength));
+			p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength));
 			if (p.IsMoist) {
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RH));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RH));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.DegreeOfHydration));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.DegreeOfHydration));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MatureTime));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MatureTime));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EquivalentAge));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EquivalentAge));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MoistureContent));
-				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MoistureContent));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RelativeHumidity));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RelativeHumidity));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporContent));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporContent));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporPressure));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporPressure));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterEvap));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterEvap));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterNonEvap));
+				p.Results.AddDiagDef(new TELVINO.ConTeSt.Results.RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterNonEvap));
 			}
 
 			RSCurveDiagDef curveDiagDef;
@@ -233,12 +233,12 @@ namespace TELVINO.ConTeSt.Problem {
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curveDiagDef);
-			curveDiagDef = new RSCurveDiagDef(Xlator.XI("f8e34c56-bf1f-411f-a5ff-d336545e54fe", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain);
+			curveDiagDef = new RSCurveDiagDef(Xlator.XI("f8e34c56-bf1f-411f-a5ff-d336545e54fe", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity);
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(curveDiagDef);
-			curveDiagDef = new RSCurveDiagDef(Xlator.XI("50174b56-6985-4f6e-af59-49e3a7fe069a", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TetaEmiss);
+			curveDiagDef = new RSCurveDiagDef(Xlator.XI("50174b56-6985-4f6e-af59-49e3a7fe069a", "Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength);
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 			curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
@@ -257,7 +257,7 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopYoungest, true));
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelAir, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.XI("f86359e3-c4ae-4635-99cb-d9e801dbe2b7", "Mätdata jmf. simulering"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain);
+				curveDiagDef = new RSCurveDiagDef(Xlator.XI("f86359e3-c4ae-4635-99cb-d9e801dbe2b7", "Mätdata jmf. simulering"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity);
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopOldest, false));
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopOldest, true));
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopMiddle, false));
@@ -265,7 +265,7 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopYoungest, false));
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopYoungest, true));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.XI("7b757fbe-234e-4bbf-91df-37909753cbe2", "Mätdata jmf. simulering"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TetaEmiss);
+				curveDiagDef = new RSCurveDiagDef(Xlator.XI("7b757fbe-234e-4bbf-91df-37909753cbe2", "Mätdata jmf. simulering"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength);
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopOldest, false));
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopOldest, true));
 				curveDiagDef.ListDefs.Add(new RSChannelCurveDef(channelTopMiddle, false));
@@ -288,7 +288,7 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Maturity);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -298,7 +298,7 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TetaEmiss);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strength);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -308,13 +308,13 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RH);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RelativeHumidity);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 40, true, false));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RH);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.RelativeHumidity);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -324,13 +324,13 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.DegreeOfHydration);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporContent);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 40, true, false));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.DegreeOfHydration);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporContent);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -340,13 +340,13 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MatureTime);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporPressure);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 40, true, false));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MatureTime);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.VaporPressure);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -356,13 +356,13 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EquivalentAge);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterEvap);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 40, true, false));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EquivalentAge);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterEvap);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -372,13 +372,13 @@ namespace TELVINO.ConTeSt.Problem {
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 90, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 99, false, false));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MoistureContent);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterNonEvap);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 40, true, false));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.MoistureContent);
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Olika djup"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WaterNonEvap);
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 1, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 10, false, false));
 				curveDiagDef.ListDefs.Add(new RSDepthCurveDef(go2, 20, false, false));
@@ -391,51 +391,51 @@ namespace TELVINO.ConTeSt.Problem {
 				p.Results.AddDiagDef(new RSMeasurementPointRHListDef());
 			}
 			if (p.IsPLS) {
-				// PLS results take RSSourceCompTypeEnum.PLS as their source. Each quantity gets an
+				// PLS results take RSSourceCompTypeEnum.Heat as their source. Each quantity gets an
 				// animated map, a depth-time map and min/max/average curves for the slab.
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WindingStressPLS, RSSourceCompTypeEnum.PLS));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WindingStressPLS, RSSourceCompTypeEnum.PLS));
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.WindingStressPLS, RSSourceCompTypeEnum.PLS);
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Heat));
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Heat);
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
 
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TemperatureDiffPLS, RSSourceCompTypeEnum.PLS));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TemperatureDiffPLS, RSSourceCompTypeEnum.PLS));
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TemperatureDiffPLS, RSSourceCompTypeEnum.PLS);
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Heat));
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Heat);
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
 
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.ReductionFactorPLS, RSSourceCompTypeEnum.PLS));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.ReductionFactorPLS, RSSourceCompTypeEnum.PLS));
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.ReductionFactorPLS, RSSourceCompTypeEnum.PLS);
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Heat));
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Heat);
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
 
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.AdmissibleTempDiffPLS, RSSourceCompTypeEnum.PLS));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.AdmissibleTempDiffPLS, RSSourceCompTypeEnum.PLS));
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.AdmissibleTempDiffPLS, RSSourceCompTypeEnum.PLS);
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Heat));
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Heat);
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
 
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.CrackSafetyPLS, RSSourceCompTypeEnum.PLS));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.CrackSafetyPLS, RSSourceCompTypeEnum.PLS));
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.CrackSafetyPLS, RSSourceCompTypeEnum.PLS);
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Heat));
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Heat);
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(curveDiagDef);
 
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StressPLS, RSSourceCompTypeEnum.PLS));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StressPLS, RSSourceCompTypeEnum.PLS));
-				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.StressPLS, RSSourceCompTypeEnum.PLS);
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Heat));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Heat));
+				curveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), TELVINO.ConTeSt.Results.RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Heat);
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Min));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Max));
 				curveDiagDef.ListDefs.Add(new RSBlockCurveDef(go2, RSMinMaxAveEnum.Ave));

@@ -97,7 +97,7 @@ namespace TELVINO.ConTeSt.Problem
             // the two in step whenever a block handling is swapped.
             p.Descr.BlockMapping[blockGround].Handling.RefManager.Attach(p.Descr.BlockMapping[blockGround]);
             // The ground starts at ambient temperature rather than at a given casting temperature.
-            p.Descr.BlockMapping[blockGround].StartTemp.TempType = CDStartTemp.StartTempType.AmbTemp;
+            p.Descr.BlockMapping[blockGround].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             SGBlock blockSlab = p.AddBlock(new List<SGPoint> { point13, point23, point24, point14 });
             blockSlab.Name.GivenName = Xlator.X("Platta");
             p.Descr.BlockMapping[blockSlab].IsYoungConcrete = true;
@@ -139,7 +139,7 @@ namespace TELVINO.ConTeSt.Problem
             SGMeasurementChannel channel3 = p.AddChannel("mx1", "my1", Xlator.X("Snitt underst ung betong"));
             // The air channel uses a fixed key for its label, so keep the key unchanged when
             // editing the text.
-            SGMeasurementChannel channelA = p.AddChannel(SGMeasurementChannel.TypeEnum.AIRCHANNEL, Xlator.XI("9610c8d6-c441-474f-b036-2390e31337b6", "Luft")); // Air
+            SGMeasurementChannel channelA = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("9610c8d6-c441-474f-b036-2390e31337b6", "Luft")); // Air
 
             // Boundaries
             SGBlockBound bound0;
@@ -151,7 +151,7 @@ namespace TELVINO.ConTeSt.Problem
             bound0 = blockGround.FindBound((point11 + point21) / 2, 0.0005);
             bound0.Name.GivenName = Xlator.X("Undre snitt");
             boundH = p.Descr.BlockMapping[blockGround].BoundMapping[bound0];
-            boundH.BoundType = CDBlockBound.BoundTypeType.AIR;
+            boundH.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundH.Handling = cDBdHConstantNonAir1;
             cDBdHConstantNonAir1.RefManager.Attach(boundH);
             // The side cuts of every block are only renamed and keep whatever handling they start
@@ -165,7 +165,7 @@ namespace TELVINO.ConTeSt.Problem
             bound0 = blockGround.FindBound((point13 + point23) / 2, 0.0005);
             bound0.Name.GivenName = Xlator.X("Ovansida");
             boundH = p.Descr.BlockMapping[blockGround].BoundMapping[bound0];
-            boundH.BoundType = CDBlockBound.BoundTypeType.AIR;
+            boundH.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundH.Handling = cDBdHTopYC1;
             cDBdHTopYC1.RefManager.Attach(boundH);
 
@@ -173,7 +173,7 @@ namespace TELVINO.ConTeSt.Problem
             bound0 = blockSlab.FindBound((point13 + point23) / 2, 0.0005);
             bound0.Name.GivenName = Xlator.X("Undersida mot mark");
             boundH = p.Descr.BlockMapping[blockSlab].BoundMapping[bound0];
-            boundH.BoundType = CDBlockBound.BoundTypeType.AIR;
+            boundH.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // The guard matches the one that created handlingMEIso. Without it, the Attach below
             // would dereference null when moisture is off.
             if (p.IsMoist) //Fukt
@@ -190,7 +190,7 @@ namespace TELVINO.ConTeSt.Problem
             bound0 = blockSlab.FindBound((point14 + point24) / 2, 0.0005);
             bound0.Name.GivenName = Xlator.X("Ovansida ung betong");
             boundH = p.Descr.BlockMapping[blockSlab].BoundMapping[bound0];
-            boundH.BoundType = CDBlockBound.BoundTypeType.AIR;
+            boundH.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundH.Handling = cDBdHTopYCGlatt1;
             cDBdHTopYCGlatt1.RefManager.Attach(boundH);
             // The moving bound gets its own handling, separate from the four edges, together with
@@ -208,7 +208,7 @@ namespace TELVINO.ConTeSt.Problem
             bound0 = blockScreed.FindBound((point15 + point25) / 2, 0.0005);
             bound0.Name.GivenName = Xlator.X("Ovansida avjämning");
             boundH = p.Descr.BlockMapping[blockScreed].BoundMapping[bound0];
-            boundH.BoundType = CDBlockBound.BoundTypeType.AIR;
+            boundH.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundH.Handling = cDBdHTopSCFloor1;
             cDBdHTopSCFloor1.RefManager.Attach(boundH);
             // These three calls must follow every handling assignment. Filling, visibility and
@@ -226,30 +226,30 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
             // Each value type gets a pair of charts: an animated map and a depth-versus-time map.
             // The moisture block below adds the same pair for the moisture values.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.RES1));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.RES1));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.RES1));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             if (p.IsMoist)
             {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.RES1));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DEqu, RSSourceCompTypeEnum.RES1));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DEqu, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Alpha, RSSourceCompTypeEnum.RES1));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Alpha, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.RES1));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EvaporableWater, RSSourceCompTypeEnum.RES1));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.EvaporableWater, RSSourceCompTypeEnum.RES1, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.TIME_DEPTH));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             }
 
             // Simulated
 
             // Block channels
-            RSCurveDiagDef diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.RES1);
+            RSCurveDiagDef diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             if (p.IsMoist)
             {
                 // This curve is shown only with moisture. It marks the equivalent depth of 40 set
@@ -263,13 +263,13 @@ namespace TELVINO.ConTeSt.Problem
             // moisture charts also add its min and max.
             diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
-            diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.RES1);
+            diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
             diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
             diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
-            diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.RES1);
+            diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
             diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
@@ -279,7 +279,7 @@ namespace TELVINO.ConTeSt.Problem
             // Measured data
             if (!p.IsMoist)
             {
-                diag = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSChannelCurveDef(channel1, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel1, true));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel2, false));
@@ -290,7 +290,7 @@ namespace TELVINO.ConTeSt.Problem
                 // maturity charts.
                 diag.ListDefs.Add(new RSChannelCurveDef(channelA, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSChannelCurveDef(channel1, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel1, true));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel2, false));
@@ -298,7 +298,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSChannelCurveDef(channel3, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel3, true));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSChannelCurveDef(channel1, false));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel1, true));
                 diag.ListDefs.Add(new RSChannelCurveDef(channel2, false));
@@ -311,7 +311,7 @@ namespace TELVINO.ConTeSt.Problem
             // Depth curves
             if (p.IsMoist)
             {
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -321,7 +321,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 90, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 99, false, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.TMax, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -331,7 +331,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 90, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 99, false, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -343,7 +343,7 @@ namespace TELVINO.ConTeSt.Problem
                 p.Results.AddDiagDef(diag);
 
                 // Fukt
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 40, true, false));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
@@ -352,7 +352,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Max));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -362,7 +362,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 90, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 99, false, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.DEqu, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 40, true, false));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
@@ -371,7 +371,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Max));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.DEqu, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -381,7 +381,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 90, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 99, false, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.Alpha, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 40, true, false));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
@@ -390,7 +390,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Max));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Alpha, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -400,7 +400,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 90, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 99, false, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 40, true, false));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
@@ -409,7 +409,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Max));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MoistureContent, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));
@@ -419,7 +419,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 90, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 99, false, false));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.EvaporableWater, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 40, true, false));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Min));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
@@ -428,7 +428,7 @@ namespace TELVINO.ConTeSt.Problem
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Max));
                 diag.ListDefs.Add(new RSBlockCurveDef(blockScreed, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(diag);
-                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.EvaporableWater, RSSourceCompTypeEnum.RES1);
+                diag = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 1, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 10, false, false));
                 diag.ListDefs.Add(new RSDepthCurveDef(blockSlab, 20, false, false));

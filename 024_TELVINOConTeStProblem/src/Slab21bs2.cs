@@ -117,7 +117,7 @@ namespace TELVINO.ConTeSt.Problem
             // The handling's RefManager then tracks its users. The same pairing is repeated for
             // every block and bound below.
             p.Descr.BlockMapping[ground].Handling.RefManager.Attach(p.Descr.BlockMapping[ground]);
-            p.Descr.BlockMapping[ground].StartTemp.TempType = CDStartTemp.StartTempType.INSULATION;
+            p.Descr.BlockMapping[ground].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             // Slab
             SGBlock slab = p.AddBlock(new List<SGPoint> { x3_1, x4_1, x6_1, x5_1 });
@@ -170,7 +170,7 @@ namespace TELVINO.ConTeSt.Problem
             SGMeasurementChannel tempchannel1 = p.AddChannel("mx1", "my3", Xlator.X("Snitt överst ung betong"));
             SGMeasurementChannel tempchannel2 = p.AddChannel("mx1", "my2", Xlator.X("Snitt mitten ung betong"));
             SGMeasurementChannel tempchannel3 = p.AddChannel("mx1", "my1", Xlator.X("Snitt underst ung betong"));
-            SGMeasurementChannel innerTempchannel = p.AddChannel(SGMeasurementChannel.TypeEnum.INNERTEMP, Xlator.XI("9610c8d6-c441-474f-b036-2390e31337b6", "Luft"));
+            SGMeasurementChannel innerTempchannel = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("9610c8d6-c441-474f-b036-2390e31337b6", "Luft"));
 
             SGBlockBound boundx;
             CDBlockBound boundinfo;
@@ -183,7 +183,7 @@ namespace TELVINO.ConTeSt.Problem
             // Only the bottom cut and the top of the ground get a special handling here. The left
             // and right cuts are only given names.
             boundinfo = p.Descr.BlockMapping[ground].BoundMapping[boundx];
-            boundinfo.BoundType = CDBlockBound.BoundTypeType.CDSPECIAL;
+            boundinfo.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundinfo.Handling = groundBoundHand;
             groundBoundHand.RefManager.Attach(boundinfo);
 
@@ -200,7 +200,7 @@ namespace TELVINO.ConTeSt.Problem
             boundx.Name.GivenName = Xlator.X("Ovansida");
 
             boundinfo = p.Descr.BlockMapping[ground].BoundMapping[boundx];
-            boundinfo.BoundType = CDBlockBound.BoundTypeType.CDSPECIAL;
+            boundinfo.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundinfo.Handling = topYChand;
             topYChand.RefManager.Attach(boundinfo);
 
@@ -212,7 +212,7 @@ namespace TELVINO.ConTeSt.Problem
             // The slab's underside is marked special, but it gets no thermal handling here. In the
             // moist case it only receives the moisture bound handling.
             boundinfo = p.Descr.BlockMapping[slab].BoundMapping[boundx];
-            boundinfo.BoundType = CDBlockBound.BoundTypeType.CDSPECIAL;
+            boundinfo.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             if (p.IsMoist)
             {
                 // This relies on the earlier IsMoist branch having created meisoground. Outside
@@ -231,14 +231,13 @@ namespace TELVINO.ConTeSt.Problem
             boundx.Name.GivenName = Xlator.X("Ovansida ung betong");
 
             boundinfo = p.Descr.BlockMapping[slab].BoundMapping[boundx];
-            boundinfo.BoundType = CDBlockBound.BoundTypeType.CDSPECIAL;
+            boundinfo.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundinfo.Handling = topYCglatthand;
             topYCglatthand.RefManager.Attach(boundinfo);
 
             // The moving bound comes from the slab's block mapping rather than from FindBound, so
             // it is not looked up by a midpoint.
-            boundinfo = p.Descr.BlockMapping[slab].MovingBound;
-            boundinfo.Handling = movinghand;
+            p.Descr.BlockMapping[slab].MovingBound.Handling = movinghand;
             movinghand.RefManager.Attach(p.Descr.BlockMapping[slab].MovingBound);
 
             // The screed lower layer, Test 7, all bounds
@@ -258,7 +257,7 @@ namespace TELVINO.ConTeSt.Problem
             boundx.Name.GivenName = Xlator.X("Ovansida avjämning");
 
             boundinfo = p.Descr.BlockMapping[screedlower].BoundMapping[boundx];
-            boundinfo.BoundType = CDBlockBound.BoundTypeType.CDSPECIAL;
+            boundinfo.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundinfo.Handling = topSChand;
             topSChand.RefManager.Attach(boundinfo);
 
@@ -277,7 +276,7 @@ namespace TELVINO.ConTeSt.Problem
             boundx.Name.GivenName = Xlator.X("Ovansida avjämning");
 
             boundinfo = p.Descr.BlockMapping[screedupper].BoundMapping[boundx];
-            boundinfo.BoundType = CDBlockBound.BoundTypeType.CDSPECIAL;
+            boundinfo.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             boundinfo.Handling = topSCFloorhand;
             topSCFloorhand.RefManager.Attach(boundinfo);
 
@@ -304,79 +303,79 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 
             // Temperature results
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NET));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
             // Heat results
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HEAT, RSSourceCompTypeEnum.NET));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.HEAT, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
             // Powerloss results
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.POWERLOSS, RSSourceCompTypeEnum.NET));
-            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.POWERLOSS, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
             // Moisture, vapour pressure, pore humidity, relative humidity and hydration maps exist
             // only in the moist case.
             if (p.IsMoist)
             {
                 // Moisture results
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MOIST, RSSourceCompTypeEnum.NET));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.MOIST, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
                 // Vapor pressure results
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VAPORPRESSURE, RSSourceCompTypeEnum.NET));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VAPORPRESSURE, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
                 // Pore humidity results
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PORERH, RSSourceCompTypeEnum.NET));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.PORERH, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
                 // Relative humidity results
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.NET));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
 
                 // Hydration results
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HYDRATION, RSSourceCompTypeEnum.NET));
-                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.HYDRATION, RSSourceCompTypeEnum.NET, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.VERTICAL));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat));
+                p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat, RSOneDTimeColorMapDef.OneDTCMapTypeEnum.MiddleCutAlongY));
             }
 
             // Curves
             RSCurveDiagDef curves;
-            curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NET);
+            curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // In the moist case the temperature curves also get the slab value at the equivalent
             // depth of 40.0.
             if (p.IsMoist)
             {
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 40.0, true, false));
             }
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
             // Each screed layer adds only its average here, while the slab shows its minimum,
             // maximum and average.
-            curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-            curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+            curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+            curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curves);
-            curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HEAT, RSSourceCompTypeEnum.NET);
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-            curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-            curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+            curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+            curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+            curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curves);
-            curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.POWERLOSS, RSSourceCompTypeEnum.NET);
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-            curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-            curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+            curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+            curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+            curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+            curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curves);
 
             // Curves comparing measurement data with the simulation are added only when moisture
             // is off. The moist case uses the depth curves below instead.
             if (!p.IsMoist)
             {
-                curves = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel1, false));
                 // Each channel is added twice, once with false and once with true, giving two
                 // curves per channel.
@@ -390,7 +389,7 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSChannelCurveDef(innerTempchannel, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.HEAT, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel1, false));
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel1, true));
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel2, false));
@@ -399,7 +398,7 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel3, true));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.POWERLOSS, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel1, false));
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel1, true));
                 curves.ListDefs.Add(new RSChannelCurveDef(tempchannel2, false));
@@ -413,7 +412,7 @@ namespace TELVINO.ConTeSt.Problem
                 // The depth curves sample the slab at 1.0, 10.0, 20.0, 40.0, 60.0, 80.0, 90.0 and
                 // 99.0. The same set is repeated for every value type, so a change here should be
                 // made in each block.
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -424,7 +423,7 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.HEAT, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -435,7 +434,7 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.POWERLOSS, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -446,22 +445,22 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.MOIST, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 // The moisture-related curves show minimum, maximum and average for all three
                 // layers, unlike the temperature, heat and power-loss curves above.
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 40.0, true, false));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.MOIST, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RelativeHumidity, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -472,20 +471,20 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VAPORPRESSURE, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 40.0, true, false));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VAPORPRESSURE, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporContent, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -496,20 +495,20 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.PORERH, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 40.0, true, false));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.PORERH, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.VaporPressure, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -520,20 +519,20 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 40.0, true, false));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.RH, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterEvap, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));
@@ -544,20 +543,20 @@ namespace TELVINO.ConTeSt.Problem
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 99.0, false, false));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.HYDRATION, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel/ekv. djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 40.0, true, false));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.AVE));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MIN));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.MAX));
-                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.AVE));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(slab, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedlower, RSMinMaxAveEnum.Ave));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Min));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Max));
+                curves.ListDefs.Add(new RSBlockCurveDef(screedupper, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curves);
 
-                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.HYDRATION, RSSourceCompTypeEnum.NET);
+                curves = new RSCurveDiagDef(Xlator.X("Olika djup"), RSResultValueTypeEnum.WaterNonEvap, RSSourceCompTypeEnum.Heat);
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 1.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 10.0, false, false));
                 curves.ListDefs.Add(new RSDepthCurveDef(slab, 20.0, false, false));

@@ -85,7 +85,7 @@ namespace TELVINO.ConTeSt.Problem
             // also attach its mapping entry.
             p.Descr.BlockMapping[block_ground].Handling.RefManager.Attach(p.Descr.BlockMapping[block_ground]);
             // Only the ground block gets a start temperature type in this method.
-            p.Descr.BlockMapping[block_ground].StartTemp.TempType = CDStartTemp.StartTempType.GroundThermal;
+            p.Descr.BlockMapping[block_ground].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             // The insulation is closed by the slab's underside points, taken from x6 back to x1.
             // The same eight points, in the opposite direction, open the slab outline, so
             // insulation and slab share one face, including the thickened-edge dip through x3/x4
@@ -128,7 +128,7 @@ namespace TELVINO.ConTeSt.Problem
             SGMeasurementChannel channel_17 = p.AddChannel("mx7", "my4", XI("7a5493e4-906f-410c-b9c5-6dfa03d36138", "Högra snitt övre ung betong"));
             // This channel is a reference-temperature type with no measurement coordinates. It
             // appears only in the temperature comparison diagrams.
-            SGMeasurementChannel channel_18 = p.AddChannel(SGMeasurementChannel.TypeEnum.TempRef, XI("d710553e-97fc-4e72-ab02-1ae721b9e012", "Luft"));
+            SGMeasurementChannel channel_18 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, XI("d710553e-97fc-4e72-ab02-1ae721b9e012", "Luft"));
 
             //Rand under mark
             SGBlockBound bitem_x3_y1__x4_y1 = block_ground.FindBound((pnt_x1_y1 + pnt_x6_y1) / 2.0, 0.0005);
@@ -136,7 +136,7 @@ namespace TELVINO.ConTeSt.Problem
             // only ground bound with a handling in this method.
             bitem_x3_y1__x4_y1.Name.GivenName = XI("018d88e4-d083-4f2a-886d-514380d391ca", "Undre snitt");
             CDBlockBound cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_ground].BoundMapping[bitem_x3_y1__x4_y1];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = hc1;
             hc1.RefManager.Attach(cblock_x3_y1__x4_y1);
 
@@ -160,31 +160,31 @@ namespace TELVINO.ConTeSt.Problem
             // block looks up a bound only through its own BoundMapping, so the block and the bound
             // item must belong together.
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_magn].BoundMapping[bitem_x1_y3__x2_y3];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = c1;
             c1.RefManager.Attach(cblock_x3_y1__x4_y1);
             SGBlockBound bitem_x2_y3__x3_y2 = block_magn.FindBound((pnt_x2_y3 + pnt_x3_y2) / 2.0, 0.0005);
             bitem_x2_y3__x3_y2.Name.GivenName = XI("ae94615c-4d19-4bad-9976-8a9d3843dfef", "Ovansida vot vänster");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_magn].BoundMapping[bitem_x2_y3__x3_y2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = c1;
             c1.RefManager.Attach(cblock_x3_y1__x4_y1);
             SGBlockBound bitem_x3_y2__x4_y2 = block_magn.FindBound((pnt_x3_y2 + pnt_x4_y2) / 2.0, 0.0005);
             bitem_x3_y2__x4_y2.Name.GivenName = XI("647ae2a0-949d-41b3-b052-46bec59b6413", "Ovansida vot mitten");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_magn].BoundMapping[bitem_x3_y2__x4_y2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = c1;
             c1.RefManager.Attach(cblock_x3_y1__x4_y1);
             SGBlockBound bitem_x4_y2__x5_y3 = block_magn.FindBound((pnt_x4_y2 + pnt_x5_y3) / 2.0, 0.0005);
             bitem_x4_y2__x5_y3.Name.GivenName = XI("512ae5a3-9f18-413e-9d53-310472abd746", "Ovansida vot höger");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_magn].BoundMapping[bitem_x4_y2__x5_y3];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = c1;
             c1.RefManager.Attach(cblock_x3_y1__x4_y1);
             SGBlockBound bitem_x5_y3__x6_y3 = block_magn.FindBound((pnt_x5_y3 + pnt_x6_y3) / 2.0, 0.0005);
             bitem_x5_y3__x6_y3.Name.GivenName = XI("a58d9069-5c28-4437-b06c-8625f2e57bf3", "Ovansida höger");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_magn].BoundMapping[bitem_x5_y3__x6_y3];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = c1;
             c1.RefManager.Attach(cblock_x3_y1__x4_y1);
 
@@ -192,23 +192,23 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bitem_x1_y3__x2_y3_2 = block_platta.FindBound((pnt_x1_y3 + pnt_x2_y3) / 2.0, 0.0005);
             bitem_x1_y3__x2_y3_2.Name.GivenName = X("Undersida mot isolering/mark vänster");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_platta].BoundMapping[bitem_x1_y3__x2_y3_2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             SGBlockBound bitem_x2_y3__x3_y2_2 = block_platta.FindBound((pnt_x2_y3 + pnt_x3_y2) / 2.0, 0.0005);
             bitem_x2_y3__x3_y2_2.Name.GivenName = X("Undersida mot isolering/mark vot vänster");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_platta].BoundMapping[bitem_x2_y3__x3_y2_2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             SGBlockBound bitem_x3_y2__x4_y2_2 = block_platta.FindBound((pnt_x3_y2 + pnt_x4_y2) / 2.0, 0.0005);
             bitem_x3_y2__x4_y2_2.Name.GivenName = X("Undersida mot isolering/mark vot");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_platta].BoundMapping[bitem_x3_y2__x4_y2_2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             SGBlockBound bitem_x4_y2__x5_y3_2 = block_platta.FindBound((pnt_x4_y2 + pnt_x5_y3) / 2.0, 0.0005);
             bitem_x4_y2__x5_y3_2.Name.GivenName = X("Undersida mot isolering/mark vot höger");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_platta].BoundMapping[bitem_x4_y2__x5_y3_2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             SGBlockBound bitem_x5_y3__x6_y3_2 = block_platta.FindBound((pnt_x5_y3 + pnt_x6_y3) / 2.0, 0.0005);
             bitem_x5_y3__x6_y3_2.Name.GivenName = X("Undersida mot isolering/mark höger");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_platta].BoundMapping[bitem_x5_y3__x6_y3_2];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             SGBlockBound bitem_x1_y3__x1_y4 = block_platta.FindBound((pnt_x1_y3 + pnt_x1_y4) / 2.0, 0.0005);
             bitem_x1_y3__x1_y4.Name.GivenName = XI("06911d35-ee75-49ac-8a64-53fb71111ffd", "Vänster snitt");
             SGBlockBound bitem_x6_y3__x6_y4 = block_platta.FindBound((pnt_x6_y3 + pnt_x6_y4) / 2.0, 0.0005);
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bitem_x1_y4__x6_y4 = block_platta.FindBound((pnt_x1_y4 + pnt_x6_y4) / 2.0, 0.0005);
             bitem_x1_y4__x6_y4.Name.GivenName = XI("1cf23e60-33b0-434e-99b6-60889f85d7b8", "Ovansida");
             cblock_x3_y1__x4_y1 = p.Descr.BlockMapping[block_platta].BoundMapping[bitem_x1_y4__x6_y4];
-            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.ConductiveAir;
+            cblock_x3_y1__x4_y1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cblock_x3_y1__x4_y1.Handling = h1;
             h1.RefManager.Attach(cblock_x3_y1__x4_y1);
             // The slab's moving bound gets the moving-edge handling b1 and is attached to it. It
@@ -242,35 +242,35 @@ namespace TELVINO.ConTeSt.Problem
             // The three colour maps share one display text but differ in value type (Temp,
             // HumTemp, HumCont). Their first arguments differ, so each is kept apart.
             p.Results.AddDiagDef(new RSAnimColorMapDef(XI("fd6f4cb3-6bc3-406e-8b08-399a4272a753", "Animerad färgkarta"),
-                RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Normal));
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSAnimColorMapDef(XI("0d8abb58-3d81-431c-8853-1119477330f2", "Animerad färgkarta"),
-                RSResultValueTypeEnum.HumTemp, RSSourceCompTypeEnum.Normal));
+                RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSAnimColorMapDef(XI("7743b799-44b8-493b-b45e-79ba99e903df", "Animerad färgkarta"),
-                RSResultValueTypeEnum.HumCont, RSSourceCompTypeEnum.Normal));
+                RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             // Lägg till blockgraf - curvedefs
 
             RSCurveDiagDef def1 = new RSCurveDiagDef(XI("aad3e642-cc71-4936-802f-1b1dff84dd26", "Blockens min/max/medel"),
-                RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Normal);
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Minimum, maximum and average are taken for the slab block only; the ground and
             // insulation blocks get no block curves.
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Minimum));
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Maximum));
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Average));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Min));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Max));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(def1);
 
-            def1 = new RSCurveDiagDef(XI("fb50235d-e3c7-4056-9633-5c45d51e7bcd", "Blockens min/max/medel"), RSResultValueTypeEnum.HumTemp, RSSourceCompTypeEnum.Normal);
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Minimum));
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Maximum));
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Average));
+            def1 = new RSCurveDiagDef(XI("fb50235d-e3c7-4056-9633-5c45d51e7bcd", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Min));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Max));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(def1);
 
-            def1 = new RSCurveDiagDef(XI("d6ccd12b-1038-42a7-ba29-64000098738c", "Blockens min/max/medel"), RSResultValueTypeEnum.HumCont, RSSourceCompTypeEnum.Normal);
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Minimum));
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Maximum));
-            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Average));
+            def1 = new RSCurveDiagDef(XI("d6ccd12b-1038-42a7-ba29-64000098738c", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Min));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Max));
+            def1.ListDefs.Add(new RSBlockCurveDef(block_platta, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(def1);
 
-            RSCurveDiagDef def2 = new RSCurveDiagDef(XI("bc6f4d2d-46bc-4378-9903-f16c816f28b5", "Mätdata jmf. simulering vänster"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Normal);
+            RSCurveDiagDef def2 = new RSCurveDiagDef(XI("bc6f4d2d-46bc-4378-9903-f16c816f28b5", "Mätdata jmf. simulering vänster"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each channel is added twice, with false and then true, so that both curves of the
             // same point appear in one diagram.
             def2.ListDefs.Add(new RSChannelCurveDef(channel_1, false));
@@ -288,7 +288,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_18, false));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("2a25471c-61e8-4b9a-8730-457a6b3a4498", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("2a25471c-61e8-4b9a-8730-457a6b3a4498", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_7, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_7, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_8, false));
@@ -302,7 +302,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_18, false));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("5d3d81f8-77f5-4325-9046-0bd1b657b4d4", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("5d3d81f8-77f5-4325-9046-0bd1b657b4d4", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_12, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_12, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_13, false));
@@ -320,7 +320,7 @@ namespace TELVINO.ConTeSt.Problem
 
             // The moisture diagrams repeat the temperature groups for the same channels, but
             // without the air reference channel 18.
-            def2 = new RSCurveDiagDef(XI("1ae4a97d-4dfc-4960-8733-be136c828743", "Mätdata jmf. simulering vänster"), RSResultValueTypeEnum.HumTemp, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("1ae4a97d-4dfc-4960-8733-be136c828743", "Mätdata jmf. simulering vänster"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_1, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_1, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_2, false));
@@ -335,7 +335,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_6, true));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("2d37515b-a8fa-44f3-ad00-bbc17ba37bfa", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.HumTemp, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("2d37515b-a8fa-44f3-ad00-bbc17ba37bfa", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_7, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_7, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_8, false));
@@ -348,7 +348,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_11, true));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("8af828a3-e937-4381-be7b-69b7225ca907", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.HumTemp, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("8af828a3-e937-4381-be7b-69b7225ca907", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_12, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_12, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_13, false));
@@ -363,7 +363,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_17, true));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("3288641e-542b-4849-832a-76d198ee62f8", "Mätdata jmf. simulering vänster"), RSResultValueTypeEnum.HumCont, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("3288641e-542b-4849-832a-76d198ee62f8", "Mätdata jmf. simulering vänster"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_1, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_1, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_2, false));
@@ -378,7 +378,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_6, true));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("59c8c12a-c03a-4660-a356-03dcba77471e", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.HumCont, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("59c8c12a-c03a-4660-a356-03dcba77471e", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_7, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_7, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_8, false));
@@ -391,7 +391,7 @@ namespace TELVINO.ConTeSt.Problem
             def2.ListDefs.Add(new RSChannelCurveDef(channel_11, true));
             p.Results.AddDiagDef(def2);
 
-            def2 = new RSCurveDiagDef(XI("c827bc82-fe82-4c60-a9d8-c43e0cf4b0ff", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.HumCont, RSSourceCompTypeEnum.Normal);
+            def2 = new RSCurveDiagDef(XI("c827bc82-fe82-4c60-a9d8-c43e0cf4b0ff", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             def2.ListDefs.Add(new RSChannelCurveDef(channel_12, false));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_12, true));
             def2.ListDefs.Add(new RSChannelCurveDef(channel_13, false));

@@ -92,7 +92,7 @@ namespace TELVINO.ConTeSt.Problem
 
 			// The ground's start temperature is set to the linear type. The slab keeps the start
 			// temperature it was given at creation.
-			p.Descr.BlockMapping[blMark].StartTemp.TempType = CDStartTemp.StartTempType.Linear;
+			p.Descr.BlockMapping[blMark].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
 			//Ung betong
 			SGBlock blUBY = p.AddBlock( new List<SGPoint> { ptx1y3, ptx2y3, ptx3y2, ptx4y2, ptx5y3, ptx6y3, ptx6y4, ptx1y4 } );
@@ -134,7 +134,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGMeasurementChannel chHö = p.AddChannel( "mx7", "my4", Xlator.XI( "b0c7741b-07c5-4653-85c4-77f3dc80e156", "Högra snitt övre ung betong" ) );
 
 			//Luft
-			SGMeasurementChannel ch112 = p.AddChannel( SGMeasurementChannel.TypeEnum.Temperature, Xlator.XI( "306b017d-1ab0-44c4-bba3-5d9f61eeba5e", "Luft" ) );
+			SGMeasurementChannel ch112 = p.AddChannel( SGMeasurementChannel.TypeEnum.Air, Xlator.XI( "306b017d-1ab0-44c4-bba3-5d9f61eeba5e", "Luft" ) );
 
 			//*** Randvillkor ***/
 
@@ -144,7 +144,7 @@ namespace TELVINO.ConTeSt.Problem
 			// reassigned, it is looked up again from BoundMapping of the matching block. Otherwise
 			// the settings would be written to the previous bound.
 			var cdbdeUsU = p.Descr.BlockMapping[blMark].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhMarken;
 			// Each time a Handling is assigned, the same handling object attaches the bound. The
 			// two steps are kept together throughout this method.
@@ -164,35 +164,35 @@ namespace TELVINO.ConTeSt.Problem
 			bndeUsU = blMark.FindBound( ( ptx1y3 + ptx2y3 ) / 2, 0.0005 );
 			bndeUsU.Name.GivenName = Xlator.XI( "936da122-a4b8-4901-8958-e30ac8be0caa", "Ovansida vänster" );
 			cdbdeUsU = p.Descr.BlockMapping[blMark].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhOvUBYC;
 			cdbdhOvUBYC.RefManager.Attach( cdbdeUsU );
 
 			bndeUsU = blMark.FindBound( ( ptx2y3 + ptx3y2 ) / 2, 0.0005 );
 			bndeUsU.Name.GivenName = Xlator.XI( "698d43d6-0bcd-46e3-ad11-078dbc662a4b", "Ovansida vot vänster" );
 			cdbdeUsU = p.Descr.BlockMapping[blMark].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhOvUBYC;
 			cdbdhOvUBYC.RefManager.Attach( cdbdeUsU );
 
 			bndeUsU = blMark.FindBound( ( ptx3y2 + ptx4y2 ) / 2, 0.0005 );
 			bndeUsU.Name.GivenName = Xlator.XI( "fbe4c4c1-85c5-42bc-87bf-f0b57da532e1", "Ovansida vot mitten" );
 			cdbdeUsU = p.Descr.BlockMapping[blMark].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhOvUBYC;
 			cdbdhOvUBYC.RefManager.Attach( cdbdeUsU );
 
 			bndeUsU = blMark.FindBound( ( ptx4y2 + ptx5y3 ) / 2, 0.0005 );
 			bndeUsU.Name.GivenName = Xlator.XI( "9dc22c5c-1b40-490e-ab27-6f303b36dc37", "Ovansida vot höger" );
 			cdbdeUsU = p.Descr.BlockMapping[blMark].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhOvUBYC;
 			cdbdhOvUBYC.RefManager.Attach( cdbdeUsU );
 
 			bndeUsU = blMark.FindBound( ( ptx5y3 + ptx6y3 ) / 2, 0.0005 );
 			bndeUsU.Name.GivenName = Xlator.XI( "4b22277f-bb5a-499e-8a34-d1246624889a", "Ovansida höger" );
 			cdbdeUsU = p.Descr.BlockMapping[blMark].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhOvUBYC;
 			cdbdhOvUBYC.RefManager.Attach( cdbdeUsU );
 
@@ -206,7 +206,7 @@ namespace TELVINO.ConTeSt.Problem
 			bndeUsU = blUBY.FindBound( ( ptx1y4 + ptx6y4 ) / 2, 0.0005 );
 			bndeUsU.Name.GivenName = Xlator.XI( "f42d2221-841f-446c-a6a6-79a2923cf959", "Ovansida" );
 			cdbdeUsU = p.Descr.BlockMapping[blUBY].BoundMapping[bndeUsU];
-			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.Visible;
+			cdbdeUsU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdbdeUsU.Handling = cdbdhOvUBYCGlatt;
 			cdbdhOvUBYCGlatt.RefManager.Attach( cdbdeUsU );
 
@@ -226,33 +226,33 @@ namespace TELVINO.ConTeSt.Problem
 
 			// These three colour maps share the same title text. They differ only by the value
 			// type: temperature, relative humidity and moisture.
-			p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "e8e58c61-5ac6-4717-845c-5fd642066b54", "Animerad färgkarta" ), RSResultValueTypeEnum.TemperatureValue, RSSourceCompTypeEnum.Average ) );
-			p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "b07d4eba-4ef7-4341-a186-10eb89570198", "Animerad färgkarta" ), RSResultValueTypeEnum.RelHumidityValue, RSSourceCompTypeEnum.Average ) );
-			p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "7fab0d8f-a898-4aa7-add8-dda78491fdad", "Animerad färgkarta" ), RSResultValueTypeEnum.MoistureValue, RSSourceCompTypeEnum.Average ) );
+			p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "e8e58c61-5ac6-4717-845c-5fd642066b54", "Animerad färgkarta" ), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat ) );
+			p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "b07d4eba-4ef7-4341-a186-10eb89570198", "Animerad färgkarta" ), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat ) );
+			p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "7fab0d8f-a898-4aa7-add8-dda78491fdad", "Animerad färgkarta" ), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat ) );
 
 			// The min, max and average curves are defined only for the slab block. The ground
 			// block has no block curves.
-			RSCurveDiagDef cdia = new RSCurveDiagDef( Xlator.XI( "806c0ca4-cc0e-4237-8318-04cfe814de3a", "Blockens min/max/medel" ), RSResultValueTypeEnum.TemperatureValue, RSSourceCompTypeEnum.Average );
-			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Ave ) );
-			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Max ) );
+			RSCurveDiagDef cdia = new RSCurveDiagDef( Xlator.XI( "806c0ca4-cc0e-4237-8318-04cfe814de3a", "Blockens min/max/medel" ), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Min ) );
+			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Max ) );
+			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Ave ) );
 			p.Results.AddDiagDef( cdia );
 			// This diagram repeats the block curves for relative humidity, with the same order of
 			// average, max and min.
-			cdia = new RSCurveDiagDef( Xlator.XI( "d3535f77-65c6-4121-8e32-43b54d5fb214", "Blockens min/max/medel" ), RSResultValueTypeEnum.RelHumidityValue, RSSourceCompTypeEnum.Average );
-			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Ave ) );
-			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Max ) );
+			cdia = new RSCurveDiagDef( Xlator.XI( "d3535f77-65c6-4121-8e32-43b54d5fb214", "Blockens min/max/medel" ), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Min ) );
+			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Max ) );
+			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Ave ) );
 			p.Results.AddDiagDef( cdia );
 			// This diagram repeats the block curves for moisture.
-			cdia = new RSCurveDiagDef( Xlator.XI( "c17317e2-e414-4595-bb35-e8e439f4ea9e", "Blockens min/max/medel" ), RSResultValueTypeEnum.MoistureValue, RSSourceCompTypeEnum.Average );
-			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Ave ) );
-			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Max ) );
+			cdia = new RSCurveDiagDef( Xlator.XI( "c17317e2-e414-4595-bb35-e8e439f4ea9e", "Blockens min/max/medel" ), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Min ) );
+			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Max ) );
+			cdia.ListDefs.Add( new RSBlockCurveDef( blUBY, RSMinMaxAveEnum.Ave ) );
 			p.Results.AddDiagDef( cdia );
 
 			//Temperaturer
-			cdia = new RSCurveDiagDef( Xlator.XI( "595aa5fc-3688-4de8-a858-251254a170d9", "Mätdata jmf. simulering vänster" ), RSResultValueTypeEnum.TemperatureValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "595aa5fc-3688-4de8-a858-251254a170d9", "Mätdata jmf. simulering vänster" ), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat );
 			// Each concrete channel is added twice, once with false and once with true, so that
 			// both curves of one channel appear side by side. The same false then true order is
 			// kept in every comparison diagram.
@@ -272,7 +272,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef( cdia );
 			// The strip diagrams hold five channels: three along the bottom, one in the middle and
 			// one at the top, all in the mx4 column or next to it.
-			cdia = new RSCurveDiagDef( Xlator.XI( "185a64eb-1c13-49e2-937b-5b509592bc88", "Mätdata jmf. simulering vot" ), RSResultValueTypeEnum.TemperatureValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "185a64eb-1c13-49e2-937b-5b509592bc88", "Mätdata jmf. simulering vot" ), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVb, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVb, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMb, false ) );
@@ -285,7 +285,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMö, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( ch112, false ) );
 			p.Results.AddDiagDef( cdia );
-			cdia = new RSCurveDiagDef( Xlator.XI( "45ed7851-f753-4eb0-ae84-66c6436031c0", "Mätdata jmf. simulering höger" ), RSResultValueTypeEnum.TemperatureValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "45ed7851-f753-4eb0-ae84-66c6436031c0", "Mätdata jmf. simulering höger" ), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVu, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVu, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVm, false ) );
@@ -302,7 +302,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef( cdia );
 
 			//Fuktförhållanden
-			cdia = new RSCurveDiagDef( Xlator.XI( "d7e44569-4700-4a73-9250-820843008080", "Mätdata jmf. simulering vänster" ), RSResultValueTypeEnum.RelHumidityValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "d7e44569-4700-4a73-9250-820843008080", "Mätdata jmf. simulering vänster" ), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVu, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVu, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVm, false ) );
@@ -316,7 +316,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVVö, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVVö, true ) );
 			p.Results.AddDiagDef( cdia );
-			cdia = new RSCurveDiagDef( Xlator.XI( "0ec30d58-b2df-4383-a437-32363c5cc19d", "Mätdata jmf. simulering vot" ), RSResultValueTypeEnum.RelHumidityValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "0ec30d58-b2df-4383-a437-32363c5cc19d", "Mätdata jmf. simulering vot" ), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVb, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVb, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMb, false ) );
@@ -328,7 +328,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMö, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMö, true ) );
 			p.Results.AddDiagDef( cdia );
-			cdia = new RSCurveDiagDef( Xlator.XI( "c6469bb8-65fb-4726-bf85-6df082932947", "Mätdata jmf. simulering höger" ), RSResultValueTypeEnum.RelHumidityValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "c6469bb8-65fb-4726-bf85-6df082932947", "Mätdata jmf. simulering höger" ), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVu, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVu, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVm, false ) );
@@ -344,7 +344,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef( cdia );
 
 			//Fuktförhållanden
-			cdia = new RSCurveDiagDef( Xlator.XI( "57a3f3c2-8299-4968-b39c-88bcc7613c40", "Mätdata jmf. simulering vänster" ), RSResultValueTypeEnum.MoistureValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "57a3f3c2-8299-4968-b39c-88bcc7613c40", "Mätdata jmf. simulering vänster" ), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVu, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVu, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVm, false ) );
@@ -358,7 +358,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVVö, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVVö, true ) );
 			p.Results.AddDiagDef( cdia );
-			cdia = new RSCurveDiagDef( Xlator.XI( "5ef797fd-1f4d-4c0f-9ffb-62f935315fab", "Mätdata jmf. simulering vot" ), RSResultValueTypeEnum.MoistureValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "5ef797fd-1f4d-4c0f-9ffb-62f935315fab", "Mätdata jmf. simulering vot" ), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVb, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chVb, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMb, false ) );
@@ -370,7 +370,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMö, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chMö, true ) );
 			p.Results.AddDiagDef( cdia );
-			cdia = new RSCurveDiagDef( Xlator.XI( "c5602736-de3d-418c-af89-b4fa3e89de63", "Mätdata jmf. simulering höger" ), RSResultValueTypeEnum.MoistureValue, RSSourceCompTypeEnum.Average );
+			cdia = new RSCurveDiagDef( Xlator.XI( "c5602736-de3d-418c-af89-b4fa3e89de63", "Mätdata jmf. simulering höger" ), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVu, false ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVu, true ) );
 			cdia.ListDefs.Add( new RSChannelCurveDef( chHVm, false ) );

@@ -85,10 +85,10 @@ namespace TELVINO.ConTeSt.Problem
             // Block handlings
             CDPelsaniaBlockHandling groundHandling =
                 new CDBlHGround(Xlator.XI("6bf67cd3-3da2-4510-9e8e-c545a1fd4bc7", "Mark"));
-            // The young-concrete handling is created with CDSimTypeEnum.OFF. Each Slab24a-s that
+            // The young-concrete handling is created with CDSimTypeEnum.Temp. Each Slab24a-s that
             // calls Init shares this setting.
             CDPelsaniaBlockHandling concHandlingOn =
-                new CDBlHYoungConcrete(Xlator.XI("aab7ed66-13c2-43ef-ae23-aff8d8e5be59", "Ung betong"), CDSimTypeEnum.OFF);
+                new CDBlHYoungConcrete(Xlator.XI("aab7ed66-13c2-43ef-ae23-aff8d8e5be59", "Ung betong"), CDSimTypeEnum.Temp);
             // The insulation block handling uses HTC since the insulation is removed just after the slab is casted (det behöver inte troligen)
             CDPelsaniaBlockHandling insHandling =
                 new CDBlHInsMtrl(Xlator.XI("b5e0d4a7-9729-4c32-a384-d2b34ae8c3ef", "Isolering"));
@@ -135,7 +135,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[BLOCK1].Handling = groundHandling;
             p.Descr.BlockMapping[BLOCK1].Handling.RefManager.Attach(p.Descr.BlockMapping[BLOCK1]);
             // Only the ground block sets its start temperature type to INITIAL here.
-            p.Descr.BlockMapping[BLOCK1].StartTemp.TempType = CDStartTemp.StartTempType.INITIAL;
+            p.Descr.BlockMapping[BLOCK1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             // BLOCK2 is the insulation. Its outline shares Q1..Q5 with the ground and P2, P3, P4,
             // P7, P8 with the slab, so the three blocks meet edge to edge.
             SGBlock BLOCK2 = p.AddBlock(new List<SGPoint> { Q1, Q2, Q4, Q5, P8, P4, P3, P2, P7, Q3 });
@@ -183,7 +183,7 @@ namespace TELVINO.ConTeSt.Problem
             // mx5, my4
             SGMeasurementChannel MChK = p.AddChannel("mx5", "my4", Xlator.XI("764a0da2-bc62-4cee-afd1-ab46dd5f967d", "Högra snitt övre ung betong"));
             // Fallback measurement channel
-            SGMeasurementChannel MChAir = p.AddChannel(SGMeasurementChannel.TypeEnum.COVER, Xlator.XI("84e966c7-6be9-4556-9001-e04dd5bf2d1d", "Luft"));
+            SGMeasurementChannel MChAir = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("84e966c7-6be9-4556-9001-e04dd5bf2d1d", "Luft"));
 
             // Bound handling for blocks ...
             // Handle bounds with FindBound,
@@ -196,7 +196,7 @@ namespace TELVINO.ConTeSt.Problem
             CDBlockBound bb = p.Descr.BlockMapping[BLOCK1].BoundMapping[ebb];
             // These bounds are marked INTERIOR even on outer edges of the model. Their handling
             // gives the boundary condition.
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmE;
             bhmE.RefManager.Attach(bb);
             ebb = BLOCK1.FindBound((P1 + P6) / 2.0, 0.0005);
@@ -209,7 +209,7 @@ namespace TELVINO.ConTeSt.Problem
             ebb = BLOCK1.FindBound((P6 + Q3) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("df59edbb-4df5-488d-935e-1f29eb6dec83", "Ovansida");
             bb = p.Descr.BlockMapping[BLOCK1].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmD;
             bhmD.RefManager.Attach(bb);
             // Block 2
@@ -219,31 +219,31 @@ namespace TELVINO.ConTeSt.Problem
             ebb = BLOCK2.FindBound((Q3 + P7) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("9bc80b7f-b046-4004-a741-206ca7aa298c", "Ovansida vänster");
             bb = p.Descr.BlockMapping[BLOCK2].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmD;
             bhmD.RefManager.Attach(bb);
             ebb = BLOCK2.FindBound((P7 + P2) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("016777d8-b2e7-4876-8141-8eb97fb0f3e6", "Vänster insida vot");
             bb = p.Descr.BlockMapping[BLOCK2].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmD;
             bhmD.RefManager.Attach(bb);
             ebb = BLOCK2.FindBound((P2 + P3) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("3af399f2-4471-4c33-9445-4526b121392a", "Ovansida vot");
             bb = p.Descr.BlockMapping[BLOCK2].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmD;
             bhmD.RefManager.Attach(bb);
             ebb = BLOCK2.FindBound((P3 + P4) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("510c2ed6-c941-4998-aa10-e028fb68c748", "Ovansida vot höger");
             bb = p.Descr.BlockMapping[BLOCK2].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmD;
             bhmD.RefManager.Attach(bb);
             ebb = BLOCK2.FindBound((P4 + P8) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("c4b56336-d35c-4074-966d-d9df66359598", "Ovansida höger");
             bb = p.Descr.BlockMapping[BLOCK2].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmD;
             bhmD.RefManager.Attach(bb);
             // Block 3
@@ -252,7 +252,7 @@ namespace TELVINO.ConTeSt.Problem
             // smoothing top handling bhmB.
             ebb.Name.GivenName = Xlator.XI("9dfad590-39e9-4bff-8e80-6e0efb5a42f3", "Vänster sida");
             bb = p.Descr.BlockMapping[BLOCK3].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmC;
             bhmC.RefManager.Attach(bb);
             ebb = BLOCK3.FindBound((P8 + P10) / 2.0, 0.0005);
@@ -260,7 +260,7 @@ namespace TELVINO.ConTeSt.Problem
             ebb = BLOCK3.FindBound((P9 + P10) / 2.0, 0.0005);
             ebb.Name.GivenName = Xlator.XI("6d162802-cf88-4c73-8637-7b092206b545", "Ovansida");
             bb = p.Descr.BlockMapping[BLOCK3].BoundMapping[ebb];
-            bb.BoundType = CDBlockBound.BoundTypeType.INTERIOR;
+            bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bb.Handling = bhmB;
             bhmB.RefManager.Attach(bb);
             // Select moveable bound
@@ -288,27 +288,27 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(new RSTMaxExceededMapDef());
             // The three animated colour maps cover hydration degree, maturity and temperature, in
             // the same order as the curve diagram groups below.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d6e5893a-86f3-4257-91fe-16462bb24aa2", "Animerad färgkarta"), RSResultValueTypeEnum.Fractional_Hydr, RSSourceCompTypeEnum.Average));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4a49aa81-5c80-40ef-bb78-af3984cad497", "Animerad färgkarta"), RSResultValueTypeEnum.Startdegree_days, RSSourceCompTypeEnum.Average));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ed3a951f-4fb6-435f-88c0-743ff1e2c389", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average));
-            RSCurveDiagDef curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("281c6d81-21e4-4b12-b163-42ee7a93547e", "Blockens min/max/medel"), RSResultValueTypeEnum.Fractional_Hydr, RSSourceCompTypeEnum.Average);
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d6e5893a-86f3-4257-91fe-16462bb24aa2", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4a49aa81-5c80-40ef-bb78-af3984cad497", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("ed3a951f-4fb6-435f-88c0-743ff1e2c389", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            RSCurveDiagDef curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("281c6d81-21e4-4b12-b163-42ee7a93547e", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // The min, max and average curves are taken over the slab block only, not over the
             // ground or the insulation.
             curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Min));
             curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Max));
-            curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Average));
+            curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("2c8b79ae-3e73-498c-8183-35582c70d7a7", "Blockens min/max/medel"), RSResultValueTypeEnum.Startdegree_days, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("2c8b79ae-3e73-498c-8183-35582c70d7a7", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Min));
             curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Max));
-            curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Average));
+            curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("acb3ba49-451a-4688-8648-a8f0ec14d0a6", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("acb3ba49-451a-4688-8648-a8f0ec14d0a6", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Min));
             curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Max));
-            curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Average));
+            curveDiagDef1.ListDefs.Add(new RSBlockCurveDef(BLOCK3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("f57d1f6c-cba6-48e4-a87a-be68f8d80191", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Fractional_Hydr, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("f57d1f6c-cba6-48e4-a87a-be68f8d80191", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // Each channel is added twice, with false and then true as the second argument. This
             // gives each sensor point two curves in the same chart.
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChA, false));
@@ -328,7 +328,7 @@ namespace TELVINO.ConTeSt.Problem
             // The sensor points are split into two charts: channels A–E are the "vot" charts and
             // channels F–K are the "höger" charts. The same split repeats for each result value
             // type.
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("2f885c4f-7058-4c5e-b004-c271ab5532d4", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Fractional_Hydr, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("2f885c4f-7058-4c5e-b004-c271ab5532d4", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChF, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChF, true));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChG, false));
@@ -343,7 +343,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChK, true));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChAir, false));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("52088347-8068-4d32-a8f2-18871f071034", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Startdegree_days, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("52088347-8068-4d32-a8f2-18871f071034", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChA, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChA, true));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChB, false));
@@ -355,7 +355,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChE, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChE, true));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("5315e51e-a4b5-4eef-98b9-3f69ad550929", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Startdegree_days, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("5315e51e-a4b5-4eef-98b9-3f69ad550929", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChF, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChF, true));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChG, false));
@@ -369,7 +369,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChK, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChK, true));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("029a9cfb-f27a-4c4c-89fd-8ee22f4f1f91", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("029a9cfb-f27a-4c4c-89fd-8ee22f4f1f91", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChA, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChA, true));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChB, false));
@@ -381,7 +381,7 @@ namespace TELVINO.ConTeSt.Problem
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChE, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChE, true));
             p.Results.AddDiagDef(curveDiagDef1);
-            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("0f3302c4-d463-4e2d-8ebe-e096bced49a1", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Average);
+            curveDiagDef1 = new RSCurveDiagDef(Xlator.XI("0f3302c4-d463-4e2d-8ebe-e096bced49a1", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChF, false));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChF, true));
             curveDiagDef1.ListDefs.Add(new RSChannelCurveDef(MChG, false));

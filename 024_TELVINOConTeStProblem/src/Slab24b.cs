@@ -85,7 +85,7 @@ namespace TELVINO.ConTeSt.Problem {
 				p.Descr.BlockMapping[bl].Handling.RefManager.Attach(p.Descr.BlockMapping[bl]);
 				// Only the ground takes its start temperature from position. The slab keeps its
 				// default start temperature.
-				p.Descr.BlockMapping[bl].StartTemp.TempType = CDStartTemp.StartTempType.FromXY;
+				p.Descr.BlockMapping[bl].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 			}
 
 			// Block 1: Platta på mark (rörlig kant)
@@ -128,7 +128,7 @@ namespace TELVINO.ConTeSt.Problem {
 				// this block. The ground's copy of a shared edge and the slab's copy are separate
 				// entries.
 				cd = p.Descr.BlockMapping[groundBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[4];
 				p.Descr.ListBoundHandling[4].RefManager.Attach(cd);
 			}
@@ -151,7 +151,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = groundBlock.FindBound((mp10 + mp11) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("95510f36-b4d9-4292-8f43-64ec9f0a45a4", "Ovansida");
 				cd = p.Descr.BlockMapping[groundBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[3];
 				p.Descr.ListBoundHandling[3].RefManager.Attach(cd);
 			}
@@ -159,7 +159,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = groundBlock.FindBound((mp11 + mp01) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("4eaba737-0f75-49c4-b1e4-1d477847dc82", "Vänster insida vot");
 				cd = p.Descr.BlockMapping[groundBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[3];
 				p.Descr.ListBoundHandling[3].RefManager.Attach(cd);
 			}
@@ -167,7 +167,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = groundBlock.FindBound((mp01 + mp02) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("9be0b7f6-db1c-4b41-9b80-c23fe85a0958", "Ovansida vot");
 				cd = p.Descr.BlockMapping[groundBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[3];
 				p.Descr.ListBoundHandling[3].RefManager.Attach(cd);
 			}
@@ -175,7 +175,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = groundBlock.FindBound((mp02 + mp12) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("4ab5505c-be7a-4664-8193-972c1e2332fd", "Ovansida vot höger");
 				cd = p.Descr.BlockMapping[groundBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[3];
 				p.Descr.ListBoundHandling[3].RefManager.Attach(cd);
 			}
@@ -183,7 +183,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = groundBlock.FindBound((mp12 + mp13) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("1d871d48-a12d-401c-926c-e0e84b940788", "Ovansida höger");
 				cd = p.Descr.BlockMapping[groundBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[3];
 				p.Descr.ListBoundHandling[3].RefManager.Attach(cd);
 			}
@@ -194,7 +194,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = slabBlock.FindBound((mp11 + mp21) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("d8345264-50ec-41e1-921f-caddade8c3fc", "Vänster sida");
 				cd = p.Descr.BlockMapping[slabBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[2];
 				p.Descr.ListBoundHandling[2].RefManager.Attach(cd);
 			}
@@ -207,7 +207,7 @@ namespace TELVINO.ConTeSt.Problem {
 				name = slabBlock.FindBound((mp21 + mp23) / 2, 0.0005);
 				name.Name.GivenName = Xlator.XI("d92b202c-de38-4ba1-ac42-2a3bfe887db5", "Ovansida");
 				cd = p.Descr.BlockMapping[slabBlock].BoundMapping[name];
-				cd.BoundType = CDBlockBound.BoundTypeType.Free;
+				cd.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				cd.Handling = p.Descr.ListBoundHandling[1];
 				p.Descr.ListBoundHandling[1].RefManager.Attach(cd);
 			}
@@ -236,29 +236,29 @@ namespace TELVINO.ConTeSt.Problem {
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 			// Animated color maps
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4c8cd1a8-a994-4c9f-85c0-e12345b5c785", "Animerad färgkarta"), RSResultValueTypeEnum.T));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("51108650-6d51-4602-9862-9eea1c685c30", "Animerad färgkarta"), RSResultValueTypeEnum.MethRat));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bf5608f9-fffa-4ba7-adc2-50a329bd1ce0", "Animerad färgkarta"), RSResultValueTypeEnum.StressPart));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4c8cd1a8-a994-4c9f-85c0-e12345b5c785", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("51108650-6d51-4602-9862-9eea1c685c30", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("bf5608f9-fffa-4ba7-adc2-50a329bd1ce0", "Animerad färgkarta"), RSResultValueTypeEnum.Strength));
 			// Block curves
-			var diag = new RSCurveDiagDef(Xlator.XI("6c9b65f3-f4ae-41a4-9f80-14d135e85b11", "Blockens min/max/medel"), RSResultValueTypeEnum.T);
+			var diag = new RSCurveDiagDef(Xlator.XI("6c9b65f3-f4ae-41a4-9f80-14d135e85b11", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature);
 			// The min, max and average curves cover only the slab block. The ground block gets no
 			// block curves.
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Min));
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Max));
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(diag);
-			diag = new RSCurveDiagDef(Xlator.XI("ff13959f-ee1a-4d2c-851c-e8b516bd2562", "Blockens min/max/medel"), RSResultValueTypeEnum.MethRat);
+			diag = new RSCurveDiagDef(Xlator.XI("ff13959f-ee1a-4d2c-851c-e8b516bd2562", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity);
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Min));
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Max));
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(diag);
-			diag = new RSCurveDiagDef(Xlator.XI("bf483e2d-6d9e-4894-9fd1-187cdd65df9b", "Blockens min/max/medel"), RSResultValueTypeEnum.StressPart);
+			diag = new RSCurveDiagDef(Xlator.XI("bf483e2d-6d9e-4894-9fd1-187cdd65df9b", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength);
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Min));
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Max));
 			diag.ListDefs.Add(new RSBlockCurveDef(slabBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(diag);
 			// Channel curves
-			diag = new RSCurveDiagDef(Xlator.XI("95775f28-5e3a-4025-a7b4-b9c27ccc30aa", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.T);
+			diag = new RSCurveDiagDef(Xlator.XI("95775f28-5e3a-4025-a7b4-b9c27ccc30aa", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Temperature);
 			// Each concrete channel is added twice, once with the flag set to false and once with
 			// the default. The air channel is added only with false. It appears only in the
 			// temperature diagrams and not in the maturity or stress diagrams.
@@ -274,7 +274,7 @@ namespace TELVINO.ConTeSt.Problem {
 			diag.ListDefs.Add(new RSChannelCurveDef(ch5));
 			diag.ListDefs.Add(new RSChannelCurveDef(chc, false));
 			p.Results.AddDiagDef(diag);
-			diag = new RSCurveDiagDef(Xlator.XI("dc93d9f3-76e3-420e-81d5-03c4295604ee", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.T);
+			diag = new RSCurveDiagDef(Xlator.XI("dc93d9f3-76e3-420e-81d5-03c4295604ee", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Temperature);
 			diag.ListDefs.Add(new RSChannelCurveDef(ch6, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch6));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch7, false));
@@ -291,7 +291,7 @@ namespace TELVINO.ConTeSt.Problem {
 			p.Results.AddDiagDef(diag);
 			// The left-side diagrams ("vot") use ch1 to ch5 and the right-side diagrams use ch6 to
 			// chb. The same split is repeated for temperature, maturity and stress.
-			diag = new RSCurveDiagDef(Xlator.XI("10486816-f38e-4216-91cc-b1f8dddbef23", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.MethRat);
+			diag = new RSCurveDiagDef(Xlator.XI("10486816-f38e-4216-91cc-b1f8dddbef23", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Maturity);
 			diag.ListDefs.Add(new RSChannelCurveDef(ch1, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch1));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -303,7 +303,7 @@ namespace TELVINO.ConTeSt.Problem {
 			diag.ListDefs.Add(new RSChannelCurveDef(ch5, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch5));
 			p.Results.AddDiagDef(diag);
-			diag = new RSCurveDiagDef(Xlator.XI("0065ee01-2a3a-4169-87ff-b75648f7f4ae", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.MethRat);
+			diag = new RSCurveDiagDef(Xlator.XI("0065ee01-2a3a-4169-87ff-b75648f7f4ae", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Maturity);
 			diag.ListDefs.Add(new RSChannelCurveDef(ch6, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch6));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch7, false));
@@ -317,7 +317,7 @@ namespace TELVINO.ConTeSt.Problem {
 			diag.ListDefs.Add(new RSChannelCurveDef(chb, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(chb));
 			p.Results.AddDiagDef(diag);
-			diag = new RSCurveDiagDef(Xlator.XI("28d87a58-89ff-46ba-9ac5-c5e56cbbe607", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.StressPart);
+			diag = new RSCurveDiagDef(Xlator.XI("28d87a58-89ff-46ba-9ac5-c5e56cbbe607", "Mätdata jmf. simulering vot"), RSResultValueTypeEnum.Strength);
 			diag.ListDefs.Add(new RSChannelCurveDef(ch1, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch1));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -329,7 +329,7 @@ namespace TELVINO.ConTeSt.Problem {
 			diag.ListDefs.Add(new RSChannelCurveDef(ch5, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch5));
 			p.Results.AddDiagDef(diag);
-			diag = new RSCurveDiagDef(Xlator.XI("01276f93-f8fb-40cd-a94a-e9104aca9a54", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.StressPart);
+			diag = new RSCurveDiagDef(Xlator.XI("01276f93-f8fb-40cd-a94a-e9104aca9a54", "Mätdata jmf. simulering höger"), RSResultValueTypeEnum.Strength);
 			diag.ListDefs.Add(new RSChannelCurveDef(ch6, false));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch6));
 			diag.ListDefs.Add(new RSChannelCurveDef(ch7, false));

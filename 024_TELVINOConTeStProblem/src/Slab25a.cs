@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
 using TELVINO.ConTeSt;
-using TELVINO.ConTeSt.Temperature;
-using TELVINO.ConTeSt.StyleData;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.Report;
@@ -12,13 +10,8 @@ using TELVINO.ConTeSt.Materials;
 using TELVINO.ConTeSt.Results;
 using TELVINO.ConTeSt.HeatMoistComputation;
 using TELVINO.ConTeSt.PLSComputation;
-using TELVINO.ConTeSt.Geometry;
-using TELVINO.ConTeSt.ResultsGeneration;
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.CastingDescription;
-using TELVINO.ConTeSt.PlotBase;
-using TELVINO.ConTeSt.Controller;
-using TELVINO.ConTeSt.Iso;
 namespace TELVINO.ConTeSt.Problem {
     /// <remarks> 
     /// init-funktionen, och den datasamling den innehåller, är automatgenererad.
@@ -104,7 +97,7 @@ namespace TELVINO.ConTeSt.Problem {
             p.Descr.BlockMapping[g1].IsYoungConcrete = false;
             p.Descr.BlockMapping[g1].Handling = block1;
             p.Descr.BlockMapping[g1].Handling.RefManager.Attach(p.Descr.BlockMapping[g1]);
-            p.Descr.BlockMapping[g1].StartTemp.TempType = CDStartTemp.StartTempType.Calculated;
+            p.Descr.BlockMapping[g1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             // The insulation polygon lies between the ground step and the slab bottom, using P2_2b
             // and P3_2b at y2d.
@@ -130,9 +123,9 @@ namespace TELVINO.ConTeSt.Problem {
             // Translation and vertical rotation are set as conditions, and horizontal rotation as
             // fixed with a positive-only limit. All three use 0.1.
             if(p.IsPLS) {
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Condition, 0.1, CDRestraintPart.RestraintLimitTypeEnum.None);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Condition, 0.1, CDRestraintPart.RestraintLimitTypeEnum.None);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Fixed, 0.1, CDRestraintPart.RestraintLimitTypeEnum.PositiveOnly);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             // The channels stay null in the PLS case. Every use of them below is inside a !p.IsPLS
@@ -161,7 +154,7 @@ namespace TELVINO.ConTeSt.Problem {
                 var b = g1.FindBound((P3_1 + P3_3)/2, 0.0005);
                 b.Name.GivenName = Xlator.XI("d7c582cb-a69a-41df-b7e0-ac7c60fae388","Undre snitt");
                 var bh = p.Descr.BlockMapping[g1].BoundMapping[b];
-                bh.BoundType = CDBlockBound.BoundTypeType.Boundary;
+                bh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 bh.Handling = bound5;
                 bound5.RefManager.Attach(bh);
                 // The left and right section edges of the ground are only named. No handling is
@@ -175,7 +168,7 @@ namespace TELVINO.ConTeSt.Problem {
                 // The ground's top runs from P1_3 to P2_3, the part not covered by insulation or
                 // slab. It shares bound4 with the insulation top.
                 bh = p.Descr.BlockMapping[g1].BoundMapping[b];
-                bh.BoundType = CDBlockBound.BoundTypeType.Boundary;
+                bh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 bh.Handling = bound4;
                 bound4.RefManager.Attach(bh);
             }
@@ -187,7 +180,7 @@ namespace TELVINO.ConTeSt.Problem {
                 b = g3.FindBound((P2_3+ P3_2)/2, 0.0005);
                 b.Name.GivenName = Xlator.XI("aaa74c3b-2952-44b7-9764-94d87f8c4179","Ovansida");
                 var bh = p.Descr.BlockMapping[g3].BoundMapping[b];
-                bh.BoundType = CDBlockBound.BoundTypeType.Boundary;
+                bh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 bh.Handling = bound4;
                 bound4.RefManager.Attach(bh);
             }
@@ -197,7 +190,7 @@ namespace TELVINO.ConTeSt.Problem {
                 var b = g2.FindBound((P2_3 + P2_2)/2, 0.0005);
                 b.Name.GivenName = Xlator.XI("f6123127-0e1f-4a5d-8b25-74a9141eab8c","Vänster sida");
                 var bh = p.Descr.BlockMapping[g2].BoundMapping[b];
-                bh.BoundType = CDBlockBound.BoundTypeType.Boundary;
+                bh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 bh.Handling = bound3;
                 bound3.RefManager.Attach(bh);
                 b = g2.FindBound((P3_2 + P3_3b)/2, 0.0005);
@@ -205,7 +198,7 @@ namespace TELVINO.ConTeSt.Problem {
                 b = g2.FindBound((P2_2 + P3_3b)/2, 0.0005);
                 b.Name.GivenName = Xlator.XI("cd24d542-6073-4d3c-9f76-744ee6017471","Ovansida");
                 bh = p.Descr.BlockMapping[g2].BoundMapping[b];
-                bh.BoundType = CDBlockBound.BoundTypeType.Boundary;
+                bh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
                 bh.Handling = bound2;
                 bound2.RefManager.Attach(bh);
                 // The moving casting edge belongs to the slab block itself, not to a named edge.
@@ -233,34 +226,34 @@ namespace TELVINO.ConTeSt.Problem {
             }
             // Three animated maps use the same title text with different keys, one for each of T,
             // SigX and SigY.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d602911c-1995-48b3-a57b-f9299fdde30d","Animerad färgkarta"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("91ac4c32-816c-45fc-baa8-e0741c48de41","Animerad färgkarta"), RSResultValueTypeEnum.SigX, RSSourceCompTypeEnum.Total));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a0b6116d-aba1-41b5-8d66-4c54796bbf0c","Animerad färgkarta"), RSResultValueTypeEnum.SigY, RSSourceCompTypeEnum.Total));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d602911c-1995-48b3-a57b-f9299fdde30d","Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("91ac4c32-816c-45fc-baa8-e0741c48de41","Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a0b6116d-aba1-41b5-8d66-4c54796bbf0c","Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             // Min, max and average curves over the slab for temperature. The same pattern is
             // repeated below for SigX and SigY.
-            var SigY1 = new RSCurveDiagDef(Xlator.XI("d0364675-10af-480a-b824-b27f328e6ddb","Blockens min/max/medel"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.Total);
-            SigY1.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-            SigY1.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-            SigY1.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+            var SigY1 = new RSCurveDiagDef(Xlator.XI("d0364675-10af-480a-b824-b27f328e6ddb","Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            SigY1.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+            SigY1.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+            SigY1.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(SigY1); // en slags standarddiagram, frivilligt!
 
-            var SigY2 = new RSCurveDiagDef(Xlator.XI("71b86081-a18b-4ed9-926d-5b441ee31ac7","Blockens min/max/medel"), RSResultValueTypeEnum.SigX, RSSourceCompTypeEnum.Total);
-            SigY2.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-            SigY2.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-            SigY2.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+            var SigY2 = new RSCurveDiagDef(Xlator.XI("71b86081-a18b-4ed9-926d-5b441ee31ac7","Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            SigY2.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+            SigY2.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+            SigY2.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(SigY2);
 
-            var SigY3 = new RSCurveDiagDef(Xlator.XI("8a383dc8-377d-4529-9f3c-cb05af50f5ee","Blockens min/max/medel"), RSResultValueTypeEnum.SigY, RSSourceCompTypeEnum.Total);
-            SigY3.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-            SigY3.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-            SigY3.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+            var SigY3 = new RSCurveDiagDef(Xlator.XI("8a383dc8-377d-4529-9f3c-cb05af50f5ee","Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            SigY3.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+            SigY3.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+            SigY3.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(SigY3);
 
             if (!p.IsPLS) {
                 // Each measurement channel is added twice, with the flag false and then true. The
                 // air channel is added only with false.
-                var MD1 = new RSCurveDiagDef(Xlator.XI("43c94135-5853-4816-b452-a14149ca9422","Mätdata jmf. simulering"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.Total);
+                var MD1 = new RSCurveDiagDef(Xlator.XI("43c94135-5853-4816-b452-a14149ca9422","Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 MD1.ListDefs.Add(new RSChannelCurveDef(cL1, false));
                 MD1.ListDefs.Add(new RSChannelCurveDef(cL1, true));
                 MD1.ListDefs.Add(new RSChannelCurveDef(cL2, false));
@@ -278,7 +271,7 @@ namespace TELVINO.ConTeSt.Problem {
 
                 // The air channel is used only in the temperature chart. It is left out of the
                 // SigX and SigY charts.
-                var MD2 = new RSCurveDiagDef(Xlator.XI("bd6ae562-6e45-4952-84f2-ac78f759647a","Mätdata jmf. simulering"), RSResultValueTypeEnum.SigX, RSSourceCompTypeEnum.Total);
+                var MD2 = new RSCurveDiagDef(Xlator.XI("bd6ae562-6e45-4952-84f2-ac78f759647a","Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 MD2.ListDefs.Add(new RSChannelCurveDef(cL1, false));
                 MD2.ListDefs.Add(new RSChannelCurveDef(cL1, true));
                 MD2.ListDefs.Add(new RSChannelCurveDef(cL2, false));
@@ -294,7 +287,7 @@ namespace TELVINO.ConTeSt.Problem {
 
                 p.Results.AddDiagDef(MD2);
 
-                var MD3 = new RSCurveDiagDef(Xlator.XI("c40d9559-0bbf-4578-93a6-d77df1fadf9c","Mätdata jmf. simulering"), RSResultValueTypeEnum.SigY, RSSourceCompTypeEnum.Total);
+                var MD3 = new RSCurveDiagDef(Xlator.XI("c40d9559-0bbf-4578-93a6-d77df1fadf9c","Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 MD3.ListDefs.Add(new RSChannelCurveDef(cL1, false));
                 MD3.ListDefs.Add(new RSChannelCurveDef(cL1, true));
                 MD3.ListDefs.Add(new RSChannelCurveDef(cL2, false));
@@ -315,46 +308,46 @@ namespace TELVINO.ConTeSt.Problem {
             // principal stresses and the three PLSDerStress values. These titles use Xlator.X
             // without a key, unlike the keyed entries above.
             if (p.IsPLS) {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSPrincipalStress1, RSSourceCompTypeEnum.Point));
-                var SigX1P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSPrincipalStress1, RSSourceCompTypeEnum.Point);
-                SigX1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-                SigX1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-                SigX1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+                var SigX1P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
+                SigX1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+                SigX1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+                SigX1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(SigX1P);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSDerStress1, RSSourceCompTypeEnum.Point));
-                var SigY1P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSDerStress1, RSSourceCompTypeEnum.Point);
-                SigY1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-                SigY1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-                SigY1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+                var SigY1P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+                SigY1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+                SigY1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+                SigY1P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(SigY1P);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSPrincipalStress2, RSSourceCompTypeEnum.Point));
-                var SigX3P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSPrincipalStress2, RSSourceCompTypeEnum.Point);
-                SigX3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-                SigX3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-                SigX3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+                var SigX3P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
+                SigX3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+                SigX3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+                SigX3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(SigX3P);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSDerStress2, RSSourceCompTypeEnum.Point));
-                var SigY3P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSDerStress2, RSSourceCompTypeEnum.Point);
-                SigY3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-                SigY3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-                SigY3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+                var SigY3P = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+                SigY3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+                SigY3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+                SigY3P.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(SigY3P);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSPrincipalStress3, RSSourceCompTypeEnum.Point));
-                var SigXP = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSPrincipalStress3, RSSourceCompTypeEnum.Point);
-                SigXP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-                SigXP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-                SigXP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+                var SigXP = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+                SigXP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+                SigXP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+                SigXP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(SigXP);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSDerStress3, RSSourceCompTypeEnum.Point));
-                var SigYP = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSDerStress3, RSSourceCompTypeEnum.Point);
-                SigYP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Minimum));
-                SigYP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Maximum));
-                SigYP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+                var SigYP = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+                SigYP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Min));
+                SigYP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Max));
+                SigYP.ListDefs.Add(new RSBlockCurveDef(g2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(SigYP);
             }
         }

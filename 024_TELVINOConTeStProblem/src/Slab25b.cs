@@ -84,7 +84,7 @@ namespace TELVINO.ConTeSt.Problem {
       // handling knows which mappings use it. Keep the two lines together when changing a
       // handling.
       p.Descr.BlockMapping[blockBelow].Handling.RefManager.Attach(p.Descr.BlockMapping[blockBelow]);
-      p.Descr.BlockMapping[blockBelow].StartTemp.TempType = CDStartTemp.StartTempType.Block;
+      p.Descr.BlockMapping[blockBelow].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
       // The slab shares corners p11 and p31 with the ground block, so its bottom edge coincides
       // with the ground's right top edge.
       SGBlock blockMid = p.AddBlock(new List<SGPoint>() { p11, p31, p32, p12 });
@@ -99,9 +99,9 @@ namespace TELVINO.ConTeSt.Problem {
       if (p.IsPLS) {
         // Translation and vertical rotation are limited on stress with a non-positive limit.
         // Horizontal rotation is limited on strain with a non-negative limit. All three use 0.1.
-        p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Stress, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonPositive);
-        p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Stress, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonPositive);
-        p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Strain, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonNegative);
+        p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+        p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+        p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
       }
       // Add measurement channels
       SGMeasurementChannel channel1 = null, channel2 = null, channel3 = null;
@@ -118,13 +118,13 @@ namespace TELVINO.ConTeSt.Problem {
         channel6 = p.AddChannel("mx2", "my3", Xlator.XI("bbe15d65-57ae-4fec-84fd-478f8e46615b", "Högra snitt övre ung betong"));
         // The air channel has no coordinates. It is an ambient channel, so it is placed by type
         // rather than by "mx"/"my" names.
-        channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.Ambient, Xlator.XI("cd5989f4-3f6f-46cd-a8df-c395b07d7870", "Luft"));
+        channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("cd5989f4-3f6f-46cd-a8df-c395b07d7870", "Luft"));
       }
       // Associate bounds
       SGBlockBound belowBoundBottom1 = blockBelow.FindBound(((GPelsaniaPoint)p00 + (GPelsaniaPoint)p30) / 2.0, 0.0005);
       belowBoundBottom1.Name.GivenName = Xlator.XI("9eab3f03-ce4d-4032-85b8-23716a6d74d8", "Undre snitt");
       CDBlockBound belowBlockBound = p.Descr.BlockMapping[blockBelow].BoundMapping[belowBoundBottom1];
-      belowBlockBound.BoundType = CDBlockBound.BoundTypeType.Casting;
+      belowBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       belowBlockBound.Handling = boundConstBelow;
       boundConstBelow.RefManager.Attach(belowBlockBound);
       // These left and right ground cuts are only named. They get no bound type or handling here.
@@ -135,19 +135,19 @@ namespace TELVINO.ConTeSt.Problem {
       SGBlockBound belowBoundTop1 = blockBelow.FindBound(((GPelsaniaPoint)p01 + (GPelsaniaPoint)p11) / 2.0, 0.0005);
       belowBoundTop1.Name.GivenName = Xlator.XI("ba8e0091-ea08-4fdd-8aba-66f5a2180656", "Ovansida vänster");
       CDBlockBound belowBlockBoundTop1 = p.Descr.BlockMapping[blockBelow].BoundMapping[belowBoundTop1];
-      belowBlockBoundTop1.BoundType = CDBlockBound.BoundTypeType.Casting;
+      belowBlockBoundTop1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       belowBlockBoundTop1.Handling = boundTop;
       boundTop.RefManager.Attach(belowBlockBoundTop1);
       SGBlockBound belowBoundTop2 = blockBelow.FindBound(((GPelsaniaPoint)p11 + (GPelsaniaPoint)p31) / 2.0, 0.0005);
       belowBoundTop2.Name.GivenName = Xlator.XI("edaa9c28-c8b5-4231-b4c9-fc7dc6060efb", "Ovansida höger");
       CDBlockBound belowBlockBoundTop2 = p.Descr.BlockMapping[blockBelow].BoundMapping[belowBoundTop2];
-      belowBlockBoundTop2.BoundType = CDBlockBound.BoundTypeType.Casting;
+      belowBlockBoundTop2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       belowBlockBoundTop2.Handling = boundTop;
       boundTop.RefManager.Attach(belowBlockBoundTop2);
       SGBlockBound blockBound1 = blockMid.FindBound(((GPelsaniaPoint)p11 + (GPelsaniaPoint)p12) / 2.0, 0.0005);
       blockBound1.Name.GivenName = Xlator.XI("8f655575-66f6-4cd2-825c-38fe6ea914a7", "Vänster sida");
       CDBlockBound midBlockBound1 = p.Descr.BlockMapping[blockMid].BoundMapping[blockBound1];
-      midBlockBound1.BoundType = CDBlockBound.BoundTypeType.Casting;
+      midBlockBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       midBlockBound1.Handling = boundVertical;
       boundVertical.RefManager.Attach(midBlockBound1);
       SGBlockBound blockBound2 = blockMid.FindBound(((GPelsaniaPoint)p31 + (GPelsaniaPoint)p32) / 2.0, 0.0005);
@@ -155,7 +155,7 @@ namespace TELVINO.ConTeSt.Problem {
       SGBlockBound blockBound3 = blockMid.FindBound(((GPelsaniaPoint)p12 + (GPelsaniaPoint)p32) / 2.0, 0.0005);
       blockBound3.Name.GivenName = Xlator.XI("546d0407-f60d-4a27-8a5f-cddd55707829", "Ovansida");
       CDBlockBound blockMidTop = p.Descr.BlockMapping[blockMid].BoundMapping[blockBound3];
-      blockMidTop.BoundType = CDBlockBound.BoundTypeType.Casting;
+      blockMidTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       blockMidTop.Handling = topBoundGlatt;
       topBoundGlatt.RefManager.Attach(blockMidTop);
       // The moving bound of the slab belongs to the block mapping, not to the geometry, so it gets
@@ -180,35 +180,35 @@ namespace TELVINO.ConTeSt.Problem {
       if (p.IsPLS) p.Results.AddDiagDef(new RSCrackSafetyFailedMapDef());
       // Animated color maps for temperature, degree of hydration, and maturity
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("e7bff68c-5248-4ebc-ba9d-f75221e99010", "Animerad färgkarta"),
-        RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Generic));
+        RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("f73a2f19-1293-4a5f-a08f-a3d7755b5c50", "Animerad färgkarta"),
-        RSResultValueTypeEnum.Hydr, RSSourceCompTypeEnum.Generic));
+        RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("d4546f35-4579-42d0-bf0d-ec76ebdfa380", "Animerad färgkarta"),
-        RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Generic));
+        RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
       // Curve type diagram for middle slab
       RSCurveDiagDef curvDiag = new RSCurveDiagDef(Xlator.XI("0c5ddfb0-c1f6-4b65-bd8a-1e19531ee33b", "Blockens min/max/medel"),
-        RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Generic);
+        RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       // Each block chart draws the minimum, maximum and average over the slab block only. The
       // ground block is not charted.
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curvDiag);
       curvDiag = new RSCurveDiagDef(Xlator.XI("b41c14ae-9e73-40c5-b991-8607d9b3aa4f", "Blockens min/max/medel"),
-        RSResultValueTypeEnum.Hydr, RSSourceCompTypeEnum.Generic);
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curvDiag);
       curvDiag = new RSCurveDiagDef(Xlator.XI("ab5c1cdc-1703-4cce-83b8-514c1f6d2a8c", "Blockens min/max/medel"),
-        RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Generic);
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+      curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curvDiag);
       if (!p.IsPLS) {
         // Curve type diagram comparing measurement data with simulation
-        curvDiag = new RSCurveDiagDef(Xlator.XI("c12e5435-4f88-4ed7-8ecd-e7362cc199b3", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Generic);
+        curvDiag = new RSCurveDiagDef(Xlator.XI("c12e5435-4f88-4ed7-8ecd-e7362cc199b3", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
         // Each channel appears twice, once with false and once with true, giving the paired
         // measured and simulated curves for one sensor.
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel1, false));
@@ -227,7 +227,7 @@ namespace TELVINO.ConTeSt.Problem {
         // charts below leave it out.
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channelAir, false));
         p.Results.AddDiagDef(curvDiag);
-        curvDiag = new RSCurveDiagDef(Xlator.XI("4cbf8989-5372-46e7-8812-af1ce99c1cfa", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Hydr, RSSourceCompTypeEnum.Generic);
+        curvDiag = new RSCurveDiagDef(Xlator.XI("4cbf8989-5372-46e7-8812-af1ce99c1cfa", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel1, false));
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel1, true));
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel2, false));
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem {
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel6, false));
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel6, true));
         p.Results.AddDiagDef(curvDiag);
-        curvDiag = new RSCurveDiagDef(Xlator.XI("2044b691-77cc-4aee-ab04-c4c952a27d1b", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Generic);
+        curvDiag = new RSCurveDiagDef(Xlator.XI("2044b691-77cc-4aee-ab04-c4c952a27d1b", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel1, false));
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel1, true));
         curvDiag.ListDefs.Add(new RSChannelCurveDef(channel2, false));
@@ -261,41 +261,41 @@ namespace TELVINO.ConTeSt.Problem {
         // overall min and max. Each kind has one colour map and one min/max/average chart over the
         // slab. These use the Expanded source instead of Generic, and their titles come from
         // Xlator.X without an id.
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackSafetyMinY, RSSourceCompTypeEnum.Expanded));
-        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackSafetyMinY, RSSourceCompTypeEnum.Expanded);
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curvDiag);
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackSafetyMaxY, RSSourceCompTypeEnum.Expanded));
-        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackSafetyMaxY, RSSourceCompTypeEnum.Expanded);
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curvDiag);
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackSafetyMinX, RSSourceCompTypeEnum.Expanded));
-        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackSafetyMinX, RSSourceCompTypeEnum.Expanded);
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curvDiag);
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackSafetyMaxX, RSSourceCompTypeEnum.Expanded));
-        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackSafetyMaxX, RSSourceCompTypeEnum.Expanded);
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curvDiag);
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackSafetyMin, RSSourceCompTypeEnum.Expanded));
-        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackSafetyMin, RSSourceCompTypeEnum.Expanded);
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curvDiag);
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.CrackSafetyMax, RSSourceCompTypeEnum.Expanded));
-        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.CrackSafetyMax, RSSourceCompTypeEnum.Expanded);
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Minimum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Maximum));
-        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+        curvDiag = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Min));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Max));
+        curvDiag.ListDefs.Add(new RSBlockCurveDef(blockMid, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curvDiag);
       }
       #endregion

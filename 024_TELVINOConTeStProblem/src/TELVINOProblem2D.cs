@@ -11,8 +11,6 @@ using TELVINO.ConTeSt.Results;
 using TELVINO.ConTeSt.Mesh; 
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.FloatGeometry2D;
-using TELVINO.ConTeSt.GeometryAlgorithm;
-using TELVINO.ConTeSt.Heat.Basic; 
 using TELVINO.ConTeSt.HeatComputation;
 using TELVINO.ConTeSt.HeatMoistComputation;
 using TELVINO.ConTeSt.Materials;
@@ -271,7 +269,7 @@ namespace TELVINO.ConTeSt.Problem
         /// All parts share the same geometry, time, description and mesh objects, so they are
         /// created in dependency order: geometry and time first, results last.
         /// </summary>
-        public TELVINOProblem2D( TemplateDef def, CDSimTypeEnum simtype = CDSimTypeEnum.Uncertain ) : base()
+        public TELVINOProblem2D( TemplateDef def, CDSimTypeEnum simtype = CDSimTypeEnum.Temp ) : base()
             {
                 TELVINOReleaseCheck.Control();
 
@@ -296,7 +294,7 @@ namespace TELVINO.ConTeSt.Problem
         /// <summary>
         /// Builds an empty, unnamed problem that is not a measurement.
         /// </summary>
-        public TELVINOProblem2D(CDSimTypeEnum simtype = CDSimTypeEnum.Uncertain)  : base()
+        public TELVINOProblem2D(CDSimTypeEnum simtype = CDSimTypeEnum.Temp)  : base()
             {
                 TELVINOReleaseCheck.Control();
 

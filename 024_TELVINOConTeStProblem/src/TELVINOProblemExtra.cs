@@ -21,19 +21,19 @@ namespace TELVINO.ConTeSt.Problem
         {
             // Ten moving-concrete channels are added, all with empty names. They have no position
             // here, so they are told apart only by the order they are added in.
-            SGMeasurementChannel chmc0 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc1 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc2 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc3 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc4 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc5 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc6 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc7 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc8 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
-            SGMeasurementChannel chmc9 = p.AddChannel(SGMeasurementChannel.TypeEnum.MovingConcrete, "");
+            SGMeasurementChannel chmc0 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc1 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc2 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc3 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc4 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc5 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc6 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc7 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc8 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
+            SGMeasurementChannel chmc9 = p.AddChannel(SGMeasurementChannel.TypeEnum.OnlyMeasurement, "");
             // Each XI call pairs a fixed id with a Swedish fallback text. The three diagrams share
             // the same fallback but use different ids, so each id must stay unique to its diagram.
-            RSCurveDiagDef diag = new RSCurveDiagDef(Xlator.XI("63d17b78-b246-4188-b636-57004d21e439", "Mätdata"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Sim);
+            RSCurveDiagDef diag = new RSCurveDiagDef(Xlator.XI("63d17b78-b246-4188-b636-57004d21e439", "Mätdata"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // The same ten channels feed the temperature, humidity and maturity diagrams. A
             // channel added above has to be added to all three lists to keep them in line.
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc0, false));
@@ -47,7 +47,7 @@ namespace TELVINO.ConTeSt.Problem
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc8, false));
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc9, false));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)diag);
-            diag = new RSCurveDiagDef(Xlator.XI("22e3a323-5fcf-4763-9013-9dab15d19b25", "Mätdata"), RSResultValueTypeEnum.Humidity, RSSourceCompTypeEnum.Sim);
+            diag = new RSCurveDiagDef(Xlator.XI("22e3a323-5fcf-4763-9013-9dab15d19b25", "Mätdata"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc0, false));
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc1, false));
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc2, false));
@@ -59,7 +59,7 @@ namespace TELVINO.ConTeSt.Problem
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc8, false));
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc9, false));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)diag);
-            diag = new RSCurveDiagDef(Xlator.XI("0459a562-fca9-41f2-98ce-26893e9347e9", "Mätdata"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Sim);
+            diag = new RSCurveDiagDef(Xlator.XI("0459a562-fca9-41f2-98ce-26893e9347e9", "Mätdata"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc0, false));
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc1, false));
             diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc2, false));
@@ -109,7 +109,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListBoundHandling.Add(cdbh0);
 
             //Block handling
-            p.Descr.ListBlockHandling.Add(new CastingDescription.CDBlHYoungConcrete(Xlator.XI("173d66ee-1554-46f3-a133-97f7b1a1c3c2", "Ung betong"), CastingDescription.CDSimTypeEnum.Normal));
+            p.Descr.ListBlockHandling.Add(new CastingDescription.CDBlHYoungConcrete(Xlator.XI("173d66ee-1554-46f3-a133-97f7b1a1c3c2", "Ung betong"), CastingDescription.CDSimTypeEnum.Temp));
 
 
             //Geometry
@@ -171,34 +171,34 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSEventListDef());//report
             p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSEarlyFreezingMapDef());//results
             p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSTMaxExceededMapDef());//results
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("c7a1694d-5637-4bd1-aaca-a655776b147b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Sim));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("589d7016-0ca5-4cd7-bc75-942216f9e8b6", "Animerad färgkarta"), RSResultValueTypeEnum.Humidity, RSSourceCompTypeEnum.Sim));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("f7c8583f-7819-40e6-91dd-e37183cc0fae", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Sim));
+            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("c7a1694d-5637-4bd1-aaca-a655776b147b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("589d7016-0ca5-4cd7-bc75-942216f9e8b6", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("f7c8583f-7819-40e6-91dd-e37183cc0fae", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             RSCurveDiagDef cdd;
 
             // Each of these diagrams holds the minimum, maximum and average over blck1, in that
             // order, for one result type.
-            cdd = new RSCurveDiagDef(Xlator.XI("c73f43e0-029a-4d5d-bb57-31b4a75344e4", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Sim);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.MIN)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.MAX)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.AVE)));
+            cdd = new RSCurveDiagDef(Xlator.XI("c73f43e0-029a-4d5d-bb57-31b4a75344e4", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
 
-            cdd = new RSCurveDiagDef(Xlator.XI("ae486fc2-0e38-4458-bdcd-c0473a4db12b", "Blockens min/max/medel"), RSResultValueTypeEnum.Humidity, RSSourceCompTypeEnum.Sim);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.MIN)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.MAX)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.AVE)));
+            cdd = new RSCurveDiagDef(Xlator.XI("ae486fc2-0e38-4458-bdcd-c0473a4db12b", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
 
-            cdd = new RSCurveDiagDef(Xlator.XI("96d28c58-49b4-4dbe-83a3-c2f7cf2111a4", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Sim);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.MIN)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.MAX)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.AVE)));
+            cdd = new RSCurveDiagDef(Xlator.XI("96d28c58-49b4-4dbe-83a3-c2f7cf2111a4", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
+            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
 
 
-            cdd = new RSCurveDiagDef(Xlator.XI("bff89ab6-4957-4654-a3f9-ee535c6af802", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Sim);
+            cdd = new RSCurveDiagDef(Xlator.XI("bff89ab6-4957-4654-a3f9-ee535c6af802", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, false)));
             // The flag true adds the second curve of the pair for the same channel, so each point
             // gives two curves side by side, and the order of the pairs sets the legend order.
@@ -214,7 +214,7 @@ namespace TELVINO.ConTeSt.Problem
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c4m, false)));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
 
-            cdd = new RSCurveDiagDef(Xlator.XI("87923d2e-f898-420a-b89d-b7fc19cc260f", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Humidity, RSSourceCompTypeEnum.Sim);
+            cdd = new RSCurveDiagDef(Xlator.XI("87923d2e-f898-420a-b89d-b7fc19cc260f", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, false)));
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, true)));
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, false)));
@@ -225,7 +225,7 @@ namespace TELVINO.ConTeSt.Problem
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, true)));
             p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
 
-            cdd = new RSCurveDiagDef(Xlator.XI("11855954-47d6-4ca8-9350-51a09cc69e08", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Sim);
+            cdd = new RSCurveDiagDef(Xlator.XI("11855954-47d6-4ca8-9350-51a09cc69e08", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, false)));
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, true)));
             cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, false)));

@@ -190,7 +190,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[aSGBlock].Handling.RefManager.Attach(p.Descr.BlockMapping[aSGBlock]);
             // The ground starts from the TSoleOrTEnd start-temperature type instead of a fixed
             // value.
-            p.Descr.BlockMapping[aSGBlock].StartTemp.TempType = CDStartTemp.StartTempType.TSoleOrTEnd;
+            p.Descr.BlockMapping[aSGBlock].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             SGBlock aSGBlockI;
 
@@ -237,9 +237,9 @@ namespace TELVINO.ConTeSt.Problem
             // C2 with limit 0.1 Smaller, while horizontal rotation uses C1 with 0.1 Larger.
             if (p.IsPLS)
             {
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.C2, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Smaller);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.C2, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Smaller);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.C1, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Larger);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             SGBlockBound aSGBlockBound;
@@ -249,7 +249,7 @@ namespace TELVINO.ConTeSt.Problem
             // points is used, so the two points must be adjacent corners of that block.
             aSGBlockBound = aSGBlock.FindBound((a1 + a2) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Undre snitt");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlock].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHConstantNonAir;
             aCDBdHConstantNonAir.RefManager.Attach(aCDBlockBound);
 
@@ -259,7 +259,7 @@ namespace TELVINO.ConTeSt.Problem
             aSGBlockBound = aSGBlock.FindBound((a2 + a16) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Höger snitt");
             aSGBlockBound = aSGBlock.FindBound((a3 + a4) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlock].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHTopYC;
             aCDBdHTopYC.RefManager.Attach(aCDBlockBound);
 
@@ -268,23 +268,23 @@ namespace TELVINO.ConTeSt.Problem
             aSGBlockBound = aSGBlockP.FindBound((a5 + a8) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Höger snitt");
             aSGBlockBound = aSGBlockP.FindBound((a7 + a7) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida höger");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockP].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHTopYCRight;
             aCDBdHTopYCRight.RefManager.Attach(aCDBlockBound);
             aSGBlockBound = aSGBlockP.FindBound((a6 + a6) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida vänster");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockP].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHTopYCLeft;
             aCDBdHTopYCLeft.RefManager.Attach(aCDBlockBound);
             aSGBlockBound = aSGBlockP.FindBound((a4 + a6) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Vänster sida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockP].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHVertical;
             aCDBdHVertical.RefManager.Attach(aCDBlockBound);
 
             aSGBlockBound = aSGBlockW.FindBound((a6 + a9) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Vänster sida nedre del");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockW].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = cDBdHVertical;
             cDBdHVertical.RefManager.Attach(aCDBlockBound);
             aSGBlockBound = aSGBlockW.FindBound((a9 + a10) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Vänster sida övre del");
@@ -292,7 +292,7 @@ namespace TELVINO.ConTeSt.Problem
             // This wall edge takes its condition by copying the vault's left side rather than
             // having its own handling. The copy is registered through CopyRefManager, not
             // RefManager.
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Copy;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.COPY;
             // The vault's left edge is looked up by position here, before it is named and given
             // its handling further down. This works because the mapping entry is the same object
             // either way.
@@ -301,12 +301,12 @@ namespace TELVINO.ConTeSt.Problem
 
             aSGBlockBound = aSGBlockW.FindBound((a7 + a11) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Höger sida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockW].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = cDBdHVerticalRight;
             cDBdHVerticalRight.RefManager.Attach(aCDBlockBound);
             aSGBlockBound = aSGBlockW.FindBound((a10 + a11) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockW].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = cDBdHTopYC;
             cDBdHTopYC.RefManager.Attach(aCDBlockBound);
 
@@ -315,17 +315,17 @@ namespace TELVINO.ConTeSt.Problem
             // changing its handling also changes that wall edge.
             aSGBlockBound = aSGBlockV.FindBound((a10 + a13) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Vänster sida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockV].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = cDBdHVerticalYC;
             cDBdHVerticalYC.RefManager.Attach(aCDBlockBound);
             aSGBlockBound = aSGBlockV.FindBound((a11 + a12) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Undersida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockV].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = cDBdHBottomYC;
             cDBdHBottomYC.RefManager.Attach(aCDBlockBound);
             aSGBlockBound = aSGBlockV.FindBound((a13 + a14) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockV].BoundMapping[aSGBlockBound];
-            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.Bound;
+            aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = cDBdHTopYCVault;
             cDBdHTopYCVault.RefManager.Attach(aCDBlockBound);
 
@@ -359,29 +359,29 @@ namespace TELVINO.ConTeSt.Problem
 
             // Colour maps and block curves for T, D and M are added for every run. The D and M
             // curves cover only the vault, while T also covers the wall and slab.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.Min));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.D, RSSourceCompTypeEnum.Min));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.M, RSSourceCompTypeEnum.Min));
-            aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.T, RSSourceCompTypeEnum.Min);
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Min));
-            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Max));
+            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(aRSCurveDiagDef);
-            aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.D, RSSourceCompTypeEnum.Min);
+            aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(aRSCurveDiagDef);
-            aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.M, RSSourceCompTypeEnum.Min);
+            aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
             aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+            aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(aRSCurveDiagDef);
 
             // Stress, safety factor and crack-safety time diagrams are PLS-only, since the slab
@@ -389,77 +389,77 @@ namespace TELVINO.ConTeSt.Problem
             if (p.IsPLS)
             {
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressX, RSSourceCompTypeEnum.Max));
-                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressX, RSSourceCompTypeEnum.Max);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(aRSCurveDiagDef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressY, RSSourceCompTypeEnum.Max));
-                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressY, RSSourceCompTypeEnum.Max);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(aRSCurveDiagDef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressZ, RSSourceCompTypeEnum.Max));
-                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressZ, RSSourceCompTypeEnum.Max);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(aRSCurveDiagDef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.SafetyFactorMaximum, RSSourceCompTypeEnum.Max));
-                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.SafetyFactorMaximum, RSSourceCompTypeEnum.Max);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockP, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(aRSCurveDiagDef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TempTimeAtVerybadCrackSafety, RSSourceCompTypeEnum.Max));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
                 // The crack-safety time curves list only the vault and wall, not the slab.
-                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TempTimeAtVerybadCrackSafety, RSSourceCompTypeEnum.Max);
+                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(aRSCurveDiagDef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TempTimeAtBadCrackSafety, RSSourceCompTypeEnum.Max));
-                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TempTimeAtBadCrackSafety, RSSourceCompTypeEnum.Max);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+                aRSCurveDiagDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockV, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Min));
-                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Max));
+                aRSCurveDiagDef.ListDefs.Add(new RSBlockCurveDef(aSGBlockW, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(aRSCurveDiagDef);
 
             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TELVINO.ConTeSt.CastingDescription;
-using TELVINO.ConTeSt.FloatMatrices;
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.FloatGeometry2D;
@@ -16,6 +15,11 @@ namespace TELVINO.ConTeSt.Problem
     /// </summary>
     public static class Vault01b
     {
+        /// <summary>
+        /// Indexes of the block handlings in the order Init adds them to ListBlockHandling.
+        /// </summary>
+        enum enumCDBlockHandling { Ground, SlabOnGround, Wall, Valve }
+
         /// <summary>
         /// Stress blocks, restraints and stress or strain diagrams are added only when p.IsPLS is
         /// set. Otherwise the case is thermal only.
@@ -118,7 +122,7 @@ namespace TELVINO.ConTeSt.Problem
             // same pairing is used for every block, boundary and weather link below.
             p.Descr.BlockMapping[blockGround].Handling = p.Descr.ListBlockHandling[(int)enumCDBlockHandling.Ground];
             p.Descr.BlockMapping[blockGround].Handling.RefManager.Attach(p.Descr.BlockMapping[blockGround]);
-            p.Descr.BlockMapping[blockGround].StartTemp.TempType = CDStartTemp.StartTempType.PelsaniaConstant;
+            p.Descr.BlockMapping[blockGround].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             // Slab outline with p7 splitting the top edge. This lets the wall stand on p6-p7 while
             // the top to the right of p7 stays exposed.
             SGBlock blockSlab = p.AddBlock(new List<SGPoint> { p4, p5, p8, p7, p6 });
@@ -165,9 +169,9 @@ namespace TELVINO.ConTeSt.Problem
             {
                 // Translation and vertical rotation are restrained with limit 0.1 and OverTake.
                 // Horizontal rotation is left free with Keep.
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Restrained, 0.1, CDRestraintPart.RestraintLimitTypeEnum.OverTake);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Restrained, 0.1, CDRestraintPart.RestraintLimitTypeEnum.OverTake);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Free, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Keep);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             // Boundaries are located by a point on the edge, usually its midpoint, within a
@@ -175,7 +179,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound = blockGround.FindBound(((p1 + p2) / 2), 0.0005);
             bound.Name.GivenName = Xlator.X("Undre snitt");
             CDBlockBound blockBound = p.Descr.BlockMapping[blockGround].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = groundBoundHandling;
             groundBoundHandling.RefManager.Attach(blockBound);
             // The left and right cuts of the soil are only named here. No handling is assigned to
@@ -187,7 +191,7 @@ namespace TELVINO.ConTeSt.Problem
             bound = blockGround.FindBound((p3 + p4) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida");
             blockBound = p.Descr.BlockMapping[blockGround].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerGroundTop1;
             boundHandlerGroundTop1.RefManager.Attach(blockBound);
 
@@ -196,26 +200,26 @@ namespace TELVINO.ConTeSt.Problem
             bound = blockSlab.FindBound((p7 + p7) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida höger");
             blockBound = p.Descr.BlockMapping[blockSlab].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerSlabGroundTop;
             boundHandlerSlabGroundTop.RefManager.Attach(blockBound);
             bound = blockSlab.FindBound((p6 + p6) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida vänster");
             blockBound = p.Descr.BlockMapping[blockSlab].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerGroundTop2;
             boundHandlerGroundTop2.RefManager.Attach(blockBound);
             bound = blockSlab.FindBound((p4 + p6) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Vänster sida");
             blockBound = p.Descr.BlockMapping[blockSlab].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerSlabGroundSideL;
             boundHandlerSlabGroundSideL.RefManager.Attach(blockBound);
 
             bound = blockWall.FindBound((p6 + p9) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Vänster sida nedre del");
             blockBound = p.Descr.BlockMapping[blockWall].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerWallSideL;
             boundHandlerWallSideL.RefManager.Attach(blockBound);
             bound = blockWall.FindBound((p9 + p10) / 2, 0.0005);
@@ -224,7 +228,7 @@ namespace TELVINO.ConTeSt.Problem
             // The upper left side of the wall is not a real boundary of its own. It takes its
             // conditions from the vault's left side p10-p13 through CopyBoundary. It is registered
             // with that boundary's CopyRefManager so the link is tracked.
-            blockBound.BoundType = CDBlockBound.BoundTypeType.NoBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.COPY;
             // The vault's left boundary is looked up here, before it is named and given its
             // handling further down. The copy holds the same CDBlockBound object, so it picks up
             // that later setup.
@@ -234,13 +238,13 @@ namespace TELVINO.ConTeSt.Problem
             bound = blockWall.FindBound((p7 + p11) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Höger sida");
             blockBound = p.Descr.BlockMapping[blockWall].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerWallSideR;
             boundHandlerWallSideR.RefManager.Attach(blockBound);
             bound = blockWall.FindBound((p10 + p11) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida");
             blockBound = p.Descr.BlockMapping[blockWall].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerWallTop1;
             boundHandlerWallTop1.RefManager.Attach(blockBound);
 
@@ -251,19 +255,19 @@ namespace TELVINO.ConTeSt.Problem
             bound = blockValve.FindBound((p10 + p13) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Vänster sida");
             blockBound = p.Descr.BlockMapping[blockValve].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerValveSideL;
             boundHandlerValveSideL.RefManager.Attach(blockBound);
             bound = blockValve.FindBound((p11 + p12) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Undersida");
             blockBound = p.Descr.BlockMapping[blockValve].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerValveBottom;
             boundHandlerValveBottom.RefManager.Attach(blockBound);
             bound = blockValve.FindBound((p13 + p14) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida");
             blockBound = p.Descr.BlockMapping[blockValve].BoundMapping[bound];
-            blockBound.BoundType = CDBlockBound.BoundTypeType.RealBound;
+            blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerValveTop;
             boundHandlerValveTop.RefManager.Attach(blockBound);
 
@@ -294,12 +298,12 @@ namespace TELVINO.ConTeSt.Problem
             }
             // Animated color maps are created for total temperature and for the temperature
             // differences from the minimum and maximum start values.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TotalT, RSSourceCompTypeEnum.BothFreshConcrete));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DeltaT_MinimumStart, RSSourceCompTypeEnum.BothFreshConcrete));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DeltaT_MaximumStart, RSSourceCompTypeEnum.BothFreshConcrete));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             // The total temperature curves show min, max and average for the vault, the wall and
             // the slab.
-            RSCurveDiagDef curveDiagDefT = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TotalT, RSSourceCompTypeEnum.BothFreshConcrete);
+            RSCurveDiagDef curveDiagDefT = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             curveDiagDefT.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
             curveDiagDefT.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
             curveDiagDefT.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -311,12 +315,12 @@ namespace TELVINO.ConTeSt.Problem
             curveDiagDefT.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiagDefT);
             // The delta-T curves cover only the vault block.
-            RSCurveDiagDef curveDiagDefMin = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.DeltaT_MinimumStart, RSSourceCompTypeEnum.BothFreshConcrete);
+            RSCurveDiagDef curveDiagDefMin = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             curveDiagDefMin.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
             curveDiagDefMin.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
             curveDiagDefMin.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiagDefMin);
-            RSCurveDiagDef curveDiagDefMax = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.DeltaT_MaximumStart, RSSourceCompTypeEnum.BothFreshConcrete);
+            RSCurveDiagDef curveDiagDefMax = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             curveDiagDefMax.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
             curveDiagDefMax.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
             curveDiagDefMax.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -325,8 +329,8 @@ namespace TELVINO.ConTeSt.Problem
             {
                 // With stress analysis, each quantity gets an animated map plus block curves. All
                 // of them use total deformation in both fresh-concrete parts.
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Deformation, RSSourceCompTypeEnum.BothFreshConcTotalDef));
-                RSCurveDiagDef curveDiagDefDeformation = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Deformation, RSSourceCompTypeEnum.BothFreshConcTotalDef);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+                RSCurveDiagDef curveDiagDefDeformation = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
                 curveDiagDefDeformation.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
                 curveDiagDefDeformation.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
                 curveDiagDefDeformation.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -337,8 +341,8 @@ namespace TELVINO.ConTeSt.Problem
                 curveDiagDefDeformation.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
                 curveDiagDefDeformation.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiagDefDeformation);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HorzTensileStress, RSSourceCompTypeEnum.BothFreshConcTotalDef));
-                RSCurveDiagDef curveDiagDefHorzTensileStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HorzTensileStress, RSSourceCompTypeEnum.BothFreshConcTotalDef);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+                RSCurveDiagDef curveDiagDefHorzTensileStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
                 curveDiagDefHorzTensileStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
                 curveDiagDefHorzTensileStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
                 curveDiagDefHorzTensileStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -349,8 +353,8 @@ namespace TELVINO.ConTeSt.Problem
                 curveDiagDefHorzTensileStress.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
                 curveDiagDefHorzTensileStress.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiagDefHorzTensileStress);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VertTensileStress, RSSourceCompTypeEnum.BothFreshConcTotalDef));
-                RSCurveDiagDef curveDiagDefVertTensileStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.VertTensileStress, RSSourceCompTypeEnum.BothFreshConcTotalDef);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+                RSCurveDiagDef curveDiagDefVertTensileStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
                 curveDiagDefVertTensileStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
                 curveDiagDefVertTensileStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
                 curveDiagDefVertTensileStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -361,8 +365,8 @@ namespace TELVINO.ConTeSt.Problem
                 curveDiagDefVertTensileStress.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Max));
                 curveDiagDefVertTensileStress.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiagDefVertTensileStress);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HorzTensileStrain, RSSourceCompTypeEnum.BothFreshConcTotalDef));
-                RSCurveDiagDef curveDiagDefHorzTensileStrain = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HorzTensileStrain, RSSourceCompTypeEnum.BothFreshConcTotalDef);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+                RSCurveDiagDef curveDiagDefHorzTensileStrain = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
                 curveDiagDefHorzTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
                 curveDiagDefHorzTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
                 curveDiagDefHorzTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -374,8 +378,8 @@ namespace TELVINO.ConTeSt.Problem
                 curveDiagDefHorzTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockSlab, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiagDefHorzTensileStrain);
                 // The vertical tensile strain curves list only the vault and the wall.
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.VertTensileStrain, RSSourceCompTypeEnum.BothFreshConcTotalDef));
-                RSCurveDiagDef curveDiagDefVertTensileStrain = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.VertTensileStrain, RSSourceCompTypeEnum.BothFreshConcTotalDef);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+                RSCurveDiagDef curveDiagDefVertTensileStrain = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
                 curveDiagDefVertTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
                 curveDiagDefVertTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
                 curveDiagDefVertTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));
@@ -383,9 +387,9 @@ namespace TELVINO.ConTeSt.Problem
                 curveDiagDefVertTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
                 curveDiagDefVertTensileStrain.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiagDefVertTensileStrain);
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HorzCompressiveStress, RSSourceCompTypeEnum.BothFreshConcTotalDef));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
                 // The horizontal compressive stress curves list only the vault and the wall.
-                RSCurveDiagDef curveDiagDefHorzCompressiveStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HorzCompressiveStress, RSSourceCompTypeEnum.BothFreshConcTotalDef);
+                RSCurveDiagDef curveDiagDefHorzCompressiveStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
                 curveDiagDefHorzCompressiveStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Min));
                 curveDiagDefHorzCompressiveStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Max));
                 curveDiagDefHorzCompressiveStress.ListDefs.Add(new RSBlockCurveDef(blockValve, RSMinMaxAveEnum.Ave));

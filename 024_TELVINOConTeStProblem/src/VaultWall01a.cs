@@ -137,7 +137,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[bk1].Handling.RefManager.Attach(p.Descr.BlockMapping[bk1]);
             // Only the ground block is given a mean start temperature here. The other blocks keep
             // whatever start temperature their mapping defaults to.
-            p.Descr.BlockMapping[bk1].StartTemp.TempType = CDStartTemp.StartTempType.Mean;
+            p.Descr.BlockMapping[bk1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             SGBlock bk2 = p.AddBlock(new List<SGPoint> { x2y2d, x4y2d, x4y2, x2y2 });
             bk2.Name.GivenName = MiscNoSer.Xlator.X("Isolering");
@@ -174,7 +174,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[bk4].Handling.RefManager.Attach(p.Descr.BlockMapping[bk4]);
             // The filling type set here is picked up by RecalcFilling near the end, so it has to
             // be set before that call.
-            p.Descr.BlockMapping[bk4].Filling.Type = CDFillingYC.FillingType.Soil;
+            p.Descr.BlockMapping[bk4].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
             if (p.IsPLS)
             {
                 // Add innerload
@@ -202,9 +202,9 @@ namespace TELVINO.ConTeSt.Problem
                 // All three restraint parts use the limit value 1E-1. Translation and vertical
                 // rotation are hard with limit type Up, while horizontal rotation is soft with
                 // limit type All.
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Hard, 1E-1, CDRestraintPart.RestraintLimitTypeEnum.Up);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Hard, 1E-1, CDRestraintPart.RestraintLimitTypeEnum.Up);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Soft, 1E-1, CDRestraintPart.RestraintLimitTypeEnum.All);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 1E-1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 1E-1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 1E-1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             SGBlockBound infraparallell;
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Problem
             infraparallell = bk1.FindBound((x1y1+x4y1)/2.0, 5E-4);
             infraparallell.Name.GivenName = MiscNoSer.Xlator.X("Undre snitt");
             inframapping = p.Descr.BlockMapping[bk1].BoundMapping[infraparallell];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = belowground;
             belowground.RefManager.Attach(inframapping);
 
@@ -235,7 +235,7 @@ namespace TELVINO.ConTeSt.Problem
             infraparallell = bk1.FindBound((x1y2+x2y2)/2.0, 5E-4);
             infraparallell.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
             inframapping = p.Descr.BlockMapping[bk1].BoundMapping[infraparallell];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outwall;
             outwall.RefManager.Attach(inframapping);
 
@@ -250,14 +250,14 @@ namespace TELVINO.ConTeSt.Problem
             otherpara = bk3.FindBound((x3y4 + x4y4)/2.0, 5E-4);
             otherpara.Name.GivenName = MiscNoSer.Xlator.X("Ovansida höger");
             inframapping = p.Descr.BlockMapping[bk3].BoundMapping[otherpara];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outright;
             outright.RefManager.Attach(inframapping);
 
             otherpara = bk3.FindBound((x2y4 + x3y4)/2.0, 5E-4);
             otherpara.Name.GivenName = MiscNoSer.Xlator.X("Ovansida vänster");
             inframapping = p.Descr.BlockMapping[bk3].BoundMapping[otherpara];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outleft;
             outleft.RefManager.Attach(inframapping);
 
@@ -267,7 +267,7 @@ namespace TELVINO.ConTeSt.Problem
             infraparallell = bk3.FindBound((x2y2 + x2y3)/2.0, 5E-4);
             infraparallell.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida nedre del");
             inframapping = p.Descr.BlockMapping[bk3].BoundMapping[infraparallell];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outleftside;
             outleftside.RefManager.Attach(inframapping);
 
@@ -276,7 +276,7 @@ namespace TELVINO.ConTeSt.Problem
             inframapping = p.Descr.BlockMapping[bk3].BoundMapping[infraparallell];
             // A Star boundary takes its setting from CopyBoundary rather than from a Handling, so
             // no Handling is assigned here.
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Star;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.COPY;
 
             // This is the wall's left-side boundary, the same edge that is named and given
             // outwall1 just below. The slab's upper left side therefore follows the wall's
@@ -294,14 +294,14 @@ namespace TELVINO.ConTeSt.Problem
             otherpara = bk4.FindBound((x2y4 + x2y5)/2.0, 5E-4);
             otherpara.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida");
             inframapping = p.Descr.BlockMapping[bk4].BoundMapping[otherpara];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outwall1;
             outwall1.RefManager.Attach(inframapping);
 
             otherpara = bk4.FindBound((x3y4 + x3y5)/2.0, 5E-4);
             otherpara.Name.GivenName = MiscNoSer.Xlator.X("Höger sida");
             inframapping = p.Descr.BlockMapping[bk4].BoundMapping[otherpara];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outwall2;
             outwall2.RefManager.Attach(inframapping);
 
@@ -309,7 +309,7 @@ namespace TELVINO.ConTeSt.Problem
             infraparallell = bk4.FindBound((x2y5 + x3y5)/2.0, 5E-4);
             infraparallell.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
             inframapping = p.Descr.BlockMapping[bk4].BoundMapping[infraparallell];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outwaaa;
             outwaaa.RefManager.Attach(inframapping);
 
@@ -320,7 +320,7 @@ namespace TELVINO.ConTeSt.Problem
             otherpara = bk5.FindBound((x2y5 + x2y6)/2.0, 5E-4);
             otherpara.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida");
             inframapping = p.Descr.BlockMapping[bk5].BoundMapping[otherpara];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outceil1;
             outceil1.RefManager.Attach(inframapping);
 
@@ -330,14 +330,14 @@ namespace TELVINO.ConTeSt.Problem
             infraparallell = bk5.FindBound((x3y5 + x4y5)/2.0, 5E-4);
             infraparallell.Name.GivenName = MiscNoSer.Xlator.X("Undersida");
             inframapping = p.Descr.BlockMapping[bk5].BoundMapping[infraparallell];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outceil;
             outceil.RefManager.Attach(inframapping);
 
             infraparallell = bk5.FindBound((x2y6 + x4y6)/2.0, 5E-4);
             infraparallell.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
             inframapping = p.Descr.BlockMapping[bk5].BoundMapping[infraparallell];
-            inframapping.BoundType = CDBlockBound.BoundTypeType.Sym;
+            inframapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             inframapping.Handling = outceil2;
             outceil2.RefManager.Attach(inframapping);
 
@@ -369,125 +369,125 @@ namespace TELVINO.ConTeSt.Problem
             }
             // The three animated maps share one title and differ only in result type: temperature,
             // maximum-temperature gradient and time to temperature.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Tempr, RSSourceCompTypeEnum.X));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.GradTmax, RSSourceCompTypeEnum.X));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TimeToTemp, RSSourceCompTypeEnum.X));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             // Each block curve chart lists minimum, maximum and average per block, in the order
             // vault, wall, slab.
-            RSCurveDiagDef myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Tempr, RSSourceCompTypeEnum.X);
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Average));
+            RSCurveDiagDef myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(myblockdef);
 
             // The gradient and time-to-temperature charts leave out the old slab and cover only
             // the two young blocks.
-            myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.GradTmax, RSSourceCompTypeEnum.X);
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+            myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(myblockdef);
 
-            myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TimeToTemp, RSSourceCompTypeEnum.X);
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+            myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+            myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(myblockdef);
            
             // These stress-related maps and charts all use CrackSafetyMin as the source component.
             // They are added only in the stress case, alongside the stress settings above.
             if (p.IsPLS)
             {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TemprMod, RSSourceCompTypeEnum.CrackSafetyMin));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
 
-                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TemprMod, RSSourceCompTypeEnum.CrackSafetyMin);
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Average));
+                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(myblockdef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.GradTmaxMod, RSSourceCompTypeEnum.CrackSafetyMin));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
 
-                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.GradTmaxMod, RSSourceCompTypeEnum.CrackSafetyMin);
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Average));
+                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(myblockdef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TimeToTempMod, RSSourceCompTypeEnum.CrackSafetyMin));
-                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TimeToTempMod, RSSourceCompTypeEnum.CrackSafetyMin);
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(myblockdef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.SigX, RSSourceCompTypeEnum.CrackSafetyMin));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
 
-                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.SigX, RSSourceCompTypeEnum.CrackSafetyMin);
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Average));
+                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(myblockdef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EpsX, RSSourceCompTypeEnum.CrackSafetyMin));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
 
                 // The strain and ratio charts cover only the vault and the wall, unlike the stress
                 // chart above, which also includes the slab.
-                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EpsX, RSSourceCompTypeEnum.CrackSafetyMin);
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(myblockdef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RatioX, RSSourceCompTypeEnum.CrackSafetyMin));
+                p.Results.AddDiagDef(new RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
 
-                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RatioX, RSSourceCompTypeEnum.CrackSafetyMin);
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Average));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Minimum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Maximum));
-                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+                myblockdef = new RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk5, RSMinMaxAveEnum.Ave));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
+                myblockdef.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(myblockdef);
             }
         }

@@ -140,7 +140,7 @@ namespace TELVINO.ConTeSt.Problem
             // blocks.
             p.Descr.BlockMapping[sgblock1].Handling = p.Descr.ListBlockHandling[0];
             p.Descr.BlockMapping[sgblock1].Handling.RefManager.Attach(p.Descr.BlockMapping[sgblock1]);
-            p.Descr.BlockMapping[sgblock1].StartTemp.TempType = CDStartTemp.StartTempType.UsingInitial;
+            p.Descr.BlockMapping[sgblock1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             // The slab polygon runs (x2,y2) → (x4,y2) → (x4,y4) → (x3,y4) → (x2,y4) → (x2,y3).
             // Point8 splits its top into a left part under the wall and a right part beyond it.
@@ -175,7 +175,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[sgblock3].Handling.RefManager.Attach(p.Descr.BlockMapping[sgblock3]);
             // Only the wall gets a linear filling type. The vault keeps the default from its
             // mapping.
-            p.Descr.BlockMapping[sgblock3].Filling.Type = CDFillingYC.FillingType.Linear;
+            p.Descr.BlockMapping[sgblock3].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
             if (p.IsPLS)
             {
                 p.Descr.BlockMapping[sgblock3].Stress.InnerLoad.SetToLHVertOrConstNonZero();
@@ -197,9 +197,9 @@ namespace TELVINO.ConTeSt.Problem
             // not per block.
             if (p.IsPLS)
             {
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Translated, 0.1, CDRestraintPart.RestraintLimitTypeEnum.None);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Translated, 0.1, CDRestraintPart.RestraintLimitTypeEnum.None);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.NonTranslated, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Compression);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             // Each bound is located by the midpoint of two consecutive corners of the block
@@ -212,7 +212,7 @@ namespace TELVINO.ConTeSt.Problem
             // The bottom cut of the ground is held at a constant temperature of 6.0, with HTC
             // 1000.0 and without layers.
             CDBlockBound cBlockBound1 = p.Descr.BlockMapping[sgblock1].BoundMapping[b];
-            cBlockBound1.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound1.Handling = cBdHConstantNonAir1;
             cBdHConstantNonAir1.RefManager.Attach(cBlockBound1);
 
@@ -228,7 +228,7 @@ namespace TELVINO.ConTeSt.Problem
             b.Name.GivenName = Xlator.X("Ovansida");
 
             CDBlockBound cBlockBound4 = p.Descr.BlockMapping[sgblock1].BoundMapping[b];
-            cBlockBound4.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound4.Handling = cBdHTopYC1;
             cBdHTopYC1.RefManager.Attach(cBlockBound4);
 
@@ -240,21 +240,21 @@ namespace TELVINO.ConTeSt.Problem
             b.Name.GivenName = Xlator.X("Ovansida höger");
 
             CDBlockBound cBlockBound7 = p.Descr.BlockMapping[sgblock2].BoundMapping[b];
-            cBlockBound7.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound7.Handling = cBdHTopYC2;
             cBdHTopYC2.RefManager.Attach(cBlockBound7);
 
             b = sgblock2.FindBound((point7 + point8) / 2.0, 0.0005);
             b.Name.GivenName = Xlator.X("Ovansida vänster");
             CDBlockBound cBlockBound8 = p.Descr.BlockMapping[sgblock2].BoundMapping[b];
-            cBlockBound8.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound8.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound8.Handling = cBdHTopYC3;
             cBdHTopYC3.RefManager.Attach(cBlockBound8);
 
             b = sgblock2.FindBound((point4 + point6) / 2.0, 0.0005);
             b.Name.GivenName = Xlator.X("Vänster sida nedre del");
             CDBlockBound cBlockBound9 = p.Descr.BlockMapping[sgblock2].BoundMapping[b];
-            cBlockBound9.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound9.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound9.Handling = cBdHVertical;
             cBdHVertical.RefManager.Attach(cBlockBound9);
 
@@ -263,7 +263,7 @@ namespace TELVINO.ConTeSt.Problem
             CDBlockBound cBlockBound10 = p.Descr.BlockMapping[sgblock2].BoundMapping[b];
             // This inactive bound takes no handling of its own, because its boundary comes from
             // the copy set just below.
-            cBlockBound10.BoundType = CDBlockBound.BoundTypeType.InaktiveWithoutInterf;
+            cBlockBound10.BoundType = CDBlockBound.BoundTypeType.COPY;
 
             // The slab's upper left side (x2, y3..y4) has no handling of its own. It copies the
             // wall's left side (x2, y4..y5), so both faces follow the same exposure. The wall
@@ -281,14 +281,14 @@ namespace TELVINO.ConTeSt.Problem
             b = sgblock3.FindBound((point7 + point10) / 2.0, 0.0005);
             b.Name.GivenName = Xlator.X("Vänster sida");
             CDBlockBound cBlockBound11 = p.Descr.BlockMapping[sgblock3].BoundMapping[b];
-            cBlockBound11.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound11.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound11.Handling = cBdHVerticalYC1;
             cBdHVerticalYC1.RefManager.Attach(cBlockBound11);
 
             b = sgblock3.FindBound((point8 + point11) / 2.0, 0.0005);
             b.Name.GivenName = Xlator.X("Höger sida");
             CDBlockBound cBlockBound12 = p.Descr.BlockMapping[sgblock3].BoundMapping[b];
-            cBlockBound12.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound12.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound12.Handling = cBdHVerticalYC2;
             cBdHVerticalYC2.RefManager.Attach(cBlockBound12);
 
@@ -297,7 +297,7 @@ namespace TELVINO.ConTeSt.Problem
             b = sgblock3.FindBound((point10 + point11) / 2.0, 0.0005);
             b.Name.GivenName = Xlator.X("Ovansida");
             CDBlockBound cBlockBound13 = p.Descr.BlockMapping[sgblock3].BoundMapping[b];
-            cBlockBound13.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound13.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound13.Handling = cBdHTopYC4;
             cBdHTopYC4.RefManager.Attach(cBlockBound13);
 
@@ -308,7 +308,7 @@ namespace TELVINO.ConTeSt.Problem
             b.Name.GivenName = Xlator.X("Vänster sida");
 
             CDBlockBound cBlockBound16 = p.Descr.BlockMapping[sgblock4].BoundMapping[b];
-            cBlockBound16.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound16.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound16.Handling = cBdHVerticalYC3;
             cBdHVerticalYC3.RefManager.Attach(cBlockBound16);
 
@@ -317,14 +317,14 @@ namespace TELVINO.ConTeSt.Problem
             // the wall.
             b.Name.GivenName = Xlator.X("Undersida");
             CDBlockBound cBlockBound17 = p.Descr.BlockMapping[sgblock4].BoundMapping[b];
-            cBlockBound17.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound17.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound17.Handling = cBdHBottomYC;
             cBdHBottomYC.RefManager.Attach(cBlockBound17);
 
             b = sgblock4.FindBound((point13 + point14) / 2.0, 0.0005);
             b.Name.GivenName = Xlator.X("Ovansida");
             CDBlockBound cBlockBound18 = p.Descr.BlockMapping[sgblock4].BoundMapping[b];
-            cBlockBound18.BoundType = CDBlockBound.BoundTypeType.FullyActive;
+            cBlockBound18.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cBlockBound18.Handling = cBdHTopYC5;
             cBdHTopYC5.RefManager.Attach(cBlockBound18);
 
@@ -358,47 +358,47 @@ namespace TELVINO.ConTeSt.Problem
 
             // All colour maps share one title and are told apart by result value type.
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Nothing));
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                RSResultValueTypeEnum.TempMaxFromCurrentTime, RSSourceCompTypeEnum.Nothing));
+                RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Nothing));
+                RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             // Curves are listed vault first, then wall, then slab. Each block adds min, max and
             // average over space, in that order.
             RSCurveDiagDef rscurveDiagDef1 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Nothing);
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.AveOverSpace));
+                RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Min));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Max));
+            rscurveDiagDef1.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(rscurveDiagDef1);
 
             // The slab is left out here and in the hydration curves. Only the two young blocks are
             // included.
             RSCurveDiagDef rscurveDiagDef2 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                RSResultValueTypeEnum.TempMaxFromCurrentTime, RSSourceCompTypeEnum.Nothing);
-            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
+                RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+            rscurveDiagDef2.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(rscurveDiagDef2);
 
             RSCurveDiagDef rscurveDiagDef3 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                RSResultValueTypeEnum.DegreeOfHydration, RSSourceCompTypeEnum.Nothing);
-            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
+                RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+            rscurveDiagDef3.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(rscurveDiagDef3);
 
             // Stress-related diagrams exist only in the PLS case. Each quantity gets one colour
@@ -406,89 +406,89 @@ namespace TELVINO.ConTeSt.Problem
             if (p.IsPLS)
             {
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.ConcreteStress, RSSourceCompTypeEnum.LongDirStress));
+                    RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
                 RSCurveDiagDef rscurveDiagDef4 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.ConcreteStress, RSSourceCompTypeEnum.LongDirStress);
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.AveOverSpace));
+                    RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Min));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Max));
+                rscurveDiagDef4.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscurveDiagDef4);
 
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.ConcreteSpecificElongation, RSSourceCompTypeEnum.LongDirStress));
+                    RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
                 RSCurveDiagDef rscurveDiagDef5 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.ConcreteSpecificElongation, RSSourceCompTypeEnum.LongDirStress);
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.AveOverSpace));
+                    RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Min));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Max));
+                rscurveDiagDef5.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscurveDiagDef5);
 
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.ConcreteThermalElongation, RSSourceCompTypeEnum.LongDirStress));
+                    RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
                 RSCurveDiagDef rscurveDiagDef6 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.ConcreteThermalElongation, RSSourceCompTypeEnum.LongDirStress);
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.AveOverSpace));
+                    RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Min));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Max));
+                rscurveDiagDef6.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscurveDiagDef6);
 
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.TensileModulus, RSSourceCompTypeEnum.LongDirStress));
+                    RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
                 RSCurveDiagDef rscurveDiagDef7 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.TensileModulus, RSSourceCompTypeEnum.LongDirStress);
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.AveOverSpace));
+                    RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Min));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Max));
+                rscurveDiagDef7.ListDefs.Add(new RSBlockCurveDef(sgblock2, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscurveDiagDef7);
 
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.TensileCreep, RSSourceCompTypeEnum.LongDirStress));
+                    RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
                 // The creep and relaxation curves cover only the vault and the wall. The slab is
                 // omitted here, unlike the stress, elongation and modulus curves.
                 RSCurveDiagDef rscurveDiagDef8 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.TensileCreep, RSSourceCompTypeEnum.LongDirStress);
-                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
+                    RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+                rscurveDiagDef8.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscurveDiagDef8);
 
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.UsedRelaxation, RSSourceCompTypeEnum.LongDirStress));
+                    RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
                 RSCurveDiagDef rscurveDiagDef9 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.UsedRelaxation, RSSourceCompTypeEnum.LongDirStress);
-                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.AveOverSpace));
-                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MinOverSpace));
-                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.MaxOverSpace));
-                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.AveOverSpace));
+                    RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Min));
+                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Max));
+                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock4, RSMinMaxAveEnum.Ave));
+                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Min));
+                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Max));
+                rscurveDiagDef9.ListDefs.Add(new RSBlockCurveDef(sgblock3, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(rscurveDiagDef9);
             }
         }

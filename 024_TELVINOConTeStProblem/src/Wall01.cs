@@ -54,7 +54,7 @@ namespace TELVINO.ConTeSt.Problem
 			// being the first and only block handling in the list.
 			p.Descr.BlockMapping[block].Handling = p.Descr.ListBlockHandling[0];
 			p.Descr.BlockMapping[block].Handling.RefManager.Attach(p.Descr.BlockMapping[block]);
-			p.Descr.BlockMapping[block].Filling.Type = CDFillingYC.FillingType.Vertical;
+			p.Descr.BlockMapping[block].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
 			if (p.IsPLS) {
 				// With PLS, the block's inner load is set to the constant one. Without PLS it
 				// keeps its default.
@@ -63,9 +63,9 @@ namespace TELVINO.ConTeSt.Problem
 			if (p.IsPLS) {
 				// With PLS, translation is fixed absolutely while both rotations are left free.
 				// All three parts use the same 1e-1 value.
-				p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.FixedAbsolute, 1e-1, CDRestraintPart.RestraintLimitTypeEnum.Nothing);
-				p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.None, 1e-1, CDRestraintPart.RestraintLimitTypeEnum.Constant);
-				p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.None, 1e-1, CDRestraintPart.RestraintLimitTypeEnum.Constant);
+				p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 1e-1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+				p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 1e-1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
+				p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 1e-1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
 			}
 
 			// The channels stay null when p.IsPLS is set. They are only read inside the matching
@@ -78,7 +78,7 @@ namespace TELVINO.ConTeSt.Problem
 				// The air channel has no position; it is identified by its type. This is why it
 				// appears only once in the temperature comparison and not in the moisture or
 				// maturity comparisons.
-				air = p.AddChannel(SGMeasurementChannel.TypeEnum.AirTemperature, Xlator.XI("5abf63d2-0267-4229-8c72-c4f97763757e", "Luft"));
+				air = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("5abf63d2-0267-4229-8c72-c4f97763757e", "Luft"));
 			}
 
 			// Each side is located by the midpoint of its two corner points, searched within a
@@ -87,7 +87,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGBlockBound boundTemp = block.FindBound((ll + ul) / 2.0, 0.0005);
 			boundTemp.Name.GivenName = Xlator.XI("1adc2325-fd47-4528-a726-d6f98803e208", "Vänster sida");
 			CDBlockBound cdBlockBoundL = p.Descr.BlockMapping[block].BoundMapping[boundTemp];
-			cdBlockBoundL.BoundType = CDBlockBound.BoundTypeType.Surface;
+			cdBlockBoundL.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdBlockBoundL.Handling = cdhYcLeft;
 			cdhYcLeft.RefManager.Attach(cdBlockBoundL);
 
@@ -98,7 +98,7 @@ namespace TELVINO.ConTeSt.Problem
 			// done before the right handling is assigned, so the mirroring rule is known when the
 			// bound gets its own handling.
 			tmSym.Add(cdBlockBoundR, cdhYcLeft, cdhYcRight);
-			cdBlockBoundR.BoundType = CDBlockBound.BoundTypeType.Surface;
+			cdBlockBoundR.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			cdBlockBoundR.Handling = cdhYcRight;
 			cdhYcRight.RefManager.Attach(cdBlockBoundR);
 
@@ -136,27 +136,27 @@ namespace TELVINO.ConTeSt.Problem
 			// of the result list.
 			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("51bc3bf2-77c6-4459-a5be-a7a28b3fa1ea", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
 			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("381496a8-d0a6-4cee-95b5-149057ca5879", "Animerad färgkarta"), RSResultValueTypeEnum.Moisture, RSSourceCompTypeEnum.Heat));
-			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Moisture, RSSourceCompTypeEnum.Heat));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1adf8800-b36a-4d58-81b8-b986e7ba0ba5", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("381496a8-d0a6-4cee-95b5-149057ca5879", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
 			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("1adf8800-b36a-4d58-81b8-b986e7ba0ba5", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
 			// Temperature, moisture and maturity each get the same minimum, maximum and average
 			// set over the single block. The stress-side quantities below follow the same pattern.
 			RSCurveDiagDef rsCurveTemp = new RSCurveDiagDef(Xlator.XI("c85bda65-95ed-4f8a-bbaf-180188059869", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
-			rsCurveTemp.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-			rsCurveTemp.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-			rsCurveTemp.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+			rsCurveTemp.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+			rsCurveTemp.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+			rsCurveTemp.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rsCurveTemp);
-			RSCurveDiagDef rsCurveHumidity = new RSCurveDiagDef(Xlator.XI("927762de-f867-47ed-9028-fae5305b934d", "Blockens min/max/medel"), RSResultValueTypeEnum.Moisture, RSSourceCompTypeEnum.Heat);
-			rsCurveHumidity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-			rsCurveHumidity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-			rsCurveHumidity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+			RSCurveDiagDef rsCurveHumidity = new RSCurveDiagDef(Xlator.XI("927762de-f867-47ed-9028-fae5305b934d", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+			rsCurveHumidity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+			rsCurveHumidity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+			rsCurveHumidity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rsCurveHumidity);
-			RSCurveDiagDef rsCurveMaturity = new RSCurveDiagDef(Xlator.XI("8d930945-7706-440a-9c8d-195392b9c4f6", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
-			rsCurveMaturity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-			rsCurveMaturity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-			rsCurveMaturity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+			RSCurveDiagDef rsCurveMaturity = new RSCurveDiagDef(Xlator.XI("8d930945-7706-440a-9c8d-195392b9c4f6", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+			rsCurveMaturity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+			rsCurveMaturity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+			rsCurveMaturity.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(rsCurveMaturity);
 
 			if (!p.IsPLS) {
@@ -171,7 +171,7 @@ namespace TELVINO.ConTeSt.Problem
 				rsMeasCurveTemp.ListDefs.Add(new RSChannelCurveDef(right, true));
 				rsMeasCurveTemp.ListDefs.Add(new RSChannelCurveDef(air, false));
 				p.Results.AddDiagDef(rsMeasCurveTemp);
-				RSCurveDiagDef rsMeasCurveHumidity = new RSCurveDiagDef(Xlator.XI("f6e09b0a-716c-428d-ad07-491cd79445e4", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Moisture, RSSourceCompTypeEnum.Heat);
+				RSCurveDiagDef rsMeasCurveHumidity = new RSCurveDiagDef(Xlator.XI("f6e09b0a-716c-428d-ad07-491cd79445e4", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 				rsMeasCurveHumidity.ListDefs.Add(new RSChannelCurveDef(left, false));
 				rsMeasCurveHumidity.ListDefs.Add(new RSChannelCurveDef(left, true));
 				rsMeasCurveHumidity.ListDefs.Add(new RSChannelCurveDef(middle, false));
@@ -179,7 +179,7 @@ namespace TELVINO.ConTeSt.Problem
 				rsMeasCurveHumidity.ListDefs.Add(new RSChannelCurveDef(right, false));
 				rsMeasCurveHumidity.ListDefs.Add(new RSChannelCurveDef(right, true));
 				p.Results.AddDiagDef(rsMeasCurveHumidity);
-				RSCurveDiagDef rsMeasCurveMaturity = new RSCurveDiagDef(Xlator.XI("a3811e2b-8095-4518-8c4a-c3df47896614", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+				RSCurveDiagDef rsMeasCurveMaturity = new RSCurveDiagDef(Xlator.XI("a3811e2b-8095-4518-8c4a-c3df47896614", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 				rsMeasCurveMaturity.ListDefs.Add(new RSChannelCurveDef(left, false));
 				rsMeasCurveMaturity.ListDefs.Add(new RSChannelCurveDef(left, true));
 				rsMeasCurveMaturity.ListDefs.Add(new RSChannelCurveDef(middle, false));
@@ -193,49 +193,49 @@ namespace TELVINO.ConTeSt.Problem
 				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
 				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
 				RSCurveDiagDef rsCurveStress = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
-				rsCurveStress.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-				rsCurveStress.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-				rsCurveStress.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+				rsCurveStress.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+				rsCurveStress.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+				rsCurveStress.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(rsCurveStress);
 
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DeltaStress, RSSourceCompTypeEnum.Stress));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DeltaStress, RSSourceCompTypeEnum.Stress));
-				RSCurveDiagDef rsCurveStressDelta = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.DeltaStress, RSSourceCompTypeEnum.Stress);
-				rsCurveStressDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-				rsCurveStressDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-				rsCurveStressDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+				RSCurveDiagDef rsCurveStressDelta = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+				rsCurveStressDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+				rsCurveStressDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+				rsCurveStressDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(rsCurveStressDelta);
 
 				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
 				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
 				RSCurveDiagDef rsCurveStrain = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
-				rsCurveStrain.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-				rsCurveStrain.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-				rsCurveStrain.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+				rsCurveStrain.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+				rsCurveStrain.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+				rsCurveStrain.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(rsCurveStrain);
-
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.DeltaStrain, RSSourceCompTypeEnum.Stress));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.DeltaStrain, RSSourceCompTypeEnum.Stress));
-				RSCurveDiagDef rsCurveStrainDelta = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.DeltaStrain, RSSourceCompTypeEnum.Stress);
-				rsCurveStrainDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-				rsCurveStrainDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-				rsCurveStrainDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
-				p.Results.AddDiagDef(rsCurveStrainDelta);
-
-				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
-				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
-				RSCurveDiagDef rsCurveStressRatio = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
-				rsCurveStressRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-				rsCurveStressRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-				rsCurveStressRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
-				p.Results.AddDiagDef(rsCurveStressRatio);
 
 				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
 				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
-				RSCurveDiagDef rsCurveStrainRatio = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
-				rsCurveStrainRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Minimum));
-				rsCurveStrainRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Maximum));
-				rsCurveStrainRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Average));
+				RSCurveDiagDef rsCurveStrainDelta = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+				rsCurveStrainDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+				rsCurveStrainDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+				rsCurveStrainDelta.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
+				p.Results.AddDiagDef(rsCurveStrainDelta);
+
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+				RSCurveDiagDef rsCurveStressRatio = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+				rsCurveStressRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+				rsCurveStressRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+				rsCurveStressRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
+				p.Results.AddDiagDef(rsCurveStressRatio);
+
+				p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+				p.Results.AddDiagDef(new RSOneDTimeColorMapDef(Xlator.X("Färgkarta djup+tid"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+				RSCurveDiagDef rsCurveStrainRatio = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+				rsCurveStrainRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Min));
+				rsCurveStrainRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Max));
+				rsCurveStrainRatio.ListDefs.Add(new RSBlockCurveDef(block, RSMinMaxAveEnum.Ave));
 				p.Results.AddDiagDef(rsCurveStrainRatio);
 			}
 

@@ -71,8 +71,8 @@ namespace TELVINO.ConTeSt.Problem {
       p.Descr.ListBoundHandling.Add(verYC2);
 
       // defines CDBlHandling block handlings
-      p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("85c8756d-99e0-4da8-a635-cc5606c145c1", "Gammal betong"), CDSimTypeEnum.Isothermal));
-      p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("884a0928-2fb0-4415-97de-56ff82b50977", "Ung betong"), CDSimTypeEnum.Isothermal));
+      p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("85c8756d-99e0-4da8-a635-cc5606c145c1", "Gammal betong"), CDSimTypeEnum.Temp));
+      p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("884a0928-2fb0-4415-97de-56ff82b50977", "Ung betong"), CDSimTypeEnum.Temp));
 
       // Point coordinates are given by name ("x1".."x4", "y1".."y3") and resolved through this
       // size manager. It must be set before any AddBasePoint call.
@@ -112,7 +112,7 @@ namespace TELVINO.ConTeSt.Problem {
       p.Descr.BlockMapping[young_b].IsYoungConcrete = true;
       p.Descr.BlockMapping[young_b].Handling = p.Descr.ListBlockHandling[1];
       p.Descr.BlockMapping[young_b].Handling.RefManager.Attach(p.Descr.BlockMapping[young_b]);
-      p.Descr.BlockMapping[young_b].Filling.Type = CDFillingYC.FillingType.Layer;
+      p.Descr.BlockMapping[young_b].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
 
       // Measurement channels
       SGMeasurementChannel ch1 = p.AddChannel("mx1", "my1", Xlator.XI("544cf3bf-c613-421a-955f-94e58434ef0d", "Nedre vänster ung betong"));
@@ -132,7 +132,7 @@ namespace TELVINO.ConTeSt.Problem {
       b1.Name.GivenName = Xlator.XI("e4a6f20a-8b87-45a2-8611-ebb1c49d7cb7", "Undersida");
       // Bound mapping
       CDBlockBound m1 = p.Descr.BlockMapping[old_b].BoundMapping[b1];
-      m1.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m1.Handling = bottom;
       bottom.RefManager.Attach(m1);
 
@@ -148,7 +148,7 @@ namespace TELVINO.ConTeSt.Problem {
       // Register the left/right symmetry pair before assigning the handling. The right top of the
       // slab uses topOC3, and its symmetric counterpart is topOC1 on the left top.
       tmSym.Add(m3, topOC1, topOC3);
-      m3.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m3.Handling = topOC3;
       topOC3.RefManager.Attach(m3);
 
@@ -157,7 +157,7 @@ namespace TELVINO.ConTeSt.Problem {
       b4.Name.GivenName = Xlator.XI("9536ef28-d3e0-4562-84b9-c26346ac4910", "Ovansida mitt");
       // Bound mapping
       CDBlockBound m4 = p.Descr.BlockMapping[old_b].BoundMapping[b4];
-      m4.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m4.Handling = topOC2;
       topOC2.RefManager.Attach(m4);
 
@@ -166,7 +166,7 @@ namespace TELVINO.ConTeSt.Problem {
       b5.Name.GivenName = Xlator.XI("dd6af13d-e3be-440b-8816-d75b56776e18", "Ovansida vänster");
       // Bound mapping
       CDBlockBound m5 = p.Descr.BlockMapping[old_b].BoundMapping[b5];
-      m5.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m5.Handling = topOC1;
       topOC1.RefManager.Attach(m5);
 
@@ -179,7 +179,7 @@ namespace TELVINO.ConTeSt.Problem {
       b7.Name.GivenName = Xlator.XI("9f61e5a1-54b4-40a3-afd1-dd4b2df91d97", "Vänster sida");
       // Bound mapping
       CDBlockBound m7 = p.Descr.BlockMapping[young_b].BoundMapping[b7];
-      m7.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m7.Handling = verYC1;
       verYC1.RefManager.Attach(m7);
 
@@ -191,7 +191,7 @@ namespace TELVINO.ConTeSt.Problem {
       // Same symmetry rule for the wall sides. The right side m8 uses verYC2, mirrored from verYC1
       // on the left side.
       tmSym.Add(m8, verYC1, verYC2);
-      m8.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m8.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m8.Handling = verYC2;
       verYC2.RefManager.Attach(m8);
 
@@ -200,7 +200,7 @@ namespace TELVINO.ConTeSt.Problem {
       b9.Name.GivenName = Xlator.XI("8cbbfbac-a7b2-473b-9c5d-27cbba97b774", "Ovansida");
       // Bound mapping
       CDBlockBound m9 = p.Descr.BlockMapping[young_b].BoundMapping[b9];
-      m9.BoundType = CDBlockBound.BoundTypeType.PelsaniaBound;
+      m9.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       m9.Handling = topYC1;
       topYC1.RefManager.Attach(m9);
 
@@ -225,29 +225,29 @@ namespace TELVINO.ConTeSt.Problem {
       // 2d
       p.Results.AddDiagDef(new RSTMaxExceededMapDef());
       // 2d
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("08531552-b641-4930-8de2-08226e023346", "Animerad färgkarta"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConcreteResults));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("135b11cb-5d50-4c30-87b2-00f30fdef2d2", "Animerad färgkarta"), RSResultValueTypeEnum.MaxTempDifference, RSSourceCompTypeEnum.ConcreteResults));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("eb7eaabd-67a0-4733-94df-459b58d26484", "Animerad färgkarta"), RSResultValueTypeEnum.TimeDiffPassedTMax, RSSourceCompTypeEnum.ConcreteResults));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("08531552-b641-4930-8de2-08226e023346", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("135b11cb-5d50-4c30-87b2-00f30fdef2d2", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("eb7eaabd-67a0-4733-94df-459b58d26484", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
       // 3c
-      RSCurveDiagDef curve3c1 = new RSCurveDiagDef(Xlator.XI("c87c6516-78f6-46a3-a515-23f77c7b1df1", "Blockens min/max/medel"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConcreteResults);
-      curve3c1.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Minimum));
-      curve3c1.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Maximum));
-      curve3c1.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Average));
-      curve3c1.ListDefs.Add(new RSBlockCurveDef(old_b, RSMinMaxAveEnum.Minimum));
-      curve3c1.ListDefs.Add(new RSBlockCurveDef(old_b, RSMinMaxAveEnum.Maximum));
-      curve3c1.ListDefs.Add(new RSBlockCurveDef(old_b, RSMinMaxAveEnum.Average));
+      RSCurveDiagDef curve3c1 = new RSCurveDiagDef(Xlator.XI("c87c6516-78f6-46a3-a515-23f77c7b1df1", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+      curve3c1.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Min));
+      curve3c1.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Max));
+      curve3c1.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Ave));
+      curve3c1.ListDefs.Add(new RSBlockCurveDef(old_b, RSMinMaxAveEnum.Min));
+      curve3c1.ListDefs.Add(new RSBlockCurveDef(old_b, RSMinMaxAveEnum.Max));
+      curve3c1.ListDefs.Add(new RSBlockCurveDef(old_b, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curve3c1);
-      RSCurveDiagDef curve3c2 = new RSCurveDiagDef(Xlator.XI("ea4c1de5-cf28-46a3-b8e1-fc8c84c56384", "Blockens min/max/medel"), RSResultValueTypeEnum.MaxTempDifference, RSSourceCompTypeEnum.ConcreteResults);
-      curve3c2.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Minimum));
-      curve3c2.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Maximum));
-      curve3c2.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Average));
+      RSCurveDiagDef curve3c2 = new RSCurveDiagDef(Xlator.XI("ea4c1de5-cf28-46a3-b8e1-fc8c84c56384", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+      curve3c2.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Min));
+      curve3c2.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Max));
+      curve3c2.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curve3c2);
-      RSCurveDiagDef curve3c3 = new RSCurveDiagDef(Xlator.XI("423d1e09-da93-4102-bc8e-f2db8a84c1e1", "Blockens min/max/medel"), RSResultValueTypeEnum.TimeDiffPassedTMax, RSSourceCompTypeEnum.ConcreteResults);
-      curve3c3.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Minimum));
-      curve3c3.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Maximum));
-      curve3c3.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Average));
+      RSCurveDiagDef curve3c3 = new RSCurveDiagDef(Xlator.XI("423d1e09-da93-4102-bc8e-f2db8a84c1e1", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+      curve3c3.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Min));
+      curve3c3.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Max));
+      curve3c3.ListDefs.Add(new RSBlockCurveDef(young_b, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curve3c3);
-      RSCurveDiagDef curve3c4 = new RSCurveDiagDef(Xlator.XI("8d3888ae-4ad3-40f6-a121-4d4b225e0f98", "Mätdata jmf. simulering"), RSResultValueTypeEnum.MaxTemperature, RSSourceCompTypeEnum.ConcreteResults);
+      RSCurveDiagDef curve3c4 = new RSCurveDiagDef(Xlator.XI("8d3888ae-4ad3-40f6-a121-4d4b225e0f98", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       // Each sensor is added twice, once with false and once with true, so both curves for the
       // same channel appear side by side. The air channel is added only once, and only to the
       // max-temperature chart.
@@ -271,7 +271,7 @@ namespace TELVINO.ConTeSt.Problem {
       curve3c4.ListDefs.Add(new RSChannelCurveDef(ch9, true));
       curve3c4.ListDefs.Add(new RSChannelCurveDef(air, false));
       p.Results.AddDiagDef(curve3c4);
-      RSCurveDiagDef curve3c5 = new RSCurveDiagDef(Xlator.XI("73b5194e-22d9-4a52-bdf8-3ee4fd874521", "Mätdata jmf. simulering"), RSResultValueTypeEnum.MaxTempDifference, RSSourceCompTypeEnum.ConcreteResults);
+      RSCurveDiagDef curve3c5 = new RSCurveDiagDef(Xlator.XI("73b5194e-22d9-4a52-bdf8-3ee4fd874521", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       curve3c5.ListDefs.Add(new RSChannelCurveDef(ch1, false));
       curve3c5.ListDefs.Add(new RSChannelCurveDef(ch1, true));
       curve3c5.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -291,7 +291,7 @@ namespace TELVINO.ConTeSt.Problem {
       curve3c5.ListDefs.Add(new RSChannelCurveDef(ch9, false));
       curve3c5.ListDefs.Add(new RSChannelCurveDef(ch9, true));
       p.Results.AddDiagDef(curve3c5);
-      RSCurveDiagDef curve3c6 = new RSCurveDiagDef(Xlator.XI("dcd42489-e77d-40a6-ac65-3eadc14e9801", "Mätdata jmf. simulering"), RSResultValueTypeEnum.TimeDiffPassedTMax, RSSourceCompTypeEnum.ConcreteResults);
+      RSCurveDiagDef curve3c6 = new RSCurveDiagDef(Xlator.XI("dcd42489-e77d-40a6-ac65-3eadc14e9801", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       curve3c6.ListDefs.Add(new RSChannelCurveDef(ch1, false));
       curve3c6.ListDefs.Add(new RSChannelCurveDef(ch1, true));
       curve3c6.ListDefs.Add(new RSChannelCurveDef(ch2, false));

@@ -99,8 +99,8 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.ListWeather[0].RefManager.Attach(rightEdge_bound);
 			p.Descr.ListBoundHandling.Add(rightEdge_bound);
 
-			p.Descr.ListBlockHandling.Add(new CastingDescription.CDBlHOldConcrete(Xlator.XI("0864df50-df6b-42d4-aa9f-a2d8c2d8b418", "Gammal betong"), CDSimTypeEnum.simOldConcrete));
-			p.Descr.ListBlockHandling.Add(new CastingDescription.CDBlHYoungConcrete(Xlator.XI("2cc7a82c-567f-436b-8125-d8224a5224b1", "Ung betong"), CDSimTypeEnum.simOldConcrete));
+			p.Descr.ListBlockHandling.Add(new CastingDescription.CDBlHOldConcrete(Xlator.XI("0864df50-df6b-42d4-aa9f-a2d8c2d8b418", "Gammal betong"), CDSimTypeEnum.Temp));
+			p.Descr.ListBlockHandling.Add(new CastingDescription.CDBlHYoungConcrete(Xlator.XI("2cc7a82c-567f-436b-8125-d8224a5224b1", "Ung betong"), CDSimTypeEnum.Temp));
 
 			// The size manager must be set before any AddBasePoint call, because every base point
 			// and channel below is placed through the named sizes ("x1".."x7", "y1".."y4",
@@ -147,7 +147,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[block3].Handling.RefManager.Attach(p.Descr.BlockMapping[block3]);
 			// Only the upper wall is young concrete, so it is the only block that gets a filling
 			// type and, further down, the moving casting bound.
-			p.Descr.BlockMapping[block3].Filling.Type = CastingDescription.CDFillingYC.FillingType.ftExceptPoured;
+			p.Descr.BlockMapping[block3].Filling.Type = CastingDescription.CDFillingYC.FillingType.HeightSpeed;
 
 			// The nine sensors form a 3 × 3 grid inside the young wall, made from three horizontal
 			// positions (mx1..mx3) and three vertical positions (my1..my3). They are numbered row
@@ -163,7 +163,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGMeasurementChannel mchannel9 = p.AddChannel("mx3", "my3", Xlator.XI("112b3d01-410d-4ca2-8393-2810d3964ab1", "Övre höger ung betong"));
 
 			// The air channel has no position. It is created by type rather than from size names.
-			SGMeasurementChannel mchannel10 = p.AddChannel(SGMeasurementChannel.TypeEnum.ChAir, Xlator.XI("4005f3c7-bb8e-4f82-919a-f961e0c7508b", "Luft"));
+			SGMeasurementChannel mchannel10 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("4005f3c7-bb8e-4f82-919a-f961e0c7508b", "Luft"));
 
 			// An edge is located by the midpoint of its two end points, within 0.0005. If a
 			// block's corner list changes so that this pair no longer forms a single edge, the
@@ -172,7 +172,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound1.Name.GivenName = Xlator.XI("df5da8de-0819-40c4-b0f8-7d4b3f3f166f", "Vänster sida");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block1].BoundMapping[blockBound1];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = vertLeft_bound;
 				vertLeft_bound.RefManager.Attach(blockBoundMapping);
 			}
@@ -180,7 +180,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound1.Name.GivenName = Xlator.XI("e89cef54-35c6-46d0-bea7-d88e44a6244d", "Höger sida");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block1].BoundMapping[blockBound1];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = vertRight_bound;
 				vertRight_bound.RefManager.Attach(blockBoundMapping);
 				// The symmetry pair is registered on the right-hand mapping only after both the
@@ -195,7 +195,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound2.Name.GivenName = Xlator.XI("5daa98dc-2029-4140-8cc1-2a5618ca4707", "Undersida vänster");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block2].BoundMapping[blockBound2];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = bottomLeft_bound;
 				bottomLeft_bound.RefManager.Attach(blockBoundMapping);
 			}
@@ -203,7 +203,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound2.Name.GivenName = Xlator.XI("85bd4d30-0184-4fca-8214-b85e96ad1ce8", "Undersida höger");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block2].BoundMapping[blockBound2];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = bottomRight_bound;
 				bottomRight_bound.RefManager.Attach(blockBoundMapping);
 				// The two undersides of the slab, on either side of the lower wall, are paired in
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound2.Name.GivenName = Xlator.XI("f0ca5378-b0cb-49cf-845b-b1494d978e2c", "Ovansida vänster");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block2].BoundMapping[blockBound2];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = topLeftOldC_bound;
 				topLeftOldC_bound.RefManager.Attach(blockBoundMapping);
 			}
@@ -226,7 +226,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound2.Name.GivenName = Xlator.XI("129157d7-f210-4e62-b593-a2823eacfb80", "Ovansida mitt");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block2].BoundMapping[blockBound2];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = topmidOldC_bound;
 				topmidOldC_bound.RefManager.Attach(blockBoundMapping);
 			}
@@ -234,7 +234,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound2.Name.GivenName = Xlator.XI("8be3decd-3bd6-4aa6-a532-b8f8a72246dd", "Ovansida höger");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block2].BoundMapping[blockBound2];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = topRightOldC_bound;
 				topRightOldC_bound.RefManager.Attach(blockBoundMapping);
 				// The left and right top stretches of the old slab are paired. The middle stretch
@@ -247,7 +247,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound3.Name.GivenName = Xlator.XI("9e870dad-96a6-42ea-9114-e8cd9d4b675e", "Vänster sida");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block3].BoundMapping[blockBound3];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = leftEdge_bound;
 				leftEdge_bound.RefManager.Attach(blockBoundMapping);
 			}
@@ -255,7 +255,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound3.Name.GivenName = Xlator.XI("d087af6f-b1a9-4c71-9739-4e54db97b07d", "Höger sida");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block3].BoundMapping[blockBound3];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = rightEdge_bound;
 				rightEdge_bound.RefManager.Attach(blockBoundMapping);
 				symmetry.Add(blockBoundMapping, leftEdge_bound, rightEdge_bound);
@@ -264,7 +264,7 @@ namespace TELVINO.ConTeSt.Problem
 			blockBound3.Name.GivenName = Xlator.XI("e082811f-7dc7-4d47-8142-1b26f2ea594b", "Ovansida");
 			{
 				CDBlockBound blockBoundMapping = p.Descr.BlockMapping[block3].BoundMapping[blockBound3];
-				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.Boundary;
+				blockBoundMapping.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 				blockBoundMapping.Handling = top_bound;
 				top_bound.RefManager.Attach(blockBoundMapping);
 			}
@@ -288,38 +288,38 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSEventListDef());
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a1940590-b422-43e9-a813-647f2af16680", "Animerad färgkarta"), RSResultValueTypeEnum.rvtTemperature));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("e9ded822-ba0c-4310-97bd-fe0af012bef6", "Animerad färgkarta"), RSResultValueTypeEnum.rvtMaturity));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("29ea3770-f571-4dd2-bda9-56e8540b2916", "Animerad färgkarta"), RSResultValueTypeEnum.rvtCoverDepth));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("a1940590-b422-43e9-a813-647f2af16680", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("e9ded822-ba0c-4310-97bd-fe0af012bef6", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("29ea3770-f571-4dd2-bda9-56e8540b2916", "Animerad färgkarta"), RSResultValueTypeEnum.Strength));
 
 			// Block min-max-ave-diagram
-			RSCurveDiagDef md = new RSCurveDiagDef(Xlator.XI("92410ae0-8dec-44a0-839f-c11c0a94b4b9", "Blockens min/max/medel"), RSResultValueTypeEnum.rvtTemperature);
+			RSCurveDiagDef md = new RSCurveDiagDef(Xlator.XI("92410ae0-8dec-44a0-839f-c11c0a94b4b9", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature);
 			// The temperature chart covers all three blocks, listed from the young wall down to
 			// the lower wall. The maturity and cover-depth charts further down cover only the
 			// young wall.
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macMin));
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macMax));
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macAve));
-			md.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.macMin));
-			md.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.macMax));
-			md.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.macAve));
-			md.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.macMin));
-			md.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.macMax));
-			md.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.macAve));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
+			md.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Min));
+			md.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Max));
+			md.ListDefs.Add(new RSBlockCurveDef(block2, RSMinMaxAveEnum.Ave));
+			md.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Min));
+			md.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Max));
+			md.ListDefs.Add(new RSBlockCurveDef(block1, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(md);
-			md = new RSCurveDiagDef(Xlator.XI("850eb992-617d-44e2-921c-0e5980c92df4", "Blockens min/max/medel"), RSResultValueTypeEnum.rvtMaturity);
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macMin));
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macMax));
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macAve));
+			md = new RSCurveDiagDef(Xlator.XI("850eb992-617d-44e2-921c-0e5980c92df4", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity);
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(md);
-			md = new RSCurveDiagDef(Xlator.XI("a3d27eec-33f7-4e10-81a9-826ce245e219", "Blockens min/max/medel"), RSResultValueTypeEnum.rvtCoverDepth);
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macMin));
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macMax));
-			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.macAve));
+			md = new RSCurveDiagDef(Xlator.XI("a3d27eec-33f7-4e10-81a9-826ce245e219", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength);
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Min));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Max));
+			md.ListDefs.Add(new RSBlockCurveDef(block3, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(md);
 
 			// Channel-aktuella data
-			md = new RSCurveDiagDef(Xlator.XI("4e8926aa-da4b-4c92-b283-804b08f9c132", "Mätdata jmf. simulering"), RSResultValueTypeEnum.rvtTemperature);
+			md = new RSCurveDiagDef(Xlator.XI("4e8926aa-da4b-4c92-b283-804b08f9c132", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature);
 			// Each sensor contributes two curves, one with false and one with true, added in that
 			// order for every channel.
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel1, false));
@@ -344,7 +344,7 @@ namespace TELVINO.ConTeSt.Problem
 			// The air channel is added only to the temperature chart, and only with false.
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel10, false));
 			p.Results.AddDiagDef(md);
-			md = new RSCurveDiagDef(Xlator.XI("4c17e8ea-1463-47a3-bff8-20d164becff4", "Mätdata jmf. simulering"), RSResultValueTypeEnum.rvtMaturity);
+			md = new RSCurveDiagDef(Xlator.XI("4c17e8ea-1463-47a3-bff8-20d164becff4", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity);
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel1, false));
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel1, true));
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel2, false));
@@ -364,7 +364,7 @@ namespace TELVINO.ConTeSt.Problem
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel9, false));
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel9, true));
 			p.Results.AddDiagDef(md);
-			md = new RSCurveDiagDef(Xlator.XI("5c91361e-b99a-4f83-8cde-3f2d9fc87fb3", "Mätdata jmf. simulering"), RSResultValueTypeEnum.rvtCoverDepth);
+			md = new RSCurveDiagDef(Xlator.XI("5c91361e-b99a-4f83-8cde-3f2d9fc87fb3", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength);
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel1, false));
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel1, true));
 			md.ListDefs.Add(new RSChannelCurveDef(mchannel2, false));

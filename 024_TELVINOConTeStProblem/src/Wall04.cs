@@ -60,8 +60,8 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListWeather[0].RefManager.Attach( b10 );
             p.Descr.ListBoundHandling.Add( b10 );
             // Both block handlings use the Fair simulation type.
-            p.Descr.ListBlockHandling.Add( new CDBlHOldConcrete( Xlator.XI( "01ab3868-8911-47ee-90f9-cfa867f73be0" , "Gammal betong" ),CDSimTypeEnum.Fair ) );
-            p.Descr.ListBlockHandling.Add( new CDBlHYoungConcrete( Xlator.XI( "b99477c9-44b9-498e-b8ae-77d6f3bbb481" , "Ung betong" ),CDSimTypeEnum.Fair ) );
+            p.Descr.ListBlockHandling.Add( new CDBlHOldConcrete( Xlator.XI( "01ab3868-8911-47ee-90f9-cfa867f73be0" , "Gammal betong" ),CDSimTypeEnum.Temp ) );
+            p.Descr.ListBlockHandling.Add( new CDBlHYoungConcrete( Xlator.XI( "b99477c9-44b9-498e-b8ae-77d6f3bbb481" , "Ung betong" ),CDSimTypeEnum.Temp ) );
             p.Geo.SizeManager = new SGSMWall04();
             // Base points are named by size-manager keys rather than coordinates, so sizes come
             // from SGSMWall04; x1..x4 and y1..y5 must be keys it defines.
@@ -103,7 +103,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[bl3].Handling.RefManager.Attach( p.Descr.BlockMapping[bl3] );
             // The young wall is marked underfilled, so its filling, and with it the moving bound,
             // is recalculated below.
-            p.Descr.BlockMapping[bl3].Filling.Type = CDFillingYC.FillingType.Underfilled;
+            p.Descr.BlockMapping[bl3].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
              // Measurement channels
             SGMeasurementChannel c1 = p.AddChannel( "mx1" ,"my1",Xlator.XI( "a783e041-3bb3-4e7b-a071-60ca50a2dffa" , "Nedre yttre ung betong" ) );
             SGMeasurementChannel c2 = p.AddChannel( "mx2" ,"my1",Xlator.XI( "6ae095b9-2dba-4cbf-a34b-9d2f35a16a5d" , "Nedre mitten ung betong" ) );
@@ -121,13 +121,13 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound sg = bl1.FindBound( (p1 + p3) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "b25e9c42-2724-4c4d-a58b-3479e93e2428" , "Vänster sida" );
             CDBlockBound db = p.Descr.BlockMapping[bl1].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b8;
             b8.RefManager.Attach( db );
             sg = bl1.FindBound( (p2 + p4) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "3168415e-4df7-4912-8659-c7e11867ab3f" , "Höger sida" );
             db = p.Descr.BlockMapping[bl1].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b9;
             b9.RefManager.Attach( db );
             // The bottom of the lower wall section is only named; it keeps its default bound type
@@ -137,7 +137,7 @@ namespace TELVINO.ConTeSt.Problem
             sg = bl2.FindBound( (p4 + p5) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "f3eb1f63-1fd4-4fd0-a944-092176dce19d" , "Undersida" );
             db = p.Descr.BlockMapping[bl2].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b2;
             b2.RefManager.Attach( db );
             // The right side of the slab is only named and keeps its default bound type.
@@ -146,25 +146,25 @@ namespace TELVINO.ConTeSt.Problem
             sg = bl2.FindBound( (p8 + p9) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "a81d5856-e555-47b9-b615-a17f55bfc738" , "Ovansida höger" );
             db = p.Descr.BlockMapping[bl2].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b4;
             b4.RefManager.Attach( db );
             sg = bl2.FindBound( (p7 + p8) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "50d2bea9-aa83-4f73-bad4-ee44019f1099" , "Ovansida vänster" );
             db = p.Descr.BlockMapping[bl2].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b5;
             b5.RefManager.Attach( db );
             sg = bl2.FindBound( (p3 + p6) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "a859cc5f-8057-4a0a-b599-547d5e61c6a4" , "Vänster sida nedre del" );
             db = p.Descr.BlockMapping[bl2].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b10;
             b10.RefManager.Attach( db );
             sg = bl2.FindBound( (p6 + p7) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "92ea180c-a841-4eab-b83e-32eb76b6ecf5" , "Vänster sida övre del" );
             db = p.Descr.BlockMapping[bl2].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.CopyUnforced;
+            db.BoundType = CDBlockBound.BoundTypeType.COPY;
             // The copy source is looked up here, before the loop below names and configures bl3's
             // left bound, so it must be fetched by its midpoint again; this lower-left part of the
             // slab copies the young wall's left boundary instead of having its own handling, and
@@ -176,19 +176,19 @@ namespace TELVINO.ConTeSt.Problem
             sg = bl3.FindBound( (p7 + p10) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "2a3a6abc-a329-4f03-b3be-601ba434d8a1" , "Vänster sida" );
             db = p.Descr.BlockMapping[bl3].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b6;
             b6.RefManager.Attach( db );
             sg = bl3.FindBound( (p8 + p11) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "bf197d56-d26d-446e-885e-9fee41e0ec63" , "Höger sida" );
             db = p.Descr.BlockMapping[bl3].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b7;
             b7.RefManager.Attach( db );
             sg = bl3.FindBound( (p10 + p11) / 2,0.0005 );
             sg.Name.GivenName = Xlator.XI( "736f22da-a021-4d19-beea-ce961a9744fd" , "Ovansida" );
             db = p.Descr.BlockMapping[bl3].BoundMapping[sg];
-            db.BoundType = CDBlockBound.BoundTypeType.AdiabaticToNeighbour;
+            db.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             db.Handling = b3;
             b3.RefManager.Attach( db );
             // The moving bound of the young wall gets the moving-bound handling, attached so that
@@ -209,34 +209,34 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef( new RSEventListDef() );
             p.Results.AddDiagDef( new RSEarlyFreezingMapDef() );
             p.Results.AddDiagDef( new RSTMaxExceededMapDef() );
-            p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "82f4e149-7ce9-4e63-b065-bc0b6f5f73bb" , "Animerad färgkarta" ),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Unmapped ) );
-            p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "0f0fe21d-cc0c-46bd-8649-a8dcf42be51b" , "Animerad färgkarta" ),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Unmapped ) );
-            p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "4bfb9632-1cfe-4408-8920-2aaa3f397d54" , "Animerad färgkarta" ),RSResultValueTypeEnum.Stress,RSSourceCompTypeEnum.Unmapped ) );
+            p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "82f4e149-7ce9-4e63-b065-bc0b6f5f73bb" , "Animerad färgkarta" ),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat ) );
+            p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "0f0fe21d-cc0c-46bd-8649-a8dcf42be51b" , "Animerad färgkarta" ),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat ) );
+            p.Results.AddDiagDef( new RSAnimColorMapDef( Xlator.XI( "4bfb9632-1cfe-4408-8920-2aaa3f397d54" , "Animerad färgkarta" ),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat ) );
             // Temperature curves cover both the young wall and the slab; strength and stress
             // curves cover only the young wall.
-            RSCurveDiagDef cd = new RSCurveDiagDef( Xlator.XI( "722d5d54-be72-45a9-9791-53d0805c553a" , "Blockens min/max/medel" ),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Unmapped );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Minimum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Maximum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Average ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl2,RSMinMaxAveEnum.Minimum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl2,RSMinMaxAveEnum.Maximum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl2,RSMinMaxAveEnum.Average ) );
+            RSCurveDiagDef cd = new RSCurveDiagDef( Xlator.XI( "722d5d54-be72-45a9-9791-53d0805c553a" , "Blockens min/max/medel" ),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Min ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Max ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Ave ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl2,RSMinMaxAveEnum.Min ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl2,RSMinMaxAveEnum.Max ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl2,RSMinMaxAveEnum.Ave ) );
             p.Results.AddDiagDef( cd );
-            cd = new RSCurveDiagDef( Xlator.XI( "9914e7e1-5cf0-4c50-8c98-c992f872dd6f" , "Blockens min/max/medel" ),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Unmapped );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Minimum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Maximum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Average ) );
+            cd = new RSCurveDiagDef( Xlator.XI( "9914e7e1-5cf0-4c50-8c98-c992f872dd6f" , "Blockens min/max/medel" ),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Min ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Max ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Ave ) );
             p.Results.AddDiagDef( cd );
-            cd = new RSCurveDiagDef( Xlator.XI( "5531e81b-67f1-41f2-9945-6a022cf5668a" , "Blockens min/max/medel" ),RSResultValueTypeEnum.Stress,RSSourceCompTypeEnum.Unmapped );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Minimum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Maximum ) );
-            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Average ) );
+            cd = new RSCurveDiagDef( Xlator.XI( "5531e81b-67f1-41f2-9945-6a022cf5668a" , "Blockens min/max/medel" ),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Min ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Max ) );
+            cd.ListDefs.Add( new RSBlockCurveDef( bl3,RSMinMaxAveEnum.Ave ) );
             p.Results.AddDiagDef( cd );
 
             // Each channel appears twice, once with false and once with true, so measured and
             // simulated values can be drawn side by side; the air channel is added only once and
             // only to the temperature diagram.
-            RSCurveDiagDef def = new RSCurveDiagDef( Xlator.XI( "e02cc61c-6ddf-447b-bc3b-7a506cd9b2ae" , "Mätdata jmf. simulering" ),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Unmapped );
+            RSCurveDiagDef def = new RSCurveDiagDef( Xlator.XI( "e02cc61c-6ddf-447b-bc3b-7a506cd9b2ae" , "Mätdata jmf. simulering" ),RSResultValueTypeEnum.Temperature,RSSourceCompTypeEnum.Heat );
             def.ListDefs.Add( new RSChannelCurveDef( c1,false ) );
             def.ListDefs.Add( new RSChannelCurveDef( c1,true ) );
             def.ListDefs.Add( new RSChannelCurveDef( c2,false ) );
@@ -257,7 +257,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add( new RSChannelCurveDef( c9,true ) );
             def.ListDefs.Add( new RSChannelCurveDef( c10,false ) );
             p.Results.AddDiagDef( def );
-            def = new RSCurveDiagDef( Xlator.XI( "398bbef3-6711-45ea-94ce-63fec5e22825" , "Mätdata jmf. simulering" ),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Unmapped );
+            def = new RSCurveDiagDef( Xlator.XI( "398bbef3-6711-45ea-94ce-63fec5e22825" , "Mätdata jmf. simulering" ),RSResultValueTypeEnum.Maturity,RSSourceCompTypeEnum.Heat );
             def.ListDefs.Add( new RSChannelCurveDef( c1,false ) );
             def.ListDefs.Add( new RSChannelCurveDef( c1,true ) );
             def.ListDefs.Add( new RSChannelCurveDef( c2,false ) );
@@ -277,7 +277,7 @@ namespace TELVINO.ConTeSt.Problem
             def.ListDefs.Add( new RSChannelCurveDef( c9,false ) );
             def.ListDefs.Add( new RSChannelCurveDef( c9,true ) );
             p.Results.AddDiagDef( def );
-            def = new RSCurveDiagDef( Xlator.XI( "6a29ad66-7df8-4f4d-9cff-55822ce9f100" , "Mätdata jmf. simulering" ),RSResultValueTypeEnum.Stress,RSSourceCompTypeEnum.Unmapped );
+            def = new RSCurveDiagDef( Xlator.XI( "6a29ad66-7df8-4f4d-9cff-55822ce9f100" , "Mätdata jmf. simulering" ),RSResultValueTypeEnum.Strength,RSSourceCompTypeEnum.Heat );
             def.ListDefs.Add( new RSChannelCurveDef( c1,false ) );
             def.ListDefs.Add( new RSChannelCurveDef( c1,true ) );
             def.ListDefs.Add( new RSChannelCurveDef( c2,false ) );

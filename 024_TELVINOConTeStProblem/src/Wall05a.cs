@@ -109,8 +109,8 @@ namespace TELVINO.ConTeSt.Problem
             // is young concrete and 3 is insulation, and BlockMapping picks them by these indices.
             // Inserting or reordering entries changes which material each block gets.
             p.Descr.ListBlockHandling.Add(new CDBlHGround(Xlator.XI("8c8dc514-98a7-4889-9885-411ca007410e", "Mark")));
-            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("c10df4fa-606a-418b-8db2-30b4876a800b", "Gammal betong"), CDSimTypeEnum.SimTypeHeat));
-            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("8970e143-778e-4cb6-b956-1d9272596d8c", "Ung betong"), CDSimTypeEnum.SimTypeHeat));
+            p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("c10df4fa-606a-418b-8db2-30b4876a800b", "Gammal betong"), CDSimTypeEnum.Temp));
+            p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("8970e143-778e-4cb6-b956-1d9272596d8c", "Ung betong"), CDSimTypeEnum.Temp));
             p.Descr.ListBlockHandling.Add(new CDBlHInsMtrl(Xlator.XI("d334737f-1618-432d-b310-a981f0cb7c33", "Isolering")));
 
             // Geometry
@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[bk1].Handling.RefManager.Attach(p.Descr.BlockMapping[bk1]);
             // Only the ground block takes the simulation start temperature explicitly. The other
             // blocks keep whatever start temperature their mapping defaults to.
-            p.Descr.BlockMapping[bk1].StartTemp.TempType = CDStartTemp.StartTempType.SimStartTemp;
+            p.Descr.BlockMapping[bk1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             // The insulation block lies between the ground's top edge, pd1 to pd6, and the slab's
             // underside, pw3 to pw8.
@@ -177,7 +177,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[bk4].IsYoungConcrete = true;
             p.Descr.BlockMapping[bk4].Handling = p.Descr.ListBlockHandling[2];
             p.Descr.BlockMapping[bk4].Handling.RefManager.Attach(p.Descr.BlockMapping[bk4]);
-            p.Descr.BlockMapping[bk4].Filling.Type = CDFillingYC.FillingType.WeatherAndEarly;
+            p.Descr.BlockMapping[bk4].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
 
             // Measurement channels
             SGMeasurementChannel c1 = p.AddChannel("mx1", "my1", Xlator.XI("ed7129b5-b125-4abd-b88b-cb173ba0c810", "Nedre vänster ung betong"));
@@ -198,7 +198,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bn = bk1.FindBound((pw1 + pw2) / 2, 0.0005);
             bn.Name.GivenName = Xlator.XI("0ec52089-3eb4-44a5-a396-4d54292fc1d6", "Undre snitt");
             CDBlockBound bi = p.Descr.BlockMapping[bk1].BoundMapping[bn];
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd1;
             bd1.RefManager.Attach(bi);
 
@@ -227,14 +227,14 @@ namespace TELVINO.ConTeSt.Problem
             // assign the handling, then attach the mapping to the handling's RefManager. The
             // attach step keeps the handling aware of every edge that uses it.
             bi = p.Descr.BlockMapping[bk3].BoundMapping[bn];
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd3;
             bd3.RefManager.Attach(bi);
 
             bn = bk3.FindBound((pw10 + pw11) / 2, 0.0005);
             bn.Name.GivenName = Xlator.XI("12d3dabc-e404-4fbc-9418-2d99de4e911e", "Ovansida mitt");
             bi = p.Descr.BlockMapping[bk3].BoundMapping[bn];
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd4;
             bd4.RefManager.Attach(bi);
 
@@ -242,7 +242,7 @@ namespace TELVINO.ConTeSt.Problem
             bn.Name.GivenName = Xlator.XI("db8df822-907f-4b86-97e0-ce9e222790bc", "Ovansida höger");
             bi = p.Descr.BlockMapping[bk3].BoundMapping[bn];
             tmsy.Add(bi, bd3, bd5);
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd5;
             bd5.RefManager.Attach(bi);
             tmsy.Add(bi, bd3, bd5);
@@ -254,14 +254,14 @@ namespace TELVINO.ConTeSt.Problem
             bn = bk4.FindBound((pw10 + pw13) / 2, 0.0005);
             bn.Name.GivenName = Xlator.XI("837d6375-4985-44b8-8cee-fd2be79092f2", "Vänster sida");
             bi = p.Descr.BlockMapping[bk4].BoundMapping[bn];
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd6;
             bd6.RefManager.Attach(bi);
 
             bn = bk4.FindBound((pw11 + pw14) / 2, 0.0005);
             bn.Name.GivenName = Xlator.XI("4a754d09-2d2d-4661-8497-53ee57b96952", "Höger sida");
             bi = p.Descr.BlockMapping[bk4].BoundMapping[bn];
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd7;
             bd7.RefManager.Attach(bi);
             // The wall's right side is tied to the left through the symmetry object, pairing bd6
@@ -271,7 +271,7 @@ namespace TELVINO.ConTeSt.Problem
             bn = bk4.FindBound((pw13 + pw14) / 2, 0.0005);
             bn.Name.GivenName = Xlator.XI("9a46b065-5848-41ae-a040-9ccc84d73cfe", "Ovansida");
             bi = p.Descr.BlockMapping[bk4].BoundMapping[bn];
-            bi.BoundType = CDBlockBound.BoundTypeType.HeatValue;
+            bi.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bi.Handling = bd2;
             bd2.RefManager.Attach(bi);
             // The wall's top edge uses the weather-driven bd2, while its moving casting front uses
@@ -294,55 +294,55 @@ namespace TELVINO.ConTeSt.Problem
             p.Results.AddDiagDef(
                 new RSAnimColorMapDef(
                     Xlator.XI("0968977e-b005-4e89-a75b-bd3569765f08", "Animerad färgkarta"),
-                    RSResultValueTypeEnum.Temp,
-                    RSSourceCompTypeEnum.Max));
+                    RSResultValueTypeEnum.Temperature,
+                    RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(
                 new RSAnimColorMapDef(
                     Xlator.XI("dbe7f1e3-45b3-480b-9c16-c7c4cd23c5f9", "Animerad färgkarta"),
-                    RSResultValueTypeEnum.DegreeOfHydration,
-                    RSSourceCompTypeEnum.Max));
+                    RSResultValueTypeEnum.Maturity,
+                    RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(
                 new RSAnimColorMapDef(
                     Xlator.XI("2c4cc5d6-00d0-41dc-a269-88e09f005463", "Animerad färgkarta"),
-                    RSResultValueTypeEnum.ConcreteAge,
-                    RSSourceCompTypeEnum.Max));
+                    RSResultValueTypeEnum.Strength,
+                    RSSourceCompTypeEnum.Heat));
 
             // The temperature chart covers both the young wall bk4 and the old slab bk3. The
             // hydration and age charts cover bk4 only.
             RSCurveDiagDef diag = new RSCurveDiagDef(
                 Xlator.XI("b59e2f55-dec1-42cc-8e66-3690df294e65", "Blockens min/max/medel"),
-                RSResultValueTypeEnum.Temp,
-                RSSourceCompTypeEnum.Max);
+                RSResultValueTypeEnum.Temperature,
+                RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
             diag.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(bk3, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
 
             diag = new RSCurveDiagDef(
                 Xlator.XI("5d4da5d2-25f8-4de8-bbc4-68d7ebea0036", "Blockens min/max/medel"),
-                RSResultValueTypeEnum.DegreeOfHydration,
-                RSSourceCompTypeEnum.Max);
+                RSResultValueTypeEnum.Maturity,
+                RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
 
             diag = new RSCurveDiagDef(
                 Xlator.XI("1e8c6b58-43d5-48b6-bc61-0b33ef73f495", "Blockens min/max/medel"),
-                RSResultValueTypeEnum.ConcreteAge,
-                RSSourceCompTypeEnum.Max);
+                RSResultValueTypeEnum.Strength,
+                RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Min));
             diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Max));
-            diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Average));
+            diag.ListDefs.Add(new RSBlockCurveDef(bk4, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(diag);
 
             diag = new RSCurveDiagDef(
                 Xlator.XI("07195bc6-4819-46c3-84ee-0169a6b2140e", "Mätdata jmf. simulering"),
-                RSResultValueTypeEnum.Temp,
-                RSSourceCompTypeEnum.Max);
+                RSResultValueTypeEnum.Temperature,
+                RSSourceCompTypeEnum.Heat);
             // Each concrete channel gets two curves, one with the flag false and one with it true.
             // The air channel c10 gets only the false curve, and only in the temperature chart.
             diag.ListDefs.Add(new RSChannelCurveDef(c1, false));
@@ -368,8 +368,8 @@ namespace TELVINO.ConTeSt.Problem
 
             diag = new RSCurveDiagDef(
                 Xlator.XI("164518c5-fdde-46be-ae99-24d06169fd39", "Mätdata jmf. simulering"),
-                RSResultValueTypeEnum.DegreeOfHydration,
-                RSSourceCompTypeEnum.Max);
+                RSResultValueTypeEnum.Maturity,
+                RSSourceCompTypeEnum.Heat);
             // The hydration and concrete age charts leave out the air channel and list only the
             // nine channels placed in the young wall.
             diag.ListDefs.Add(new RSChannelCurveDef(c1, false));
@@ -394,8 +394,8 @@ namespace TELVINO.ConTeSt.Problem
 
             diag = new RSCurveDiagDef(
                 Xlator.XI("fb86c690-37fd-416f-9527-7c69587846c4", "Mätdata jmf. simulering"),
-                RSResultValueTypeEnum.ConcreteAge,
-                RSSourceCompTypeEnum.Max);
+                RSResultValueTypeEnum.Strength,
+                RSSourceCompTypeEnum.Heat);
             diag.ListDefs.Add(new RSChannelCurveDef(c1, false));
             diag.ListDefs.Add(new RSChannelCurveDef(c1, true));
             diag.ListDefs.Add(new RSChannelCurveDef(c2, false));

@@ -73,8 +73,8 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.ListWeather[0].RefManager.Attach(vycright);
 			p.Descr.ListBoundHandling.Add(vycright);
 			p.Descr.ListBlockHandling.Add(new CDBlHGround(Xlator.XI("2ec66237-0d2a-4598-bd2e-6c3558f7372d", "Mark")));
-			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("7a33459e-a591-47a9-8826-e7733b949c2f", "Gammal betong"), CDSimTypeEnum.Moist));
-			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("a0b416aa-88ab-4391-bf1a-e979a2fec1a0", "Ung betong"), CDSimTypeEnum.Moist));
+			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("7a33459e-a591-47a9-8826-e7733b949c2f", "Gammal betong"), CDSimTypeEnum.Temp));
+			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("a0b416aa-88ab-4391-bf1a-e979a2fec1a0", "Ung betong"), CDSimTypeEnum.Temp));
 
 			// Wall05b (basblock)
 			p.Geo.SizeManager = new SGSMWall05b();
@@ -104,7 +104,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[b1].Handling.RefManager.Attach(p.Descr.BlockMapping[b1]);
 			// Only the ground block gets a Hardening start temperature; the slab and the wall keep
 			// whatever their mappings default to.
-			p.Descr.BlockMapping[b1].StartTemp.TempType = CDStartTemp.StartTempType.Hardening; 
+			p.Descr.BlockMapping[b1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel; 
 			// The slab's top edge is split at x2y4 and x3y4, the wall's feet, so it ends up with
 			// three separate top bounds: left, under the wall, and right.
 			SGBlock bplatta_mark = p.AddBlock(new List<SGPoint>() { x1y3, x5y3, x6y2, x7y2, x8, x4y3, x4y4, x3y4, x2y4, x1y4});
@@ -119,7 +119,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[bwall].IsYoungConcrete = true;
 			p.Descr.BlockMapping[bwall].Handling = p.Descr.ListBlockHandling[2];
 			p.Descr.BlockMapping[bwall].Handling.RefManager.Attach(p.Descr.BlockMapping[bwall]);
-			p.Descr.BlockMapping[bwall].Filling.Type = CDFillingYC.FillingType.YC;
+			p.Descr.BlockMapping[bwall].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
 
 			// Add channels
 			SGMeasurementChannel ch1 = p.AddChannel("mx1", "my1", Xlator.XI("f6cc03e2-f8a3-43a8-aadb-f879b481b4c8", "Nedre vänster ung betong"));
@@ -131,13 +131,13 @@ namespace TELVINO.ConTeSt.Problem
 			SGMeasurementChannel ch7 = p.AddChannel("mx1", "my3", Xlator.XI("84f84a27-2b19-48be-a47f-66ade38c519d", "Övre vänster ung betong"));
 			SGMeasurementChannel ch8 = p.AddChannel("mx2", "my3", Xlator.XI("e753109b-e2ce-4513-b7a7-a704fa998cac", "Övre mitten ung betong"));
 			SGMeasurementChannel ch9 = p.AddChannel("mx3", "my3", Xlator.XI("d2dbef66-ff4f-42ef-b182-1941523d0137", "Övre höger ung betong"));
-			SGMeasurementChannel ch10 = p.AddChannel(SGMeasurementChannel.TypeEnum.AirTemperature, Xlator.XI("ffbe6474-ce2c-4367-8983-b328843f63d3", "Luft"));
+			SGMeasurementChannel ch10 = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("ffbe6474-ce2c-4367-8983-b328843f63d3", "Luft"));
 			
 			// Setup bounds - basblock
 			SGBlockBound nedkant1 = b1.FindBound((x1 + x4) / 2, 5e-4) as SGBlockBound;
 			nedkant1.Name.GivenName = Xlator.XI("f92d1b07-8eab-416f-8a0b-beb3f1fe29c4", "Undre snitt");
 			CDBlockBound nedkant = p.Descr.BlockMapping[b1].BoundMapping[nedkant1];
-			nedkant.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			nedkant.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			nedkant.Handling = mrk;
 			mrk.RefManager.Attach(nedkant);
 			// The left and right cut sections are only named and keep their default bound type,
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGBlockBound ovansido1 = bplatta_mark.FindBound((x1y4 + x2y4) / 2, 5e-4); 
 			ovansido1.Name.GivenName = Xlator.XI("2612ef66-949a-4963-9ef5-15ca42cd78e0", "Ovansida vänster");
 			CDBlockBound ovansidoBlock1 = p.Descr.BlockMapping[bplatta_mark].BoundMapping[ovansido1];
-			ovansidoBlock1.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			ovansidoBlock1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			ovansidoBlock1.Handling = otopyc2;
 			otopyc2.RefManager.Attach(ovansidoBlock1);
 			// The middle strip of the slab top lies under the wall, yet it is still given a
@@ -162,7 +162,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGBlockBound ovansido2 = bplatta_mark.FindBound((x2y4 + x3y4) / 2, 5e-4); 
 			ovansido2.Name.GivenName = Xlator.XI("bcd70610-06ce-4922-924b-b26426ab21c2", "Ovansida mitt");
 			CDBlockBound ovansidoBlock2 = p.Descr.BlockMapping[bplatta_mark].BoundMapping[ovansido2];
-			ovansidoBlock2.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			ovansidoBlock2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			ovansidoBlock2.Handling = otopyc3;
 			otopyc3.RefManager.Attach(ovansidoBlock2);
 			SGBlockBound ovansido3 = bplatta_mark.FindBound((x3y4 + x4y4) / 2, 5e-4); 
@@ -172,7 +172,7 @@ namespace TELVINO.ConTeSt.Problem
 			// both calls pass the same bound and the same two handlings, so what the manager does
 			// with a repeat decides whether the right slab edge mirrors the left one.
 			tms.Add(ovansidoBlock3, otopyc2, otopyc4);
-			ovansidoBlock3.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			ovansidoBlock3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			ovansidoBlock3.Handling = otopyc4;
 			otopyc4.RefManager.Attach(ovansidoBlock3);
 			tms.Add(ovansidoBlock3, otopyc2, otopyc4);
@@ -183,13 +183,13 @@ namespace TELVINO.ConTeSt.Problem
 			SGBlockBound vansido3 = bwall.FindBound((x2y4 + x2y5) / 2, 5e-4); 
 			vansido3.Name.GivenName = Xlator.XI("bc213816-3d56-41b5-af74-4716cb7b0901", "Vänster sida");
 			CDBlockBound vansidoBlock3 = p.Descr.BlockMapping[bwall].BoundMapping[vansido3];			
-			vansidoBlock3.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			vansidoBlock3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			vansidoBlock3.Handling = vycleft;
 			vycleft.RefManager.Attach(vansidoBlock3);
 			SGBlockBound hogersido3 = bwall.FindBound((x3y4 + x3y5) / 2, 5e-4); 
 			hogersido3.Name.GivenName = Xlator.XI("df3255dc-f608-4208-ba2f-efe31187043a", "Höger sida");
 			CDBlockBound hogersidoBlock3 = p.Descr.BlockMapping[bwall].BoundMapping[hogersido3];
-			hogersidoBlock3.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			hogersidoBlock3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			hogersidoBlock3.Handling = vycright;
 			vycright.RefManager.Attach(hogersidoBlock3);
 			// The wall's right side is tied by symmetry to its left side, both weather-exposed
@@ -199,7 +199,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGBlockBound ovansido4 = bwall.FindBound((x2y5 + x3y5) / 2, 5e-4); 
 			ovansido4.Name.GivenName = Xlator.XI("b88fc4d1-8e8d-465e-8439-d353998b276f", "Ovansida");
 			CDBlockBound ovansidoBlock4 = p.Descr.BlockMapping[bwall].BoundMapping[ovansido4];
-			ovansidoBlock4.BoundType = CDBlockBound.BoundTypeType.UserDefined;
+			ovansidoBlock4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			ovansidoBlock4.Handling = otopyc1;
 			otopyc1.RefManager.Attach(ovansidoBlock4);
 			// The wall's moving bound, the rising casting edge, has to be hooked to the
@@ -222,10 +222,10 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 			// The three animated color maps share the same label and differ only in the value they
 			// show: temperature, temperature gradient and maturity.
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4c82e327-877d-476f-bd37-4c437553d78c", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.HeatAndMoist));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("6a9fed7e-e359-4cc0-b391-2e8bc535ce3c", "Animerad färgkarta"), RSResultValueTypeEnum.TempGradient, RSSourceCompTypeEnum.HeatAndMoist));
-			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b3af4ab7-e5f5-4051-b792-dc8caed23b9d", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.HeatAndMoist));
-			RSCurveDiagDef tempPlot = new RSCurveDiagDef(Xlator.XI("ab2db5cc-7168-42af-9863-38ba3bca5f5d", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.HeatAndMoist);
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("4c82e327-877d-476f-bd37-4c437553d78c", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("6a9fed7e-e359-4cc0-b391-2e8bc535ce3c", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+			p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b3af4ab7-e5f5-4051-b792-dc8caed23b9d", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+			RSCurveDiagDef tempPlot = new RSCurveDiagDef(Xlator.XI("ab2db5cc-7168-42af-9863-38ba3bca5f5d", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Block curves give the wall's minimum, maximum and average. Only the temperature plot
 			// also shows the slab; the gradient and maturity plots cover the wall alone.
 			tempPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Min));
@@ -235,17 +235,17 @@ namespace TELVINO.ConTeSt.Problem
 			tempPlot.ListDefs.Add(new RSBlockCurveDef(bplatta_mark, RSMinMaxAveEnum.Max));
 			tempPlot.ListDefs.Add(new RSBlockCurveDef(bplatta_mark, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(tempPlot);
-			RSCurveDiagDef tempDiffPlot = new RSCurveDiagDef(Xlator.XI("354f33d9-efdc-4a42-9b79-7c4196c42bc8", "Blockens min/max/medel"), RSResultValueTypeEnum.TempGradient, RSSourceCompTypeEnum.HeatAndMoist);
+			RSCurveDiagDef tempDiffPlot = new RSCurveDiagDef(Xlator.XI("354f33d9-efdc-4a42-9b79-7c4196c42bc8", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			tempDiffPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Min));
 			tempDiffPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Max));
 			tempDiffPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(tempDiffPlot);
-			RSCurveDiagDef maturityPlot = new RSCurveDiagDef(Xlator.XI("63870d63-03a3-4980-a87f-face9b1e07e6", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.HeatAndMoist);
+			RSCurveDiagDef maturityPlot = new RSCurveDiagDef(Xlator.XI("63870d63-03a3-4980-a87f-face9b1e07e6", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			maturityPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Min));
 			maturityPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Max));
 			maturityPlot.ListDefs.Add(new RSBlockCurveDef(bwall, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(maturityPlot);
-			RSCurveDiagDef tempDataPlot = new RSCurveDiagDef(Xlator.XI("239a39a2-89c7-4a4a-9d70-9fec8b313296", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.HeatAndMoist);
+			RSCurveDiagDef tempDataPlot = new RSCurveDiagDef(Xlator.XI("239a39a2-89c7-4a4a-9d70-9fec8b313296", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Each channel is added twice, once with false and once with true, which gives two
 			// curves per measurement point in the comparison with site data.
 			tempDataPlot.ListDefs.Add(new RSChannelCurveDef(ch1, false));
@@ -270,7 +270,7 @@ namespace TELVINO.ConTeSt.Problem
 			// comparison, not in the gradient or maturity plots.
 			tempDataPlot.ListDefs.Add(new RSChannelCurveDef(ch10, false));
 			p.Results.AddDiagDef(tempDataPlot);
-			RSCurveDiagDef tempGradDataPlot = new RSCurveDiagDef(Xlator.XI("3c30dd0e-5a21-4afe-a5b5-c326e061acb8", "Mätdata jmf. simulering"), RSResultValueTypeEnum.TempGradient, RSSourceCompTypeEnum.HeatAndMoist);
+			RSCurveDiagDef tempGradDataPlot = new RSCurveDiagDef(Xlator.XI("3c30dd0e-5a21-4afe-a5b5-c326e061acb8", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			tempGradDataPlot.ListDefs.Add(new RSChannelCurveDef(ch1, false));
 			tempGradDataPlot.ListDefs.Add(new RSChannelCurveDef(ch1, true));
 			tempGradDataPlot.ListDefs.Add(new RSChannelCurveDef(ch2, false));
@@ -290,7 +290,7 @@ namespace TELVINO.ConTeSt.Problem
 			tempGradDataPlot.ListDefs.Add(new RSChannelCurveDef(ch9, false));
 			tempGradDataPlot.ListDefs.Add(new RSChannelCurveDef(ch9, true));
 			p.Results.AddDiagDef(tempGradDataPlot);
-			RSCurveDiagDef maturityDataPlot = new RSCurveDiagDef(Xlator.XI("810a7578-3ffc-473b-88fe-43ac9e24298b", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.HeatAndMoist);
+			RSCurveDiagDef maturityDataPlot = new RSCurveDiagDef(Xlator.XI("810a7578-3ffc-473b-88fe-43ac9e24298b", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			maturityDataPlot.ListDefs.Add(new RSChannelCurveDef(ch1, false));
 			maturityDataPlot.ListDefs.Add(new RSChannelCurveDef(ch1, true));
 			maturityDataPlot.ListDefs.Add(new RSChannelCurveDef(ch2, false));

@@ -119,7 +119,7 @@ namespace TELVINO.ConTeSt.Problem {
             // replacing a handling.
             p.Descr.BlockMapping[groundblock].Handling.RefManager.Attach(p.Descr.BlockMapping[groundblock]);
             // The ground starts from a fixed temperature value, not from a computed one.
-            p.Descr.BlockMapping[groundblock].StartTemp.TempType = CDStartTemp.StartTempType.FixedValue;
+            p.Descr.BlockMapping[groundblock].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
             // The insulation block reuses the notch corners of the ground block, so the two blocks
             // share the edges x2y2d–x4y2d and x2y2–x2y2d.
@@ -155,15 +155,15 @@ namespace TELVINO.ConTeSt.Problem {
             p.Descr.BlockMapping[wallblock].Handling = p.Descr.ListBlockHandling[2];
             p.Descr.BlockMapping[wallblock].Handling.RefManager.Attach(p.Descr.BlockMapping[wallblock]);
             // The Standard filling type is used because there is no bottom joint.
-            p.Descr.BlockMapping[wallblock].Filling.Type = CDFillingYC.FillingType.Standard;  // ingen bottenfog
+            p.Descr.BlockMapping[wallblock].Filling.Type = CDFillingYC.FillingType.HeightSpeed;  // ingen bottenfog
             if (p.IsPLS)
                 p.Descr.BlockMapping[wallblock].Stress.InnerLoad.SetToLHVertOrConstNonZero();
 
             // stativa randvillkor
             if (p.IsPLS) {
-                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Linear, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoRestraint);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Linear, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoRestraint);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.None, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Constant);
+                p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
             #endregion
 
@@ -189,7 +189,7 @@ namespace TELVINO.ConTeSt.Problem {
                 channel33 = p.AddChannel("mx3", "my3", Xlator.XI("a85c8bf9-2e5b-418b-9f8e-0bda2845e30e", "Övre inre ung betong"));
                 // This channel is created by type, not by a coordinate pair, so it has no position
                 // in the section.
-                channelair = p.AddChannel(SGMeasurementChannel.TypeEnum.Ambient, Xlator.XI("ab673140-a6ee-45ad-a121-e57fc42ef086", "Luft"));
+                channelair = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("ab673140-a6ee-45ad-a121-e57fc42ef086", "Luft"));
             }
 
             #endregion
@@ -201,7 +201,7 @@ namespace TELVINO.ConTeSt.Problem {
             bb.Name.GivenName = Xlator.XI("96f59ab4-6e0f-4182-b889-1e0c317498e4", "Undre snitt");
             CDBlockBound bm = p.Descr.BlockMapping[groundblock].BoundMapping[bb];
             // The bottom cut of the ground is an outer bound that uses the lower-cut handling.
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = btmyb;
             btmyb.RefManager.Attach(bm);
 
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Problem {
 
             // bm is read again because bb now refers to the ground's top edge.
             bm = p.Descr.BlockMapping[groundblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = bdhtopyc2;
             bdhtopyc2.RefManager.Attach(bm);
 
@@ -234,7 +234,7 @@ namespace TELVINO.ConTeSt.Problem {
             // The slab's top right edge, outside the wall, is exposed to the weather through
             // btopright.
             bm = p.Descr.BlockMapping[slabblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = btopright;
             btopright.RefManager.Attach(bm);
 
@@ -243,7 +243,7 @@ namespace TELVINO.ConTeSt.Problem {
 
             // The slab's top left edge, x2y4 to x3y4, gets the btopleft handling.
             bm = p.Descr.BlockMapping[slabblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = btopleft;
             btopleft.RefManager.Attach(bm);
 
@@ -253,7 +253,7 @@ namespace TELVINO.ConTeSt.Problem {
             // Only the lower part of the slab's left side uses verti. The upper part above y3 is
             // handled through the copy link.
             bm = p.Descr.BlockMapping[slabblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = verti;
             verti.RefManager.Attach(bm);
 
@@ -263,7 +263,7 @@ namespace TELVINO.ConTeSt.Problem {
             bm = p.Descr.BlockMapping[slabblock].BoundMapping[bb];
             // This edge gets no handling of its own. Its boundary behaviour comes from the wall's
             // left side through the copy link set up below.
-            bm.BoundType = CDBlockBound.BoundTypeType.Common;
+            bm.BoundType = CDBlockBound.BoundTypeType.COPY;
 
             bb = wallblock.FindBound((x2y4 + x2y5) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("ff97f503-0c68-43e5-b4de-20f5c3fc1bbd", "Vänster sida"); // vänster sida
@@ -280,7 +280,7 @@ namespace TELVINO.ConTeSt.Problem {
             // From here on, bm is the wall's own left side, which is exposed to the weather
             // through bdhvertyc.
             bm = p.Descr.BlockMapping[wallblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = bdhvertyc;
             bdhvertyc.RefManager.Attach(bm);
 
@@ -290,7 +290,7 @@ namespace TELVINO.ConTeSt.Problem {
             // The wall's right side uses a separate handling from the left side, so the two faces
             // can be configured independently.
             bm = p.Descr.BlockMapping[wallblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = bdhvertycright;
             bdhvertycright.RefManager.Attach(bm);
 
@@ -299,7 +299,7 @@ namespace TELVINO.ConTeSt.Problem {
 
             // The wall top uses bdhtopyc, which is also the first weather-driven handling created.
             bm = p.Descr.BlockMapping[wallblock].BoundMapping[bb];
-            bm.BoundType = CDBlockBound.BoundTypeType.OuterBound;
+            bm.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bm.Handling = bdhtopyc;
             bdhtopyc.RefManager.Attach(bm);
 
@@ -333,13 +333,13 @@ namespace TELVINO.ConTeSt.Problem {
 
             // These three colour maps share one label but show temperature, maturity and FromM
             // results respectively.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("225ff9e0-3a2b-4338-8ca9-9c2729565e04", "Animerad färgkarta"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.InCrossSlab));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("0975584a-f716-442c-ab83-348be1e9b2dd", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.InCrossSlab));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("96b6fa2b-97f9-43e3-8f15-1d6c9c69cb3f", "Animerad färgkarta"), RSResultValueTypeEnum.FromM, RSSourceCompTypeEnum.InCrossSlab));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("225ff9e0-3a2b-4338-8ca9-9c2729565e04", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("0975584a-f716-442c-ab83-348be1e9b2dd", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("96b6fa2b-97f9-43e3-8f15-1d6c9c69cb3f", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             // The temperature min/max/average chart covers both wall and slab. The maturity and
             // FromM charts below cover only the wall, since only the wall is young concrete.
-            RSCurveDiagDef blockcurvedef = new RSCurveDiagDef(Xlator.XI("265887cb-9530-4b9d-a16d-93212557a1d9", "Blockens min/max/medel"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.InCrossSlab);
+            RSCurveDiagDef blockcurvedef = new RSCurveDiagDef(Xlator.XI("265887cb-9530-4b9d-a16d-93212557a1d9", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
@@ -348,13 +348,13 @@ namespace TELVINO.ConTeSt.Problem {
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(slabblock, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(blockcurvedef);
 
-            blockcurvedef = new RSCurveDiagDef(Xlator.XI("49c91280-d197-4192-97ee-cde10853061d", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.InCrossSlab);
+            blockcurvedef = new RSCurveDiagDef(Xlator.XI("49c91280-d197-4192-97ee-cde10853061d", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(blockcurvedef);
 
-            blockcurvedef = new RSCurveDiagDef(Xlator.XI("77a7c0b7-aacd-4ad5-a613-13999659d54e", "Blockens min/max/medel"), RSResultValueTypeEnum.FromM, RSSourceCompTypeEnum.InCrossSlab);
+            blockcurvedef = new RSCurveDiagDef(Xlator.XI("77a7c0b7-aacd-4ad5-a613-13999659d54e", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
             blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
@@ -363,7 +363,7 @@ namespace TELVINO.ConTeSt.Problem {
             if (!p.IsPLS) {
                 // The three measured-versus-simulated charts list the same nine channels in the
                 // same order, outer to inner within each row and bottom to top by row.
-                RSCurveDiagDef tempcurvedef = new RSCurveDiagDef(Xlator.XI("0ba2a2c9-ea0a-43eb-9645-ee918c391250", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.InCrossSlab);
+                RSCurveDiagDef tempcurvedef = new RSCurveDiagDef(Xlator.XI("0ba2a2c9-ea0a-43eb-9645-ee918c391250", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // Each channel is added twice, once with false and once with true, so every sensor
                 // position gives a pair of curves.
                 tempcurvedef.ListDefs.Add(new RSChannelCurveDef(channel11, false));
@@ -389,7 +389,7 @@ namespace TELVINO.ConTeSt.Problem {
                 tempcurvedef.ListDefs.Add(new RSChannelCurveDef(channelair, false));
                 p.Results.AddDiagDef(tempcurvedef);
 
-                RSCurveDiagDef timecurvedef = new RSCurveDiagDef(Xlator.XI("ec490a1f-6273-40ad-b513-edd21035436c", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.InCrossSlab);
+                RSCurveDiagDef timecurvedef = new RSCurveDiagDef(Xlator.XI("ec490a1f-6273-40ad-b513-edd21035436c", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 timecurvedef.ListDefs.Add(new RSChannelCurveDef(channel11, false));
                 timecurvedef.ListDefs.Add(new RSChannelCurveDef(channel11, true));
                 timecurvedef.ListDefs.Add(new RSChannelCurveDef(channel21, false));
@@ -410,7 +410,7 @@ namespace TELVINO.ConTeSt.Problem {
                 timecurvedef.ListDefs.Add(new RSChannelCurveDef(channel33, true));
                 p.Results.AddDiagDef(timecurvedef);
 
-                RSCurveDiagDef mcurvedef = new RSCurveDiagDef(Xlator.XI("1c0c8926-6598-4438-bd6d-b4a72e69810e", "Mätdata jmf. simulering"), RSResultValueTypeEnum.FromM, RSSourceCompTypeEnum.InCrossSlab);
+                RSCurveDiagDef mcurvedef = new RSCurveDiagDef(Xlator.XI("1c0c8926-6598-4438-bd6d-b4a72e69810e", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
                 mcurvedef.ListDefs.Add(new RSChannelCurveDef(channel11, false));
                 mcurvedef.ListDefs.Add(new RSChannelCurveDef(channel11, true));
                 mcurvedef.ListDefs.Add(new RSChannelCurveDef(channel21, false));
@@ -435,8 +435,8 @@ namespace TELVINO.ConTeSt.Problem {
             // The stress-case results use the PLSSlab source. The safety and strain charts include
             // both wall and slab, while the stress charts include only the wall.
             if (p.IsPLS) {
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSSafety, RSSourceCompTypeEnum.PLSSlab));
-                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSSafety, RSSourceCompTypeEnum.PLSSlab);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
@@ -445,8 +445,8 @@ namespace TELVINO.ConTeSt.Problem {
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(slabblock, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(blockcurvedef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSStrainHorz, RSSourceCompTypeEnum.PLSSlab));
-                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSStrainHorz, RSSourceCompTypeEnum.PLSSlab);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
@@ -455,8 +455,8 @@ namespace TELVINO.ConTeSt.Problem {
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(slabblock, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(blockcurvedef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSStrainDiag, RSSourceCompTypeEnum.PLSSlab));
-                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSStrainDiag, RSSourceCompTypeEnum.PLSSlab);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
@@ -465,8 +465,8 @@ namespace TELVINO.ConTeSt.Problem {
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(slabblock, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(blockcurvedef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSStrainPlus, RSSourceCompTypeEnum.PLSSlab));
-                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSStrainPlus, RSSourceCompTypeEnum.PLSSlab);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
@@ -476,15 +476,15 @@ namespace TELVINO.ConTeSt.Problem {
                 p.Results.AddDiagDef(blockcurvedef);
 
                 // The horizontal and diagonal stress charts include only the wall block.
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSStressHorz, RSSourceCompTypeEnum.PLSSlab));
-                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSStressHorz, RSSourceCompTypeEnum.PLSSlab);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(blockcurvedef);
 
-                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.PLSStressDiag, RSSourceCompTypeEnum.PLSSlab));
-                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.PLSStressDiag, RSSourceCompTypeEnum.PLSSlab);
+                p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+                blockcurvedef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Min));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Max));
                 blockcurvedef.ListDefs.Add(new RSBlockCurveDef(wallblock, RSMinMaxAveEnum.Ave));

@@ -142,7 +142,7 @@ namespace TELVINO.ConTeSt.Problem
             // manager; keep both when changing one.
             p.Descr.BlockMapping[b1].Handling.RefManager.Attach(p.Descr.BlockMapping[b1]);
             // The ground starts from a seven-day start temperature type.
-            p.Descr.BlockMapping[b1].StartTemp.TempType = CDStartTemp.StartTempType.SEVEN_DAY;
+            p.Descr.BlockMapping[b1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
             // The slab sits on the ground from x2 to x4 and rises to y4; its left side is split at
             // p9 into a lower and an upper part, each with its own handling.
             SGBlock b4 = p.AddBlock(new List<SGPoint> { p6, p8, p14, p13, p12, p9 });
@@ -168,7 +168,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[b5].Handling = p.Descr.ListBlockHandling[2];
             p.Descr.BlockMapping[b5].Handling.RefManager.Attach(p.Descr.BlockMapping[b5]);
             // The wall block is marked as filled from the start of the case.
-            p.Descr.BlockMapping[b5].Filling.Type = CDFillingYC.FillingType.FILLED;
+            p.Descr.BlockMapping[b5].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
             if (p.IsPLS)
             {
                 // The young wall gets a different inner load than the slab in stress mode.
@@ -180,14 +180,14 @@ namespace TELVINO.ConTeSt.Problem
             if (p.IsPLS)
             {
                 p.Descr.RestraintPLS.Translation.SetTo(
-                    CDRestraintPart.RestraintTypeEnum.SYMMETRIC, 0.1,
-                    CDRestraintPart.RestraintLimitTypeEnum.MANUAL);
+                    CDRestraintPart.RestraintTypeEnum.Full, 0.1,
+                    CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
                 p.Descr.RestraintPLS.RotationVert.SetTo(
-                    CDRestraintPart.RestraintTypeEnum.SYMMETRIC, 0.1,
-                    CDRestraintPart.RestraintLimitTypeEnum.MANUAL);
+                    CDRestraintPart.RestraintTypeEnum.Full, 0.1,
+                    CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
                 p.Descr.RestraintPLS.RotationHorz.SetTo(
-                    CDRestraintPart.RestraintTypeEnum.NONSYMMETRIC, 0.1,
-                    CDRestraintPart.RestraintLimitTypeEnum.SECTION_THICKNESS);
+                    CDRestraintPart.RestraintTypeEnum.Factor, 0.1,
+                    CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             SGMeasurementChannel mc1 = null;
@@ -224,7 +224,7 @@ namespace TELVINO.ConTeSt.Problem
                     "Övre inre ung betong"));
                 // The air channel has no coordinate names, only a type, unlike the nine wall
                 // points.
-                mc_luft = p.AddChannel(SGMeasurementChannel.TypeEnum.COLORMAP_ONLY, Xlator.XI(
+                mc_luft = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI(
                     "d4d135e0-529d-486e-922f-4571a0cbcea6", "Luft"));
             }
 
@@ -233,7 +233,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bb1 = b1.FindBound((p1 + p4) / 2, 0.0005);
             bb1.Name.GivenName = Xlator.XI("d5041ac7-5186-4fe5-9a95-e7e8812e7262", "Undre snitt");
             CDBlockBound rb1 = p.Descr.BlockMapping[b1].BoundMapping[bb1];
-            rb1.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb1.Handling = rhc1;
             rhc1.RefManager.Attach(rb1);
             // The left and right cuts of the ground are only named; they get no handling set here.
@@ -244,7 +244,7 @@ namespace TELVINO.ConTeSt.Problem
             bb1 = b1.FindBound((p5 + p6) / 2, 0.0005);
             bb1.Name.GivenName = Xlator.XI("9ce83dda-0787-4de1-9897-c97a6c26a11b", "Ovansida");
             rb1 = p.Descr.BlockMapping[b1].BoundMapping[bb1];
-            rb1.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb1.Handling = rhv1_pm;
             rhv1_pm.RefManager.Attach(rb1);
 
@@ -254,19 +254,19 @@ namespace TELVINO.ConTeSt.Problem
             bb4 = b4.FindBound((p13 + p14) / 2, 0.0005);
             bb4.Name.GivenName = Xlator.XI("5dd03ec3-8f5e-4030-bf84-9527dffdc560", "Ovansida höger");
             CDBlockBound rb4 = p.Descr.BlockMapping[b4].BoundMapping[bb4];
-            rb4.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb4.Handling = rhv1_sv;
             rhv1_sv.RefManager.Attach(rb4);
             bb4 = b4.FindBound((p12 + p13) / 2, 0.0005);
             bb4.Name.GivenName = Xlator.XI("e1ee3711-022f-49e1-b7ed-ee0bcdf6d852", "Ovansida vänster");
             rb4 = p.Descr.BlockMapping[b4].BoundMapping[bb4];
-            rb4.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb4.Handling = rhv1_nv;
             rhv1_nv.RefManager.Attach(rb4);
             bb4 = b4.FindBound((p6 + p9) / 2, 0.0005);
             bb4.Name.GivenName = Xlator.XI("6dee0a41-a7f6-4d3e-bc35-c3e09fe1faee", "Vänster sida nedre del");
             rb4 = p.Descr.BlockMapping[b4].BoundMapping[bb4];
-            rb4.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb4.Handling = rhv4;
             rhv4.RefManager.Attach(rb4);
             bb4 = b4.FindBound((p9 + p12) / 2, 0.0005);
@@ -274,7 +274,7 @@ namespace TELVINO.ConTeSt.Problem
             rb4 = p.Descr.BlockMapping[b4].BoundMapping[bb4];
             // BONDED with a copied boundary means this slab edge takes no handling of its own; it
             // follows the wall's left side, so changing that side also changes this one.
-            rb4.BoundType = CDBlockBound.BoundTypeType.BONDED;
+            rb4.BoundType = CDBlockBound.BoundTypeType.COPY;
             // The wall's left side is looked up here before it is named below; the same bound is
             // found again there, so the slab's upper left side copies whatever handling the wall's
             // left side gets later.
@@ -288,19 +288,19 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bb5 = b5.FindBound((p12 + p17) / 2, 0.0005);
             bb5.Name.GivenName = Xlator.XI("e8516eae-7f10-476a-9009-7dd9b63f61e2", "Vänster sida");
             rb5 = p.Descr.BlockMapping[b5].BoundMapping[bb5];
-            rb5.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb5.Handling = rhv2;
             rhv2.RefManager.Attach(rb5);
             bb5 = b5.FindBound((p13 + p18) / 2, 0.0005);
             bb5.Name.GivenName = Xlator.XI("d67e5d40-3345-42b1-8fe5-b3c20178b818", "Höger sida");
             rb5 = p.Descr.BlockMapping[b5].BoundMapping[bb5];
-            rb5.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb5.Handling = rhv3;
             rhv3.RefManager.Attach(rb5);
             bb5 = b5.FindBound((p17 + p18) / 2, 0.0005);
             bb5.Name.GivenName = Xlator.XI("a25bc800-6090-48c5-9606-b4f5c0b17d70", "Ovansida");
             rb5 = p.Descr.BlockMapping[b5].BoundMapping[bb5];
-            rb5.BoundType = CDBlockBound.BoundTypeType.OTHER;
+            rb5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             rb5.Handling = rhv1;
             rhv1.RefManager.Attach(rb5);
             //Från och med här är det intryckta randen som gäller
@@ -333,35 +333,35 @@ namespace TELVINO.ConTeSt.Problem
             }
 
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5e277130-227a-4fbd-bdc7-7bc2fdd92947",
-                "Animerad färgkarta"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NOT_SET));
+                "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("0482780f-60b1-4c8d-b76f-0036e95d37db",
-                "Animerad färgkarta"), RSResultValueTypeEnum.MOISTURE, RSSourceCompTypeEnum.NOT_SET));
+                "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
             p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b8002bc4-9eec-4cfc-9531-086e42100830",
-                "Animerad färgkarta"), RSResultValueTypeEnum.MATURITY_NON_NORM, RSSourceCompTypeEnum.NOT_SET));
+                "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
             #region min, max, pnt
             // The temperature chart covers both wall and slab; moisture and maturity below cover
             // the wall only.
             RSCurveDiagDef d = new RSCurveDiagDef(Xlator.XI("845246d6-7238-4ebe-9477-dc3b106d38b3",
-                "Blockens min/max/medel"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NOT_SET);
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
-            d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MIN));
-            d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MAX));
-            d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.AVE));
+                "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
+            d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Min));
+            d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Max));
+            d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(d);
             d = new RSCurveDiagDef(Xlator.XI("f7f8c380-120a-4f96-9c2b-fb71f3d8d400",
-                "Blockens min/max/medel"), RSResultValueTypeEnum.MOISTURE, RSSourceCompTypeEnum.NOT_SET);
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
+                "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(d);
             d = new RSCurveDiagDef(Xlator.XI("82764312-74bf-45f4-b819-89e3afba3244",
-                "Blockens min/max/medel"), RSResultValueTypeEnum.MATURITY_NON_NORM,
-                RSSourceCompTypeEnum.NOT_SET);
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
+                "Blockens min/max/medel"), RSResultValueTypeEnum.Strength,
+                RSSourceCompTypeEnum.Heat);
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+            d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(d);
             #endregion
             #region pb jmf med sim
@@ -370,7 +370,7 @@ namespace TELVINO.ConTeSt.Problem
             if (!p.IsPLS)
             {
                 d = new RSCurveDiagDef(Xlator.XI("81ab391b-8541-45d8-b544-d5ccd4e1504e",
-                    "Mätdata jmf. simulering"), RSResultValueTypeEnum.TEMP, RSSourceCompTypeEnum.NOT_SET);
+                    "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
                 // Each channel is added twice, once with false and once with true, so a chart
                 // holds a pair of curves per sensor point.
                 d.ListDefs.Add(new RSChannelCurveDef(mc1, false));
@@ -396,7 +396,7 @@ namespace TELVINO.ConTeSt.Problem
                 d.ListDefs.Add(new RSChannelCurveDef(mc_luft, false));
                 p.Results.AddDiagDef(d);
                 d = new RSCurveDiagDef(Xlator.XI("2027c164-8348-491a-a51c-a2fb5f15165f",
-                    "Mätdata jmf. simulering"), RSResultValueTypeEnum.MOISTURE, RSSourceCompTypeEnum.NOT_SET);
+                    "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
                 d.ListDefs.Add(new RSChannelCurveDef(mc1, false));
                 d.ListDefs.Add(new RSChannelCurveDef(mc1, true));
                 d.ListDefs.Add(new RSChannelCurveDef(mc2, false));
@@ -417,8 +417,8 @@ namespace TELVINO.ConTeSt.Problem
                 d.ListDefs.Add(new RSChannelCurveDef(mc9, true));
                 p.Results.AddDiagDef(d);
                 d = new RSCurveDiagDef(Xlator.XI("038eb80f-eed6-471b-b449-a177f30d20c0",
-                    "Mätdata jmf. simulering"), RSResultValueTypeEnum.MATURITY_NON_NORM,
-                    RSSourceCompTypeEnum.NOT_SET);
+                    "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength,
+                    RSSourceCompTypeEnum.Heat);
                 d.ListDefs.Add(new RSChannelCurveDef(mc1, false));
                 d.ListDefs.Add(new RSChannelCurveDef(mc1, true));
                 d.ListDefs.Add(new RSChannelCurveDef(mc2, false));
@@ -446,64 +446,64 @@ namespace TELVINO.ConTeSt.Problem
             if (p.IsPLS)
             {
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.YOUNGS_ISOVOLUME, RSSourceCompTypeEnum.VALUE_USED_IN_CALC));
+                    RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
                 d = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.YOUNGS_ISOVOLUME, RSSourceCompTypeEnum.VALUE_USED_IN_CALC);
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.AVE));
+                    RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(d);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.FILLING_FACTOR, RSSourceCompTypeEnum.VALUE_USED_IN_CALC));
+                    RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
                 d = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.FILLING_FACTOR, RSSourceCompTypeEnum.VALUE_USED_IN_CALC);
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.AVE));
+                    RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(d);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.GRAD_FEM_DYGN, RSSourceCompTypeEnum.VALUE_USED_IN_CALC));
+                    RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
                 d = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.GRAD_FEM_DYGN, RSSourceCompTypeEnum.VALUE_USED_IN_CALC);
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.AVE));
+                    RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(d);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.DENSITY, RSSourceCompTypeEnum.VALUE_USED_IN_CALC));
+                    RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
                 d = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.DENSITY, RSSourceCompTypeEnum.VALUE_USED_IN_CALC);
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.AVE));
+                    RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b4, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(d);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.F_CT_TIME, RSSourceCompTypeEnum.VALUE_USED_IN_CALC));
+                    RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
                 d = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.F_CT_TIME, RSSourceCompTypeEnum.VALUE_USED_IN_CALC);
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
+                    RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(d);
                 p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                    RSResultValueTypeEnum.STRENGTH_TENSILE, RSSourceCompTypeEnum.VALUE_USED_IN_CALC));
+                    RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
                 d = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                    RSResultValueTypeEnum.STRENGTH_TENSILE, RSSourceCompTypeEnum.VALUE_USED_IN_CALC);
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MIN));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.MAX));
-                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.AVE));
+                    RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Min));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Max));
+                d.ListDefs.Add(new RSBlockCurveDef(b5, RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(d);
             }
             #endregion

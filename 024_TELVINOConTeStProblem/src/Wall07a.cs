@@ -72,8 +72,8 @@ namespace TELVINO.ConTeSt.Problem {
             p.Descr.ListBoundHandling.Add(vertLeft);
 
             CDBlHGround ground = new CDBlHGround(XI("0bc5e87d-56a2-4ead-8074-a4a0fe7dd5fa", "Mark"));
-            CDBlHOldConcrete oldConcrete = new CDBlHOldConcrete(XI("9d25b2df-7c18-4a85-a7ff-0e56c4662138", "Gammal betong"), CDSimTypeEnum.Hydro);
-            CDBlHYoungConcrete youngConcrete = new CDBlHYoungConcrete(XI("5155e77c-a1f5-4953-9ffe-8a10d8191437", "Ung betong"), CDSimTypeEnum.Hydro);
+            CDBlHOldConcrete oldConcrete = new CDBlHOldConcrete(XI("9d25b2df-7c18-4a85-a7ff-0e56c4662138", "Gammal betong"), CDSimTypeEnum.Temp);
+            CDBlHYoungConcrete youngConcrete = new CDBlHYoungConcrete(XI("5155e77c-a1f5-4953-9ffe-8a10d8191437", "Ung betong"), CDSimTypeEnum.Temp);
             CDBlHInsMtrl insMtrl = new CDBlHInsMtrl(XI("f37854ac-1c09-4b63-9c29-704e491beba1", "Isolering"));
             p.Descr.ListBlockHandling.Add(ground );
             p.Descr.ListBlockHandling.Add(oldConcrete);
@@ -119,7 +119,7 @@ namespace TELVINO.ConTeSt.Problem {
             p.Descr.BlockMapping[marken].Handling.RefManager.Attach(p.Descr.BlockMapping[marken]);
             // Only the ground gets a user-defined start temperature. The other blocks keep
             // whatever start temperature they had after construction.
-            p.Descr.BlockMapping[marken].StartTemp.TempType = CDStartTemp.StartTempType.UserDefined;
+            p.Descr.BlockMapping[marken].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
 
             // The insulation is a band bounded on the outside by the d points and on the inside by
@@ -148,7 +148,7 @@ namespace TELVINO.ConTeSt.Problem {
             p.Descr.BlockMapping[vägg].Handling.RefManager.Attach(p.Descr.BlockMapping[vägg]);
             // Filling type Air is used together with the moving bound below. RecalcFilling at line
             // 213 depends on this being set first.
-            p.Descr.BlockMapping[vägg].Filling.Type = CDFillingYC.FillingType.Air;
+            p.Descr.BlockMapping[vägg].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
 
 
             // Measurement channels are placed by coordinate keys (mx, my) that the size manager
@@ -164,7 +164,7 @@ namespace TELVINO.ConTeSt.Problem {
             SGMeasurementChannel ovreInreYBG = p.AddChannel("mx3", "my3", XI("688f0eee-ea9a-4f08-947c-63445a0b20b8", "Övre inre ung betong") ); 
             // The air-temperature channel has no position. It is used only in the temperature
             // comparison chart.
-            SGMeasurementChannel tempLuft = p.AddChannel(SGMeasurementChannel.TypeEnum.Airtemp, XI("f6e33ded-9e8e-4e8f-ac38-cff735e0d3f4", "Luft") );
+            SGMeasurementChannel tempLuft = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, XI("f6e33ded-9e8e-4e8f-ac38-cff735e0d3f4", "Luft") );
 
             // Ändra randvillkor
             SGBlockBound marknedreSnitt = marken.FindBound( (x1y1 + x4y1) / 2, 5e-4);
@@ -172,7 +172,7 @@ namespace TELVINO.ConTeSt.Problem {
             // The edge's description is changed through BoundMapping. The bound type must be set
             // to BdHHandling, or the assigned Handling is not the one applied.
             CDBlockBound cdMarkBoundUndreSnitt = p.Descr.BlockMapping[marken].BoundMapping[marknedreSnitt];
-            cdMarkBoundUndreSnitt.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdMarkBoundUndreSnitt.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdMarkBoundUndreSnitt.Handling = markUndre;
             markUndre.RefManager.Attach(cdMarkBoundUndreSnitt);
 
@@ -185,7 +185,7 @@ namespace TELVINO.ConTeSt.Problem {
             SGBlockBound markenovreSnitt = marken.FindBound((x1y3 + x2y3d) / 2, 5e-4);
             markenovreSnitt.Name.GivenName = XI("8c3016c2-0ca4-44c8-872e-78981667d8bf", "Ovansida");
             CDBlockBound cdMarkBoundOvreSnitt = p.Descr.BlockMapping[marken].BoundMapping[markenovreSnitt];
-            cdMarkBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdMarkBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             // The top of the ground and the top of the insulation share one handling. Both are
             // attached to it, so a change to topYC_YB affects both surfaces.
             cdMarkBoundOvreSnitt.Handling = topYC_YB;
@@ -197,7 +197,7 @@ namespace TELVINO.ConTeSt.Problem {
             SGBlockBound isoOvreSnitt = isolering.FindBound((x2y3 + x2y3d) / 2, 5e-4);
             isoOvreSnitt.Name.GivenName = XI("fde30a8e-2047-49de-bbf2-cf3425b75b07", "Ovansida");
             CDBlockBound cdIsoBoundOvreSnitt = p.Descr.BlockMapping[isolering].BoundMapping[isoOvreSnitt];
-            cdIsoBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdIsoBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdIsoBoundOvreSnitt.Handling = topYC_YB;
             topYC_YB.RefManager.Attach(cdIsoBoundOvreSnitt);
 
@@ -206,19 +206,19 @@ namespace TELVINO.ConTeSt.Problem {
             SGBlockBound plattaOvreSnitt = platta.FindBound((x3y5 + x4y5) / 2, 5e-4); 
             plattaOvreSnitt.Name.GivenName = XI("0aed2f64-dfd3-4a5c-b27c-3414089ea6bf", "Ovansida höger");
             CDBlockBound cdPlattaBoundOvreSnitt = p.Descr.BlockMapping[platta].BoundMapping[plattaOvreSnitt];
-            cdPlattaBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdPlattaBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdPlattaBoundOvreSnitt.Handling = topHogerOldC;
             topHogerOldC.RefManager.Attach(cdPlattaBoundOvreSnitt);
             SGBlockBound plattaOvreVanSnitt = platta.FindBound((x2y5 + x3y5) / 2, 5e-4);
             plattaOvreVanSnitt.Name.GivenName = XI("cd1b8d5c-2356-427c-b2d5-3a45635668f0", "Ovansida vänster");
             CDBlockBound cdPlattaBoundOvreVanSnitt = p.Descr.BlockMapping[platta].BoundMapping[plattaOvreVanSnitt];
-            cdPlattaBoundOvreVanSnitt.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdPlattaBoundOvreVanSnitt.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdPlattaBoundOvreVanSnitt.Handling = topVansterOldC;
             topVansterOldC.RefManager.Attach(cdPlattaBoundOvreVanSnitt);
             SGBlockBound plattaVanSnittNedre = platta.FindBound((x2y3 + x2y4) / 2, 5e-4);
             plattaVanSnittNedre.Name.GivenName = XI("6ce04c17-0b0b-4e60-9ad6-fb65cc252754", "Vänster sida nedre del");
             CDBlockBound cdPlattaBoundVanSnittNedre = p.Descr.BlockMapping[platta].BoundMapping[plattaVanSnittNedre];
-            cdPlattaBoundVanSnittNedre.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdPlattaBoundVanSnittNedre.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdPlattaBoundVanSnittNedre.Handling = vertLeft;
             vertLeft.RefManager.Attach(cdPlattaBoundVanSnittNedre);
             SGBlockBound plattaVanSnittOvre = platta.FindBound((x2y4 + x2y5) / 2, 5e-4);
@@ -227,7 +227,7 @@ namespace TELVINO.ConTeSt.Problem {
             // The upper left edge of the slab lies in line with the wall's left side. It is set to
             // adiabatic and then given the wall's left boundary to copy, instead of getting a
             // handling of its own.
-            cdPlattaBoundVanSnittOvre.BoundType = CDBlockBound.BoundTypeType.BdHadiabat;
+            cdPlattaBoundVanSnittOvre.BoundType = CDBlockBound.BoundTypeType.COPY;
 
             // This is the same wall edge that is looked up again at line 188. It is used here only
             // as the source that the slab edge copies.
@@ -239,14 +239,14 @@ namespace TELVINO.ConTeSt.Problem {
             SGBlockBound vaggVanSide = vägg.FindBound((x2y5 + x2y6) / 2, 5e-4);
             vaggVanSide.Name.GivenName = XI("149950bf-d35d-48e9-9faf-b9204c0f0af7", "Vänster sida");
             CDBlockBound cdVaggBoundVanSide = p.Descr.BlockMapping[vägg].BoundMapping[vaggVanSide];
-            cdVaggBoundVanSide.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdVaggBoundVanSide.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdVaggBoundVanSide.Handling = vertLeftYC;
             vertLeftYC.RefManager.Attach(cdVaggBoundVanSide);
 
             SGBlockBound vaggHogerSide = vägg.FindBound((x3y5 + x3y6) / 2, 5e-4);
             vaggHogerSide.Name.GivenName = XI("b88ef904-6faf-47e5-b14d-47e8ed971547", "Höger sida");
             CDBlockBound cdVaggBoundHogerSide = p.Descr.BlockMapping[vägg].BoundMapping[vaggHogerSide];
-            cdVaggBoundHogerSide.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdVaggBoundHogerSide.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdVaggBoundHogerSide.Handling = vertRightYC;
             vertRightYC.RefManager.Attach(cdVaggBoundHogerSide);
 
@@ -254,7 +254,7 @@ namespace TELVINO.ConTeSt.Problem {
             SGBlockBound vaggOvreSnitt = vägg.FindBound((x2y6 + x3y6) / 2, 5e-4);
             vaggOvreSnitt.Name.GivenName = XI("de983c59-9f4f-47bd-99f8-fec9363e55ed", "Ovansida");
             CDBlockBound cdVaggBoundOvreSnitt = p.Descr.BlockMapping[vägg].BoundMapping[vaggOvreSnitt];
-            cdVaggBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.BdHHandling;
+            cdVaggBoundOvreSnitt.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdVaggBoundOvreSnitt.Handling = topYC;
             topYC.RefManager.Attach(cdVaggBoundOvreSnitt);
 
@@ -279,40 +279,40 @@ namespace TELVINO.ConTeSt.Problem {
             p.Results.AddDiagDef(new RSTMaxExceededMapDef() );
             // The three animated colour maps differ only in the value type they show: temperature,
             // degree-hours and maturity. All three are for live concrete.
-            p.Results.AddDiagDef(new RSAnimColorMapDef(XI("4122c445-3fb7-4301-8d6a-ae725f02a1f9", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.LiveConcrete) );
-            p.Results.AddDiagDef(new RSAnimColorMapDef(XI("32792e5e-a08f-4717-8f8d-e0808d5a0afa", "Animerad färgkarta"), RSResultValueTypeEnum.DegHours, RSSourceCompTypeEnum.LiveConcrete));
-            p.Results.AddDiagDef(new RSAnimColorMapDef(XI("ee4bed40-e6a3-4029-9805-96a8e132c8f5", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.LiveConcrete));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(XI("4122c445-3fb7-4301-8d6a-ae725f02a1f9", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat) );
+            p.Results.AddDiagDef(new RSAnimColorMapDef(XI("32792e5e-a08f-4717-8f8d-e0808d5a0afa", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new RSAnimColorMapDef(XI("ee4bed40-e6a3-4029-9805-96a8e132c8f5", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             // The temperature chart shows min, max and average for both the wall and the slab. The
             // degree-hour and maturity charts below cover only the wall, since the slab is not
             // young concrete.
-            RSCurveDiagDef rsc = new RSCurveDiagDef(XI("e37b6c77-fe21-40d6-823a-2ed489be6fa0", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.LiveConcrete);
+            RSCurveDiagDef rsc = new RSCurveDiagDef(XI("e37b6c77-fe21-40d6-823a-2ed489be6fa0", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Min));
             rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Max));
-            rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Average));
+            rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Ave));
 
             rsc.ListDefs.Add(new RSBlockCurveDef(platta, RSMinMaxAveEnum.Min));
             rsc.ListDefs.Add(new RSBlockCurveDef(platta, RSMinMaxAveEnum.Max));
-            rsc.ListDefs.Add(new RSBlockCurveDef(platta, RSMinMaxAveEnum.Average));
+            rsc.ListDefs.Add(new RSBlockCurveDef(platta, RSMinMaxAveEnum.Ave));
 
             p.Results.AddDiagDef(rsc);
 
 
             // rsc is reused for each new chart. Every chart is added to Results before rsc is
             // replaced.
-            rsc = new RSCurveDiagDef(XI("19541a83-72bd-47aa-b9fd-0aca30ab36ba", "Blockens min/max/medel"), RSResultValueTypeEnum.DegHours, RSSourceCompTypeEnum.LiveConcrete);
+            rsc = new RSCurveDiagDef(XI("19541a83-72bd-47aa-b9fd-0aca30ab36ba", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Min));
             rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Max));
-            rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Average));
+            rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(rsc);
-            rsc = new RSCurveDiagDef(XI("4325cb0c-18ff-4775-92e1-1849bdf9a0f9", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.LiveConcrete);
+            rsc = new RSCurveDiagDef(XI("4325cb0c-18ff-4775-92e1-1849bdf9a0f9", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Min));
             rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Max));
-            rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Average));
+            rsc.ListDefs.Add(new RSBlockCurveDef(vägg, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(rsc);
 
             // Mätdata för vägg
-            rsc = new RSCurveDiagDef(XI("eb9215bf-2121-4311-85a1-83d962d8f762", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.LiveConcrete);
+            rsc = new RSCurveDiagDef(XI("eb9215bf-2121-4311-85a1-83d962d8f762", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreYttreYBG, false));
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreYttreYBG, true));
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreMittenYBG, false));
@@ -337,7 +337,7 @@ namespace TELVINO.ConTeSt.Problem {
             p.Results.AddDiagDef(rsc);
             // The channel list matches the temperature chart apart from the air channel. If a
             // channel is added or removed, all three comparison charts should be kept alike.
-            rsc = new RSCurveDiagDef(XI("9b4fb4e3-7471-4e6a-bf8c-4d46532df745", "Mätdata jmf. simulering"), RSResultValueTypeEnum.DegHours, RSSourceCompTypeEnum.LiveConcrete);
+            rsc = new RSCurveDiagDef(XI("9b4fb4e3-7471-4e6a-bf8c-4d46532df745", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreYttreYBG, false));
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreYttreYBG, true));
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreMittenYBG, false));
@@ -357,7 +357,7 @@ namespace TELVINO.ConTeSt.Problem {
             rsc.ListDefs.Add(new RSChannelCurveDef(ovreInreYBG, false));
             rsc.ListDefs.Add(new RSChannelCurveDef(ovreInreYBG, true));
             p.Results.AddDiagDef(rsc);
-            rsc = new RSCurveDiagDef(XI("177a8e61-4280-4888-9f1e-4b4bab755ec6", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.LiveConcrete);
+            rsc = new RSCurveDiagDef(XI("177a8e61-4280-4888-9f1e-4b4bab755ec6", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreYttreYBG, false));
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreYttreYBG, true));
             rsc.ListDefs.Add(new RSChannelCurveDef(nedreMittenYBG, false));

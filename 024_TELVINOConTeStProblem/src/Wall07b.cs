@@ -77,8 +77,8 @@ namespace TELVINO.ConTeSt.Problem
 
 
 			p.Descr.ListBlockHandling.Add(new CDBlHGround(Xlator.XI("c128af6b-2786-4e19-ad0e-88e856b2ba34", "Mark")));
-			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("62023fc0-e1e6-4b23-8fcf-88dbbeb40525", "Gammal betong"), CDSimTypeEnum.Heat));
-			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("3cb18d03-c299-4762-ae24-eda2ffa6e41e", "Ung betong"), CDSimTypeEnum.Heat));
+			p.Descr.ListBlockHandling.Add(new CDBlHOldConcrete(Xlator.XI("62023fc0-e1e6-4b23-8fcf-88dbbeb40525", "Gammal betong"), CDSimTypeEnum.Temp));
+			p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(Xlator.XI("3cb18d03-c299-4762-ae24-eda2ffa6e41e", "Ung betong"), CDSimTypeEnum.Temp));
 
 
 
@@ -115,7 +115,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[lowerBlock].Handling.RefManager.Attach(p.Descr.BlockMapping[lowerBlock]);
 			// The ground's start temperature is set by the maximum temperature rise type rather
 			// than a fixed value.
-			p.Descr.BlockMapping[lowerBlock].StartTemp.TempType = CDStartTemp.StartTempType.MaxTemperatureRise;
+			p.Descr.BlockMapping[lowerBlock].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
 			SGBlock upperLeftBlock = p.AddBlock(new List<SGPoint>() { x2y3, x2y2, x5y2, x6y3, x4y3, x4y5, x3y5, x2y5, x2y4 });
 			upperLeftBlock.Name.GivenName = Xlator.XI("fde2c7cd-05cf-46a6-8e28-516e67646c5e", "Platta på mark");
@@ -130,7 +130,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[upperRightBlock].Handling.RefManager.Attach(p.Descr.BlockMapping[upperRightBlock]);
 			// Only the wall block is young concrete, so only it gets a filling type and a moving
 			// bound.
-			p.Descr.BlockMapping[upperRightBlock].Filling.Type = CDFillingYC.FillingType.Fall;
+			p.Descr.BlockMapping[upperRightBlock].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
 
 			//*************************************************
 			// Mätkanaler
@@ -154,7 +154,7 @@ namespace TELVINO.ConTeSt.Problem
             SGBlockBound bound1 = lowerBlock.FindBound((x1y1 + x4y1) / 2, 0.0005);
 			bound1.Name.GivenName = Xlator.XI("0003fba0-49b7-428f-ab15-a92353a76180", "Undre snitt");
 			CDBlockBound bd1 = p.Descr.BlockMapping[lowerBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hGround;
 			hGround.RefManager.Attach(bd1);
 
@@ -170,7 +170,7 @@ namespace TELVINO.ConTeSt.Problem
             bound1.Name.GivenName = Xlator.XI("1e1cfea4-7e41-4685-b2e6-d5c5947d73a3", "Ovansida");
 
 			bd1 = p.Descr.BlockMapping[lowerBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hGroundTop;
 			hGroundTop.RefManager.Attach(bd1);
 
@@ -182,7 +182,7 @@ namespace TELVINO.ConTeSt.Problem
 			bound1.Name.GivenName = Xlator.XI("a4ae5f0a-4f70-4f7d-b993-67f8079a4375", "Ovansida höger");
 
 			bd1 = p.Descr.BlockMapping[upperLeftBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hOldRTop;
 			hOldRTop.RefManager.Attach(bd1);
 
@@ -190,7 +190,7 @@ namespace TELVINO.ConTeSt.Problem
 			bound1.Name.GivenName = Xlator.XI("27ae5c1b-ca2d-4b11-81a6-4ea7e99da12f", "Ovansida vänster");
 
 			bd1 = p.Descr.BlockMapping[upperLeftBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hOldLTop;
 			hOldLTop.RefManager.Attach(bd1);
 
@@ -198,7 +198,7 @@ namespace TELVINO.ConTeSt.Problem
 			bound1.Name.GivenName = Xlator.XI("2a4580cf-78f5-4d2e-8a79-9db02934bcfc", "Vänster sida nedre del");
 
 			bd1 = p.Descr.BlockMapping[upperLeftBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hPlate;
 			hPlate.RefManager.Attach(bd1);
 
@@ -208,7 +208,7 @@ namespace TELVINO.ConTeSt.Problem
 			// This part of the slab's left side lies directly under the wall's left side, so it
 			// copies that boundary instead of having its own handling; the copy target is looked
 			// up by the same midpoint used below to name it.
-			bd1.BoundType = CDBlockBound.BoundTypeType.Copy;
+			bd1.BoundType = CDBlockBound.BoundTypeType.COPY;
 			// The wall block's left bound is fetched here before it is named and given a handling
 			// further down; the copy refers to the mapping object, so later changes to that bound
 			// still apply to the copy.
@@ -222,7 +222,7 @@ namespace TELVINO.ConTeSt.Problem
 			bound1 = upperRightBlock.FindBound((x2y5 + x2y6) / 2, 0.0005);
 			bound1.Name.GivenName = Xlator.XI("80d58359-22c7-4516-b2eb-a824b5804143", "Vänster sida");
 			bd1 = p.Descr.BlockMapping[upperRightBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hYoungVert;
 			hYoungVert.RefManager.Attach(bd1);
 
@@ -230,14 +230,14 @@ namespace TELVINO.ConTeSt.Problem
             bound1 = upperRightBlock.FindBound((x3y5 + x3y6) / 2, 0.0005);
             bound1.Name.GivenName = Xlator.XI("4dcc08d0-66fe-470a-8094-ef160a07b321", "Höger sida");
             bd1 = p.Descr.BlockMapping[upperRightBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hYoungVRight;
 			hYoungVRight.RefManager.Attach(bd1);
 
 			bound1 = upperRightBlock.FindBound((x2y6 + x3y6) / 2, 0.0005);
 			bound1.Name.GivenName = Xlator.XI("99a515f6-6803-436c-b80d-c00eb0e5e17b", "Ovansida");
 			bd1 = p.Descr.BlockMapping[upperRightBlock].BoundMapping[bound1];
-			bd1.BoundType = CDBlockBound.BoundTypeType.Normal;
+			bd1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bd1.Handling = hYoungTop;
 			hYoungTop.RefManager.Attach(bd1);
 
@@ -270,52 +270,52 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(new RSTMaxExceededMapDef());
 			p.Results.AddDiagDef(new RSAnimColorMapDef(
 				Xlator.XI("538de68a-0d71-4ac5-9364-829c79a96438", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature,
-				RSSourceCompTypeEnum.MeanValue));
+				RSSourceCompTypeEnum.Heat));
 
 			p.Results.AddDiagDef(new RSAnimColorMapDef(
-				Xlator.XI("722703c3-ed8d-4b32-b1ff-2eda12a47abc", "Animerad färgkarta"), RSResultValueTypeEnum.AccTimeTemp,
-				RSSourceCompTypeEnum.MeanValue));
+				Xlator.XI("722703c3-ed8d-4b32-b1ff-2eda12a47abc", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity,
+				RSSourceCompTypeEnum.Heat));
 
 			p.Results.AddDiagDef(new RSAnimColorMapDef(
-				Xlator.XI("3c1774d9-1460-4ad6-8af0-2948b0a926b8", "Animerad färgkarta"), RSResultValueTypeEnum.HydrationGrade,
-				RSSourceCompTypeEnum.MeanValue));
+				Xlator.XI("3c1774d9-1460-4ad6-8af0-2948b0a926b8", "Animerad färgkarta"), RSResultValueTypeEnum.Strength,
+				RSSourceCompTypeEnum.Heat));
 
 
 			// Blockens kurvor
 			RSCurveDiagDef defTempBlocks = new RSCurveDiagDef(
 				Xlator.XI("2b859038-ad69-4b2f-8a31-47b762452a7b", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature,
-				RSSourceCompTypeEnum.MeanValue);
+				RSSourceCompTypeEnum.Heat);
 			// Curves are given as min, average and max for a block; only the temperature diagram
 			// also includes the slab block.
-			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.MinValue));
-			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Average));
-			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.MaxValue));
-			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperLeftBlock, RSMinMaxAveEnum.MinValue));
-			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperLeftBlock, RSMinMaxAveEnum.Average));
-			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperLeftBlock, RSMinMaxAveEnum.MaxValue));
+			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Min));
+			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Max));
+			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Ave));
+			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperLeftBlock, RSMinMaxAveEnum.Min));
+			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperLeftBlock, RSMinMaxAveEnum.Max));
+			defTempBlocks.ListDefs.Add(new RSBlockCurveDef(upperLeftBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(defTempBlocks);
 
 			RSCurveDiagDef defAccDegDay = new RSCurveDiagDef(
-				Xlator.XI("14df8d9f-2aed-46c7-9962-c299a3421dd2", "Blockens min/max/medel"), RSResultValueTypeEnum.AccTimeTemp,
-				RSSourceCompTypeEnum.MeanValue);
-			defAccDegDay.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.MinValue));
-			defAccDegDay.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Average));
-			defAccDegDay.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.MaxValue));
+				Xlator.XI("14df8d9f-2aed-46c7-9962-c299a3421dd2", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity,
+				RSSourceCompTypeEnum.Heat);
+			defAccDegDay.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Min));
+			defAccDegDay.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Max));
+			defAccDegDay.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(defAccDegDay);
 
 			RSCurveDiagDef defHydGrade = new RSCurveDiagDef(
-				Xlator.XI("1c397600-448e-4103-8bc8-ee29f0297205", "Blockens min/max/medel"), RSResultValueTypeEnum.HydrationGrade,
-				RSSourceCompTypeEnum.MeanValue);
-			defHydGrade.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.MinValue));
-			defHydGrade.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Average));
-			defHydGrade.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.MaxValue));
+				Xlator.XI("1c397600-448e-4103-8bc8-ee29f0297205", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength,
+				RSSourceCompTypeEnum.Heat);
+			defHydGrade.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Min));
+			defHydGrade.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Max));
+			defHydGrade.ListDefs.Add(new RSBlockCurveDef(upperRightBlock, RSMinMaxAveEnum.Ave));
 			p.Results.AddDiagDef(defHydGrade);
 
 			// Mätdatakurvor jmf med simuleringsresultat
 
 			RSCurveDiagDef defMeas = new RSCurveDiagDef(
 				Xlator.XI("a3b1d322-9faf-45fe-864f-d381621894d3", "Mätdata jmf. simulering"),
-				RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.MeanValue);
+				RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
 			// Each sensor channel is added twice: false and true select the two curve kinds
 			// compared in this diagram, measured against simulated.
 			defMeas.ListDefs.Add(new RSChannelCurveDef(mChannel1a, false));
@@ -340,7 +340,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(defMeas);
 
 			defMeas = new RSCurveDiagDef(Xlator.XI("b816e93e-a5ce-4686-872d-005ab0cb0160", "Mätdata jmf. simulering"),
-				RSResultValueTypeEnum.AccTimeTemp, RSSourceCompTypeEnum.MeanValue);
+				RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
 			// Same channels as the temperature diagram but without the air channel, which takes no
 			// part in maturity or hydration comparison.
 			defMeas.ListDefs.Add(new RSChannelCurveDef(mChannel1a, false));
@@ -364,7 +364,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Results.AddDiagDef(defMeas);
 
 			defMeas = new RSCurveDiagDef(Xlator.XI("6d03c302-38a8-4ca5-9eef-41c15186c7d2", "Mätdata jmf. simulering"),
-				RSResultValueTypeEnum.HydrationGrade, RSSourceCompTypeEnum.MeanValue);
+				RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
 			defMeas.ListDefs.Add(new RSChannelCurveDef(mChannel1a, false));
 			defMeas.ListDefs.Add(new RSChannelCurveDef(mChannel1a, true));
 			defMeas.ListDefs.Add(new RSChannelCurveDef(mChannel2a, false));

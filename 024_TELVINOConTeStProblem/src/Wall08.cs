@@ -102,7 +102,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Descr.BlockMapping[blockYC].IsYoungConcrete = true;
       p.Descr.BlockMapping[blockYC].Handling = p.Descr.ListBlockHandling[1];
       p.Descr.BlockMapping[blockYC].Handling.RefManager.Attach(p.Descr.BlockMapping[blockYC]);
-      p.Descr.BlockMapping[blockYC].Filling.Type = CDFillingYC.FillingType.StartFilling;
+      p.Descr.BlockMapping[blockYC].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
       if (p.IsPLS)
         p.Descr.BlockMapping[blockYC].Stress.InnerLoad.SetToLHVertOrConstNonZero();
 
@@ -110,9 +110,9 @@ namespace TELVINO.ConTeSt.Problem
       // restrained, and horizontal rotation is free.
       if (p.IsPLS)
       {
-        p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Restrained, 0.1, CDRestraintPart.RestraintLimitTypeEnum.YoungLimitTo70Percent);
-        p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Restrained, 0.1, CDRestraintPart.RestraintLimitTypeEnum.YoungLimitTo70Percent);
-        p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Free, 0.1, CDRestraintPart.RestraintLimitTypeEnum.YoungLimitTo70Percent);
+        p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+        p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+        p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
       }
 
       // Each bound is found by the midpoint of the two corners that end it, with a tolerance of
@@ -124,21 +124,21 @@ namespace TELVINO.ConTeSt.Problem
       boundYOCU = blockOC.FindBound((p4 + p5) / 2, 5e-4);
       boundYOCU.Name.GivenName = Xlator.X("Ovansida höger");
       CDBlockBound handlerBoundYOCU = p.Descr.BlockMapping[blockOC].BoundMapping[boundYOCU];
-      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYOCU.Handling = bhandlingTopOCh;
       bhandlingTopOCh.RefManager.Attach(handlerBoundYOCU);
 
       boundYOCU = blockOC.FindBound((p3 + p4) / 2, 5e-4);
       boundYOCU.Name.GivenName = Xlator.X("Ovansida vänster");
       handlerBoundYOCU = p.Descr.BlockMapping[blockOC].BoundMapping[boundYOCU];
-      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYOCU.Handling = bhandlingTopOC;
       bhandlingTopOC.RefManager.Attach(handlerBoundYOCU);
 
       boundYOCU = blockOC.FindBound((p7 + p3) / 2, 5e-4);
       boundYOCU.Name.GivenName = Xlator.X("Vänster sida övre del");
       handlerBoundYOCU = p.Descr.BlockMapping[blockOC].BoundMapping[boundYOCU];
-      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.YoungConcrete;
+      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.COPY;
 
       // The young wall's left side is looked up here. It becomes the source for the upper left
       // part of the old wall. Both blocks must already exist, with their bound mappings, before
@@ -153,33 +153,33 @@ namespace TELVINO.ConTeSt.Problem
       boundYOCU = blockOC.FindBound((p1 + p7) / 2, 5e-4);
       boundYOCU.Name.GivenName = Xlator.X("Vänster sida nedre del");
       handlerBoundYOCU = p.Descr.BlockMapping[blockOC].BoundMapping[boundYOCU];
-      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYOCU.Handling = bhandlingLeftOC;
       bhandlingLeftOC.RefManager.Attach(handlerBoundYOCU);
 
       boundYOCU = blockOC.FindBound((p2 + p5) / 2, 5e-4);
       boundYOCU.Name.GivenName = Xlator.X("Höger sida");
       handlerBoundYOCU = p.Descr.BlockMapping[blockOC].BoundMapping[boundYOCU];
-      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYOCU.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYOCU.Handling = bhandlingRightOC;
       bhandlingRightOC.RefManager.Attach(handlerBoundYOCU);
 
       SGBlockBound boundYCYC = blockYC.FindBound((p3 + p8) / 2, 5e-4);
       boundYCYC.Name.GivenName = Xlator.X("Vänster sida");
       CDBlockBound handlerBoundYCYC = p.Descr.BlockMapping[blockYC].BoundMapping[boundYCYC];
-      handlerBoundYCYC.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYCYC.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYCYC.Handling = bhandlingLeftYC;
       bhandlingLeftYC.RefManager.Attach(handlerBoundYCYC);
       boundYCYC = blockYC.FindBound((p4 + p9) / 2, 5e-4);
       boundYCYC.Name.GivenName = Xlator.X("Höger sida");
       handlerBoundYCYC = p.Descr.BlockMapping[blockYC].BoundMapping[boundYCYC];
-      handlerBoundYCYC.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYCYC.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYCYC.Handling = bhandlingRightYC;
       bhandlingRightYC.RefManager.Attach(handlerBoundYCYC);
       SGBlockBound boundYCTop = blockYC.FindBound((p8 + p9) / 2, 5e-4);
       boundYCTop.Name.GivenName = Xlator.X("Ovansida");
       CDBlockBound handlerBoundYCTop = p.Descr.BlockMapping[blockYC].BoundMapping[boundYCTop];
-      handlerBoundYCTop.BoundType = CDBlockBound.BoundTypeType.Other;
+      handlerBoundYCTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       handlerBoundYCTop.Handling = bhandlingTop;
       bhandlingTop.RefManager.Attach(handlerBoundYCTop);
 
@@ -206,13 +206,13 @@ namespace TELVINO.ConTeSt.Problem
       // The temperature result definitions use XI with fixed keys, while the stress ones below use
       // X.
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("5e277130-227a-4fbd-bdc7-7bc2fdd92947", "Animerad färgkarta"),
-                                                  RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Bulk));
+                                                  RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("0482780f-60b1-4c8d-b76f-0036e95d37db", "Animerad färgkarta"),
-                                                  RSResultValueTypeEnum.TempFlowE1, RSSourceCompTypeEnum.Bulk));
+                                                  RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.XI("b8002bc4-9eec-4cfc-9531-086e42100830", "Animerad färgkarta"),
-                                                  RSResultValueTypeEnum.TempLimit, RSSourceCompTypeEnum.Bulk));
+                                                  RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
       RSCurveDiagDef curve = new RSCurveDiagDef(Xlator.XI("845246d6-7238-4ebe-9477-dc3b106d38b3", "Blockens min/max/medel"),
-                                                 RSResultValueTypeEnum.Temp, RSSourceCompTypeEnum.Bulk);
+                                                 RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
@@ -223,13 +223,13 @@ namespace TELVINO.ConTeSt.Problem
       // The TempFlowE1 and TempLimit curves cover only the young wall. The temperature curve above
       // covers both blocks.
       curve = new RSCurveDiagDef(Xlator.XI("f7f8c380-120a-4f96-9c2b-fb71f3d8d400", "Blockens min/max/medel"),
-                                                 RSResultValueTypeEnum.TempFlowE1, RSSourceCompTypeEnum.Bulk);
+                                                 RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curve);
       curve = new RSCurveDiagDef(Xlator.XI("82764312-74bf-45f4-b819-89e3afba3244", "Blockens min/max/medel"),
-                                                 RSResultValueTypeEnum.TempLimit, RSSourceCompTypeEnum.Bulk);
+                                                 RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
       curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
@@ -238,9 +238,9 @@ namespace TELVINO.ConTeSt.Problem
       if (p.IsPLS)
       {
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                                                   RSResultValueTypeEnum.Sxx, RSSourceCompTypeEnum.Average));
+                                                   RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
         curve = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                                                   RSResultValueTypeEnum.Sxx, RSSourceCompTypeEnum.Average);
+                                                   RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
@@ -249,9 +249,9 @@ namespace TELVINO.ConTeSt.Problem
         curve.ListDefs.Add(new RSBlockCurveDef(blockOC, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curve);
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                                            RSResultValueTypeEnum.Syy, RSSourceCompTypeEnum.Average));
+                                            RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
         curve = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                                                   RSResultValueTypeEnum.Syy, RSSourceCompTypeEnum.Average);
+                                                   RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
@@ -260,9 +260,9 @@ namespace TELVINO.ConTeSt.Problem
         curve.ListDefs.Add(new RSBlockCurveDef(blockOC, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curve);
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                                            RSResultValueTypeEnum.Sxy, RSSourceCompTypeEnum.Average));
+                                            RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
         curve = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                                                   RSResultValueTypeEnum.Sxy, RSSourceCompTypeEnum.Average);
+                                                   RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
@@ -271,9 +271,9 @@ namespace TELVINO.ConTeSt.Problem
         curve.ListDefs.Add(new RSBlockCurveDef(blockOC, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curve);
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                                            RSResultValueTypeEnum.Svm, RSSourceCompTypeEnum.Average));
+                                            RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
         curve = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                                                   RSResultValueTypeEnum.Svm, RSSourceCompTypeEnum.Average);
+                                                   RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
@@ -282,19 +282,19 @@ namespace TELVINO.ConTeSt.Problem
         curve.ListDefs.Add(new RSBlockCurveDef(blockOC, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curve);
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                                            RSResultValueTypeEnum.Stm, RSSourceCompTypeEnum.Average));
+                                            RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
         // The Stm and StmRatio curves cover only the young wall. The other stress curves cover
         // both blocks.
         curve = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                                                   RSResultValueTypeEnum.Stm, RSSourceCompTypeEnum.Average);
+                                                   RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curve);
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"),
-                                            RSResultValueTypeEnum.StmRatio, RSSourceCompTypeEnum.Average));
+                                            RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
         curve = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"),
-                                                   RSResultValueTypeEnum.StmRatio, RSSourceCompTypeEnum.Average);
+                                                   RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Min));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Max));
         curve.ListDefs.Add(new RSBlockCurveDef(blockYC, RSMinMaxAveEnum.Ave));

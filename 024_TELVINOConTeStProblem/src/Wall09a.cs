@@ -140,7 +140,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Descr.BlockMapping[blockGround].Handling = p.Descr.ListBlockHandling[0]; p.Descr.BlockMapping[blockGround].Handling.RefManager.Attach(p.Descr.BlockMapping[blockGround]);
       // The ground starts with the Heat start temperature type. The other blocks keep whatever
       // start temperature their mapping has by default.
-      p.Descr.BlockMapping[blockGround].StartTemp.TempType = CDStartTemp.StartTempType.Heat;
+      p.Descr.BlockMapping[blockGround].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
 
       SGBlock blockInsMtrl = p.AddBlock(new System.Collections.Generic.List<SGPoint>() { p22rock, p24rock, p24, p22 });
       blockInsMtrl.Name.GivenName = Xlator.X("Isolering");
@@ -165,7 +165,7 @@ namespace TELVINO.ConTeSt.Problem
       p.Descr.BlockMapping[blockWall].Handling = p.Descr.ListBlockHandling[2]; p.Descr.BlockMapping[blockWall].Handling.RefManager.Attach(p.Descr.BlockMapping[blockWall]);
       // The wall is filled with the VaultCrown filling type, which ties its filling to the vault
       // above it.
-      p.Descr.BlockMapping[blockWall].Filling.Type = CDFillingYC.FillingType.VaultCrown;
+      p.Descr.BlockMapping[blockWall].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
       if (p.IsPLS)
         p.Descr.BlockMapping[blockWall].Stress.InnerLoad.SetToConstOne();
 
@@ -183,9 +183,9 @@ namespace TELVINO.ConTeSt.Problem
       // taken from stress. All three use 0.1 as their value.
       if (p.IsPLS)
       {
-        p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Fixed, 0.1, CDRestraintPart.RestraintLimitTypeEnum.None);
-        p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Fixed, 0.1, CDRestraintPart.RestraintLimitTypeEnum.None);
-        p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Free, 0.1, CDRestraintPart.RestraintLimitTypeEnum.FromStress);
+        p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+        p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+        p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
       }
 
       // bounds
@@ -194,7 +194,7 @@ namespace TELVINO.ConTeSt.Problem
       SGBlockBound boundBlockGroundBottom = blockGround.FindBound((((GPelsaniaPoint)p11) + ((GPelsaniaPoint)p14)) / 2, 0.0005);
       boundBlockGroundBottom.Name.GivenName = Xlator.X("Undre snitt");
       CDBlockBound cdBoundBlockGroundBottom = p.Descr.BlockMapping[blockGround].BoundMapping[boundBlockGroundBottom];
-      cdBoundBlockGroundBottom.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundBlockGroundBottom.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundBlockGroundBottom.Handling = bdhUnderSection; bdhUnderSection.RefManager.Attach(cdBoundBlockGroundBottom);
       // The left and right cuts of the ground, the right cuts of the insulation and slab, and the
       // right cut of the vault are given names only. No bound type or handling is assigned to them
@@ -208,7 +208,7 @@ namespace TELVINO.ConTeSt.Problem
       SGBlockBound boundBlockGroundTop = blockGround.FindBound((((GPelsaniaPoint)p21) + ((GPelsaniaPoint)p22)) / 2, 0.0005);
       boundBlockGroundTop.Name.GivenName = Xlator.X("Ovansida");
       CDBlockBound cdBoundBlockGroundTop = p.Descr.BlockMapping[blockGround].BoundMapping[boundBlockGroundTop];
-      cdBoundBlockGroundTop.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundBlockGroundTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundBlockGroundTop.Handling = bdhPlateGroundTop; bdhPlateGroundTop.RefManager.Attach(cdBoundBlockGroundTop);
 
       // Insulation
@@ -223,13 +223,13 @@ namespace TELVINO.ConTeSt.Problem
       SGBlockBound boundPlateRight = blockPlate.FindBound((((GPelsaniaPoint)p44) + ((GPelsaniaPoint)p43)) / 2, 0.0005);
       boundPlateRight.Name.GivenName = Xlator.X("Ovansida höger");
       CDBlockBound cdBoundPlateRight = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateRight];
-      cdBoundPlateRight.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundPlateRight.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundPlateRight.Handling = bdhPlateRTop; bdhPlateRTop.RefManager.Attach(cdBoundPlateRight);
 
       SGBlockBound boundPlateLeft = blockPlate.FindBound((((GPelsaniaPoint)p42) + ((GPelsaniaPoint)p43)) / 2, 0.0005);
       boundPlateLeft.Name.GivenName = Xlator.X("Ovansida vänster");
       CDBlockBound cdBoundPlateLeft = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateLeft];
-      cdBoundPlateLeft.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundPlateLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundPlateLeft.Handling = bdhPlateLTop; bdhPlateLTop.RefManager.Attach(cdBoundPlateLeft);
 
       // The slab's left side is split at p32 into a lower and an upper bound. The lower part faces
@@ -237,7 +237,7 @@ namespace TELVINO.ConTeSt.Problem
       SGBlockBound boundPlateLeftTop = blockPlate.FindBound((((GPelsaniaPoint)p22) + ((GPelsaniaPoint)p32)) / 2, 0.0005);
       boundPlateLeftTop.Name.GivenName = Xlator.X("Vänster sida nedre del");
       CDBlockBound cdBoundPlateLeftTop = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateLeftTop];
-      cdBoundPlateLeftTop.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundPlateLeftTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundPlateLeftTop.Handling = bdhPlateLVert; bdhPlateLVert.RefManager.Attach(cdBoundPlateLeftTop);
       // The upper left part of the slab, p32 to p42, lies directly below the wall's left side p42
       // to p52. It is made adiabatic and copies the wall's left boundary instead of having its own
@@ -245,7 +245,7 @@ namespace TELVINO.ConTeSt.Problem
       boundPlateLeftTop = blockPlate.FindBound((((GPelsaniaPoint)p32) + ((GPelsaniaPoint)p42)) / 2, 0.0005);
       boundPlateLeftTop.Name.GivenName = Xlator.X("Vänster sida övre del");
       cdBoundPlateLeftTop = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateLeftTop];
-      cdBoundPlateLeftTop.BoundType = CDBlockBound.BoundTypeType.Adiabatic;
+      cdBoundPlateLeftTop.BoundType = CDBlockBound.BoundTypeType.COPY;
       // The wall bound is looked up here before it is configured further down. This works because
       // the copy holds the same CDBlockBound object that gets its handling later, not a snapshot
       // of it.
@@ -259,19 +259,19 @@ namespace TELVINO.ConTeSt.Problem
       SGBlockBound boundWallLeft = blockWall.FindBound((((GPelsaniaPoint)p42) + ((GPelsaniaPoint)p52)) / 2, 0.0005);
       boundWallLeft.Name.GivenName = Xlator.X("Vänster sida");
       CDBlockBound cdBoundWallLeft = p.Descr.BlockMapping[blockWall].BoundMapping[boundWallLeft];
-      cdBoundWallLeft.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundWallLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundWallLeft.Handling = bdhWallLVert; bdhWallLVert.RefManager.Attach(cdBoundWallLeft);
 
       SGBlockBound boundWallRight = blockWall.FindBound((((GPelsaniaPoint)p43) + ((GPelsaniaPoint)p53)) / 2, 0.0005);
       boundWallRight.Name.GivenName = Xlator.X("Höger sida");
       CDBlockBound cdBoundWallRight = p.Descr.BlockMapping[blockWall].BoundMapping[boundWallRight];
-      cdBoundWallRight.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundWallRight.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundWallRight.Handling = bdhWallRVert; bdhWallRVert.RefManager.Attach(cdBoundWallRight);
 
       SGBlockBound boundWallTop = blockWall.FindBound((((GPelsaniaPoint)p52) + ((GPelsaniaPoint)p53)) / 2, 0.0005);
       boundWallTop.Name.GivenName = Xlator.X("Ovansida");
       CDBlockBound cdBoundWallTop = p.Descr.BlockMapping[blockWall].BoundMapping[boundWallTop];
-      cdBoundWallTop.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundWallTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundWallTop.Handling = bdhWallTop; bdhWallTop.RefManager.Attach(cdBoundWallTop);
 
       // Vault
@@ -283,19 +283,19 @@ namespace TELVINO.ConTeSt.Problem
       // The bound is looked up a second time with the same midpoint. It resolves to the same edge
       // that was named on the previous line.
       CDBlockBound cdBoundVaultUnder = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((((GPelsaniaPoint)p53) + ((GPelsaniaPoint)p54)) / 2, 0.0005)];
-      cdBoundVaultUnder.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundVaultUnder.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundVaultUnder.Handling = bdhVaultBtm; bdhVaultBtm.RefManager.Attach(cdBoundVaultUnder);
 
       SGBlockBound boundVaultLeft = blockVault.FindBound((((GPelsaniaPoint)p52) + ((GPelsaniaPoint)p62)) / 2, 0.0005);
       boundVaultLeft.Name.GivenName = Xlator.X("Vänster sida");
       CDBlockBound cdBoundVaultLeft = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((((GPelsaniaPoint)p52) + ((GPelsaniaPoint)p62)) / 2, 0.0005)];
-      cdBoundVaultLeft.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundVaultLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundVaultLeft.Handling = bdhVaultLVert; bdhVaultLVert.RefManager.Attach(cdBoundVaultLeft);
 
       SGBlockBound boundVaultTop = blockVault.FindBound((((GPelsaniaPoint)p62) + ((GPelsaniaPoint)p64)) / 2, 0.0005);
       boundVaultTop.Name.GivenName = Xlator.X("Ovansida");
       CDBlockBound cdBoundVaultTop = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((((GPelsaniaPoint)p62) + ((GPelsaniaPoint)p64)) / 2, 0.0005)];
-      cdBoundVaultTop.BoundType = CDBlockBound.BoundTypeType.Boundary;
+      cdBoundVaultTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundVaultTop.Handling = bdhVaultTop; bdhVaultTop.RefManager.Attach(cdBoundVaultTop);
 
       // The wall's moving bound gets the formwork handling. It has to be linked before
@@ -317,37 +317,37 @@ namespace TELVINO.ConTeSt.Problem
       if (p.IsPLS)
         p.Results.AddDiagDef(new RSCrackSafetyFailedMapDef());
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, 
-        RSSourceCompTypeEnum.GeometricInterpolation));
-      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaximumTemperature, 
-        RSSourceCompTypeEnum.GeometricInterpolation));
+        RSSourceCompTypeEnum.Heat));
       p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, 
-        RSSourceCompTypeEnum.GeometricInterpolation));
+        RSSourceCompTypeEnum.Heat));
+      p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, 
+        RSSourceCompTypeEnum.Heat));
 
       // Temperature curves cover the wall, the vault and the slab. The maximum temperature and
       // maturity curves below cover the wall only, since it is the one young concrete block.
       RSCurveDiagDef curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature,
-        RSSourceCompTypeEnum.GeometricInterpolation);
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Minimum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Maximum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Average));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Minimum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Maximum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Average));
-      p.Results.AddDiagDef(curveDef);
-      curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.MaximumTemperature,
-        RSSourceCompTypeEnum.GeometricInterpolation);
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
+        RSSourceCompTypeEnum.Heat);
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Min));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Max));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Ave));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Min));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Max));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curveDef);
       curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity,
-        RSSourceCompTypeEnum.GeometricInterpolation);
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
+        RSSourceCompTypeEnum.Heat);
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
+      p.Results.AddDiagDef(curveDef);
+      curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength,
+        RSSourceCompTypeEnum.Heat);
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+      curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
       p.Results.AddDiagDef(curveDef);
 
       // Stress, bearing capacity, tensile stress and tensile ratio curves cover the wall, the
@@ -355,81 +355,81 @@ namespace TELVINO.ConTeSt.Problem
       if (p.IsPLS)
       {
         p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, 
-          RSSourceCompTypeEnum.Mechanical));
+          RSSourceCompTypeEnum.Stress));
         curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, 
-          RSSourceCompTypeEnum.Mechanical);
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Average));
+          RSSourceCompTypeEnum.Stress);
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curveDef);
 
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.BearingCapacity, 
-          RSSourceCompTypeEnum.Mechanical));
-        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.BearingCapacity, 
-          RSSourceCompTypeEnum.Mechanical);
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, 
+          RSSourceCompTypeEnum.Stress));
+        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, 
+          RSSourceCompTypeEnum.Stress);
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curveDef);
 
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaximumTensileStress, 
-          RSSourceCompTypeEnum.Mechanical));
-        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.MaximumTensileStress, 
-          RSSourceCompTypeEnum.Mechanical);
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, 
+          RSSourceCompTypeEnum.Stress));
+        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, 
+          RSSourceCompTypeEnum.Stress);
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curveDef);
 
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RatioTensileStress, 
-          RSSourceCompTypeEnum.Mechanical));
-        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RatioTensileStress, 
-          RSSourceCompTypeEnum.Mechanical);
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Average));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, 
+          RSSourceCompTypeEnum.Stress));
+        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, 
+          RSSourceCompTypeEnum.Stress);
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockVault, RSMinMaxAveEnum.Ave));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockPlate, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curveDef);
 
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.MaximumCompressiveStress, 
-          RSSourceCompTypeEnum.Mechanical));
-        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.MaximumCompressiveStress, 
-          RSSourceCompTypeEnum.Mechanical);
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, 
+          RSSourceCompTypeEnum.Stress));
+        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, 
+          RSSourceCompTypeEnum.Stress);
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curveDef);
 
-        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RatioCompressiveStress, 
-          RSSourceCompTypeEnum.Mechanical));
-        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RatioCompressiveStress, 
-          RSSourceCompTypeEnum.Mechanical);
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Minimum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Maximum));
-        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Average));
+        p.Results.AddDiagDef(new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, 
+          RSSourceCompTypeEnum.Stress));
+        curveDef = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, 
+          RSSourceCompTypeEnum.Stress);
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Min));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Max));
+        curveDef.ListDefs.Add(new RSBlockCurveDef(blockWall, RSMinMaxAveEnum.Ave));
         p.Results.AddDiagDef(curveDef);
       }
     }

@@ -96,7 +96,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[BGround].IsYoungConcrete = false;
 			p.Descr.BlockMapping[BGround].Handling = p.Descr.ListBlockHandling[0];
 			p.Descr.BlockMapping[BGround].Handling.RefManager.Attach(p.Descr.BlockMapping[BGround]);
-			p.Descr.BlockMapping[BGround].StartTemp.TempType = CastingDescription.CDStartTemp.StartTempType.ConstTemp;
+			p.Descr.BlockMapping[BGround].StartTemp.TempType = CastingDescription.CDStartTemp.StartTempType.GroundModel;
 
 			// The slab rises from row y2 to y4 between x2 and x4, with a step at Pt6 on row y3.
 			// Its left side is therefore split into two edges, which get different treatment
@@ -119,7 +119,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.Descr.BlockMapping[BWall].IsYoungConcrete = true;
 			p.Descr.BlockMapping[BWall].Handling = p.Descr.ListBlockHandling[2];
 			p.Descr.BlockMapping[BWall].Handling.RefManager.Attach(p.Descr.BlockMapping[BWall]);
-			p.Descr.BlockMapping[BWall].Filling.Type = CastingDescription.CDFillingYC.FillingType.ConstWidth;
+			p.Descr.BlockMapping[BWall].Filling.Type = CastingDescription.CDFillingYC.FillingType.HeightSpeed;
 			if (p.IsPLS) { p.Descr.BlockMapping[BWall].Stress.InnerLoad.SetToConstOne(); }
 
 			// The vault sits on top of the wall, sharing the edge Pt10 to Pt11, and reaches out to
@@ -136,12 +136,12 @@ namespace TELVINO.ConTeSt.Problem
 			{
 				// Translation and vertical rotation are held constant at 0.1 with the limit on
 				// force. Horizontal rotation is symmetric, with the limit on induced strain.
-				p.Descr.RestraintPLS.Translation.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Const,
-					0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.ToForce);
-				p.Descr.RestraintPLS.RotationVert.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Const,
-					0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.ToForce);
-				p.Descr.RestraintPLS.RotationHorz.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Symmetric,
-					0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.ToInducedStrain);
+				p.Descr.RestraintPLS.Translation.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Full,
+					0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+				p.Descr.RestraintPLS.RotationVert.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Full,
+					0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+				p.Descr.RestraintPLS.RotationHorz.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Factor,
+					0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.NonZero);
 			}
 
 			// Modification of the bounds
@@ -149,7 +149,7 @@ namespace TELVINO.ConTeSt.Problem
 			StructureGeometry.SGBlockBound bound = BGround.FindBound((Pt1 + Pt2) / 2, .0005);
 			bound.Name.GivenName = MiscNoSer.Xlator.X("Undre snitt");
 			CastingDescription.CDBlockBound cdBound = p.Descr.BlockMapping[BGround].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			// Indices into ListBoundHandling follow the order in which the handlings were added
 			// above: 0 moving edge, 1 ground lower cut, 2 ground top, 3 slab top right, 4 slab top
 			// left, 5 slab left side, 6 wall top, 7 wall left, 8 wall right, 9 vault underside, 10
@@ -168,7 +168,7 @@ namespace TELVINO.ConTeSt.Problem
 			bound = BGround.FindBound((Pt3 + Pt4) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
 			cdBound = p.Descr.BlockMapping[BGround].BoundMapping[bound];
 
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[2];
 			p.Descr.ListBoundHandling[2].RefManager.Attach(cdBound);
 
@@ -176,17 +176,17 @@ namespace TELVINO.ConTeSt.Problem
 			bound = BSlab.FindBound((Pt5 + Pt9) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Höger snitt");
 			bound = BSlab.FindBound((Pt8 + Pt9) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Ovansida höger");
 			cdBound = p.Descr.BlockMapping[BSlab].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[3];
 			p.Descr.ListBoundHandling[3].RefManager.Attach(cdBound);
 			bound = BSlab.FindBound((Pt7 + Pt8) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Ovansida vänster");
 			cdBound = p.Descr.BlockMapping[BSlab].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[4];
 			p.Descr.ListBoundHandling[4].RefManager.Attach(cdBound);
 			bound = BSlab.FindBound((Pt4 + Pt6) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida nedre del");
 			cdBound = p.Descr.BlockMapping[BSlab].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			// This changes the handling, and an id in a separate list
 			cdBound.Handling = p.Descr.ListBoundHandling[5];
 			p.Descr.ListBoundHandling[5].RefManager.Attach(cdBound);
@@ -194,7 +194,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdBound = p.Descr.BlockMapping[BSlab].BoundMapping[bound];
 			// The upper part of the slab's left side takes no handling of its own. It copies the
 			// properties of the wall's left side, which lies on the same line from Pt7 upward.
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.CopyProperties;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.COPY;
 
 			// This changes the copy property, and changes the reference in the old reference boundary
 			CastingDescription.CDBlockBound torefereb = p.Descr.BlockMapping[BWall].BoundMapping[BWall.FindBound((Pt7 + Pt10) / 2, .0005)];
@@ -206,17 +206,17 @@ namespace TELVINO.ConTeSt.Problem
 			// Access to bounds and their mappings through the block and not the global mapping table of the problem
 			bound = BWall.FindBound((Pt7 + Pt10) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida");
 			cdBound = p.Descr.BlockMapping[BWall].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[7];
 			p.Descr.ListBoundHandling[7].RefManager.Attach(cdBound);
 			bound = BWall.FindBound((Pt8 + Pt11) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Höger sida");
 			cdBound = p.Descr.BlockMapping[BWall].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[8];
 			p.Descr.ListBoundHandling[8].RefManager.Attach(cdBound);
 			bound = BWall.FindBound((Pt10 + Pt11) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
 			cdBound = p.Descr.BlockMapping[BWall].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[6];
 			p.Descr.ListBoundHandling[6].RefManager.Attach(cdBound);
 
@@ -224,17 +224,17 @@ namespace TELVINO.ConTeSt.Problem
 			bound = BWall2.FindBound((Pt12 + Pt14) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Höger snitt");
 			bound = BWall2.FindBound((Pt10 + Pt13) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida");
 			cdBound = p.Descr.BlockMapping[BWall2].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[10];
 			p.Descr.ListBoundHandling[10].RefManager.Attach(cdBound);
 			bound = BWall2.FindBound((Pt11 + Pt12) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Undersida");
 			cdBound = p.Descr.BlockMapping[BWall2].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[9];
 			p.Descr.ListBoundHandling[9].RefManager.Attach(cdBound);
 			bound = BWall2.FindBound((Pt13 + Pt14) / 2, .0005); bound.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
 			cdBound = p.Descr.BlockMapping[BWall2].BoundMapping[bound];
-			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.RefererenceBoundary;
+			cdBound.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
 			cdBound.Handling = p.Descr.ListBoundHandling[11];
 			p.Descr.ListBoundHandling[11].RefManager.Attach(cdBound);
 
@@ -263,43 +263,43 @@ namespace TELVINO.ConTeSt.Problem
 			// All colour maps share the same title and are told apart by the result value type and
 			// the source component.
 			p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-				Results.RSResultValueTypeEnum.ResultTemp1, Results.RSSourceCompTypeEnum.Field));
+				Results.RSResultValueTypeEnum.Temperature, Results.RSSourceCompTypeEnum.Heat));
 			p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-				Results.RSResultValueTypeEnum.ResultYoungModulus, Results.RSSourceCompTypeEnum.Field));
+				Results.RSResultValueTypeEnum.Maturity, Results.RSSourceCompTypeEnum.Heat));
 			p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-				Results.RSResultValueTypeEnum.ResultMoisture1, Results.RSSourceCompTypeEnum.Field));
+				Results.RSResultValueTypeEnum.Strength, Results.RSSourceCompTypeEnum.Heat));
 
 
 			// One curve diagram gives minimum, maximum and average temperature for the wall, the
 			// vault and the slab, three curves per block.
 			Results.RSCurveDiagDef rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"),
-				Results.RSResultValueTypeEnum.ResultTemp1, Results.RSSourceCompTypeEnum.Field);
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Minimum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Maximum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Average));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Minimum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Maximum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Average));
+				Results.RSResultValueTypeEnum.Temperature, Results.RSSourceCompTypeEnum.Heat);
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Min));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Max));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Ave));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Min));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Max));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Ave));
 
 			p.Results.AddDiagDef(rrc);
 
 			// The stiffness and moisture curves cover only the wall.
-			rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultYoungModulus,
-				Results.RSSourceCompTypeEnum.Field);
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
+			rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Maturity,
+				Results.RSSourceCompTypeEnum.Heat);
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
 
 			p.Results.AddDiagDef(rrc);
 
-			rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultMoisture1,
-				Results.RSSourceCompTypeEnum.Field);
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
+			rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Strength,
+				Results.RSSourceCompTypeEnum.Heat);
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+			rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
 
 			p.Results.AddDiagDef(rrc);
 
@@ -309,85 +309,85 @@ namespace TELVINO.ConTeSt.Problem
 				// shrinkage and creep elastic cover the wall, vault and slab, while creep rate and
 				// strain without crack cover only the wall.
 				p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-					Results.RSResultValueTypeEnum.ResultAxialStrainElastic, Results.RSSourceCompTypeEnum.Stress));
-				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultAxialStrainElastic,
+					Results.RSResultValueTypeEnum.Stress, Results.RSSourceCompTypeEnum.Stress));
+				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Stress,
 					Results.RSSourceCompTypeEnum.Stress);
 
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Average));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Ave));
 
 				p.Results.AddDiagDef(rrc);
 
 				p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-					Results.RSResultValueTypeEnum.ResultAxialStrainTotal, Results.RSSourceCompTypeEnum.Stress));
-				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultAxialStrainTotal,
+					Results.RSResultValueTypeEnum.StressRatio, Results.RSSourceCompTypeEnum.Stress));
+				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.StressRatio,
 					Results.RSSourceCompTypeEnum.Stress);
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Average));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Ave));
 
 				p.Results.AddDiagDef(rrc);
 
 				p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-					Results.RSResultValueTypeEnum.ResultAxialStrainShrinkage, Results.RSSourceCompTypeEnum.Stress));
-				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultAxialStrainShrinkage,
+					Results.RSResultValueTypeEnum.Strain, Results.RSSourceCompTypeEnum.Stress));
+				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Strain,
 					Results.RSSourceCompTypeEnum.Stress);
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Average));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Ave));
 
 				p.Results.AddDiagDef(rrc);
 				p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-					Results.RSResultValueTypeEnum.ResultAxialStrainCreepElastic, Results.RSSourceCompTypeEnum.Stress));
-				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultAxialStrainCreepElastic,
+					Results.RSResultValueTypeEnum.StrainRatio, Results.RSSourceCompTypeEnum.Stress));
+				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.StrainRatio,
 					Results.RSSourceCompTypeEnum.Stress);
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Average));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Average));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall2, Results.RSMinMaxAveEnum.Ave));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BSlab, Results.RSMinMaxAveEnum.Ave));
 
 				p.Results.AddDiagDef(rrc);
 
 				p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-					Results.RSResultValueTypeEnum.ResultAxialStrainCreepRate, Results.RSSourceCompTypeEnum.Stress));
-				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultAxialStrainCreepRate,
+					Results.RSResultValueTypeEnum.EffectiveEmodulus, Results.RSSourceCompTypeEnum.Stress));
+				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.EffectiveEmodulus,
 					Results.RSSourceCompTypeEnum.Stress);
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
 
 				p.Results.AddDiagDef(rrc);
 				p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"),
-					Results.RSResultValueTypeEnum.ResultAxialStrainWithoutCrack, Results.RSSourceCompTypeEnum.Stress));
-				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ResultAxialStrainWithoutCrack,
+					Results.RSResultValueTypeEnum.TensileStrength, Results.RSSourceCompTypeEnum.Stress));
+				rrc = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.TensileStrength,
 					Results.RSSourceCompTypeEnum.Stress);
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Minimum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Maximum));
-				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Average));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Min));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Max));
+				rrc.ListDefs.Add(new Results.RSBlockCurveDef(BWall, Results.RSMinMaxAveEnum.Ave));
 
 				p.Results.AddDiagDef(rrc);
 			}

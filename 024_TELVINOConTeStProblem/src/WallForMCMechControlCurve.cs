@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Problem
         public WallForMCMechControlCurve(double width, double simlengthdays, 
             double castingtemp, double airtemp, double htc, Materials.MPelsaniaYoungConcrete myc)
         {
-            Problem = new TELVINOProblem2D(CDSimTypeEnum.Mechanical);
+            Problem = new TELVINOProblem2D(CDSimTypeEnum.TempPLS);
             Init(Problem, width, simlengthdays, castingtemp, airtemp, htc, myc);
         }
         public bool Calc()
@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.Problem
             ba.HTC.UseLayers = false;
             p.Descr.ListBoundHandling.Add(ba);
             p.Descr.ListBlockHandling.Add(new CDBlHYoungConcrete(
-                Xlator.XI("f6844c85-989b-4a3b-8a9c-0fd250d54331", "Ung betong"), CDSimTypeEnum.Mechanical));
+                Xlator.XI("f6844c85-989b-4a3b-8a9c-0fd250d54331", "Ung betong"), CDSimTypeEnum.TempPLS));
             (p.Descr.ListBlockHandling[0] as CDBlHYoungConcrete).CastingTemp = castingtemp;
             // Without a material, the block handling keeps whatever material it holds by default.
             if (ycm != null)
@@ -60,13 +60,13 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[b].IsYoungConcrete = true;
             p.Descr.BlockMapping[b].Handling = p.Descr.ListBlockHandling[0];
             p.Descr.BlockMapping[b].Handling.RefManager.Attach(p.Descr.BlockMapping[b]);
-            p.Descr.BlockMapping[b].Filling.Type = CDFillingYC.FillingType.Oneray;
+            p.Descr.BlockMapping[b].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
             // Boundaries are located by the midpoint of an edge within a 0.0005 tolerance; the
             // left edge (x1) is the only one exposed to air.
             SGBlockBound bb = b.FindBound((p1 + p3) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("1ebd6d2a-c419-4f48-a689-5d2736dd5084", "Vänster sida");
             CDBlockBound cdbb = p.Descr.BlockMapping[b].BoundMapping[bb];
-            cdbb.BoundType = CDBlockBound.BoundTypeType.OneRay_NonInterchange;
+            cdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             cdbb.Handling = ba;
             ba.RefManager.Attach(cdbb);
             bb = b.FindBound((p3 + p4) / 2, 0.0005);
@@ -78,8 +78,8 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.RecalcFilling();
             p.Descr.CheckBoundVisibility(false);
             p.MeshSize.Analyze(p.Descr);
-            RSCurveDiagDef cdd = new RSCurveDiagDef(Xlator.XI("1726305d-0211-4aa8-8322-7f8c928d42ef", "Blockens min/max/medel"), RSResultValueTypeEnum.TemperatureScalar, RSSourceCompTypeEnum.PelsaniaResult);
-            cdd.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Average));
+            RSCurveDiagDef cdd = new RSCurveDiagDef(Xlator.XI("1726305d-0211-4aa8-8322-7f8c928d42ef", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+            cdd.ListDefs.Add(new RSBlockCurveDef(b, RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(cdd);
             // The size manager parameter w1 gets half the width; with the symmetry set above, only
             // half the wall is modelled, so a 0.7 m wall gives w1 = 0.35.

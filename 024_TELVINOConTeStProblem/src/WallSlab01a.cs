@@ -89,7 +89,7 @@ namespace TELVINO.ConTeSt.Problem
             // registers the block as a user of that handling, and every assignment below follows
             // the same pairing.
             p.Descr.BlockMapping[b1].Handling.RefManager.Attach(p.Descr.BlockMapping[b1]);
-            p.Descr.BlockMapping[b1].StartTemp.TempType = CastingDescription.CDStartTemp.StartTempType.Constant;
+            p.Descr.BlockMapping[b1].StartTemp.TempType = CastingDescription.CDStartTemp.StartTempType.GroundModel;
             // The insulation spans x2..x4 between y2d and y2. Its top edge p04-p05 is shared with
             // the bottom of the slab.
             StructureGeometry.SGBlock b2 = p.AddBlock(new System.Collections.Generic.List<StructureGeometry.SGPoint> { p12, p13, p05, p04 });
@@ -122,7 +122,7 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[b4].Handling.RefManager.Attach(p.Descr.BlockMapping[b4]);
             // Only the wall has its filling type set to Box. The slab keeps the default filling
             // type.
-            p.Descr.BlockMapping[b4].Filling.Type = CastingDescription.CDFillingYC.FillingType.Box;
+            p.Descr.BlockMapping[b4].Filling.Type = CastingDescription.CDFillingYC.FillingType.HeightSpeed;
             if (p.IsPLS)
             {
                 p.Descr.BlockMapping[b4].Stress.InnerLoad.SetToLHVertOrConstNonZero();
@@ -133,9 +133,9 @@ namespace TELVINO.ConTeSt.Problem
                 // Translation and vertical rotation are restrained with value 0.1 and the
                 // SetToZero limit type. Horizontal rotation has no restraint and uses
                 // SetToZeroAll.
-                p.Descr.RestraintPLS.Translation.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Value, 0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.SetToZero);
-                p.Descr.RestraintPLS.RotationVert.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Value, 0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.SetToZero);
-                p.Descr.RestraintPLS.RotationHorz.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.None, 0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.SetToZeroAll);
+                p.Descr.RestraintPLS.Translation.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Full, 0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationVert.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Full, 0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+                p.Descr.RestraintPLS.RotationHorz.SetTo(CastingDescription.CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CastingDescription.CDRestraintPart.RestraintLimitTypeEnum.NonZero);
             }
 
             // FindBound matches an edge by its midpoint within 0.0005. For example, (p01 + p02) /
@@ -144,7 +144,7 @@ namespace TELVINO.ConTeSt.Problem
             StructureGeometry.SGBlockBound bound1 = b1.FindBound((p01 + p02) / 2, 0.0005);
             bound1.Name.GivenName = MiscNoSer.Xlator.X("Undre snitt");
             CastingDescription.CDBlockBound cdBound1 = p.Descr.BlockMapping[b1].BoundMapping[bound1];
-            cdBound1.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound1.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound1.Handling = bdhConstUnder;
             bdhConstUnder.RefManager.Attach(cdBound1);
             // The left cut and the right cut of the ground are only named here. No handling is
@@ -158,7 +158,7 @@ namespace TELVINO.ConTeSt.Problem
             bound1 = b1.FindBound((p03 + p04) / 2, 0.0005);
             bound1.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
             cdBound1 = p.Descr.BlockMapping[b1].BoundMapping[bound1];
-            cdBound1.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound1.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound1.Handling = bdhTop4;
             bdhTop4.RefManager.Attach(cdBound1);
             // The right cuts of the insulation and the slab are only named, with no handling, like
@@ -170,13 +170,13 @@ namespace TELVINO.ConTeSt.Problem
             bound3 = b3.FindBound((p08 + p09) / 2, 0.0005);
             bound3.Name.GivenName = MiscNoSer.Xlator.X("Ovansida höger");
             CastingDescription.CDBlockBound cdBound3 = p.Descr.BlockMapping[b3].BoundMapping[bound3];
-            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound3.Handling = bdhTop2;
             bdhTop2.RefManager.Attach(cdBound3);
             bound3 = b3.FindBound((p07 + p08) / 2, 0.0005);
             bound3.Name.GivenName = MiscNoSer.Xlator.X("Ovansida vänster");
             cdBound3 = p.Descr.BlockMapping[b3].BoundMapping[bound3];
-            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound3.Handling = bdhTop3;
             bdhTop3.RefManager.Attach(cdBound3);
             // The slab's left side is split at p06 (x2,y3). The lower part, y2..y3, gets the
@@ -184,7 +184,7 @@ namespace TELVINO.ConTeSt.Problem
             bound3 = b3.FindBound((p04 + p06) / 2, 0.0005);
             bound3.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida nedre del");
             cdBound3 = p.Descr.BlockMapping[b3].BoundMapping[bound3];
-            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound3.Handling = bdhVertGround;
             bdhVertGround.RefManager.Attach(cdBound3);
             bound3 = b3.FindBound((p06 + p07) / 2, 0.0005);
@@ -193,7 +193,7 @@ namespace TELVINO.ConTeSt.Problem
             // The upper left edge of the slab (y3..y4) lies on the same vertical line x2 as the
             // wall's left side. Instead of having its own handling, it is harmonized with the
             // wall's left side through CopyBoundary.
-            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Harmonized;
+            cdBound3.BoundType = CastingDescription.CDBlockBound.BoundTypeType.COPY;
             StructureGeometry.SGBlockBound bound4 = b4.FindBound((p07 + p10) / 2, 0.0005);
             bound4.Name.GivenName = MiscNoSer.Xlator.X("Vänster sida");
             // CopyBoundary is a reference to the wall's bound mapping, so that mapping can still
@@ -204,19 +204,19 @@ namespace TELVINO.ConTeSt.Problem
             // handlings use RefManager.
             cdBound3.CopyBoundary.CopyRefManager.Attach(cdBound3);
             CastingDescription.CDBlockBound cdBound4 = p.Descr.BlockMapping[b4].BoundMapping[bound4];
-            cdBound4.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound4.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound4.Handling = bdhVert;
             bdhVert.RefManager.Attach(cdBound4);
             bound4 = b4.FindBound((p08 + p11) / 2, 0.0005);
             bound4.Name.GivenName = MiscNoSer.Xlator.X("Höger sida");
             cdBound4 = p.Descr.BlockMapping[b4].BoundMapping[bound4];
-            cdBound4.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound4.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound4.Handling = bdhVert2;
             bdhVert2.RefManager.Attach(cdBound4);
             bound4 = b4.FindBound((p10 + p11) / 2, 0.0005);
             bound4.Name.GivenName = MiscNoSer.Xlator.X("Ovansida");
             cdBound4 = p.Descr.BlockMapping[b4].BoundMapping[bound4];
-            cdBound4.BoundType = CastingDescription.CDBlockBound.BoundTypeType.Handling;
+            cdBound4.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
             cdBound4.Handling = bdhTop;
             bdhTop.RefManager.Attach(cdBound4);
             // Both the slab and the wall refer to the same moving-bound handling, and each is
@@ -239,81 +239,81 @@ namespace TELVINO.ConTeSt.Problem
             {
                 p.Results.AddDiagDef(new Results.RSCrackSafetyFailedMapDef());
             }
-            p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Temperature, Results.RSSourceCompTypeEnum.Overall));
-            p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Water, Results.RSSourceCompTypeEnum.Overall));
-            p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Coverage, Results.RSSourceCompTypeEnum.Overall));
-            Results.RSCurveDiagDef curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Temperature, Results.RSSourceCompTypeEnum.Overall);
+            p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Temperature, Results.RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Maturity, Results.RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Strength, Results.RSSourceCompTypeEnum.Heat));
+            Results.RSCurveDiagDef curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Temperature, Results.RSSourceCompTypeEnum.Heat);
             // Temperature curves cover both young concrete blocks, with min, max and average for
             // the wall and then for the slab. The ground and the insulation have no curves.
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Minimum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Maximum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Average));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Min));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Max));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiag);
             // Moisture and coverage curves are drawn for the wall only.
-            curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Water, Results.RSSourceCompTypeEnum.Overall);
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
+            curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Maturity, Results.RSSourceCompTypeEnum.Heat);
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiag);
-            curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Coverage, Results.RSSourceCompTypeEnum.Overall);
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
+            curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Strength, Results.RSSourceCompTypeEnum.Heat);
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+            curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
             p.Results.AddDiagDef(curveDiag);
             if (p.IsPLS)
             {
-                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.ConcreteStressXX, Results.RSSourceCompTypeEnum.FictiveTemp));
-                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ConcreteStressXX, Results.RSSourceCompTypeEnum.FictiveTemp);
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Stress, Results.RSSourceCompTypeEnum.Stress));
+                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Stress, Results.RSSourceCompTypeEnum.Stress);
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiag);
-                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.ConcreteStrainXX, Results.RSSourceCompTypeEnum.FictiveTemp));
-                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ConcreteStrainXX, Results.RSSourceCompTypeEnum.FictiveTemp);
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.StressRatio, Results.RSSourceCompTypeEnum.Stress));
+                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.StressRatio, Results.RSSourceCompTypeEnum.Stress);
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiag);
-                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.ConcreteStressYY, Results.RSSourceCompTypeEnum.FictiveTemp));
-                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ConcreteStressYY, Results.RSSourceCompTypeEnum.FictiveTemp);
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.Strain, Results.RSSourceCompTypeEnum.Stress));
+                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.Strain, Results.RSSourceCompTypeEnum.Stress);
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiag);
-                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.ConcreteStrainYY, Results.RSSourceCompTypeEnum.FictiveTemp));
-                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ConcreteStrainYY, Results.RSSourceCompTypeEnum.FictiveTemp);
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.StrainRatio, Results.RSSourceCompTypeEnum.Stress));
+                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.StrainRatio, Results.RSSourceCompTypeEnum.Stress);
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b3, Results.RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiag);
                 // The shear (XY) stress and strain curves cover the wall only, while the XX and YY
                 // curves include the slab as well.
-                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.ConcreteStressXY, Results.RSSourceCompTypeEnum.FictiveTemp));
-                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ConcreteStressXY, Results.RSSourceCompTypeEnum.FictiveTemp);
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.EffectiveEmodulus, Results.RSSourceCompTypeEnum.Stress));
+                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.EffectiveEmodulus, Results.RSSourceCompTypeEnum.Stress);
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiag);
-                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.ConcreteStrainXY, Results.RSSourceCompTypeEnum.FictiveTemp));
-                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.ConcreteStrainXY, Results.RSSourceCompTypeEnum.FictiveTemp);
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Minimum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Maximum));
-                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Average));
+                p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.X("Animerad färgkarta"), Results.RSResultValueTypeEnum.TensileStrength, Results.RSSourceCompTypeEnum.Stress));
+                curveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.X("Blockens min/max/medel"), Results.RSResultValueTypeEnum.TensileStrength, Results.RSSourceCompTypeEnum.Stress);
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Min));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Max));
+                curveDiag.ListDefs.Add(new Results.RSBlockCurveDef(b4, Results.RSMinMaxAveEnum.Ave));
                 p.Results.AddDiagDef(curveDiag);
             }
         }

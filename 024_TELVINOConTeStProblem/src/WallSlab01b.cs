@@ -93,7 +93,7 @@ public static class WallSlab01b
     p.Descr.BlockMapping[sgBlock1].Handling.RefManager.Attach(p.Descr.BlockMapping[sgBlock1]);
     // The ground block is not young concrete, yet its start temperature type is still set
     // explicitly.
-    p.Descr.BlockMapping[sgBlock1].StartTemp.TempType = CDStartTemp.StartTempType.FreshMix;
+    p.Descr.BlockMapping[sgBlock1].StartTemp.TempType = CDStartTemp.StartTempType.GroundModel;
     // The slab polygon runs through p6, so its left face is split at y3 into a lower part against
     // the ground and an upper part, and each part can get different handling.
     SGBlock sgBlock2 = p.AddBlock(new List<SGPoint>()
@@ -126,7 +126,7 @@ public static class WallSlab01b
     p.Descr.BlockMapping[sgBlock3].Handling.RefManager.Attach(p.Descr.BlockMapping[sgBlock3]);
     // The wall is filled by liquid height, and its inner load is tied to that vertical filling or
     // a nonzero constant, while the slab gets a constant load of one.
-    p.Descr.BlockMapping[sgBlock3].Filling.Type = CDFillingYC.FillingType.LiquidHeight;
+    p.Descr.BlockMapping[sgBlock3].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
     if (p.IsPLS)
       p.Descr.BlockMapping[sgBlock3].Stress.InnerLoad.SetToLHVertOrConstNonZero();
     if (p.IsPLS)
@@ -134,9 +134,9 @@ public static class WallSlab01b
       // Translation and vertical rotation are restrained on both sides with an absolute limit of
       // 0.1; horizontal rotation is restrained on one side only, limited relative to the lower
       // part.
-      p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.TwoSided, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Absolute);
-      p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.TwoSided, 0.1, CDRestraintPart.RestraintLimitTypeEnum.Absolute);
-      p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.OneSided, 0.1, CDRestraintPart.RestraintLimitTypeEnum.RelativeLowerPart);
+      p.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+      p.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
+      p.Descr.RestraintPLS.RotationHorz.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);
     }
     // Each boundary is found by the midpoint of its two corner points, with a tolerance of 0.0005;
     // for example the bottom cut of the ground lies halfway between p1 (x1,y1) and p2 (x4,y1). If
@@ -145,7 +145,7 @@ public static class WallSlab01b
     SGBlockBound sgBound1 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p1 + (GPelsaniaPoint) p2) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound1).Name.GivenName = Xlator.X("Undre snitt");
     CDBlockBound cdBlockBound1 = p.Descr.BlockMapping[sgBlock1].BoundMapping[sgBound1];
-    cdBlockBound1.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound1.Handling = (CDPelsaniaBoundHandling) cdBdHconstantNonAir;
     cdBdHconstantNonAir.RefManager.Attach((CDPelsaniaBound) cdBlockBound1);
     SGBlockBound sgBound2 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p1 + (GPelsaniaPoint) p3) / 2.0), 0.0005);
@@ -155,7 +155,7 @@ public static class WallSlab01b
     SGBlockBound sgBound4 = sgBlock1.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p3 + (GPelsaniaPoint) p4) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound4).Name.GivenName = Xlator.X("Ovansida");
     CDBlockBound cdBlockBound2 = p.Descr.BlockMapping[sgBlock1].BoundMapping[sgBound4];
-    cdBlockBound2.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound2.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc4;
     cdBdHtopYc4.RefManager.Attach((CDPelsaniaBound) cdBlockBound2);
     SGBlockBound sgBound5 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p5 + (GPelsaniaPoint) p9) / 2.0), 0.0005);
@@ -163,19 +163,19 @@ public static class WallSlab01b
     SGBlockBound sgBound6 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p8 + (GPelsaniaPoint) p9) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound6).Name.GivenName = Xlator.X("Ovansida höger");
     CDBlockBound cdBlockBound3 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound6];
-    cdBlockBound3.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound3.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc2;
     cdBdHtopYc2.RefManager.Attach((CDPelsaniaBound) cdBlockBound3);
     SGBlockBound sgBound7 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p7 + (GPelsaniaPoint) p8) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound7).Name.GivenName = Xlator.X("Ovansida vänster");
     CDBlockBound cdBlockBound4 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound7];
-    cdBlockBound4.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound4.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc3;
     cdBdHtopYc3.RefManager.Attach((CDPelsaniaBound) cdBlockBound4);
     SGBlockBound sgBound8 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p4 + (GPelsaniaPoint) p6) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound8).Name.GivenName = Xlator.X("Vänster sida nedre del");
     CDBlockBound cdBlockBound5 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound8];
-    cdBlockBound5.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound5.Handling = (CDPelsaniaBoundHandling) cdBdHvertical;
     cdBdHvertical.RefManager.Attach((CDPelsaniaBound) cdBlockBound5);
     SGBlockBound sgBound9 = sgBlock2.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p6 + (GPelsaniaPoint) p7) / 2.0), 0.0005);
@@ -183,7 +183,7 @@ public static class WallSlab01b
     CDBlockBound cdBlockBound6 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound9];
     // NoThermal here relies on the copy link set up next; without that link this part of the
     // slab's left face would have no boundary handling at all.
-    cdBlockBound6.BoundType = CDBlockBound.BoundTypeType.NoThermal;
+    cdBlockBound6.BoundType = CDBlockBound.BoundTypeType.COPY;
     // The wall's left side is looked up twice, here and again below with the same midpoint, so
     // cdCopyBound and cdBlockBound7 refer to the same boundary mapping; the upper left side of the
     // slab takes no heat exchange of its own and instead copies whatever handling is set on the
@@ -195,19 +195,19 @@ public static class WallSlab01b
     SGBlockBound sgBound10 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p7 + (GPelsaniaPoint) p10) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound10).Name.GivenName = Xlator.X("Vänster sida");
     CDBlockBound cdBlockBound7 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound10];
-    cdBlockBound7.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound7.Handling = (CDPelsaniaBoundHandling) cdBdHverticalYc1;
     cdBdHverticalYc1.RefManager.Attach((CDPelsaniaBound) cdBlockBound7);
     SGBlockBound sgBound11 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p8 + (GPelsaniaPoint) p11) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound11).Name.GivenName = Xlator.X("Höger sida");
     CDBlockBound cdBlockBound8 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound11];
-    cdBlockBound8.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound8.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound8.Handling = (CDPelsaniaBoundHandling) cdBdHverticalYc2;
     cdBdHverticalYc2.RefManager.Attach((CDPelsaniaBound) cdBlockBound8);
     SGBlockBound sgBound12 = sgBlock3.FindBound((GPelsaniaPoint) (((GPelsaniaPoint) p10 + (GPelsaniaPoint) p11) / 2.0), 0.0005);
     ((SGPelsaniaBound) sgBound12).Name.GivenName = Xlator.X("Ovansida");
     CDBlockBound cdBlockBound9 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound12];
-    cdBlockBound9.BoundType = CDBlockBound.BoundTypeType.JoinThermal;
+    cdBlockBound9.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound9.Handling = (CDPelsaniaBoundHandling) cdBdHtopYc1;
     cdBdHtopYc1.RefManager.Attach((CDPelsaniaBound) cdBlockBound9);
     // Both young-concrete blocks share one moving casting boundary handling, with its temperature
@@ -227,86 +227,86 @@ public static class WallSlab01b
     p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSTMaxExceededMapDef());
     if (p.IsPLS)
       p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSCrackSafetyFailedMapDef());
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total));
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.HydratationDegree, RSSourceCompTypeEnum.Total));
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrengthRel, RSSourceCompTypeEnum.Total));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
     // Curve diagrams list the wall before the slab; hydration degree and relative strength curves
     // cover the wall only.
-    RSCurveDiagDef rsCurveDiagDef1 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Total);
-    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    RSCurveDiagDef rsCurveDiagDef1 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef1.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef1);
-    RSCurveDiagDef rsCurveDiagDef2 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.HydratationDegree, RSSourceCompTypeEnum.Total);
-    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    RSCurveDiagDef rsCurveDiagDef2 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
+    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef2.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef2);
-    RSCurveDiagDef rsCurveDiagDef3 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrengthRel, RSSourceCompTypeEnum.Total);
-    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
+    RSCurveDiagDef rsCurveDiagDef3 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
+    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef3.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef3);
     // Everything after this point is for stress analysis only: stress, force, strain and water
     // pressure diagrams in the X component for both young-concrete blocks.
     if (!p.IsPLS)
       return;
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RestraintStress, RSSourceCompTypeEnum.X));
-    RSCurveDiagDef rsCurveDiagDef4 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RestraintStress, RSSourceCompTypeEnum.X);
-    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress));
+    RSCurveDiagDef rsCurveDiagDef4 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Stress, RSSourceCompTypeEnum.Stress);
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef4.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef4);
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.RestraintForce, RSSourceCompTypeEnum.X));
-    RSCurveDiagDef rsCurveDiagDef5 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.RestraintForce, RSSourceCompTypeEnum.X);
-    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress));
+    RSCurveDiagDef rsCurveDiagDef5 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StressRatio, RSSourceCompTypeEnum.Stress);
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef5.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef5);
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.ElastStrain, RSSourceCompTypeEnum.X));
-    RSCurveDiagDef rsCurveDiagDef6 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.ElastStrain, RSSourceCompTypeEnum.X);
-    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress));
+    RSCurveDiagDef rsCurveDiagDef6 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.Strain, RSSourceCompTypeEnum.Stress);
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef6.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef6);
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TotalStrain, RSSourceCompTypeEnum.X));
-    RSCurveDiagDef rsCurveDiagDef7 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TotalStrain, RSSourceCompTypeEnum.X);
-    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress));
+    RSCurveDiagDef rsCurveDiagDef7 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.StrainRatio, RSSourceCompTypeEnum.Stress);
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef7.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef7);
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TempStrain, RSSourceCompTypeEnum.X));
-    RSCurveDiagDef rsCurveDiagDef8 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TempStrain, RSSourceCompTypeEnum.X);
-    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress));
+    RSCurveDiagDef rsCurveDiagDef8 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.EffectiveEmodulus, RSSourceCompTypeEnum.Stress);
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef8.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef8);
-    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.X));
-    RSCurveDiagDef rsCurveDiagDef9 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.WaterPressure, RSSourceCompTypeEnum.X);
-    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Average));
-    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Minimum));
-    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Maximum));
-    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Average));
+    p.Results.AddDiagDef((RSPelsaniaDiagDef) new RSAnimColorMapDef(Xlator.X("Animerad färgkarta"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress));
+    RSCurveDiagDef rsCurveDiagDef9 = new RSCurveDiagDef(Xlator.X("Blockens min/max/medel"), RSResultValueTypeEnum.TensileStrength, RSSourceCompTypeEnum.Stress);
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock3, RSMinMaxAveEnum.Ave));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Min));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Max));
+    rsCurveDiagDef9.ListDefs.Add((RSPelsaniaCurveDef) new RSBlockCurveDef(sgBlock2, RSMinMaxAveEnum.Ave));
     p.Results.AddDiagDef((RSPelsaniaDiagDef) rsCurveDiagDef9);
   }
 }

@@ -27,7 +27,7 @@ namespace TELVINO.ConTeSt.Report
 			{
 				// A definition that already has a child is skipped, so existing children keep
 				// their settings.
-				if ((absdef.ResultValue == RSResultValueTypeEnum.MaturityTemp) && !ListChildren.Any(x => (((RPNPelsaniaDiag)x).PelsaniaDef == absdef)))
+				if ((absdef.ResultValue == RSResultValueTypeEnum.Maturity) && !ListChildren.Any(x => (((RPNPelsaniaDiag)x).PelsaniaDef == absdef)))
 				{
 					if (absdef is RSAnimColorMapDef)
 						ListChildren.Add(new RPNAnimColorMapDiag((RSAnimColorMapDef)absdef));

@@ -80,7 +80,7 @@ namespace TELVINO.ConTeSt.Report
 					case MIReportTextRow.RowTypeEnum.SubSubChapter:
 						repgen.AddSubSubChapter(row.Text);
 						break;
-					case MIReportTextRow.RowTypeEnum.Paragraph:
+					case MIReportTextRow.RowTypeEnum.TextParagraph:
 						repgen.AddParagraph(row.Text, row.Tabs);
 						break;
 					default:

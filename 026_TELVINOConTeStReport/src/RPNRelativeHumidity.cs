@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.Report
 				// three listed are skipped.
 				foreach( RSPelsaniaDiagDef ad in res.ListDiags )
 				{
-					if( ad.ResultValue == Results.RSResultValueTypeEnum.RH && 
+					if( ad.ResultValue == Results.RSResultValueTypeEnum.RelativeHumidity && 
 						ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
 					{
 						if( ad is RSAnimColorMapDef )

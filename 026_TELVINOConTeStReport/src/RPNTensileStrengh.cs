@@ -27,7 +27,7 @@ namespace TELVINO.ConTeSt.Report
 			{
 				// Adds only definitions that have no child yet, so repeated synchronization keeps
 				// existing children and their comments.
-				if ((absdef.ResultValue == RSResultValueTypeEnum.IntegrityRisk) && !ListChildren.Any(x => (((RPNPelsaniaDiag)x).PelsaniaDef == absdef)))
+				if ((absdef.ResultValue == RSResultValueTypeEnum.TensileStrength) && !ListChildren.Any(x => (((RPNPelsaniaDiag)x).PelsaniaDef == absdef)))
 				{
 					if (absdef is RSAnimColorMapDef)
 						ListChildren.Add(new RPNAnimColorMapDiag((RSAnimColorMapDef)absdef));

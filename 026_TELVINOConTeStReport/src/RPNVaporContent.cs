@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.Report
 			{
 				// Only VC diagrams not already represented get a node; unlisted diagram kinds are
 				// ignored.
-				if( ad.ResultValue == Results.RSResultValueTypeEnum.VC && 
+				if( ad.ResultValue == Results.RSResultValueTypeEnum.VaporContent && 
 					ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
 				{
 					if( ad is RSAnimColorMapDef )

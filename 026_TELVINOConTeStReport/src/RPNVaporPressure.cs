@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.Report
 				{
 					// Only VP diagrams lacking a node are added; diagram kinds other than the
 					// three listed get none.
-					if( ad.ResultValue == Results.RSResultValueTypeEnum.VP && 
+					if( ad.ResultValue == Results.RSResultValueTypeEnum.VaporPressure && 
 						ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
 					{
 						if( ad is RSAnimColorMapDef )

@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.Report
             {
                 // Only We diagrams without an existing node are added; kinds outside the three
                 // branches below are ignored.
-                if (ad.ResultValue == Results.RSResultValueTypeEnum.We &&
+                if (ad.ResultValue == Results.RSResultValueTypeEnum.WaterEvap &&
                     ListChildren.Any((RPNPelsania x) => { return ((RPNPelsaniaDiag) x).PelsaniaDef == ad; }) == false)
                 {
                     if (ad is RSAnimColorMapDef)

@@ -34,7 +34,7 @@ namespace TELVINO.ConTeSt.Report
                 {
                     // Only Wn diagrams qualify; kinds other than the three branches below are
                     // silently left out.
-                    if (ad.ResultValue == Results.RSResultValueTypeEnum.Wn &&
+                    if (ad.ResultValue == Results.RSResultValueTypeEnum.WaterNonEvap &&
                         ListChildren.Any((RPNPelsania x) => { return ((RPNPelsaniaDiag) x).PelsaniaDef == ad; }) == false)
                     {
                         if (ad is RSAnimColorMapDef)

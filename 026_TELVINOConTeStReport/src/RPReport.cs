@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.Report
       // A simulation type not listed below gives a report with no chapters.
       switch (simtype)
       {
-        case CDSimTypeEnum.Thermometric:
+        case CDSimTypeEnum.Temp:
           this.ListChildren.Add(new RPNProblemDescription());
           // With measurements only, the structure, mesh and warnings chapters are left out of a
           // thermal report.
@@ -59,7 +59,7 @@ namespace TELVINO.ConTeSt.Report
           break;
         // A moisture report adds the humidity, vapour and water chapters and puts measurements
         // last.
-        case CDSimTypeEnum.Hygral:
+        case CDSimTypeEnum.TempMoist:
           this.ListChildren.Add(new RPNProblemDescription());
           this.ListChildren.Add(new RPNStructureDescription());
           this.ListChildren.Add(new RPNMesh());
@@ -77,7 +77,7 @@ namespace TELVINO.ConTeSt.Report
           break;
         // Only a stress report gets the stress, stress ratio, strain, strain ratio, effective
         // modulus and tensile strength chapters.
-        case CDSimTypeEnum.Stress:          
+        case CDSimTypeEnum.TempPLS:          
           this.ListChildren.Add(new RPNProblemDescription());
           this.ListChildren.Add(new RPNStructureDescription());
           this.ListChildren.Add(new RPNMeasurements());

@@ -31,7 +31,7 @@ namespace TELVINO.ConTeSt.Report
 				// A definition that already has a child node is skipped, so calling Synchronize
 				// repeatedly never creates duplicate sections. Only strength results are taken;
 				// definitions of any other type than the three checked below are silently ignored.
-				if (ad.ResultValue == RSResultValueTypeEnum.StrengthResult && !ListChildren.Any(x => ((RPNPelsaniaDiag)x).PelsaniaDef == ad))
+				if (ad.ResultValue == RSResultValueTypeEnum.Strength && !ListChildren.Any(x => ((RPNPelsaniaDiag)x).PelsaniaDef == ad))
 				{
 					if (ad is RSAnimColorMapDef)
 					{

@@ -24,7 +24,7 @@ namespace TELVINO.ConTeSt.Results
         protected RSAnimColorMapDef(CanonicalTargetAttribute ct) : base(ct)
         {
         }
-        public RSAnimColorMapDef(string name, RSResultValueTypeEnum vt, RSSourceCompTypeEnum sc) : base(name, vt, sc)
+        public RSAnimColorMapDef(string name, RSResultValueTypeEnum vt = RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum? sc = null) : base(name, vt, sc ?? SourceOf(vt))
         {
             theDiag = new RSAnimColorMapDiag(this);
         }

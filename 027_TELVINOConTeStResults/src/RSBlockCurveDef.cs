@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.Results
         /// Min, max or average curve over one structure block; which of the three is held in the
         /// base ValueType.
         /// </summary>
-        public RSBlockCurveDef(SGBlock block, RSMinMaxAveEnum mma)
+        public RSBlockCurveDef(SGBlock block, RSMinMaxAveEnum mma = RSMinMaxAveEnum.Ave)
             :base(mma)
         {  
             theBlock = block;

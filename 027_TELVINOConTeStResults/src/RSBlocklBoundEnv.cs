@@ -108,7 +108,7 @@ namespace TELVINO.ConTeSt.Results {
 		}
 
 		public bool IsValueTypeSupported(RSResultValueTypeEnum vt,RSSourceCompTypeEnum sc) {
-			if (sc==RSSourceCompTypeEnum.Environment) {
+			if (sc==RSSourceCompTypeEnum.Heat) {
 				switch (vt) {
 					case RSResultValueTypeEnum.Temperature:
 						return IsTempValid;
@@ -125,34 +125,34 @@ namespace TELVINO.ConTeSt.Results {
 
 		/// <summary>
 		/// Temperature is offered only when the segment still belongs to its block, the boundary
-		/// has a type and its visibility is neither Off nor Inherited.
+		/// has a type and its visibility is neither Invisible nor Incompatible.
 		/// </summary>
 		public bool IsTempValid {
 			get {
 				if (!SGBound.Block!.BoundSegments.Contains(SGBound)) return false;
-				if (CDBound.Visibility==BoundVisibility.Off) return false;
-				if (CDBound.Visibility==BoundVisibility.Inherited) return false;
-				if (CDBound.BoundType==CDBlockBound.BoundTypeType.None) return false;
+				if (CDBound.Visibility==BoundVisibility.Invisible) return false;
+				if (CDBound.Visibility==BoundVisibility.Incompatible) return false;
+				if (CDBound.BoundType==CDBlockBound.BoundTypeType.ADIABATIC) return false;
 				return true;
 
 			}
 		}
 
 		/// <summary>
-		/// Off and Inherited fall through to null. For the time-limited modes t must be non-null.
+		/// Invisible and Incompatible fall through to null. For the time-limited modes t must be non-null.
 		/// </summary>
 		public LinearFuncOfDouble? FilterTemp(LinearFuncOfDouble? t) {
 			if (!SGBound.Block!.BoundSegments.Contains(SGBound)) return null;
-			if (CDBound.BoundType==CDBlockBound.BoundTypeType.None) return null;
+			if (CDBound.BoundType==CDBlockBound.BoundTypeType.ADIABATIC) return null;
 			switch (CDBound.Visibility) {
-				case BoundVisibility.AlwaysDraw:
+				case BoundVisibility.Visible:
 					return t;
-				case BoundVisibility.OnlyAfterTime:
+				case BoundVisibility.VisibleFrom:
 					// Only the part of the curve after TimeFrom is kept.
 					return t!.GetFuncAfter(CDBound.TimeFrom);
-				case BoundVisibility.OnlyBeforeTime:
+				case BoundVisibility.VisibleUntil:
 					return t!.GetFuncBefore(CDBound.TimeUntil);
-				case BoundVisibility.OnlyBetweenTimes:
+				case BoundVisibility.VisibleBetween:
 					return t!.GetFuncBetween(CDBound.TimeFrom,CDBound.TimeUntil);
 				default:
 					return null;
@@ -162,9 +162,9 @@ namespace TELVINO.ConTeSt.Results {
 		public bool IsWindValid {
 			get {
 				if (!SGBound.Block!.BoundSegments.Contains(SGBound)) return false;
-				if (CDBound.Visibility==BoundVisibility.Off) return false;
-				if (CDBound.Visibility==BoundVisibility.Inherited) return false;
-				if (CDBound.BoundType==CDBlockBound.BoundTypeType.None) return false;
+				if (CDBound.Visibility==BoundVisibility.Invisible) return false;
+				if (CDBound.Visibility==BoundVisibility.Incompatible) return false;
+				if (CDBound.BoundType==CDBlockBound.BoundTypeType.ADIABATIC) return false;
 				return true;
 			}
 		}
@@ -177,18 +177,18 @@ namespace TELVINO.ConTeSt.Results {
 		}
 
 		/// <summary>
-		/// Humidity also needs moisture data. With visibility Off it depends only on the moisture
+		/// Humidity also needs moisture data. With visibility Invisible it depends only on the moisture
 		/// visibility; otherwise the block's mapping decides whether it supports moisture.
 		/// </summary>
 		public bool IsRHValid {
 			get {
 				if (!SGBound.Block!.BoundSegments.Contains(SGBound)) return false;
 				if (CDBound.Moist==null) return false;
-				if (CDBound.Visibility==BoundVisibility.Inherited) return false;
-				if (CDBound.BoundType==CDBlockBound.BoundTypeType.None) return false;
-				if (CDBound.Visibility==BoundVisibility.Off) {
+				if (CDBound.Visibility==BoundVisibility.Incompatible) return false;
+				if (CDBound.BoundType==CDBlockBound.BoundTypeType.ADIABATIC) return false;
+				if (CDBound.Visibility==BoundVisibility.Invisible) {
 					switch (CDBound.Moist.Visibility) {
-						case BoundVisibility.AlwaysDraw:
+						case BoundVisibility.Visible:
 							return true;
 						default:
 							return false;
@@ -206,21 +206,21 @@ namespace TELVINO.ConTeSt.Results {
 			if (!IsRHValid) return null;
 			BoundVisibility b = CDBound!.Visibility;
 			switch (b) {
-				case BoundVisibility.AlwaysDraw:
+				case BoundVisibility.Visible:
 					return t;
-				case BoundVisibility.OnlyAfterTime:
+				case BoundVisibility.VisibleFrom:
 					return t!.GetFuncAfter(CDBound.TimeFrom);
-				case BoundVisibility.OnlyBeforeTime:
+				case BoundVisibility.VisibleUntil:
 					return t!.GetFuncBefore(CDBound.TimeUntil);
-				case BoundVisibility.OnlyBetweenTimes:
+				case BoundVisibility.VisibleBetween:
 					return t!.GetFuncBetween(CDBound.TimeFrom,CDBound.TimeUntil);
 				// With the boundary hidden, the moisture settings' own visibility and TimeFrom
-				// apply; only AlwaysDraw and OnlyAfterTime give a curve.
-				case BoundVisibility.Off:
+				// apply; only Visible and VisibleFrom give a curve.
+				case BoundVisibility.Invisible:
 					switch (CDBound.Moist!.Visibility) {
-						case BoundVisibility.OnlyAfterTime:
+						case BoundVisibility.VisibleFrom:
 							return t!.GetFuncAfter(CDBound.Moist!.TimeFrom);
-						case BoundVisibility.AlwaysDraw:
+						case BoundVisibility.Visible:
 							return t;
 						default:
 							return null;

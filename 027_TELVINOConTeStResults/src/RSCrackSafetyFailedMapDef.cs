@@ -4,7 +4,6 @@ using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;
-using TELVINO.ConTeSt.Plotting;
 using TELVINO.ConTeSt.PlotBaseBO;
 
 namespace TELVINO.ConTeSt.Results {

@@ -24,7 +24,7 @@ namespace TELVINO.ConTeSt.Results
         protected RSCurveDiagDef(CanonicalTargetAttribute ct) : base(ct)
         {
         }
-        public RSCurveDiagDef(string name, RSResultValueTypeEnum vt, RSSourceCompTypeEnum sc) : base(name, vt, sc)
+        public RSCurveDiagDef(string name, RSResultValueTypeEnum vt = RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum? sc = null) : base(name, vt, sc ?? SourceOf(vt))
         {
             this.listDefs = new List<RSPelsaniaCurveDef>();
             theDiag = new RSCurveDiag(this);

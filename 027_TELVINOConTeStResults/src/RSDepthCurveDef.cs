@@ -22,11 +22,11 @@ namespace TELVINO.ConTeSt.Results
         {
         }
 
-        /// <param name="depthprc">0 to 1</param>
-        public RSDepthCurveDef(SGBlock block, double depthprc, bool equ, bool mm = false)
+        /// <param name="depthprc">0 to 100</param>
+        public RSDepthCurveDef(SGBlock block, double depthprc, bool equ = false, bool mm = false)
         {
             Block = block;
-            // Depth is a fraction from 0 to 1 unless DepthInMM is set, in which case it is read as
+            // Depth is a percentage from 0 to 100 unless DepthInMM is set, in which case it is read as
             // millimetres.
             Depth = depthprc;
             Equ = equ;

@@ -5,8 +5,8 @@ using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.Results
 {
-    [CanonicalTargetAttribute(uuid: "47BDE3D3-A3AF-4345-99C7-5DA4ED2AC449", scope: Scope.AnyOldTarget)]
-    public class RSElement : GPelsaniaTri
+    [CanonicalTargetAttribute(guidString: "47BDE3D3-A3AF-4345-99C7-5DA4ED2AC449", scope: Scope.AnyOldTarget)]
+    public class RSElement : GAbsTri
     {
         private MHMElement mElement;
         private double[,]           D;
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Results
         /// Fills ispoints with the corners of the element/rectangle overlap, in local coordinates.
         /// It always returns true, including when the two do not overlap and nothing is added.
         /// </summary>
-        public bool FindIntersection(GPelsaniaRect r, List<RSLoCoTri2D> ispoints)
+        public bool FindIntersection(GAbsRect r, List<RSLoCoTri2D> ispoints)
         {
             // 1) Check if the element is completly outside/inside the rectangle
             if (r.Inside(P(0)) && r.Inside(P(1)) && r.Inside(P(2)))

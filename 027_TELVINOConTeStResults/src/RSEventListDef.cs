@@ -2,7 +2,6 @@
 using System;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
-using TELVINO.ConTeSt.Plotting;
 
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("14436FB6-144A-4EAA-AB46-AD06AE07E87B",Scope.All)]

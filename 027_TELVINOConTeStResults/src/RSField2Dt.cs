@@ -644,12 +644,12 @@ namespace TELVINO.ConTeSt.Results
                                 // A block edge is added to BlockBoundY only if no stored edge lies
                                 // within 1e-5. Neighbouring blocks that share an edge therefore
                                 // give one entry.
-                                if (!map.BlockBoundY.Any(x => Math.Pelsania(x - minl) < 1e-5))
+                                if (!map.BlockBoundY.Any(x => Math.Abs(x - minl) < 1e-5))
                                 {
                                     map.BlockBoundY.Add(minl);
                                 }
 
-                                if (!map.BlockBoundY.Any(x => Math.Pelsania(x - maxl) < 1e-5))
+                                if (!map.BlockBoundY.Any(x => Math.Abs(x - maxl) < 1e-5))
                                 {
                                     map.BlockBoundY.Add(maxl);
                                 }
@@ -745,12 +745,12 @@ namespace TELVINO.ConTeSt.Results
 
                             if (minl < 1e30)
                             {
-                                if (!map.BlockBoundY.Any(x => Math.Pelsania(x - minl) < 1e-5))
+                                if (!map.BlockBoundY.Any(x => Math.Abs(x - minl) < 1e-5))
                                 {
                                     map.BlockBoundY.Add(minl);
                                 }
 
-                                if (!map.BlockBoundY.Any(x => Math.Pelsania(x - maxl) < 1e-5))
+                                if (!map.BlockBoundY.Any(x => Math.Abs(x - maxl) < 1e-5))
                                 {
                                     map.BlockBoundY.Add(maxl);
                                 }
@@ -842,12 +842,12 @@ namespace TELVINO.ConTeSt.Results
 
                             if (minl < 1e30)
                             {
-                                if (!map.BlockBoundY.Any(x => Math.Pelsania(x - minl) < 1e-5))
+                                if (!map.BlockBoundY.Any(x => Math.Abs(x - minl) < 1e-5))
                                 {
                                     map.BlockBoundY.Add(minl);
                                 }
 
-                                if (!map.BlockBoundY.Any(x => Math.Pelsania(x - maxl) < 1e-5))
+                                if (!map.BlockBoundY.Any(x => Math.Abs(x - maxl) < 1e-5))
                                 {
                                     map.BlockBoundY.Add(maxl);
                                 }

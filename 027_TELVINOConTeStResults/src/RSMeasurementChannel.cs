@@ -92,7 +92,7 @@ namespace TELVINO.ConTeSt.Results {
 					}
 				case RSResultValueTypeEnum.Maturity:
 					switch (SGChannel.ChannelType) {
-						case SGMeasurementChannel.TypeEnum.Temperature:
+						case SGMeasurementChannel.TypeEnum.Structure:
 							// Maturity and strength apply only to young concrete.
 							if (!CDChannel.IsYoungConcrete) {
 								return null;
@@ -105,7 +105,7 @@ namespace TELVINO.ConTeSt.Results {
 							return new RSCurve(cd.Name,theMaturity);
 						// Maturity channels always use the stored curve and ignore
 						// UseSimulationValue.
-						case SGMeasurementChannel.TypeEnum.Maturity:
+						case SGMeasurementChannel.TypeEnum.OnlyMeasurement:
 							if (!CDChannel.IsYoungConcrete) {
 								return null;
 							}
@@ -115,7 +115,7 @@ namespace TELVINO.ConTeSt.Results {
 					}
 				case RSResultValueTypeEnum.Strength:
 					switch (SGChannel.ChannelType) {
-						case SGMeasurementChannel.TypeEnum.Temperature:
+						case SGMeasurementChannel.TypeEnum.Structure:
 							if (!CDChannel.IsYoungConcrete) {
 								return null;
 							}
@@ -123,7 +123,7 @@ namespace TELVINO.ConTeSt.Results {
 								return field.GetCurve(new RSPointCurveDef(SGChannel.Position),cd.Name);
 							}
 							return new RSCurve(cd.Name,theStrength);
-						case SGMeasurementChannel.TypeEnum.Maturity:
+						case SGMeasurementChannel.TypeEnum.OnlyMeasurement:
 							if (!CDChannel.IsYoungConcrete) {
 								return null;
 							}

@@ -53,11 +53,11 @@ namespace TELVINO.ConTeSt.Results
                 {
                     // Block measurements compare against the block average at the measurement
                     // time.
-                    case CDMeasurementPointRH.MeasurementTypeEnum.Block:
+                    case CDMeasurementPointRH.MeasurementTypeEnum.Average:
                         rh = Results.RelativeHumidity.GetValue(MPoint.Block.Block, rrtime.RelTotalHours, RSMinMaxAveEnum.Ave);
                         t = Results.Temperature.GetValue(MPoint.Block.Block, rrtime.RelTotalHours, RSMinMaxAveEnum.Ave);
                         break;
-                    case CDMeasurementPointRH.MeasurementTypeEnum.SpecificPoint:
+                    case CDMeasurementPointRH.MeasurementTypeEnum.Depth:
                         FloatGeometry2D.GRect rect =  MPoint.Block.Block.BoundRect;
                         // The point sits at the block's horizontal centre, DepthMM below the upper
                         // edge, converted from millimetres to metres. For example, 40 mm gives

@@ -1,5 +1,4 @@
 #nullable enable
-using TELVINO.ConTeSt.Plotting;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
 

@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.Results
         /// MiddleCutAlongY is the default cut. The line points default to null and are only read
         /// for CutAlongLine.
         /// </summary>
-        public RSOneDTimeColorMapDef(string name, RSResultValueTypeEnum vt, RSSourceCompTypeEnum sc, OneDTCMapTypeEnum maptype = OneDTCMapTypeEnum.MiddleCutAlongY, GPoint p1 = null, GPoint p2 = null) : base(name, vt, sc) 
+        public RSOneDTimeColorMapDef(string name, RSResultValueTypeEnum vt, RSSourceCompTypeEnum? sc = null, OneDTCMapTypeEnum maptype = OneDTCMapTypeEnum.MiddleCutAlongY, GPoint p1 = null, GPoint p2 = null) : base(name, vt, sc ?? SourceOf(vt)) 
         { 
             Diag = new RSOneDTimeColorMapDiag(this);
             MapType = maptype;

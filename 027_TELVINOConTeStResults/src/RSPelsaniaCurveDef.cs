@@ -77,10 +77,11 @@ namespace TELVINO.ConTeSt.Results
 
         protected RSChannelCurveDef(CanonicalTargetAttribute ct) : base(ct) { }
 
-        public RSChannelCurveDef(SGMeasurementChannel ch, bool usesim = false)
+        /// <param name="smoothed">Names usesim too: the simulated curve is the smooth one beside the measured.</param>
+        public RSChannelCurveDef(SGMeasurementChannel ch, bool usesim = false, bool? smoothed = null)
         {
             theChannel = ch;
-            useSimulationValue = usesim;
+            useSimulationValue = smoothed ?? usesim;
         }
         /// <summary>
         /// In simulation mode, a channel without a position returns a null name, because there is

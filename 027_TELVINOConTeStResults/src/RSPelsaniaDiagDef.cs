@@ -48,6 +48,13 @@ namespace TELVINO.ConTeSt.Results
             theName = name;
         }
 
+        /// <summary>
+        /// Source computation of a value type where a caller names none: the stress run for the
+        /// stress values, the heat run for all others.
+        /// </summary>
+        public static RSSourceCompTypeEnum SourceOf(RSResultValueTypeEnum vt) =>
+            vt >= RSResultValueTypeEnum.Stress && vt <= RSResultValueTypeEnum.TensileStrength ? RSSourceCompTypeEnum.Stress : RSSourceCompTypeEnum.Heat;
+
         public bool CanDelete => PelsaniaDiag.CanDelete;
 
         public virtual void FilterValidContents(RSResults res)

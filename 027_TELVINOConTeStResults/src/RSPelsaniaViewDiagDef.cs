@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.FloatGeometry2D;
-using TELVINO.ConTeSt.Plotting;
 using TELVINO.ConTeSt.PlotBaseBO;
 
 namespace TELVINO.ConTeSt.Results {

@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.Results
         /// Min, max or average curve over a rectangle. The passed rectangle is copied into a new
         /// GRect, so later changes to the caller's object do not move this curve.
         /// </summary>
-        public RSRectCurveDef(GPelsaniaRect rect, RSMinMaxAveEnum mma)
+        public RSRectCurveDef(GAbsRect rect, RSMinMaxAveEnum mma)
             :base(mma)
         {          
             theRect = new GRect(rect);

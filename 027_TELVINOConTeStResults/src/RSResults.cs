@@ -722,7 +722,7 @@ namespace TELVINO.ConTeSt.Results
           if (vt == RSResultValueTypeEnum.Temperature)
             return true;
           // Other heat values need a heat channel located in young concrete.
-          if (channel.ChannelType == SGMeasurementChannel.TypeEnum.Heat && Descr.ChannelMapping[channel].IsYoungConcrete)
+          if (channel.ChannelType == SGMeasurementChannel.TypeEnum.Structure && Descr.ChannelMapping[channel].IsYoungConcrete)
             return true;
           return false;
         // Channels never support stress values.

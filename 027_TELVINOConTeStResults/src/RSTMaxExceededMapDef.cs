@@ -1,7 +1,6 @@
 #nullable enable
 using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.FloatGeometry2D;
-using TELVINO.ConTeSt.Plotting;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 
 using TELVINO;
 using TELVINO.ConTeSt.MiscNoSer;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 
 using TELVINO;
 using TELVINO.ConTeSt.MiscNoSer;
@@ -114,8 +114,8 @@ namespace MtrlCalcBO
           AMatFcc = AMix.AMatFcc;
           break;
         case CMMEvent.EventType.MatFccChanged :
-        case CMMEvent.EventType.MSelChanged :
-        case CMMEvent.EventType.MFAdapChanged :
+        case CMMEvent.EventType.MFPointSelChanged :
+        case CMMEvent.EventType.MFPrelFccAdapChanged :
           InvalidateRes ();
           break;
       }

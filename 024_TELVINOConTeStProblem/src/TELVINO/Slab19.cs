@@ -123,7 +123,7 @@ namespace TELVINO
                     StructureGeometry.SGMeasurementChannel channel11 = p.AddChannel("mx5", "my3", MiscNoSer.Xlator.XI("8132e9cd-699d-4803-b1c4-c700f8ee0cc3", "Högra snitt övre ung betong"));
                     // The air channel takes a channel type instead of an mx/my position, so it has
                     // no location inside the blocks.
-                    StructureGeometry.SGMeasurementChannel channel12 = p.AddChannel(StructureGeometry.SGMeasurementChannel.TypeEnum.mttAir, MiscNoSer.Xlator.XI("7836c480-2573-4b80-93a0-09a7443c7d1a", "Luft"));
+                    StructureGeometry.SGMeasurementChannel channel12 = p.AddChannel(StructureGeometry.SGMeasurementChannel.TypeEnum.Air, MiscNoSer.Xlator.XI("7836c480-2573-4b80-93a0-09a7443c7d1a", "Luft"));
 
                     // Adjust boundary handlings
                     StructureGeometry.SGBlockBound Bd = BetongBalk.FindBound((BasePointX2Y1 + BasePointX3Y1) / 2.0, 0.0005);
@@ -131,7 +131,7 @@ namespace TELVINO
                     // BoundMapping is indexed by the bound found just above, so that FindBound
                     // call must find the edge or this lookup has no entry to use.
                     CastingDescription.CDBlockBound BdCast = p.Descr.BlockMapping[BetongBalk].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     // Bd4 is reused for the beam's bottom, left and right sides. Each reuse adds
                     // one more Attach to Bd4's RefManager, one per block bound that uses it.
                     BdCast.Handling = Bd4;
@@ -139,13 +139,13 @@ namespace TELVINO
                     Bd = BetongBalk.FindBound((BasePointX2Y1 + BasePointX2Y2) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("a3256732-516d-4331-bb3c-ffcedc8162b1", "Vänster sida");
                     BdCast = p.Descr.BlockMapping[BetongBalk].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     BdCast.Handling = Bd4;
                     Bd4.RefManager.Attach(BdCast);
                     Bd = BetongBalk.FindBound((BasePointX3Y1 + BasePointX3Y2) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("520225ff-f3df-4799-b3d4-444bc42f905e", "Höger sida");
                     BdCast = p.Descr.BlockMapping[BetongBalk].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     BdCast.Handling = Bd4;
                     Bd4.RefManager.Attach(BdCast);
                     // The beam's top edge is the interface with the slab. It gets Bd5 rather than
@@ -153,7 +153,7 @@ namespace TELVINO
                     Bd = BetongBalk.FindBound((BasePointX2Y2 + BasePointX3Y2) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("23d0c422-aea4-484a-a0e1-3203684072b0", "Ovansida");
                     BdCast = p.Descr.BlockMapping[BetongBalk].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     BdCast.Handling = Bd5;
                     Bd5.RefManager.Attach(BdCast);
 
@@ -162,7 +162,7 @@ namespace TELVINO
                     Bd = Bjalklag.FindBound((BasePointX1Y2 + BasePointX1Y3) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("f45ebe45-cd9e-4f5c-9a81-33813906b9be", "Vänster sida");
                     BdCast = p.Descr.BlockMapping[Bjalklag].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     BdCast.Handling = Bd3;
                     Bd3.RefManager.Attach(BdCast);
                     // This cut edge only gets a name. Its BoundMapping entry is not given a
@@ -175,7 +175,7 @@ namespace TELVINO
                     Bd = Bjalklag.FindBound((BasePointX1Y2 + BasePointX2Y2) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("50aa3fe0-f379-4a0f-b08b-e5dc78e7300e", "Undersida vänster");
                     BdCast = p.Descr.BlockMapping[Bjalklag].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     // Both underside parts share Bd1, so Bd1 ends up with two attached block
                     // bounds.
                     BdCast.Handling = Bd1;
@@ -183,7 +183,7 @@ namespace TELVINO
                     Bd = Bjalklag.FindBound((BasePointX3Y2 + BasePointX4Y2) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("f77ad3bd-759b-4907-a7b3-c18020ee5286", "Undersida höger");
                     BdCast = p.Descr.BlockMapping[Bjalklag].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     BdCast.Handling = Bd1;
                     Bd1.RefManager.Attach(BdCast);
                     // The slab's top edge spans the full width from X1Y3 to X4Y3 and is the only
@@ -191,7 +191,7 @@ namespace TELVINO
                     Bd = Bjalklag.FindBound((BasePointX1Y3 + BasePointX4Y3) / 2.0, 0.0005);
                     Bd.Name.GivenName = MiscNoSer.Xlator.XI("962b97e7-693f-4f15-ac80-1935851498e9", "Ovansida ung betong");
                     BdCast = p.Descr.BlockMapping[Bjalklag].BoundMapping[Bd];
-                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.btTypeFixedControlled;
+                    BdCast.BoundType = CastingDescription.CDBlockBound.BoundTypeType.NORMAL;
                     BdCast.Handling = Bd2;
                     Bd2.RefManager.Attach(BdCast);
 
@@ -218,32 +218,32 @@ namespace TELVINO
                     p.Results.AddDiagDef(new Results.RSTMaxExceededMapDef());
                     // The three animated colour maps share one display name and differ only in the
                     // result value type: temperature, water and strength.
-                    p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.XI("93a2a053-aa96-4676-b1b9-3ecee537a367", "Animerad färgkarta"), Results.RSResultValueTypeEnum.rvtTemp));
-                    p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.XI("adc5dd4d-2caa-4293-a4ef-633cc9f65819", "Animerad färgkarta"), Results.RSResultValueTypeEnum.rvtWater));
-                    p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.XI("acaedc94-5b52-4538-876a-91ebfc3bfb84", "Animerad färgkarta"), Results.RSResultValueTypeEnum.rvtStrength));
+                    p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.XI("93a2a053-aa96-4676-b1b9-3ecee537a367", "Animerad färgkarta"), Results.RSResultValueTypeEnum.Temperature));
+                    p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.XI("adc5dd4d-2caa-4293-a4ef-633cc9f65819", "Animerad färgkarta"), Results.RSResultValueTypeEnum.Maturity));
+                    p.Results.AddDiagDef(new Results.RSAnimColorMapDef(MiscNoSer.Xlator.XI("acaedc94-5b52-4538-876a-91ebfc3bfb84", "Animerad färgkarta"), Results.RSResultValueTypeEnum.Strength));
                     // The temperature min/max/average diagram covers both blocks. The water and
                     // strength versions below cover only the slab.
-                    Results.RSCurveDiagDef CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("8b14ec73-135c-45c6-80e8-073dc591bb05", "Blockens min/max/medel"), Results.RSResultValueTypeEnum.rvtTemp);
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaMin));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaMax));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaAve));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(BetongBalk, Results.RSMinMaxAveEnum.mmaMin));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(BetongBalk, Results.RSMinMaxAveEnum.mmaMax));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(BetongBalk, Results.RSMinMaxAveEnum.mmaAve));
+                    Results.RSCurveDiagDef CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("8b14ec73-135c-45c6-80e8-073dc591bb05", "Blockens min/max/medel"), Results.RSResultValueTypeEnum.Temperature);
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Min));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Max));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Ave));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(BetongBalk, Results.RSMinMaxAveEnum.Min));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(BetongBalk, Results.RSMinMaxAveEnum.Max));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(BetongBalk, Results.RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(CurveDiag);
                     // CurveDiag is reused for every diagram. Each one must be passed to AddDiagDef
                     // before the variable is given a new RSCurveDiagDef, or that diagram is lost.
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("5e079f96-13cb-4330-a7c8-d96eb87af9c6", "Blockens min/max/medel"), Results.RSResultValueTypeEnum.rvtWater);
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaMin));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaMax));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaAve));
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("5e079f96-13cb-4330-a7c8-d96eb87af9c6", "Blockens min/max/medel"), Results.RSResultValueTypeEnum.Maturity);
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Min));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Max));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("6ab50826-bbc5-419e-9116-5049b4cb9f17", "Blockens min/max/medel"), Results.RSResultValueTypeEnum.rvtStrength);
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaMin));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaMax));
-                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.mmaAve));
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("6ab50826-bbc5-419e-9116-5049b4cb9f17", "Blockens min/max/medel"), Results.RSResultValueTypeEnum.Strength);
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Min));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Max));
+                    CurveDiag.ListDefs.Add(new Results.RSBlockCurveDef(Bjalklag, Results.RSMinMaxAveEnum.Ave));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("9edaf6e8-6813-47e6-86f8-c8a08f971423", "Mätdata jmf. simulering vänster snitt"), Results.RSResultValueTypeEnum.rvtTemp);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("9edaf6e8-6813-47e6-86f8-c8a08f971423", "Mätdata jmf. simulering vänster snitt"), Results.RSResultValueTypeEnum.Temperature);
                     // Each channel appears twice, once with false and once with true, so each
                     // curve pair in a diagram belongs to the same sensor position.
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel1, false));
@@ -256,7 +256,7 @@ namespace TELVINO
                     // diagrams; the water and strength diagrams leave it out.
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel12, false));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("55b4b966-ad06-4f92-a001-13ac7c2828bb", "Mätdata jmf. simulering ovanför vägg"), Results.RSResultValueTypeEnum.rvtTemp);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("55b4b966-ad06-4f92-a001-13ac7c2828bb", "Mätdata jmf. simulering ovanför vägg"), Results.RSResultValueTypeEnum.Temperature);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel4, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel4, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel5, false));
@@ -269,7 +269,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel8, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel12, false));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("4c3f3a12-06c4-4f87-a32a-e4ecbb340a54", "Mätdata jmf. simulering höger snitt"), Results.RSResultValueTypeEnum.rvtTemp);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("4c3f3a12-06c4-4f87-a32a-e4ecbb340a54", "Mätdata jmf. simulering höger snitt"), Results.RSResultValueTypeEnum.Temperature);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel9, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel9, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel10, false));
@@ -278,7 +278,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel11, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel12, false));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("2c2e64ed-16d9-4a46-be5c-7bf0cdc9b262", "Mätdata jmf. simulering vänster snitt"), Results.RSResultValueTypeEnum.rvtWater);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("2c2e64ed-16d9-4a46-be5c-7bf0cdc9b262", "Mätdata jmf. simulering vänster snitt"), Results.RSResultValueTypeEnum.Maturity);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel1, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel1, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel2, false));
@@ -286,7 +286,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel3, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel3, true));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("22d394d8-eab5-47dd-9df8-7a9d38a52462", "Mätdata jmf. simulering ovanför vägg"), Results.RSResultValueTypeEnum.rvtWater);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("22d394d8-eab5-47dd-9df8-7a9d38a52462", "Mätdata jmf. simulering ovanför vägg"), Results.RSResultValueTypeEnum.Maturity);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel4, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel4, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel5, false));
@@ -298,7 +298,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel8, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel8, true));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("17344956-ad85-43e3-9454-3e5e5d9cd2b9", "Mätdata jmf. simulering höger snitt"), Results.RSResultValueTypeEnum.rvtWater);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("17344956-ad85-43e3-9454-3e5e5d9cd2b9", "Mätdata jmf. simulering höger snitt"), Results.RSResultValueTypeEnum.Maturity);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel9, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel9, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel10, false));
@@ -306,7 +306,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel11, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel11, true));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("75529513-e720-416c-bdab-8f9e959c442a", "Mätdata jmf. simulering vänster snitt"), Results.RSResultValueTypeEnum.rvtStrength);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("75529513-e720-416c-bdab-8f9e959c442a", "Mätdata jmf. simulering vänster snitt"), Results.RSResultValueTypeEnum.Strength);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel1, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel1, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel2, false));
@@ -314,7 +314,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel3, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel3, true));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("29150a8c-4f12-4c95-8e49-1b20d5251b72", "Mätdata jmf. simulering ovanför vägg"), Results.RSResultValueTypeEnum.rvtStrength);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("29150a8c-4f12-4c95-8e49-1b20d5251b72", "Mätdata jmf. simulering ovanför vägg"), Results.RSResultValueTypeEnum.Strength);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel4, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel4, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel5, false));
@@ -326,7 +326,7 @@ namespace TELVINO
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel8, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel8, true));
                     p.Results.AddDiagDef(CurveDiag);
-                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("40a11726-71cd-4a98-bab6-c5b7862976f3", "Mätdata jmf. simulering höger snitt"), Results.RSResultValueTypeEnum.rvtStrength);
+                    CurveDiag = new Results.RSCurveDiagDef(MiscNoSer.Xlator.XI("40a11726-71cd-4a98-bab6-c5b7862976f3", "Mätdata jmf. simulering höger snitt"), Results.RSResultValueTypeEnum.Strength);
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel9, false));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel9, true));
                     CurveDiag.ListDefs.Add(new Results.RSChannelCurveDef(channel10, false));

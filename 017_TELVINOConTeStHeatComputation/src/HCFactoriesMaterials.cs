@@ -1,0 +1,23 @@
+using TELVINO.ConTeSt.Materials;
+
+namespace TELVINO.ConTeSt.HeatComputation
+{
+  /// <summary>
+  /// Heat-computation material for a material of the database; null for a material type that
+  /// the heat computation does not know.
+  /// </summary>
+  public static class HCFactoriesMaterials
+  {
+    public static HCPelsaniaMtrlYC CreateYC(MPelsaniaYoungConcrete m)
+    {
+      if (m is MYoungConcrete2013) return new HCMtrlYC2013((MYoungConcrete2013)m);
+      return null;
+    }
+
+    public static HCPelsaniaMtrl CreateNonYC(MPelsaniaNonHydratingMaterial m)
+    {
+      if (m is MNonHydratingMaterial2013) return new HCMtrlNonYC2013((MNonHydratingMaterial2013)m);
+      return null;
+    }
+  }
+}
