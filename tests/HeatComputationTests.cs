@@ -194,5 +194,25 @@ namespace TELVINO.ConTeSt.Tests
       var cured = Event(top.ReqBdClass.ToString());
       Assert.InRange(cured.Coord, 12, 13.5);
     }
+
+    [Fact]
+    public void FormworkComesOffWhenTheLastOfItsRequirementsIsMet()
+    {
+      var c = new Case(0.3, true);
+      var fw = new CDBdHBottomYC("bottom") { Weather = new CDWeather("w", false), FWType = CDBdHBottomYC.FWTypeEnum.SolvingCriterium };
+      fw.FwrReqBoundClass = true;
+      fw.FwrReqStrength.IsUsed = true;
+      fw.FwrReqStrength.Strength = 5;
+      var bottom = c.Bound(0.5, 0);
+      bottom.ReqBdClass.Class = new MBoundClass(MBoundClass.BdClassType.BcClass1);
+      c.SetHandling(bottom, fw);
+      c.Run(3);
+
+      double At(string s) => c.Results.ListEvents.Single(e => e.Text.EndsWith(s)).Coord;
+      double cls = At(bottom.ReqBdClass.ToString()), strength = At(fw.FwrReqStrength.ToString());
+      Assert.True(cls > 0 && strength > 0 && cls != strength, $"{cls} {strength}");
+      var removal = c.Results.ListEvents.Single(e => e.Text.StartsWith(bottom + ": ") && !e.Text.EndsWith(bottom.ReqBdClass.ToString()));
+      Assert.Equal(Math.Max(cls, strength), removal.Coord);
+    }
   }
 }

@@ -61,6 +61,8 @@ namespace TELVINO.ConTeSt.PlotBaseBO
             this.Marker = marker;
         }
 
+        public PBLineStyleDescr(byte[] color, double thickness) : this(color, thickness, StyleSolid, MarkerType.None) { }
+
         protected PBLineStyleDescr(CanonicalTargetAttribute ct)
         {
         }

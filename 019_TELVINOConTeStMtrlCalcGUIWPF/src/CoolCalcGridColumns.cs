@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
 using System.Windows.Media;
-using TELVINO.ConTeSt.BusinessObjects;
 using TELVINO.ConTeSt.MiscGUIWPF;
 
 using static TELVINO.ConTeSt.MiscNoSer.Xlator;

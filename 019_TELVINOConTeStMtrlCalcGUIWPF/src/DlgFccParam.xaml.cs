@@ -62,54 +62,54 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         {
 
             // Parsar inmatade värden...
-            double dteini;
+            double dteini = 0;
             // Fields are checked one at a time and the first invalid one ends the click, so only
             // that error is shown; the dialog stays open and Param keeps its old value.
-            if (!VariableHandler.TimeFresh.Parse(tbxteini.Text, out dteini))
+            if (!VariableHandler.TimeFresh.Parse(tbxteini.Text, ref dteini))
             {
                 MessageBox.Show(Xlator.XI("cfa66d72-940e-40a3-8fb8-fe32ead32aea", "Ogiltig te_ini"));
                 e.Handled = true;
                 return;
             }
-            double dFccset;
+            double dFccset = 0;
             // Parse order follows the FccParam constructor arguments, not the grid rows; all seven
             // are doubles, so a swapped position would still compile.
-            if (!VariableHandler.Fcc_set.Parse(tbxFccset.Text, out dFccset))
+            if (!VariableHandler.Fcc_set.Parse(tbxFccset.Text, ref dFccset))
             {
                 MessageBox.Show(Xlator.XI("366131c8-784d-475a-ac5a-81f67864d92c", "Ogiltig Fcc_set"));
                 e.Handled = true;
                 return;
             }
-            double dnset;
-            if (!VariableHandler.N_set.Parse(tbxnset.Text, out dnset))
+            double dnset = 0;
+            if (!VariableHandler.N_set.Parse(tbxnset.Text, ref dnset))
             {
                 MessageBox.Show(Xlator.XI("39803876-2c6a-42f9-a7d6-d95ff435fef0", "Ogiltig N_set"));
                 e.Handled = true;
                 return;
             }
-            double dtefin;
-            if (!VariableHandler.TimeSurf.Parse(tbxtefin.Text, out dtefin))
+            double dtefin = 0;
+            if (!VariableHandler.TimeSurf.Parse(tbxtefin.Text, ref dtefin))
             {
                 MessageBox.Show(Xlator.XI("f534af2d-25bc-4202-8788-09878e6550fe", "Ogiltig te_fin"));
                 e.Handled = true;
                 return;
             }
-            double dFcc28d;
-            if (!VariableHandler.Fcc28d.Parse(tbxFcc28d.Text, out dFcc28d))
+            double dFcc28d = 0;
+            if (!VariableHandler.Fcc28d.Parse(tbxFcc28d.Text, ref dFcc28d))
             {
                 MessageBox.Show(Xlator.XI("c36c04d1-7bd2-454f-8399-c5fa5849f069", "Ogiltig Fcc28d"));
                 e.Handled = true;
                 return;
             }
-            double dS;
-            if (!VariableHandler.s.Parse(tbxS.Text, out dS))
+            double dS = 0;
+            if (!VariableHandler.s.Parse(tbxS.Text, ref dS))
             {
                 MessageBox.Show(Xlator.XI("434d4e5b-1832-42e3-886c-866a2d868903", "Ogiltig s"));
                 e.Handled = true;
                 return;
             }
-            double dNcc28d;
-            if (!VariableHandler.Ncc28d.Parse(tbxNcc28d.Text, out dNcc28d))
+            double dNcc28d = 0;
+            if (!VariableHandler.Ncc28d.Parse(tbxNcc28d.Text, ref dNcc28d))
             {
                 MessageBox.Show(Xlator.XI("a7ac52b3-fce8-4a0e-b369-f343d12d0362", "Ogiltig Ncc28d"));
                 e.Handled = true;

@@ -36,21 +36,21 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
       // The five arrays below are parallel: index i in each refers to the same parameter row, so
       // their order must match.
       gbBoxes = new GroupBox[] {gb1, gb2, gb3, gb4, gb5 };
-      gbhdSearch.Text   = Xlator.XI(inxGuid: "da7d31dc-5580-4e4e-8149-e86ca4fb09cb", inxFrmt: "Sökning");
+      gbhdSearch.Text   = Xlator.XI("da7d31dc-5580-4e4e-8149-e86ca4fb09cb", "Sökning");
       VarDef            = new VarDefD[gbBoxes.Length];
       tbHeader          = new TextBlock[] { gbhdDMaxDrop28d, gbhdTempD, gbhdKappaTemp, gbhdTimeD, gbhdKappaTime };
       tbxMin            = new TELVINOTextBox[] { tbxDMaxDrop28dMin, tbxTempDMin, tbxKappaTempMin, tbxTimeDMin, tbxKappaTimeMin };
       tbxMax            = new TELVINOTextBox[] { tbxDMaxDrop28dMax, tbxTempDMax, tbxKappaTempMax, tbxTimeDMax, tbxKappaTimeMax };
       tbxSteps          = new TELVINOTextBox[] { tbxDMaxDrop28dSteps, tbxTempDSteps, tbxKappaTempSteps, tbxTimeDSteps, tbxKappaTimeSteps};
 
-      txDMaxDrop28dMin.Text = txTempDMin.Text = txKappaTempMin.Text = txTimeDMin.Text = txKappaTimeMin.Text = Xlator.XI(inxGuid: "557f11fe-9c0f-4aa9-a40f-ffb1f8b05ffe", inxFrmt: "Min");
-      txDMaxDrop28dMax.Text = txTempDMax.Text = txKappaTempMax.Text = txTimeDMax.Text = txKappaTimeMax.Text = Xlator.XI(inxGuid: "40bf253b-f3e9-4bd2-a232-695ab5ae7f42", inxFrmt: "Max");
-      txDMaxDrop28dSteps.Text = txTempDSteps.Text = txKappaTempSteps.Text = txTimeDSteps.Text = txKappaTimeSteps.Text = Xlator.XI(inxGuid: "5acdcc5b-3020-44b2-b7de-e41ffbe9b090", inxFrmt: "Steg");
+      txDMaxDrop28dMin.Text = txTempDMin.Text = txKappaTempMin.Text = txTimeDMin.Text = txKappaTimeMin.Text = Xlator.XI("557f11fe-9c0f-4aa9-a40f-ffb1f8b05ffe", "Min");
+      txDMaxDrop28dMax.Text = txTempDMax.Text = txKappaTempMax.Text = txTimeDMax.Text = txKappaTimeMax.Text = Xlator.XI("40bf253b-f3e9-4bd2-a232-695ab5ae7f42", "Max");
+      txDMaxDrop28dSteps.Text = txTempDSteps.Text = txKappaTempSteps.Text = txTimeDSteps.Text = txKappaTimeSteps.Text = Xlator.XI("5acdcc5b-3020-44b2-b7de-e41ffbe9b090", "Steg");
 
-      txMaxError.Text   = Xlator.XI(inxGuid: "d49d0a40-4395-4a9a-9c2e-af699ddad2d1", inxFrmt: "Sökgräns");
+      txMaxError.Text   = Xlator.XI("d49d0a40-4395-4a9a-9c2e-af699ddad2d1", "Sökgräns");
 
-      buOK.Content      = Xlator.XI(inxGuid: "9162e789-f4ed-4246-a3ad-46a3ce3de8fb", inxFrmt: "Ok");
-      buCancel.Content  = Xlator.XI(inxGuid: "6dfbcb16-bbfb-47bc-a4a9-5771d6a9c579", inxFrmt: "Avbryt");
+      buOK.Content      = Xlator.XI("9162e789-f4ed-4246-a3ad-46a3ce3de8fb", "Ok");
+      buCancel.Content  = Xlator.XI("6dfbcb16-bbfb-47bc-a4a9-5771d6a9c579", "Avbryt");
 
     }
 
@@ -67,8 +67,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
         gbBoxes[i].Visibility = Visibility.Visible;
         tbHeader[i].Text      = VarDef[i].NameAndUnit;
 
-        tbxMin[i].Text        = VarDef[i].Format(val: AParams.MinX[i]);
-        tbxMax[i].Text        = VarDef[i].Format(val: AParams.MaxX[i]);
+        tbxMin[i].Text        = VarDef[i].Format(AParams.MinX[i]);
+        tbxMax[i].Text        = VarDef[i].Format(AParams.MaxX[i]);
         tbxSteps[i].Text      = AParams.StepX[i].ToString();
       }
 
@@ -83,9 +83,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
       int[] stepX = (int[])AParams.StepX.Clone();
 
       for (int i = 0; i < AParams.MinX.Length; i++) {
-        if (!VarDef[i].Parse(text: tbxMin[i].Text, outX: out minX[i])) {
-          MessageBox.Show(messageBoxText: Xlator.XI(inxGuid: "906bb9c0-4dc0-43f8-af74-226d5018982b", inxFrmt: "Ogiltig min. för ") + VarDef[i].Name,
-                          caption: Xlator.XI(inxGuid: "890194c0-bbab-4b4e-ab96-589ba7e7c7a4", inxFrmt: "Avsluta dialog"),
+        if (!VarDef[i].Parse(tbxMin[i].Text, ref minX[i])) {
+          MessageBox.Show(messageBoxText: Xlator.XI("906bb9c0-4dc0-43f8-af74-226d5018982b", "Ogiltig min. för ") + VarDef[i].Name,
+                          caption: Xlator.XI("890194c0-bbab-4b4e-ab96-589ba7e7c7a4", "Avsluta dialog"),
                           button: MessageBoxButton.OK, icon: MessageBoxImage.Error);
           // Return without setting DialogResult, so the dialog stays open on the first invalid
           // field.
@@ -93,9 +93,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
           return;
         }
 
-        if (!VarDef[i].Parse(text: tbxMax[i].Text, outX: out maxX[i])) {
-          MessageBox.Show(messageBoxText: Xlator.XI(inxGuid: "80f5f175-73da-427f-9397-a95b8518ec91", inxFrmt: "Ogiltig max. för ") + VarDef[i].Name,
-                          caption: Xlator.XI(inxGuid: "b716b22c-f081-4035-b7f2-419cc324e285", inxFrmt: "Avsluta dialog"),
+        if (!VarDef[i].Parse(tbxMax[i].Text, ref maxX[i])) {
+          MessageBox.Show(messageBoxText: Xlator.XI("80f5f175-73da-427f-9397-a95b8518ec91", "Ogiltig max. för ") + VarDef[i].Name,
+                          caption: Xlator.XI("b716b22c-f081-4035-b7f2-419cc324e285", "Avsluta dialog"),
                           button: MessageBoxButton.OK, icon: MessageBoxImage.Error);
           e.Handled = true;
           return;
@@ -103,9 +103,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
 
         // Step counts are limited to the range passed here, 0 to 101; the inclusiveness of the
         // bounds is decided by VariableHandler.Parse.
-        if (!VariableHandler.Parse(text: tbxSteps[i].Text, outX: out stepX[i], minVal: 0, maxVal: 101)) {
-          MessageBox.Show(messageBoxText: Xlator.XI(inxGuid: "05a91506-e264-4e98-ac43-123e7fe087b3", inxFrmt: "Ogiltigt antal steg för ") + VarDef[i].Name,
-                          caption: Xlator.XI(inxGuid: "3059c373-d5e5-431c-a187-d32a6ef9dad8", inxFrmt: "Avsluta dialog"),
+        if (!VariableHandler.Parse(tbxSteps[i].Text, ref stepX[i], 0, 101)) {
+          MessageBox.Show(messageBoxText: Xlator.XI("05a91506-e264-4e98-ac43-123e7fe087b3", "Ogiltigt antal steg för ") + VarDef[i].Name,
+                          caption: Xlator.XI("3059c373-d5e5-431c-a187-d32a6ef9dad8", "Avsluta dialog"),
                           button: MessageBoxButton.OK, icon: MessageBoxImage.Error);
           e.Handled = true;
           return;
@@ -114,11 +114,12 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
       }
 
       double maxSearchError;
+      double tmpD = 0;
       // The error limit must be strictly positive; zero or a negative value is rejected like
       // unparsable text.
-      if (!VariableHandler.Parse(text: tbxMaxError.Text, outX: out double tmpD) || tmpD <= 0) {
-        MessageBox.Show(messageBoxText: Xlator.XI(inxGuid: "fec60802-f223-4505-b2f8-02a8a5fdd58d", inxFrmt: "Ogiltig sökgräns"),
-                        caption: Xlator.XI(inxGuid: "4eb606aa-9d9a-4750-bc8d-03c56ec4e4c8", inxFrmt: "Avsluta dialog"),
+      if (!VariableHandler.Parse(tbxMaxError.Text, ref tmpD) || tmpD <= 0) {
+        MessageBox.Show(messageBoxText: Xlator.XI("fec60802-f223-4505-b2f8-02a8a5fdd58d", "Ogiltig sökgräns"),
+                        caption: Xlator.XI("4eb606aa-9d9a-4750-bc8d-03c56ec4e4c8", "Avsluta dialog"),
                         button: MessageBoxButton.OK, icon: MessageBoxImage.Error);
         e.Handled = true;
         return;
@@ -128,7 +129,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
 
       // Min and max are not checked against each other here, so min greater than max passes
       // through to the search parameters.
-      AParams = new NLOptAutoSearchParams(minX: minX, maxX: maxX, steps: stepX, maxSearchError: maxSearchError);
+      AParams = new NLOptAutoSearchParams(minX, maxX, stepX, maxSearchError);
       DialogResult = true;
       Close();
     }

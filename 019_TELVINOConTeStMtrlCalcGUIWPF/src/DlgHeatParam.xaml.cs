@@ -48,24 +48,24 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         private void buOK_Click(object sender, RoutedEventArgs e)
         {
             // Parsar inmatade värden...
-            double dWu;
+            double dWu = 0;
             // The first value that fails to parse shows its message and ends the click; the dialog
             // stays open and Param is unchanged.
-            if (!VariableHandler.Wu_k.Parse(tbxWu.Text, out dWu))
+            if (!VariableHandler.Wu_k.Parse(tbxWu.Text, ref dWu))
             {
                 MessageBox.Show(Xlator.XI("0ef7521a-5f40-4c2b-98a3-f50be435c3df", "Ogiltig Wu."));
                 e.Handled = true;
                 return;
             }
-            double dt1;
-            if (!VariableHandler.t1.Parse(tbxt1.Text, out dt1))
+            double dt1 = 0;
+            if (!VariableHandler.t1.Parse(tbxt1.Text, ref dt1))
             {
                 MessageBox.Show(Xlator.XI("407ead37-6d39-4751-bb1d-c3d23d14708e", "Ogiltig t1."));
                 e.Handled = true;
                 return;
             }
-            double dKappa1;
-            if (!VariableHandler.Kappa1.Parse(tbxKappa1.Text, out dKappa1))
+            double dKappa1 = 0;
+            if (!VariableHandler.Kappa1.Parse(tbxKappa1.Text, ref dKappa1))
             {
                 MessageBox.Show(Xlator.XI("ac4ba6f4-223a-4123-9e43-3eceffbb59ca", "Ogiltig Kappa1."));
                 e.Handled = true;

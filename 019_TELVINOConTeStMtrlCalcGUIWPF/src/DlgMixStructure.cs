@@ -149,10 +149,10 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       // while EnableMaturity still treats it as not Known.
       switch (TmpCMStruct.UsedMaturity)
       {
-        case ConcreteMixStruct.UsedType.Calculated:
+        case ConcreteMixStruct.UsedType.UTCalc:
           rbMaturityCalc.IsChecked = true;
           break;
-        case ConcreteMixStruct.UsedType.Known:
+        case ConcreteMixStruct.UsedType.UTKnown:
           rbMaturityKnown.IsChecked = true;
           break;
       }
@@ -161,7 +161,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 
     private void EnableMaturity()
     {
-      if (TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.Known)
+      if (TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.UTKnown)
       {
         txMaturityParams.Text = TmpCMStruct.MaturityParams.ToString();
         txMaturityParams.IsEnabled = true;
@@ -185,13 +185,13 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       switch (TmpCMStruct.UsedRefFcc)
       {
-        case ConcreteMixStruct.UsedType.Calculated:
+        case ConcreteMixStruct.UsedType.UTCalc:
           rbRefFccCalc.IsChecked = true;
           break;
-        case ConcreteMixStruct.UsedType.Known:
+        case ConcreteMixStruct.UsedType.UTKnown:
           rbRefFccKnown.IsChecked = true;
           break;
-        case ConcreteMixStruct.UsedType.NotUsed:
+        case ConcreteMixStruct.UsedType.UTNotUsed:
           rbRefFccNotUsed.IsChecked = true;
           break;
       }
@@ -200,7 +200,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 
     private void EnableRefFcc()
     {
-      if (TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.Known)
+      if (TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.UTKnown)
       {
         txRefFccParams.Text = TmpCMStruct.RefFccParams.ToString();
         txRefFccParams.IsEnabled = true;
@@ -224,13 +224,13 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       switch (TmpCMStruct.UsedHeat)
       {
-        case ConcreteMixStruct.UsedType.Calculated:
+        case ConcreteMixStruct.UsedType.UTCalc:
           rbHeatCalc.IsChecked = true;
           break;
-        case ConcreteMixStruct.UsedType.Known:
+        case ConcreteMixStruct.UsedType.UTKnown:
           rbHeatKnown.IsChecked = true;
           break;
-        case ConcreteMixStruct.UsedType.NotUsed:
+        case ConcreteMixStruct.UsedType.UTNotUsed:
           rbHeatNotUsed.IsChecked = true;
           break;
       }
@@ -239,7 +239,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 
     private void EnableHeat()
     {
-      if (TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.Known)
+      if (TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.UTKnown)
       {
         txHeatParams.Text = TmpCMStruct.HeatParams.ToString();
         txHeatParams.IsEnabled = true;
@@ -266,10 +266,10 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       switch (TmpCMStruct.UsedFccRed)
       {
-        case ConcreteMixStruct.UsedType.Calculated:
+        case ConcreteMixStruct.UsedType.UTCalc:
           rbFccRedCalc.IsChecked = true;
           break;
-        case ConcreteMixStruct.UsedType.NotUsed:
+        case ConcreteMixStruct.UsedType.UTNotUsed:
           rbFccRedNotUsed.IsChecked = true;
           break;
       }
@@ -283,9 +283,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       // Water baths feed every calculated strength or maturity quantity. The group stays enabled
       // while any one of maturity, reference strength or strength reduction is Calculated. Heat
       // does not count here.
-      gbWaterBaths.IsEnabled = (TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.Calculated)
-        || (TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.Calculated)
-        || (TmpCMStruct.UsedFccRed == ConcreteMixStruct.UsedType.Calculated);
+      gbWaterBaths.IsEnabled = (TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.UTCalc)
+        || (TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.UTCalc)
+        || (TmpCMStruct.UsedFccRed == ConcreteMixStruct.UsedType.UTCalc);
     }
 
     #endregion WaterBath
@@ -295,7 +295,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       // Semi-adiabatic tests are used only for calculated heat. Known or NotUsed heat disables the
       // group.
-      gbSemiAds.IsEnabled = (TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.Calculated);
+      gbSemiAds.IsEnabled = (TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.UTCalc);
     }
 
     #endregion SemiAd
@@ -304,8 +304,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       // Calculating the strength reduction needs reference strength parameters, whether calculated
       // or known. This is the one combination rejected before saving or closing.
-      if (TmpCMStruct.UsedFccRed == ConcreteMixStruct.UsedType.Calculated
-        && TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.NotUsed)
+      if (TmpCMStruct.UsedFccRed == ConcreteMixStruct.UsedType.UTCalc
+        && TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.UTNotUsed)
       {
         MessageBox.Show(MiscNoSer.Xlator.XI("fbe56e2b-059e-41af-957d-c81be257267f",
           "Kan inte beräkna reduktion av hållfasthet utan hållfasthetsparametrar."),
@@ -378,7 +378,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       // is actually selected.
       if (rbMaturityCalc.IsChecked == true)
       {
-        TmpCMStruct.UsedMaturity = ConcreteMixStruct.UsedType.Calculated;
+        TmpCMStruct.UsedMaturity = ConcreteMixStruct.UsedType.UTCalc;
         EnableMaturity();
       }
     }
@@ -387,7 +387,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbMaturityKnown.IsChecked == true)
       {
-        TmpCMStruct.UsedMaturity = ConcreteMixStruct.UsedType.Known;
+        TmpCMStruct.UsedMaturity = ConcreteMixStruct.UsedType.UTKnown;
         EnableMaturity();
       }
     }
@@ -396,7 +396,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbRefFccCalc.IsChecked == true)
       {
-        TmpCMStruct.UsedRefFcc = ConcreteMixStruct.UsedType.Calculated;
+        TmpCMStruct.UsedRefFcc = ConcreteMixStruct.UsedType.UTCalc;
         EnableRefFcc();
       }
     }
@@ -405,7 +405,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbRefFccKnown.IsChecked == true)
       {
-        TmpCMStruct.UsedRefFcc = ConcreteMixStruct.UsedType.Known;
+        TmpCMStruct.UsedRefFcc = ConcreteMixStruct.UsedType.UTKnown;
         EnableRefFcc();
       }
     }
@@ -414,7 +414,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbRefFccNotUsed.IsChecked == true)
       {
-        TmpCMStruct.UsedRefFcc = ConcreteMixStruct.UsedType.NotUsed;
+        TmpCMStruct.UsedRefFcc = ConcreteMixStruct.UsedType.UTNotUsed;
         EnableRefFcc();
       }
     }
@@ -435,7 +435,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbHeatCalc.IsChecked == true)
       {
-        TmpCMStruct.UsedHeat = ConcreteMixStruct.UsedType.Calculated;
+        TmpCMStruct.UsedHeat = ConcreteMixStruct.UsedType.UTCalc;
         EnableHeat();
       }
     }
@@ -444,7 +444,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbHeatKnown.IsChecked == true)
       {
-        TmpCMStruct.UsedHeat = ConcreteMixStruct.UsedType.Known;
+        TmpCMStruct.UsedHeat = ConcreteMixStruct.UsedType.UTKnown;
         EnableHeat();
       }
     }
@@ -453,7 +453,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbHeatNotUsed.IsChecked == true)
       {
-        TmpCMStruct.UsedHeat = ConcreteMixStruct.UsedType.NotUsed;
+        TmpCMStruct.UsedHeat = ConcreteMixStruct.UsedType.UTNotUsed;
         EnableHeat();
       }
     }
@@ -477,7 +477,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbFccRedCalc.IsChecked == true)
       {
-        TmpCMStruct.UsedFccRed = ConcreteMixStruct.UsedType.Calculated;
+        TmpCMStruct.UsedFccRed = ConcreteMixStruct.UsedType.UTCalc;
         EnableWaterBath();
       }
     }
@@ -486,7 +486,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     {
       if (rbFccRedNotUsed.IsChecked == true)
       {
-        TmpCMStruct.UsedFccRed = ConcreteMixStruct.UsedType.NotUsed;
+        TmpCMStruct.UsedFccRed = ConcreteMixStruct.UsedType.UTNotUsed;
         EnableWaterBath();
       }
     }

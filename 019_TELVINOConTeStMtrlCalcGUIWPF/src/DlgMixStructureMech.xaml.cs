@@ -152,10 +152,10 @@ public partial class DlgMixStructureMech : Window
 		// unchecked.
 		switch (TmpCMStruct.UsedMaturity)
 		{
-		case ConcreteMixStruct.UsedType.Calc:
+		case ConcreteMixStruct.UsedType.UTCalc:
 			this.rbMaturityCalc.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.Known:
+		case ConcreteMixStruct.UsedType.UTKnown:
 			this.rbMaturityKnown.IsChecked = true;
 			break;
 		}
@@ -169,7 +169,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		// The parameter text and Edit button only apply to Known values; for Calc the text is
 		// cleared so stale values are not shown.
-		if (TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.Known)
+		if (TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.UTKnown)
 		{
 			this.txMaturityParams.Text = TmpCMStruct.MaturityParams.ToString();
 			this.txMaturityParams.IsEnabled = true;
@@ -193,13 +193,13 @@ public partial class DlgMixStructureMech : Window
 	{
 		switch (TmpCMStruct.UsedRefFcc)
 		{
-		case ConcreteMixStruct.UsedType.Calc:
+		case ConcreteMixStruct.UsedType.UTCalc:
 			this.rbRefFccCalc.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.Known:
+		case ConcreteMixStruct.UsedType.UTKnown:
 			this.rbRefFccKnown.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.NotUsed:
+		case ConcreteMixStruct.UsedType.UTNotUsed:
 			this.rbRefFccNotUsed.IsChecked = true;
 			break;
 		}
@@ -211,7 +211,7 @@ public partial class DlgMixStructureMech : Window
 
 	private void EnableRefFcc()
 	{
-		if (TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.Known)
+		if (TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.UTKnown)
 		{
 			this.txRefFccParams.Text = TmpCMStruct.RefFccParams.ToString();
 			this.txRefFccParams.IsEnabled = true;
@@ -234,13 +234,13 @@ public partial class DlgMixStructureMech : Window
 	{
 		switch (TmpCMStruct.UsedHeat)
 		{
-		case ConcreteMixStruct.UsedType.Calc:
+		case ConcreteMixStruct.UsedType.UTCalc:
 			this.rbHeatCalc.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.Known:
+		case ConcreteMixStruct.UsedType.UTKnown:
 			this.rbHeatKnown.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.NotUsed:
+		case ConcreteMixStruct.UsedType.UTNotUsed:
 			this.rbHeatNotUsed.IsChecked = true;
 			break;
 		}
@@ -252,7 +252,7 @@ public partial class DlgMixStructureMech : Window
 
 	private void EnableHeat()
 	{
-		if (TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.Known)
+		if (TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.UTKnown)
 		{
 			this.txHeatParams.Text = TmpCMStruct.HeatParams.ToString();
 			this.txHeatParams.IsEnabled = true;
@@ -275,10 +275,10 @@ public partial class DlgMixStructureMech : Window
 	{
 		switch (TmpCMStruct.UsedFccRed)
 		{
-		case ConcreteMixStruct.UsedType.Calc:
+		case ConcreteMixStruct.UsedType.UTCalc:
 			this.rbFccRedCalc.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.NotUsed:
+		case ConcreteMixStruct.UsedType.UTNotUsed:
 			this.rbFccRedNotUsed.IsChecked = true;
 			break;
 		}
@@ -291,10 +291,10 @@ public partial class DlgMixStructureMech : Window
 	{
 		switch (TmpCMStruct.UsedMech)
 		{
-		case ConcreteMixStruct.UsedType.Calc:
+		case ConcreteMixStruct.UsedType.UTCalc:
 			this.rbMechCalc.IsChecked = true;
 			break;
-		case ConcreteMixStruct.UsedType.NotUsed:
+		case ConcreteMixStruct.UsedType.UTNotUsed:
 			this.rbMechNotUsed.IsChecked = true;
 			break;
 		}
@@ -308,9 +308,9 @@ public partial class DlgMixStructureMech : Window
 		// Water baths are needed when any of maturity, reference strength or strength reduction is
 		// calculated; with all three Known or NotUsed the group is disabled but its list is kept.
 		this.gbWaterBaths.IsEnabled =
-			TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.Calc ||
-			TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.Calc ||
-			TmpCMStruct.UsedFccRed == ConcreteMixStruct.UsedType.Calc;
+			TmpCMStruct.UsedMaturity == ConcreteMixStruct.UsedType.UTCalc ||
+			TmpCMStruct.UsedRefFcc == ConcreteMixStruct.UsedType.UTCalc ||
+			TmpCMStruct.UsedFccRed == ConcreteMixStruct.UsedType.UTCalc;
 	}
 
 	/************************************************************/
@@ -318,7 +318,7 @@ public partial class DlgMixStructureMech : Window
 
 	private void EnableSemiAd()
 	{
-		this.gbSemiAds.IsEnabled = TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.Calc;
+		this.gbSemiAds.IsEnabled = TmpCMStruct.UsedHeat == ConcreteMixStruct.UsedType.UTCalc;
 	}
  
 	/************************************************************/
@@ -328,7 +328,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		// Creep ages and free movement are both controlled by the mechanical choice alone.
 		this.gbCreepAges.IsEnabled = this.gbFreeMovement.IsEnabled =
-			TmpCMStruct.UsedMech == ConcreteMixStruct.UsedType.Calc;
+			TmpCMStruct.UsedMech == ConcreteMixStruct.UsedType.UTCalc;
 	}
  
  	 /************************************************************/
@@ -339,9 +339,9 @@ public partial class DlgMixStructureMech : Window
 		// Om vi ska använda och beräkna reduktion av hållfasthet,
 		// krävs hållfasthetsparametrar.
 		if (TmpCMStruct.UsedFccRed ==
-			ConcreteMixStruct.UsedType.Calc &&
+			ConcreteMixStruct.UsedType.UTCalc &&
 			TmpCMStruct.UsedRefFcc ==
-			ConcreteMixStruct.UsedType.NotUsed)
+			ConcreteMixStruct.UsedType.UTNotUsed)
 		{
 			// Strength reduction relies on strength parameters, so calculating it while reference
 			// strength is NotUsed is refused; Known or Calc reference strength both pass.
@@ -449,7 +449,7 @@ public partial class DlgMixStructureMech : Window
 		// matches the visible selection.
 		if (this.rbMaturityCalc.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedMaturity = ConcreteMixMechStruct.UsedType.Calc;
+			this.TmpCMStruct.UsedMaturity = ConcreteMixMechStruct.UsedType.UTCalc;
 			EnableMaturity();
 		}
 	}
@@ -461,7 +461,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbMaturityKnown.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedMaturity = ConcreteMixMechStruct.UsedType.Known;
+			this.TmpCMStruct.UsedMaturity = ConcreteMixMechStruct.UsedType.UTKnown;
 			EnableMaturity();
 		}
 	}
@@ -473,7 +473,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbRefFccCalc.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedRefFcc = ConcreteMixMechStruct.UsedType.Calc;
+			this.TmpCMStruct.UsedRefFcc = ConcreteMixMechStruct.UsedType.UTCalc;
 			EnableRefFcc();
 		}
 	}
@@ -485,7 +485,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbRefFccKnown.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedRefFcc = ConcreteMixMechStruct.UsedType.Known;
+			this.TmpCMStruct.UsedRefFcc = ConcreteMixMechStruct.UsedType.UTKnown;
 			EnableRefFcc();
 		}
 	}
@@ -497,7 +497,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbRefFccNotUsed.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedRefFcc = ConcreteMixMechStruct.UsedType.NotUsed;
+			this.TmpCMStruct.UsedRefFcc = ConcreteMixMechStruct.UsedType.UTNotUsed;
 			EnableRefFcc();
 		}
 	}
@@ -524,7 +524,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbHeatCalc.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedHeat = ConcreteMixMechStruct.UsedType.Calc;
+			this.TmpCMStruct.UsedHeat = ConcreteMixMechStruct.UsedType.UTCalc;
 			EnableHeat();
 		}
 	}
@@ -536,7 +536,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbHeatKnown.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedHeat = ConcreteMixMechStruct.UsedType.Known;
+			this.TmpCMStruct.UsedHeat = ConcreteMixMechStruct.UsedType.UTKnown;
 			EnableHeat();
 		}
 	}
@@ -548,7 +548,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbHeatNotUsed.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedHeat = ConcreteMixMechStruct.UsedType.NotUsed;
+			this.TmpCMStruct.UsedHeat = ConcreteMixMechStruct.UsedType.UTNotUsed;
 			EnableHeat();
 		}
 	}
@@ -574,7 +574,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbFccRedCalc.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedFccRed = ConcreteMixMechStruct.UsedType.Calc;
+			this.TmpCMStruct.UsedFccRed = ConcreteMixMechStruct.UsedType.UTCalc;
 			EnableWaterBath();
 		}
 	}
@@ -586,7 +586,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbFccRedNotUsed.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedFccRed = ConcreteMixMechStruct.UsedType.NotUsed;
+			this.TmpCMStruct.UsedFccRed = ConcreteMixMechStruct.UsedType.UTNotUsed;
 			EnableWaterBath();
 		}
 	}
@@ -598,7 +598,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbMechCalc.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedMech = ConcreteMixMechStruct.UsedType.Calc;
+			this.TmpCMStruct.UsedMech = ConcreteMixMechStruct.UsedType.UTCalc;
 			EnableMech();
 		}
 	}
@@ -610,7 +610,7 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (this.rbMechNotUsed.IsChecked == true)
 		{
-			this.TmpCMStruct.UsedMech = ConcreteMixMechStruct.UsedType.NotUsed;
+			this.TmpCMStruct.UsedMech = ConcreteMixMechStruct.UsedType.UTNotUsed;
 			EnableMech();
 		}
 	}

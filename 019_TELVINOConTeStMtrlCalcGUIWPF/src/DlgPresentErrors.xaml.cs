@@ -15,10 +15,10 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
 
     public DlgPresentErrors() {
       InitializeComponent();
-      Title                 = Xlator.XI(inxGuid: "96d2ac30-8020-4bfc-9c8a-4025c2f3f58a", inxFrmt: "Fel");
-      gbhdErrors.Text       = Xlator.XI(inxGuid: "2a8a2bb1-ea18-4a53-b047-687075c730ce", inxFrmt: "Kan inte utföra begärd funktion pga.:");
-      buOK.Content          = Xlator.XI(inxGuid: "1d84c554-bff0-4203-bfa6-a13cad6de149", inxFrmt: "Ok");
-      buCancel.Content      = Xlator.XI(inxGuid: "dbb7a4ff-95a0-447d-81d0-44e77159f62c", inxFrmt: "Avbryt");
+      Title                 = Xlator.XI("96d2ac30-8020-4bfc-9c8a-4025c2f3f58a", "Fel");
+      gbhdErrors.Text       = Xlator.XI("2a8a2bb1-ea18-4a53-b047-687075c730ce", "Kan inte utföra begärd funktion pga.:");
+      buOK.Content          = Xlator.XI("1d84c554-bff0-4203-bfa6-a13cad6de149", "Ok");
+      buCancel.Content      = Xlator.XI("dbb7a4ff-95a0-447d-81d0-44e77159f62c", "Avbryt");
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e) {

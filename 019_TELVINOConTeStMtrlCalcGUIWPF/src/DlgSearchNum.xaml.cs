@@ -21,8 +21,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
     public DlgSearchNum() {
       InitializeComponent();
 
-      Title             = Xlator.XI(inxGuid: "0720b79a-ccb6-486a-8cd2-653739357619", inxFrmt: "Sökning");
-      buCancel.Content  = Xlator.XI(inxGuid: "e7e0d2ca-d603-48c1-a705-4b341f5dbce1", inxFrmt: "Avbryt");
+      Title             = Xlator.XI("0720b79a-ccb6-486a-8cd2-653739357619", "Sökning");
+      buCancel.Content  = Xlator.XI("e7e0d2ca-d603-48c1-a705-4b341f5dbce1", "Avbryt");
 
       // Konfigurerar arbetstråden
       worker.WorkerReportsProgress = true;
@@ -33,7 +33,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e) {
-      tbSearching.Text = String.Format(format: Xlator.XI(inxGuid: "45011752-b5b2-405e-a51b-810350037b60", inxFrmt: "Utför sökning {0} av {1}"),1,100);
+      tbSearching.Text = String.Format(format: Xlator.XI("45011752-b5b2-405e-a51b-810350037b60", "Utför sökning {0} av {1}"),1,100);
       pbMain.Maximum = 100;
       pbMain.Value = 1;
       // Without a worker delegate the search never starts and the dialog stays open until the user
@@ -49,7 +49,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
       int step = e.ProgressPercentage;
       // UserState must be a boxed int; any other value throws here on the UI thread.
       int tot = (int)e.UserState;
-      tbSearching.Text = string.Format(format: Xlator.XI(inxGuid: "7ec88663-38c4-4f34-8ddc-7e284fc5e0e0", inxFrmt: "Utför sökning {0} av {1}"), step, tot);
+      tbSearching.Text = string.Format(format: Xlator.XI("7ec88663-38c4-4f34-8ddc-7e284fc5e0e0", "Utför sökning {0} av {1}"), step, tot);
       pbMain.Maximum = tot;
       pbMain.Value = step;
     }

@@ -3,13 +3,44 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
 using System.Windows.Media;
-using TELVINO.ConTeSt.BusinessObjects;
 using TELVINO.ConTeSt.MiscGUIWPF;
 
 using static TELVINO.ConTeSt.MiscNoSer.Xlator;
 
 namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 {
+  /// <summary>
+  /// Time point column for the hardening calculation; like the cooling one it binds the
+  /// preformatted TimeString and strikes it through when UsedTime is false.
+  /// </summary>
+  class HardColTimePoint : DataGridTextColumn
+  {
+    public HardColTimePoint() : base()
+    {
+      Width = DataGridLength.Auto;
+      IsReadOnly = true;
+      CanUserReorder = false;
+      CanUserSort = false;
+      Header = XI("587b3c44-0bea-4a5c-b460-274fa243e213", "Tidpunkt");
+      Binding = new Binding("TimeString");
+
+      // For strike through if value not used in calculation
+      TextDecorationCollection textDecorationStrikethrough = new TextDecorationCollection();
+      textDecorationStrikethrough.Add(new TextDecoration { Location = TextDecorationLocation.Strikethrough });
+      DataTrigger dataTriggerNotUsedStrikethrough = new DataTrigger();
+      dataTriggerNotUsedStrikethrough.Binding = new Binding("UsedTime");
+      dataTriggerNotUsedStrikethrough.Value = false;
+      dataTriggerNotUsedStrikethrough.Setters.Add(new Setter(TextBlock.TextDecorationsProperty, textDecorationStrikethrough));
+
+      Style elementStyle = new Style();
+      elementStyle.Setters.Add(new Setter(TextBlock.PaddingProperty, new Thickness(4, 2, 4, 2)));
+      elementStyle.Setters.Add(new Setter(TextBox.TextAlignmentProperty, TextAlignment.Center));
+      elementStyle.Triggers.Add(dataTriggerNotUsedStrikethrough);
+
+      ElementStyle = elementStyle;
+    }
+  }
+
   /// <summary>
   /// Read-only grid column for one concrete sensor reading in the hardening calculation; the
   /// struck-through text marks a reading the calculation left out.

@@ -1,4 +1,3 @@
-using TELVINO.ConTeSt.Materials.Concrete.Standard;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscGUIWPF;
 using TELVINO.ConTeSt.MtrlCalcBO;
@@ -77,7 +76,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
             if (MNChildren.Contains(child)) MNChildren.Remove(child);
         }
 
-        protected bool ProcessAndValidateInput<T>(ref string prevString, TextBox tbx, ProcessAndValidate.getter<T> getvalue, ProcessAndValidate.setter<T> setvalue, VarDef<T> varhandler, MyNotification? notif, ProcessAndValidate.validator<T>? validatevalue = null)
+        protected bool ProcessAndValidateInput<T>(ref string prevString, TextBox tbx, ProcessAndValidate.getter<T> getvalue, ProcessAndValidate.setter<T> setvalue, VarDef<T> varhandler, MyNotification? notif = null, ProcessAndValidate.validator<T>? validatevalue = null)
         {
             // The notice is sent only when the wrapped setter is actually invoked.
             return ProcessAndValidate.ProcessAndValidateInput<T>(ref prevString, tbx, getvalue, x => { setvalue(x); if (notif != null) MNSendAll(notif); }, varhandler, validatevalue);

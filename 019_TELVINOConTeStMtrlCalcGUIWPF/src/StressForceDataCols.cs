@@ -5,7 +5,7 @@ using TELVINO.ConTeSt.MtrlCalcBO;
 
 namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
   internal class StressForceColTimePoint : BaseColTimePoint {
-    public StressForceColTimePoint() : base(sBindingTimeString: $"{nameof(Misc.BaseCalcReg.TimeString)}", sBindingUsedTime: $"{nameof(Misc.BaseCalcReg.UsedTime)}") {
+    public StressForceColTimePoint() : base(bindingstring: $"{nameof(DoubleValueRow.TimeString)}", usedstring: $"{nameof(DoubleValueRow.UsedTime)}") {
     }
   }
 
@@ -17,10 +17,10 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
     /// </summary>
     public StressForceColValue(int pi) : 
             base(pi
-               , sHeader: Xlator.XI(inxGuid: "ee94a9c6-cd35-4292-82fb-c7a9413998b9", inxFrmt: "Kraft{0} (kN)")
-               , myconv: new MyForcekNConverter()
-               , sBindingResultValues: $"{nameof(Misc.BaseCalcReg.RawValues)}[{{0}}]"
-               , sBindingUsedValues: $"{nameof(Misc.BaseCalcReg.UsedValues)}[{{0}}]") { }
+               , headerstring: Xlator.XI("ee94a9c6-cd35-4292-82fb-c7a9413998b9", "Kraft{0} (kN)")
+               , valueconverter: new MyForcekNConverter()
+               , valuebindstring: $"{nameof(DoubleValueRow.RawValues)}[{{0}}]"
+               , usedbindstring: $"{nameof(DoubleValueRow.UsedValues)}[{{0}}]") { }
   }
 
   internal class StressForceColAve : BaseColAveValue {
@@ -29,9 +29,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
     /// rows.
     /// </summary>
     public StressForceColAve() : 
-      base(sHeader: Xlator.XI(inxGuid: "aa3cff98-af76-421a-a1b8-b62a6248e582", inxFrmt: "Medel (kN)")
-         , myconv: new MyForcekNConverter()
-         , sBindingResult: $"{nameof(Misc.BaseCalcReg.ResultValue)}"
-         , sBindingValid: $"{nameof(Misc.BaseCalcReg.Valid)}") {  }
+      base(headerstring: Xlator.XI("aa3cff98-af76-421a-a1b8-b62a6248e582", "Medel (kN)")
+         , converter: new MyForcekNConverter()
+         , valuebindstring: $"{nameof(DoubleValueRow.ResultValue)}"
+         , validbindstring: $"{nameof(DoubleValueRow.Valid)}") {  }
   }
 }

@@ -297,7 +297,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 
       // Do export
       ExportUCToPicFile export = new ExportUCToPicFile();
-      export.Export(this, theCanvas, ExportUCToPicFile.FileTypeEnum.BMPorWMF);
+      export.Export(this, theCanvas, ExportUCToPicFile.FileTypeEnum.Bmp);
       }
 
     private void ExportToTextFile_Executed(object sender, ExecutedRoutedEventArgs e)

@@ -2,11 +2,10 @@ using System.Windows;
 
 using System.Windows.Automation.Peers;
 
-using TELVINO.ConTeSt.MyUC;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.MiscGUIWPF;
 using TELVINO.ConTeSt.MtrlCalcBO;
-using TELVINO.ConTeSt.MtrlCalcBO.Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -505,7 +504,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 				using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					object o = SerialContextInit.csMtrlCalc.CreateReader(fs).ReadObject();
-					if (o is ConcreteMix)
+					if (o is ConcreteMixMech)
 						MixMech = (ConcreteMixMech)o;
 					fs.Close();
 				}
@@ -711,9 +710,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 			if (Mix == null)
 				return;
 
-			EnableHeat(Mix.AStructure.UsedHeat == ConcreteMixStruct.UsedType.yes);
+			EnableHeat(Mix.AStructure.UsedHeat == ConcreteMixStruct.UsedType.UTCalc);
 
-			EnableFccRed(Mix.AStructure.UsedFccRed == ConcreteMixStruct.UsedType.yes);
+			EnableFccRed(Mix.AStructure.UsedFccRed == ConcreteMixStruct.UsedType.UTCalc);
 
 			SetupNotes();
 

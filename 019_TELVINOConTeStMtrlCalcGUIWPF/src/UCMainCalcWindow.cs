@@ -557,7 +557,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
             {
                // Mix is replaced only when the stream holds a ConcreteMix. Any other object leaves
                // Mix as it was.
-               object o = SerialContextInit.csMtrlCalc.CreateReader(fs).ReadObject();
+               object o = MtrlCalcBO.SerialContextInit.csMtrlCalc.CreateReader(fs).ReadObject();
                if (o is ConcreteMix)
                   this.Mix = (ConcreteMix)o;
                fs.Close();
@@ -591,7 +591,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
                // new name.
                this.Mix.MixName = Path.GetFileNameWithoutExtension(filename);
                Serialization.SerialWriter sw = 
-                  SerialContextInit.csMtrlCalc.CreateWriter(fs);
+                  MtrlCalcBO.SerialContextInit.csMtrlCalc.CreateWriter(fs);
                sw.WriteObject(this.Mix);
                sw.Close();
                fs.Close();
@@ -680,9 +680,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
          if (this.Mix == null) return;
 
          this.EnableHeat(
-           this.Mix.AStructure.UsedHeat == ConcreteMixStruct.UsedType.Yes);
+           this.Mix.AStructure.UsedHeat == ConcreteMixStruct.UsedType.UTCalc);
          this.EnableFccRed(
-           this.Mix.AStructure.UsedFccRed == ConcreteMixStruct.UsedType.Yes);
+           this.Mix.AStructure.UsedFccRed == ConcreteMixStruct.UsedType.UTCalc);
          SetupNotes();
          UpdateMessages();
          UpdateErrors();

@@ -115,14 +115,14 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 
             // Är import, preliminär hållfasthet, mognad eller beräknad Fcc använda (redan inmatade alternativt ska matas in eller beräknas)?
             EnableImport(
-                Mix.AStructure.UsedMaturity == ConcreteMixStruct.UsedType.UT_Yes
-                || Mix.AStructure.UsedRefFcc == ConcreteMixStruct.UsedType.UT_Yes
-                || Mix.AStructure.UsedFccRed == ConcreteMixStruct.UsedType.UT_Yes
+                Mix.AStructure.UsedMaturity == ConcreteMixStruct.UsedType.UTCalc
+                || Mix.AStructure.UsedRefFcc == ConcreteMixStruct.UsedType.UTCalc
+                || Mix.AStructure.UsedFccRed == ConcreteMixStruct.UsedType.UTCalc
                 );
             // Import stays on whenever maturity, reference strength or strength reduction is used,
             // so it can be enabled while both tabs below are off.
-            EnableMaturity(Mix.AStructure.UsedMaturity == ConcreteMixStruct.UsedType.UT_Yes);
-            EnableFccRef(Mix.AStructure.UsedRefFcc == ConcreteMixStruct.UsedType.UT_Yes);
+            EnableMaturity(Mix.AStructure.UsedMaturity == ConcreteMixStruct.UsedType.UTCalc);
+            EnableFccRef(Mix.AStructure.UsedRefFcc == ConcreteMixStruct.UsedType.UTCalc);
 
             // The children refresh only after the tab switches above are set.
             ucMatStrImport.NewMixStructure();

@@ -109,13 +109,13 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       // Lägg in i kurvserien.
       diag.ListCurves.Add(new PBCurve(Xlator.XI("1e6fe123-ea5f-4cd9-981e-faad7bb9c8e1", "Anpassad kurva"), lfd)
       {
-      StyleDescr = new PBLineStyleDescr(Brushes.Red.GetColorAsByteArray(), 1, PBLineStyleDescr.StyleSolid, PBLineStyleDescr.MarkerType.CircleEmpty)
+      StyleDescr = new PBLineStyleDescr(Brushes.Red.GetColorAsByteArray(), 1, PBLineStyleDescr.StyleSolid, PBLineStyleDescr.MarkerType.Disc)
       }
       );
 
       diag.ListCurves.Add(new PBCurve(Xlator.XI("aed26831-7067-4765-804a-bcc66c7315cf", "Uppmätta värden"), this.APrelFcc.GetUsedPointsAsFunc())
       {
-      StyleDescr = new PBLineStyleDescr(Brushes.Blue.GetColorAsByteArray(), 1, PBLineStyleDescr.StyleNone, PBLineStyleDescr.MarkerType.CircleDot)
+      StyleDescr = new PBLineStyleDescr(Brushes.Blue.GetColorAsByteArray(), 1, PBLineStyleDescr.StyleNone, PBLineStyleDescr.MarkerType.XDisc)
       }
       );
       this.ucchrtResults.Data = diag;

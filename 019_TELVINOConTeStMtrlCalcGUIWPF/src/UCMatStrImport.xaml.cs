@@ -237,7 +237,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         return;
       }
 
-      curveDiag.ListCurves.Add(new PBCurve(MixMatFcc.ListWaterBath[CurWBIndex].Name, MixMatFcc.ListWaterBath[CurWBIndex].Temp.GetUsedAsFunc()) { StyleDescr = new PBLineStyleDescr(Extensions.GetColorAsByteArray(Brushes.Red), 1, PBLineStyleDescr.StyleSolid, PBLineStyleDescr.MarkerType.None) });
+      curveDiag.ListCurves.Add(new PBCurve(MixMatFcc.ListWaterBath[CurWBIndex].Name, MixMatFcc.ListWaterBath[CurWBIndex].Temp.GetUsedAsFunc()) { StyleDescr = new PBLineStyleDescr(PlotBaseGUIWPF.Extensions.GetColorAsByteArray(Brushes.Red), 1, PBLineStyleDescr.StyleSolid, PBLineStyleDescr.MarkerType.None) });
 
       ucchrtTemp.Data = curveDiag;
     }
@@ -258,7 +258,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         return;
       }
 
-      curveDiag.ListCurves.Add(new PBCurve(MixMatFcc.ListWaterBath[CurWBIndex].Name, MixMatFcc.ListWaterBath[CurWBIndex].Fcc.GetUsedAsFunc(true)) { StyleDescr = new PBLineStyleDescr(Extensions.GetColorAsByteArray(Brushes.Red), 1, PBLineStyleDescr.StyleNone, PBLineStyleDescr.MarkerType.LargeTriangle)});
+      curveDiag.ListCurves.Add(new PBCurve(MixMatFcc.ListWaterBath[CurWBIndex].Name, MixMatFcc.ListWaterBath[CurWBIndex].Fcc.GetUsedAsFunc(true)) { StyleDescr = new PBLineStyleDescr(PlotBaseGUIWPF.Extensions.GetColorAsByteArray(Brushes.Red), 1, PBLineStyleDescr.StyleNone, PBLineStyleDescr.MarkerType.Diamond)});
 
       ucchrtFcc.Data = curveDiag;
     }

@@ -1,9 +1,8 @@
-using TELVINO.ConTeSt.Controls;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.MiscGUIWPF;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.MtrlCalcBO;
-using TELVINO.ConTeSt.MtrlCalcBO.Notifies;
+using static TELVINO.ConTeSt.MtrlCalcBO.Notifies;
 using TELVINO.ConTeSt.PlotBaseBO;
 using TELVINO.ConTeSt.PlotBaseGUIWPF;
 using Microsoft.Win32;
