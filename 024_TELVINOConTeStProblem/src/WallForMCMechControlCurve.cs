@@ -61,6 +61,8 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[b].Handling = p.Descr.ListBlockHandling[0];
             p.Descr.BlockMapping[b].Handling.RefManager.Attach(p.Descr.BlockMapping[b]);
             p.Descr.BlockMapping[b].Filling.Type = CDFillingYC.FillingType.HeightSpeed;
+            p.Descr.BlockMapping[b].MovingBound.Handling = ba;
+            ba.RefManager.Attach(p.Descr.BlockMapping[b].MovingBound);
             // Boundaries are located by the midpoint of an edge within a 0.0005 tolerance; the
             // left edge (x1) is the only one exposed to air.
             SGBlockBound bb = b.FindBound((p1 + p3) / 2, 0.0005);
