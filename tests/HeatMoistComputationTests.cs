@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using TELVINO.ConTeSt.CastingDescription;
+using TELVINO.ConTeSt.FloatGeometry2D;
 using TELVINO.ConTeSt.HeatMoistComputation;
 using TELVINO.ConTeSt.Misc;
+using TELVINO.ConTeSt.Materials;
+using TELVINO.ConTeSt.Results;
+using TELVINO.ConTeSt.Problem;
+using TELVINO.ConTeSt.MtrlManager;
 using Xunit;
 
 namespace TELVINO.ConTeSt.Tests
@@ -104,6 +111,41 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Equal(0.5 * 0.0173, NonIsoThermal.VOfFiT(0.5, 20), 4);
       Assert.Equal(0.5, NonIsoThermal.FiOfVT(NonIsoThermal.VOfFiT(0.5, 20), 20), 12);
       Assert.Equal(0.6, NonIsoThermal.FiOfKrT(NonIsoThermal.KrOfFiT(0.6, 15), 15), 12);
+    }
+  }
+
+  [Collection("MtrlCenter")]
+  public class HeatMoistShippedDatabaseTests
+  {
+    [Fact]
+    public void MoistureTemplateWithTheShippedMixesDriesAtItsSurface()
+    {
+      // the shipped folder (ExecEnvData.OrgFilesPath beside the exe) holds the seven ycme mixes
+      MtrlCenter.InitDir(Path.Combine(AppContext.BaseDirectory, "Database"), Directory.CreateTempSubdirectory("priv").FullName, new Dictionary<string, bool>());
+      try
+      {
+        var db = MtrlCenter.Instance.YoungConcreteDB;
+        Assert.Equal(new[] { 0.55, 0.50, 0.45, 0.40, 0.38, 0.35, 0.32 }, db.Objects.Where(x => x.Obj.SupportHum).Select(x => x.Obj.Vct));
+        TELVINOProblem2D p = ProblemFactory.GetNewProblem(ProblemFactory.Templates.First(t => t.Type == TemplateTypeEnum.Slab01f));
+        // the template takes the first moisture mix
+        Assert.Equal(0.55, ((CDBlHYoungConcrete)p.Descr.BlockMapping[p.Geo.Blocks[0]].Handling).MaterialDescr.EditObj.Vct);
+        p.Time.TimeLength = 24;
+        Assert.Empty(p.CheckForComputation());
+        p.Mesh.CreateMesh();
+        p.Results.SetNewMesh();
+        p.GetHeatComp().RunComp();
+        Assert.True(p.Results.IsHeatValid);
+
+        // moisture starts 14 days after casting from the self-desiccated state, then the free
+        // surface of the slab (0.2 m thick) dries while its middle stays moist
+        RSField2Dt rh = p.Results.RelativeHumidity;
+        double t0 = rh.Time.ListTimePoints.First(), t1 = rh.Time.ListTimePoints.Last();
+        GPoint top = new GPoint(0.2, 0.199), mid = new GPoint(0.2, 0.1);
+        Assert.InRange(rh.GetValue(mid, t0), 90.0, 99.0);
+        Assert.True(rh.GetValue(top, t1) < rh.GetValue(top, t0) - 1);
+        Assert.True(rh.GetValue(top, t1) < rh.GetValue(mid, t1) - 1);
+      }
+      finally { MtrlCenter.InitDef(); }
     }
   }
 }

@@ -14,6 +14,7 @@ using SerialContextInit = TELVINO.ConTeSt.Problem.SerialContextInit;
 
 namespace TELVINO.ConTeSt.Tests
 {
+  [Collection("MtrlCenter")]
   public class ProblemTests
   {
     // The built-in recipes support heat only; stress and moisture templates pick the first
@@ -166,6 +167,17 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Equal(defs, strength.ListChildren.Count);
       // Templates give their diagrams no views yet, so the chapter has nothing to show.
       Assert.True(strength.IsHidden);
+    }
+
+    [Fact]
+    public void MoistureRunEndingBeforeTheScreedsAreLaidComputes()
+    {
+      // Both screed layers are laid after 240 days: the face between them has no surroundings in this run.
+      TELVINOProblem2D p = New(TemplateTypeEnum.Slab01fs2, 15);
+      Assert.True(p.ComputeWithoutFeedback());
+      SGBlock lower = p.Geo.Blocks[1];
+      SGBlockBound face = lower.BoundSegments.Single(b => p.Descr.BlockMapping[lower].BoundMapping[b].Visibility == CDPelsaniaBound.BoundVisibility.VisibleBetween);
+      Assert.Null(p.Results.BlockBoundMapping[face].GetCurve(new RSBlockBoundEnvCurveDef(face), RSResultValueTypeEnum.Temperature));
     }
   }
 }

@@ -124,10 +124,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             }
 
             // Non-moist blocks start with a sleeping moisture state, so all moisture methods
-            // return early for them.
+            // return early for them. Young concrete's moisture sleeps until its block wakes it
+            // (14 days after casting), when GetStartVC sets the start vapour content.
             if (IsYoungConcrete)
             {
-                StateT = StateV = ElementStateType.AwakeFromStart;
+                StateT = ElementStateType.AwakeFromStart;
+                StateV = ElementStateType.Sleeping;
             }
             else if (IsMoist)
             {

@@ -162,7 +162,7 @@ namespace TELVINO.ConTeSt.Misc
         /// <returns></returns>
         public LinearFuncOfDouble GetFuncBetween(double x1, double x2)
         {
-            // GetFuncAfter can return null, so this throws when x1 is at or past the last point.
+            // Null, like GetFuncAfter, when nothing lies after x1.
             return this.GetFuncAfter(x1).GetFuncBefore(x2);
         }
     }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using TELVINO.ConTeSt.MtrlManager;
 using TELVINO.ConTeSt.Problem;
 using TELVINO.ConTeSt.Results;
 using TELVINO.ConTeSt.StructureGeometry;
@@ -16,6 +18,11 @@ namespace TELVINO.ConTeSt.ProblemExample
         {
             // Like every start: ends the program unless it is signed with the maker's certificate.
             TELVINOReleaseCheck.Control();
+            // The material databases: the shipped folder (Database beside the exe, with the moisture
+            // mixes and climate towns) and the user's own folder.
+            MiscNoSer.ExecEnvData.InitRelease(AppContext.BaseDirectory.TrimEnd('\\', '/'), @"\TELVINO\ConTeSt", @"\ConTeSt Material");
+            MiscNoSer.ExecEnvData eed = MiscNoSer.ExecEnvData.Instance;
+            MtrlCenter.InitDir(eed.OrgFilesPath, eed.PrivSetPath, new Dictionary<string, bool>());
 
             string name = args.Length > 0 ? args[0] : "Wall01";
             TemplateDef def = ProblemFactory.Templates.Find(t => t.Type.ToString() == name);
