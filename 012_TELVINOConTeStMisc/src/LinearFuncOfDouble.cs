@@ -163,7 +163,7 @@ namespace TELVINO.ConTeSt.Misc
         public LinearFuncOfDouble GetFuncBetween(double x1, double x2)
         {
             // Null, like GetFuncAfter, when nothing lies after x1.
-            return this.GetFuncAfter(x1).GetFuncBefore(x2);
+            return this.GetFuncAfter(x1)?.GetFuncBefore(x2);
         }
     }
 }
