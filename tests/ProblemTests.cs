@@ -1,9 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.Materials;
-using TELVINO.ConTeSt.Misc.Security;
 using TELVINO.ConTeSt.MtrlManager;
 using TELVINO.ConTeSt.Problem;
 using TELVINO.ConTeSt.Report;
@@ -15,18 +15,23 @@ using SerialContextInit = TELVINO.ConTeSt.Problem.SerialContextInit;
 namespace TELVINO.ConTeSt.Tests
 {
   [Collection("MtrlCenter")]
-  public class ProblemTests
+  public class ProblemTests : IDisposable
   {
+    readonly string priv = Directory.CreateTempSubdirectory("priv").FullName;
+
     // The built-in recipes support heat only; stress and moisture templates pick the first
-    // recipe that supports them, which a user would load from files. The test adds one of each.
-    static ProblemTests()
+    // material that supports them, which the shipped folder (Database beside the exe) holds.
+    public ProblemTests()
     {
-      MYoungConcreteDB db = MtrlCenter.Instance.YoungConcreteDB;
-      if (db.GetDefObjectStress() != null) return;
-      var stress = new MYoungConcreteSE2024();
-      stress.SetTo((MYoungConcrete2013)db.GetDefObjectHeat().Obj);
-      db.Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(stress));
-      db.Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(new MYoungConcreteME2020("Fukt", "")));
+      if (Materials.SerialContextInit.scMaterials == null)
+        Materials.SerialContextInit.Init();
+      MtrlCenter.InitDir(Path.Combine(AppContext.BaseDirectory, "Database"), priv, new Dictionary<string, bool>());
+    }
+
+    public void Dispose()
+    {
+      MtrlCenter.InitDef();
+      Directory.Delete(priv, true);
     }
 
     // Short simulations keep the computations fast; the templates' own length is weeks.
@@ -130,6 +135,16 @@ namespace TELVINO.ConTeSt.Tests
         Assert.Equal(BlockMax(p.Results.Temperature, p.Geo.Blocks[i]), BlockMax(q.Results.Temperature, q.Geo.Blocks[i]), 5);
       }
       Assert.Equal(p.Results.ListDiags.Count, q.Results.ListDiags.Count);
+    }
+
+    [Fact]
+    public void StressTemplateWithOldConcreteChecksWithTheShippedDatabases()
+    {
+      // The old-concrete block takes the first old concrete with mechanics from the shipped file.
+      TELVINOProblem2D p = New(TemplateTypeEnum.Wall08pls, 1);
+      Assert.Empty(p.CheckForComputation());
+      var old = (CDBlHOldConcrete)p.Descr.ListBlockHandling.Single(h => h is CDBlHOldConcrete);
+      Assert.IsType<MNonHydratingMaterialSE2024>(old.MaterialDescr.EditObj);
     }
 
     [Fact]

@@ -22,6 +22,8 @@ namespace TELVINO.ConTeSt.ProblemExample
             // mixes and climate towns) and the user's own folder.
             MiscNoSer.ExecEnvData.InitRelease(AppContext.BaseDirectory.TrimEnd('\\', '/'), @"\TELVINO\ConTeSt", @"\ConTeSt Material");
             MiscNoSer.ExecEnvData eed = MiscNoSer.ExecEnvData.Instance;
+            // the database files (with the stress concretes) are read through the materials context
+            Materials.SerialContextInit.Init();
             MtrlCenter.InitDir(eed.OrgFilesPath, eed.PrivSetPath, new Dictionary<string, bool>());
 
             string name = args.Length > 0 ? args[0] : "Wall01";
