@@ -165,8 +165,11 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
             if (dnp.ShowDialog() != true) return;
 
-            // A new time point always starts from this fixed 2×2 matrix.
-            METimeBasedMatrix newMatrix = new METimeBasedMatrix(dnp.TimePoint, new double[,] { { 1e-15, 0.0 }, { 0.0, 1e-15 } }, 1.0);
+            // A new time point starts from a MatrixSize×MatrixSize matrix, the size of the other
+            // tabs, with 1e-15 on the diagonal.
+            double[,] m = new double[MatrixSize, MatrixSize];
+            for (int k = 0; k < MatrixSize; ++k) m[k, k] = 1e-15;
+            METimeBasedMatrix newMatrix = new METimeBasedMatrix(dnp.TimePoint, m, 1.0);
 
             // Find position
             int i = 0;

@@ -158,7 +158,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			this.tbxFactFccn.Text = (prevFactFccn = VariableHandler.FactFccn.Format(this.Mtrl.FactFccn));
 			this.tbxKappaFccn.Text = (prevKappaFccn = VariableHandler.KappaFccn.Format(this.Mtrl.KappaFccn));
 			this.tbxFcc28DFactor.Text = (prevFcc28DFactor = VariableHandler.Fcc28DFactor.Format(this.Mtrl.Fcc28DFactor));
-			this.tbxFcc28DFactorn.Text = (prevFcc28DFactorn = VariableHandler.TempD.Format(this.Mtrl.Fcc28DFactorn));
+			this.tbxFcc28DFactorn.Text = (prevFcc28DFactorn = VariableHandler.Fcc28DFactorn.Format(this.Mtrl.Fcc28DFactorn));
 
 			SetupSorption();
 			SetupTransport();

@@ -170,9 +170,9 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 		/// </summary>
 		private static Window DialogFor(MPelsaniaMaterial m)
 		{
-			if (m is MPelsaniaInsLayer) return FactoryDlgEditMaterial.GetInsulationDialog((MPelsaniaInsLayer)m, true);
-			if (m is MPelsaniaNonHydratingMaterial) return FactoryDlgEditMaterial.GetNonHydratingDialog((MPelsaniaNonHydratingMaterial)m, true);
-			if (m is MPelsaniaYoungConcrete) return FactoryDlgEditMaterial.GetYoungConcreteDialog((MPelsaniaYoungConcrete)m, (MPelsaniaYoungConcrete)m, true);
+			if (m is MPelsaniaInsLayer) return FactoryDlgEditMaterial.GetInsulationDialog((MPelsaniaInsLayer)m, false);
+			if (m is MPelsaniaNonHydratingMaterial) return FactoryDlgEditMaterial.GetNonHydratingDialog((MPelsaniaNonHydratingMaterial)m, false);
+			if (m is MPelsaniaYoungConcrete) return FactoryDlgEditMaterial.GetYoungConcreteDialog((MPelsaniaYoungConcrete)m, (MPelsaniaYoungConcrete)m, false);
 			return null;
 		}
 
