@@ -69,6 +69,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
           this.ucCurveDiag.ViewDef = this.SavedViewDef;
           this.SavedViewDef = null;
           }
+        // Real time asked for before the data applies now, so the box shows it.
+        this.chbRealtimeX.IsChecked = this.ucCurveDiag.IsXRealTime;
         }
       }
 

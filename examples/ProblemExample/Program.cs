@@ -19,12 +19,13 @@ namespace TELVINO.ConTeSt.ProblemExample
             // Like every start: ends the program unless it is signed with the maker's certificate.
             TELVINOReleaseCheck.Control();
             // The material databases: the shipped folder (Database beside the exe, with the moisture
-            // mixes and climate towns) and the user's own folder.
+            // mixes and climate towns) and the user's own folder. The shipped one is named here, since
+            // OrgFilesPath joins it with "\", which Linux does not take.
             MiscNoSer.ExecEnvData.InitRelease(AppContext.BaseDirectory.TrimEnd('\\', '/'), @"\TELVINO\ConTeSt", @"\ConTeSt Material");
             MiscNoSer.ExecEnvData eed = MiscNoSer.ExecEnvData.Instance;
             // the database files (with the stress concretes) are read through the materials context
             Materials.SerialContextInit.Init();
-            MtrlCenter.InitDir(eed.OrgFilesPath, eed.PrivSetPath, new Dictionary<string, bool>());
+            MtrlCenter.InitDir(System.IO.Path.Combine(AppContext.BaseDirectory, "Database"), eed.PrivSetPath, new Dictionary<string, bool>());
 
             string name = args.Length > 0 ? args[0] : "Wall01";
             TemplateDef def = ProblemFactory.Templates.Find(t => t.Type.ToString() == name);
