@@ -229,6 +229,12 @@ namespace TELVINO.ConTeSt.Tests
             Assert.Equal(23, mechBack.ACreep.ListAges[0].AveStorageTemp);
             Assert.Same(mechBack, mechBack.AFreeMovement.AMix);
 
+            // A new document takes the structure dialog's copy, "not used" mechanics included.
+            var notUsed = new ConcreteMixMechStruct(Struct()) { UsedMech = ConcreteMixStruct.UsedType.UTNotUsed };
+            var res = new List<string>();
+            new ConcreteMixMech(new ConcreteMixMechStruct(notUsed), "n").AStress.AdStr.GetRes(res);
+            Assert.Equal("Spänning: ej använd", res.Single());
+
             // Export writes a plain mix again.
             object exported = RoundTrip<object>(new ConcreteMix(mechBack));
             Assert.IsType<ConcreteMix>(exported);

@@ -68,8 +68,8 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 			: base(str)
 		{
 			
-			// UsedMech is reset to UTCalc rather than copied from str.
-			UsedMech = UsedType.UTCalc;
+			// UsedMech is copied from str like the rest, so "not used" survives the copy.
+			UsedMech = str.UsedMech;
 
 			ListCreepAgeDefs = new List<CreepAgeDef>();
 			str.ListCreepAgeDefs.ForEach(x => ListCreepAgeDefs.Add(new CreepAgeDef(x)));

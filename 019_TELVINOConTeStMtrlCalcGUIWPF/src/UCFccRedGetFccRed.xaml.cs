@@ -19,12 +19,22 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     public ConcreteMix Mix { get; private set; }
 
     private AdaptFccRed AFccRed => Mix.AFccRed.AdFccRed;
+    private string prevDMaxDrop28d;
+    private string prevTempD;
+    private string prevKappaTemp;
+    private string prevTimeD;
+    private string prevKappaTime;
 
     public UCFccRedGetFccRed()
       {
       this.InitializeComponent();
       this.buSearch.Content = Xlator.XI("e84a31be-2446-43b4-851b-0ec3dc03e8ca", "Sök");
       this.buParams.Content = Xlator.XI("91dad783-32e2-4323-a016-45dff709d832", "Parametrar...");
+      this.chbLockDMaxDrop28d.Content = String.Format(Xlator.XI("0eb2d18f-20e8-4642-8cae-a925be1ff730", "Lås {0} till"), VariableHandler.DMaxDrop28d.Name);
+      this.chbLockTempD.Content = String.Format(Xlator.XI("cb6cbd38-5b77-41f0-8dcf-17c2994c6a1d", "Lås {0} till"), VariableHandler.TempD.Name);
+      this.chbLockKappaTemp.Content = String.Format(Xlator.XI("fed21bee-a71b-4b0b-8422-a5c7d6aa709b", "Lås {0} till"), VariableHandler.KappaTemp.Name);
+      this.chbLockTimeD.Content = String.Format(Xlator.XI("717a6561-6d7c-4ab0-a411-d8aed3fb8eba", "Lås {0} till"), VariableHandler.TimeD.Name);
+      this.chbLockKappaTime.Content = String.Format(Xlator.XI("afb2fde9-bf0d-41ac-84fb-3dbcf30dd370", "Lås {0} till"), VariableHandler.KappaTime.Name);
       this.gbhrResults.Text = Xlator.XI("eb5f7486-bdc3-4cfc-b639-8700cb98dee4", "Resultat");
       this.ucchrtResults.LogXChoiceString = Xlator.XI("57148b66-0fc0-4c1b-b069-8bcfc08077a7", "Logaritmisk mognadsålder");
       this.ucchrtResults.MNSetParent(this);
@@ -50,7 +60,26 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       {
       if (this.Mix == null) return;
       this.AFccRed.NotifyInvalidated += NotifyInvalidatedData;
+      this.SetupLocks();
       this.NotifyInvalidatedData();
+      }
+
+    /// <summary>
+    /// The lock boxes mirror AFccRed, as on the stress page. Setting IsChecked raises the boxes'
+    /// handlers, which return at once because AFccRed already holds that lock.
+    /// </summary>
+    private void SetupLocks()
+      {
+      this.tbxDMaxDrop28dLocked.Text = prevDMaxDrop28d = VariableHandler.DMaxDrop28d.Format(AFccRed.DMaxDrop28dLocked);
+      this.chbLockDMaxDrop28d.IsChecked = AFccRed.LockDMaxDrop28d;
+      this.tbxTempDLocked.Text = prevTempD = VariableHandler.TempD.Format(AFccRed.TempDLocked);
+      this.chbLockTempD.IsChecked = AFccRed.LockTempD;
+      this.tbxKappaTempLocked.Text = prevKappaTemp = VariableHandler.KappaTemp.Format(AFccRed.KappaTempLocked);
+      this.chbLockKappaTemp.IsChecked = AFccRed.LockKappaTemp;
+      this.tbxTimeDLocked.Text = prevTimeD = VariableHandler.TimeD.Format(AFccRed.TimeDLocked);
+      this.chbLockTimeD.IsChecked = AFccRed.LockTimeD;
+      this.tbxKappaTimeLocked.Text = prevKappaTime = VariableHandler.KappaTime.Format(AFccRed.KappaTimeLocked);
+      this.chbLockKappaTime.IsChecked = AFccRed.LockKappaTime;
       }
 
     public void NotifyInvalidatedData()
@@ -58,6 +87,11 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       this.SetupList();
       this.SetupChart();
       this.buSearch.IsEnabled = this.AFccRed.SearchNeeded();
+      this.tbxDMaxDrop28dLocked.IsEnabled = AFccRed.LockDMaxDrop28d;
+      this.tbxTempDLocked.IsEnabled = AFccRed.LockTempD;
+      this.tbxKappaTempLocked.IsEnabled = AFccRed.LockKappaTemp;
+      this.tbxTimeDLocked.IsEnabled = AFccRed.LockTimeD;
+      this.tbxKappaTimeLocked.IsEnabled = AFccRed.LockKappaTime;
       }
 
     private void SetupList()
@@ -154,6 +188,75 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       this.AFccRed.SelIndex = this.lbxResults.SelectedIndex;
       this.SetupChart();
       AFccRed.Changed();
+      }
+
+    /// <summary>
+    /// A lock or its value changes the search, so the results are invalidated, which also enables
+    /// the value's box (NotifyInvalidatedData).
+    /// </summary>
+    private void chbLockDMaxDrop28d_Changed(object sender, RoutedEventArgs e)
+      {
+      if (AFccRed.LockDMaxDrop28d == (chbLockDMaxDrop28d.IsChecked == true)) return;
+      AFccRed.LockDMaxDrop28d = chbLockDMaxDrop28d.IsChecked == true;
+      AFccRed.InvalidateRes();
+      }
+
+    private void tbxDMaxDrop28dLocked_TELVINOValidate(object sender, RoutedEventArgs e)
+      {
+      if (!ProcessAndValidateInput<double>(ref prevDMaxDrop28d, tbxDMaxDrop28dLocked, () => AFccRed.DMaxDrop28dLocked,
+        (double x) => { AFccRed.DMaxDrop28dLocked = x; AFccRed.InvalidateRes(); }, VariableHandler.DMaxDrop28d)) { e.Handled = true; }
+      }
+
+    private void chbLockTempD_Changed(object sender, RoutedEventArgs e)
+      {
+      if (AFccRed.LockTempD == (chbLockTempD.IsChecked == true)) return;
+      AFccRed.LockTempD = chbLockTempD.IsChecked == true;
+      AFccRed.InvalidateRes();
+      }
+
+    private void tbxTempDLocked_TELVINOValidate(object sender, RoutedEventArgs e)
+      {
+      if (!ProcessAndValidateInput<double>(ref prevTempD, tbxTempDLocked, () => AFccRed.TempDLocked,
+        (double x) => { AFccRed.TempDLocked = x; AFccRed.InvalidateRes(); }, VariableHandler.TempD)) { e.Handled = true; }
+      }
+
+    private void chbLockKappaTemp_Changed(object sender, RoutedEventArgs e)
+      {
+      if (AFccRed.LockKappaTemp == (chbLockKappaTemp.IsChecked == true)) return;
+      AFccRed.LockKappaTemp = chbLockKappaTemp.IsChecked == true;
+      AFccRed.InvalidateRes();
+      }
+
+    private void tbxKappaTempLocked_TELVINOValidate(object sender, RoutedEventArgs e)
+      {
+      if (!ProcessAndValidateInput<double>(ref prevKappaTemp, tbxKappaTempLocked, () => AFccRed.KappaTempLocked,
+        (double x) => { AFccRed.KappaTempLocked = x; AFccRed.InvalidateRes(); }, VariableHandler.KappaTemp)) { e.Handled = true; }
+      }
+
+    private void chbLockTimeD_Changed(object sender, RoutedEventArgs e)
+      {
+      if (AFccRed.LockTimeD == (chbLockTimeD.IsChecked == true)) return;
+      AFccRed.LockTimeD = chbLockTimeD.IsChecked == true;
+      AFccRed.InvalidateRes();
+      }
+
+    private void tbxTimeDLocked_TELVINOValidate(object sender, RoutedEventArgs e)
+      {
+      if (!ProcessAndValidateInput<double>(ref prevTimeD, tbxTimeDLocked, () => AFccRed.TimeDLocked,
+        (double x) => { AFccRed.TimeDLocked = x; AFccRed.InvalidateRes(); }, VariableHandler.TimeD)) { e.Handled = true; }
+      }
+
+    private void chbLockKappaTime_Changed(object sender, RoutedEventArgs e)
+      {
+      if (AFccRed.LockKappaTime == (chbLockKappaTime.IsChecked == true)) return;
+      AFccRed.LockKappaTime = chbLockKappaTime.IsChecked == true;
+      AFccRed.InvalidateRes();
+      }
+
+    private void tbxKappaTimeLocked_TELVINOValidate(object sender, RoutedEventArgs e)
+      {
+      if (!ProcessAndValidateInput<double>(ref prevKappaTime, tbxKappaTimeLocked, () => AFccRed.KappaTimeLocked,
+        (double x) => { AFccRed.KappaTimeLocked = x; AFccRed.InvalidateRes(); }, VariableHandler.KappaTime)) { e.Handled = true; }
       }
     }
   }

@@ -186,6 +186,28 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 				efd.FilterIndex = 1;
 				efd.RestoreDirectory = true;
 
+				if (CmdLineFileName != null && CmdLineFileName != "")
+				{
+					try
+					{
+						Mouse.OverrideCursor = Cursors.Wait;
+						Open(CmdLineFileName);
+						EverSaved = true;
+						Mix.SetSaved();
+						MNSendAll(new MNDocumentChange(), null);
+						if (Mix != null) Mix.DirtyNotify += DirtyStatusChanged;
+						ChangeOfDocument();
+						ofd.InitialDirectory = Path.GetDirectoryName(CmdLineFileName);
+						sfd.InitialDirectory = Path.GetDirectoryName(CmdLineFileName);
+						DocFileName = CmdLineFileName;
+						Mouse.OverrideCursor = null;
+					}
+					catch (RecoverableException)
+					{
+						Mouse.OverrideCursor = null;
+					}
+				}
+
 				SetupControls();
 
 				DirtyStatusChanged();
