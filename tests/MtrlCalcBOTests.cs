@@ -320,7 +320,10 @@ namespace TELVINO.ConTeSt.Tests
             Creep c = mech.ACreep;
             var errs = new List<string>();
             Assert.True(c.CanAdapt(errs), string.Join("; ", errs));
+            // The E-modulus search waits for the prepared creep data; an edit asks for it again.
+            Assert.False(c.AEmod.CanSearch(errs));
             c.PrepareForAdapt();
+            Assert.True(c.AEmod.CanSearch(errs));
             Assert.Equal(CreepAges[1], c.ListAges[1].LoadedSampleList[0].Age, 6);
             Near(Emp.E(4), c.ListAges[1].LoadedSampleList[0].EModulus, 1e-6);
 
@@ -370,6 +373,8 @@ namespace TELVINO.ConTeSt.Tests
             c.AEmod.InvalidateRes();
             Assert.False(c.AValues.Valid(null));
             Assert.False(c.AA1Func.Valid(null));
+            ca.ImportDataChanged();
+            Assert.False(c.AEmod.CanSearch(errs));
         }
 
         static void FillFreeMovement(FreeMovement fm, FreeMovementParam known)

@@ -188,8 +188,9 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
     /// <returns></returns>
     public bool CanSearch(List<string> errlist)
     {
-      // A search can always be run here, and errlist is not touched.
-      return true;
+      // The samples' ages and moduli exist only once the creep data is prepared.
+      if (!ACreep.IsPreparedForAdapt) errlist.Add(Xlator.XI("a39943f3-72e0-46ae-befb-cf74cfb8892a", "Krypdata inte förberedd"));
+      return ACreep.IsPreparedForAdapt;
     }
     /// <summary>
     /// Söker. En arbetstråd anropar detta anrop.

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
   {
   /// <summary>
   /// Fits the E-modulus development (AdaptEmodulus) to the loaded samples' moduli, like the
-  /// preliminary strength page.
+  /// preliminary strength page: Prepare readies the creep data like the free movement page does.
   /// </summary>
   public partial class UCCreepGetEmodulus : MyMechUC
     {
@@ -25,6 +25,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
     public UCCreepGetEmodulus()
       {
       this.InitializeComponent();
+      this.buPrepare.Content = Xlator.XI("0affb1a4-9923-4b4f-a8ad-5ecaf19a2225", "Förbered");
       this.buSearch.Content = Xlator.XI("e84a31be-2446-43b4-851b-0ec3dc03e8ca", "Sök");
       this.gbhrResults.Text = Xlator.XI("eb5f7486-bdc3-4cfc-b639-8700cb98dee4", "Resultat");
       this.ucchrtResults.MNSetParent(this);
@@ -45,6 +46,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       {
       this.SetupList();
       this.SetupChart();
+      this.buPrepare.IsEnabled = !this.AEmod.ACreep.IsPreparedForAdapt;
       this.buSearch.IsEnabled = this.AEmod.SearchNeeded();
       }
 
@@ -85,6 +87,23 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         StyleDescr = new PBLineStyleDescr(Brushes.Blue.GetColorAsByteArray(), 1, PBLineStyleDescr.StyleNone, PBLineStyleDescr.MarkerType.XDisc)
         });
       this.ucchrtResults.Data = diag;
+      }
+
+    private void buPrepare_Click(object sender, RoutedEventArgs e)
+      {
+      ConcreteMix mix = AEmod.ACreep.AMix;
+      mix.Errors.Clear();
+      PProvider.UpdateErrors();
+      if (!AEmod.ACreep.CanAdapt(mix.Errors))
+        {
+        PProvider.UpdateErrors();
+        MessageBox.Show(Xlator.XI("34da3c0c-3b36-4ac4-9fe1-58daf5875f74", "Kan inte förbereda. Se fellistan nedan."),
+          Xlator.XI("324aea7d-73ca-41a1-9b43-2daf0098947d", "Förbered"), MessageBoxButton.OK, MessageBoxImage.Error);
+        return;
+        }
+      AEmod.ACreep.PrepareForAdapt();
+      this.NotifyInvalidatedData();
+      AEmod.Changed();
       }
 
     private void buSearch_Click(object sender, RoutedEventArgs e)
