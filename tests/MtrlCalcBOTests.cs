@@ -229,6 +229,12 @@ namespace TELVINO.ConTeSt.Tests
             Assert.Equal(23, mechBack.ACreep.ListAges[0].AveStorageTemp);
             Assert.Same(mechBack, mechBack.AFreeMovement.AMix);
 
+            // A new document takes the structure dialog's copy, "not used" mechanics included.
+            var notUsed = new ConcreteMixMechStruct(Struct()) { UsedMech = ConcreteMixStruct.UsedType.UTNotUsed };
+            var res = new List<string>();
+            new ConcreteMixMech(new ConcreteMixMechStruct(notUsed), "n").AStress.AdStr.GetRes(res);
+            Assert.Equal("Spänning: ej använd", res.Single());
+
             // Export writes a plain mix again.
             object exported = RoundTrip<object>(new ConcreteMix(mechBack));
             Assert.IsType<ConcreteMix>(exported);
@@ -320,7 +326,10 @@ namespace TELVINO.ConTeSt.Tests
             Creep c = mech.ACreep;
             var errs = new List<string>();
             Assert.True(c.CanAdapt(errs), string.Join("; ", errs));
+            // The E-modulus search waits for the prepared creep data; an edit asks for it again.
+            Assert.False(c.AEmod.CanSearch(errs));
             c.PrepareForAdapt();
+            Assert.True(c.AEmod.CanSearch(errs));
             Assert.Equal(CreepAges[1], c.ListAges[1].LoadedSampleList[0].Age, 6);
             Near(Emp.E(4), c.ListAges[1].LoadedSampleList[0].EModulus, 1e-6);
 
@@ -370,6 +379,8 @@ namespace TELVINO.ConTeSt.Tests
             c.AEmod.InvalidateRes();
             Assert.False(c.AValues.Valid(null));
             Assert.False(c.AA1Func.Valid(null));
+            ca.ImportDataChanged();
+            Assert.False(c.AEmod.CanSearch(errs));
         }
 
         static void FillFreeMovement(FreeMovement fm, FreeMovementParam known)
