@@ -132,7 +132,9 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
                 GPoint p2 = (new GLineSeg(P((i + 1) % Count), P((i + 2) % Count))).Dir;
                 // Turn angle at vertex i+1; its sign comes from the cross product, so the sum is
                 // about plus 2π for a counterclockwise polygon.
-                double a = Math.Acos(p1.Dot(p2));
+                double c = p1.Dot(p2);
+                if (double.IsNaN(c)) continue;
+                double a = Math.Acos(Math.Max(-1.0, Math.Min(1.0, c)));
                 sum += Math.Sign(p1._L_.Dot(p2)) * a;
             }
             return sum > 0;
@@ -207,6 +209,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
                         double a1 = (P1 - e.P1).Pelsania;
                         GPoint P2 = lh.Proj(e.P2);
                         double a2 = (P2 - e.P2).Pelsania;
+                        if (a1 + a2 == 0) continue;
                         // Crossing found by weighting each endpoint's projection by the other's
                         // distance, e.g. distances 1 and 3 put it a quarter of the way from P1.
                         double l = lh.X2To1((P2 * a1 + P1 * a2) / (a1 + a2));
@@ -261,6 +264,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
                         double a1 = (P1 - e.P1).Pelsania;
                         GPoint P2 = lh.Proj(e.P2);
                         double a2 = (P2 - e.P2).Pelsania;
+                        if (a1 + a2 == 0) continue;
                         double l = lh.X2To1((P2 * a1 + P1 * a2) / (a1 + a2));
                         if (!ls.Any(p1 => Math.Abs(p1 - l) < 0.00001)) ls.Add(l);
                     }
