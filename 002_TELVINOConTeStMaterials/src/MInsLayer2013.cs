@@ -213,8 +213,9 @@ namespace TELVINO.ConTeSt.Materials
       if (obj is MInsLayer2013)
       {
         MInsLayer2013 mobj = (MInsLayer2013)obj;
-        // Only the parameters of this instance's mode are compared. An HTC-only layer can
-        // therefore equal a thickness-based layer whose stale HTC field happens to match.
+        // The modes must match; then only the parameters of that mode are compared, so
+        // stale fields of the inactive mode are ignored.
+        if (HTCOnly != mobj.HTCOnly) return false;
         if (HTCOnly) return HeatTransferCoefficient == mobj.HeatTransferCoefficient;
         else return (LayerThickness == mobj.LayerThickness) && (HeatConductivity == mobj.HeatConductivity);
       }
