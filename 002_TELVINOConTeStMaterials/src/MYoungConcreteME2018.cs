@@ -374,15 +374,16 @@ namespace TELVINO.ConTeSt.Materials
             WnFactFunc = new LinearFuncOfDouble(m.WnFactFunc, null);
 
             // SetTo deep-copies the arrays, matrices and functions, so the copy shares no mutable
-            // state with m. It requires m's sorption and transport arrays and lists to be
-            // non-null; the default constructors leave them null, and cloning such an instance
-            // throws here.
-            RadiusBaseSorption = (double[])m.RadiusBaseSorption.Clone();
-            SorptionData = new List<METimeBasedMatrix>();
-            m.SorptionData.ForEach(x => SorptionData.Add(new METimeBasedMatrix(x)));
-            RadiusBaseTransport = (double[])m.RadiusBaseTransport.Clone();
-            TransportData = new List<METimeBasedMatrix>();
-            m.TransportData.ForEach(x => TransportData.Add(new METimeBasedMatrix(x)));
+            // state with m. Sorption and transport arrays and lists that are null in m, as the
+            // default constructors leave them, stay null in the copy.
+            RadiusBaseSorption = m.RadiusBaseSorption == null ? null : (double[])m.RadiusBaseSorption.Clone();
+            SorptionData = m.SorptionData == null ? null : new List<METimeBasedMatrix>();
+            if (m.SorptionData != null)
+                m.SorptionData.ForEach(x => SorptionData.Add(new METimeBasedMatrix(x)));
+            RadiusBaseTransport = m.RadiusBaseTransport == null ? null : (double[])m.RadiusBaseTransport.Clone();
+            TransportData = m.TransportData == null ? null : new List<METimeBasedMatrix>();
+            if (m.TransportData != null)
+                m.TransportData.ForEach(x => TransportData.Add(new METimeBasedMatrix(x)));
         }
 
         public double Kappa3 { get { return kappa3; } set { if (CanChange) kappa3 = value; else throw new ChangingWriteProtectedException(); } }
