@@ -33,11 +33,12 @@ namespace TELVINO.ConTeSt.PlotBaseBO
         }
 
         /// <summary>
-        /// The count argument is ignored; the list always starts empty.
+        /// The list starts with count visible flags; a count of zero or less leaves it empty.
         /// </summary>
         public PBCurvesViewDef(int count = 1)
         {
             this.theValues = new List<bool>();
+            this.AdjustSize(count);
         }
 
         public PBCurvesViewDef(PBCurvesViewDef cv)
