@@ -42,7 +42,7 @@ namespace TELVINO.ConTeSt.Mesh
             if (cd.BlockMapping[theBound.Block].UseCompoundBound)
             {
                 // With a compound bound, only the compound class decides whether the rule applies.
-                // The depth below is still read from the segment's own class.
+                // The depth below is then read from the compound class as well.
                 if (!cd.BlockMapping[theBound.Block].CompoundBound.ReqBdClass.IsUsed) return;
             }
             else
@@ -53,7 +53,9 @@ namespace TELVINO.ConTeSt.Mesh
             }
             // Element size is 2.5 times the sampling depth. A depth of 0.02 gives a size of 0.05
             // and a distance of 0.035.
-            double size = cd.BlockMapping[theBound.Block].BoundMapping[theBound].ReqBdClass.SamplingDef.Depth * 2.5;
+            double size = (cd.BlockMapping[theBound.Block].UseCompoundBound
+                ? cd.BlockMapping[theBound.Block].CompoundBound.ReqBdClass.SamplingDef.Depth
+                : cd.BlockMapping[theBound.Block].BoundMapping[theBound].ReqBdClass.SamplingDef.Depth) * 2.5;
             Spec.IsUsed = true;
             Spec.Size = size;
             Spec.Dist = size * 0.7;
