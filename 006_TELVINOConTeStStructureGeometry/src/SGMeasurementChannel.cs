@@ -157,7 +157,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             {
                 return;
             }
-            if(!HasPosition)
+            if(!HasPosition || XPosName == null || YPosName == null)
             {
                 return;
             }
