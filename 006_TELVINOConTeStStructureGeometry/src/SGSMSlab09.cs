@@ -42,7 +42,7 @@ namespace TELVINO.ConTeSt.StructureGeometry {
             // Declared from y2, and y2 itself is y1 + h5, so h4 and h5 both lie on the yy3 side of
             // the chain.
             AddSize("h4", "h4", 0.2, false, "y2", "yy3", 1, SizeDef.TypeEnum.StructureSize, true);
-            AddSize("h5", "h5", 1.5, false, "y1", "yy3", 1, SizeDef.TypeEnum.StructureSize, true);
+            AddSize("h5", "h5", 1.5, false, "y1", "y2", 1, SizeDef.TypeEnum.StructureSize, true);
             AddSize("h6", "h6", 0.07, false, "yy5", "yy5s", -1, SizeDef.TypeEnum.StructureSize, true);
 
             // md is a measurement offset, not a structure size, and it positions every mx/my point
