@@ -74,7 +74,7 @@ namespace TELVINO.ConTeSt.StructureGeometry {
             theCalculators["x6"] = new Calculator((sm) => sm["x5"] + sm["w8"]);
             theCalculators["x4"] = new Calculator((sm) => sm["xx5"]);
 
-            theCalculators["x2d"] = new Calculator((sm) => sm["x2"] - sm["h7"]);
+            theCalculators["x2d"] = new Calculator((sm) => sm["x2"] - sm["dl"]);
 
             theCalculators["x5d"] = new Calculator((sm) => sm["x5"] + sm["dl"]);
             theCalculators["x6d"] = new Calculator((sm) => sm["x6"] + sm["dl"]);
