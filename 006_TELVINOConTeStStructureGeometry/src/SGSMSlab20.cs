@@ -131,7 +131,12 @@ namespace TELVINO.ConTeSt.StructureGeometry
             };
 
 
-            // h3 has no lower-bound validator here, unlike the other structure sizes.
+            // Every structure size, h3 included, has a lower-bound validator here.
+            individualValidators["h3 >= 0.01"] = delegate(SGSizeManager sm)
+            {
+                return sm["h3"] >= 0.01;
+            };
+
             individualValidators["w1 >= 0.01"] = delegate(SGSizeManager sm)
             {
                 return sm["w1"] >= 0.01;
