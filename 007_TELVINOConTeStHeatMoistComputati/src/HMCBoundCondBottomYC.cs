@@ -142,12 +142,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             // From time t the heat and moisture transfer coefficients become the full-contact
             // values.
-            HTCFunc.AddChange(t, HTCFullContact);
-            MTCFunc.AddChange(t, MTCFullContact);
+            // t is in hours, the functions and time points in seconds.
+            HTCFunc.AddChange(t * 3600.0, HTCFullContact);
+            MTCFunc.AddChange(t * 3600.0, MTCFullContact);
 
             // The solver must stop exactly at t, so t is added once and the list is kept sorted.
-            if (!TimePoints.Contains(t))
-                TimePoints.Add(t);
+            if (!TimePoints.Contains(t * 3600.0))
+                TimePoints.Add(t * 3600.0);
             TimePoints.Sort();
         }
     }

@@ -134,28 +134,29 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // after-insulation goes on.
             if (cdBound.AiDelayOn.TotalHours > 0)
             {
-                HTCFunc.AddChange(t, HTCFullContact);
-                MTCFunc.AddChange(t, MTCFullContact);
+                HTCFunc.AddChange(t * 3600.0, HTCFullContact);
+                MTCFunc.AddChange(t * 3600.0, MTCFullContact);
 
-                if (!TimePoints.Contains(t))
-                    TimePoints.Add(t);
+                if (!TimePoints.Contains(t * 3600.0))
+                    TimePoints.Add(t * 3600.0);
             }
 
-            // After-insulation starts at t plus the delay in hours; with zero delay it starts at t
+            // t is in hours, like the requirement checks, and the functions and time points in
+            // seconds. After-insulation starts at t plus the delay; with zero delay it starts at t
             // directly.
-            HTCFunc.AddChange(t + cdBound.AiDelayOn.TotalHours, cdBound.AfterInsulation.EditObj.ResultingHTC);
+            HTCFunc.AddChange((t + cdBound.AiDelayOn.TotalHours) * 3600.0, cdBound.AfterInsulation.EditObj.ResultingHTC);
 
-            if (!TimePoints.Contains(t + cdBound.AiDelayOn.TotalHours))
-                TimePoints.Add(t + cdBound.AiDelayOn.TotalHours);
+            if (!TimePoints.Contains((t + cdBound.AiDelayOn.TotalHours) * 3600.0))
+                TimePoints.Add((t + cdBound.AiDelayOn.TotalHours) * 3600.0);
 
             // Reverting to full contact at the off time is only needed when the insulation value
             // differs from full contact.
             if (cdBound.AfterInsulation.EditObj.ResultingHTC != HTCFullContact)
             {
-                HTCFunc.AddChange(cdBound.AiTimeOff.RelTotalHours, HTCFullContact);
+                HTCFunc.AddChange(cdBound.AiTimeOff.RelTotalHours * 3600.0, HTCFullContact);
 
-                if (!TimePoints.Contains(cdBound.AiTimeOff.RelTotalHours))
-                    TimePoints.Add(cdBound.AiTimeOff.RelTotalHours);
+                if (!TimePoints.Contains(cdBound.AiTimeOff.RelTotalHours * 3600.0))
+                    TimePoints.Add(cdBound.AiTimeOff.RelTotalHours * 3600.0);
             }
 
             TimePoints.Sort();
