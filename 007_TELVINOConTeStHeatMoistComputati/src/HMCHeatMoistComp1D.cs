@@ -337,6 +337,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     Parallel.ForEach(ListElements, x => x.UpdateV(TmpResults1D));
 
                     Parallel.ForEach(ListElements, x => x.AdjustResultsForWakingup(Results.Temperature.Cache, Results.Maturity.Cache, Results.Strength.Cache, Results.RelativeHumidity.Cache, Results.VaporContent.Cache, Results.VaporPressure.Cache, Results.WaterEvap.Cache, Results.WaterNonEvap.Cache, TmpResults1D));
+                    // A field that did not wake up still advances to its last solved values.
+                    if (!blockswakingup) Matrix.CopyV(T0, T1, zct);
+                    if (!(blockswakingupV || satadjusted)) Matrix.CopyV(VC0, VC1, zcv);
                 }
                 else //Copy previous value
                 {

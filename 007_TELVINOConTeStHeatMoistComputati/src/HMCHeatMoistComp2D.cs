@@ -492,6 +492,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 				                                                Results.WaterEvap.Cache,
 				                                                Results.WaterNonEvap.Cache,
 				                                                T1, VC1, RH, VP));
+				    // A field that did not wake up still advances to its last solved values.
+				    if (!isanywakingup) Matrix.CopyV(T0, T1, CurDim);
+				    if (!isanywakingupmoist) Matrix.CopyV(VC0, VC1, CurMoistDim);
 				}
 				else
 				{
