@@ -294,7 +294,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 // Before moisture tracking starts, saturation is estimated from the water balance
                 // using the sorption matrix at 14 days.
                 Sc0 = (MtrlDef.StartWe - Wn1 - ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc))
-                    / (MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeMax - MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc));
+                    / (((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * (MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeMax - MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc)));
             }
         }
 
