@@ -1052,7 +1052,7 @@ namespace TELVINO.ConTeSt.Serialization
         {
             if (typeof(bool).Equals(valueType)) return v => BitConverter.GetBytes((bool) v);
             if (typeof(byte).Equals(valueType)) return v => new[] {(byte) v};
-            if (typeof(sbyte).Equals(valueType)) return v => new[] {(byte) v};
+            if (typeof(sbyte).Equals(valueType)) return v => new[] {unchecked((byte) (sbyte) v)};
             if (typeof(char).Equals(valueType)) return v => BitConverter.GetBytes((char) v);
             if (typeof(decimal).Equals(valueType)) return v =>
             {
