@@ -11,9 +11,9 @@ namespace TELVINO.ConTeSt.Serialization
 	{
 		[DataMember] public TypeKey elementTypeKey;
 		/// <summary>
-		/// Getter-only, so the id is set only by the constructor.
+		/// Private setter, so the id is set only by the constructor and deserialization.
 		/// </summary>
-		[DataMember] public int Id { get; }
+		[DataMember] public int Id { get; private set; }
 		/// <summary>
 		/// Holds the array shape; the elements are stored flattened in the list.
 		/// </summary>

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.Serialization
 	{
 		[DataMember] public TypeKey collectionTypeKey;
 
-		[DataMember] public int Id { get; }
+		[DataMember] public int Id { get; private set; }
 
 		CanonicalCollection() { }
 
