@@ -694,7 +694,8 @@ namespace TELVINO.ConTeSt.Serialization {
       }
       Type genType = type.Virgin();
       // Checks the generic definition for the open ICollection<>.
-      if ((genType.GetInterfaces()).Contains(typeof(ICollection<>))) {
+      if ((genType.GetInterfaces()).Any(i => i.IsGenericType &&
+            i.GetGenericTypeDefinition() == typeof(ICollection<>))) {
         return true;
       }
       return false;
