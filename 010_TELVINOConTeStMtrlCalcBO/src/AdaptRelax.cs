@@ -254,7 +254,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 
 			for(tij=0; tij<ltids; tij++) 
 			{
-				for(int plus=0; plus<ltids; plus++) 
+				for(int plus=0; plus<NumberOfAges; plus++) 
 				{
 					bmatrix[tij, plus] /= mulfakt;
 				}
