@@ -147,7 +147,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
         {
             double pwr = Math.Pow(1.0 - Math.Log(FccSurf / Fcc28d) / S, 1.0 / Ncc28d);
             double pwrPrim = Math.Pow(1.0 - Math.Log(FccSurf / Fcc28d) / S, 1.0 / Ncc28d - 1.0);
-            return TimeSurf * pwrPrim / (Fcc28d * Ncc28d * S * (1.0 - pwr)) +
+            return -TimeSurf * pwrPrim / (Fcc28d * Ncc28d * S * (1.0 - pwr)) +
                    pwrPrim * (672.0 - TimeSurf * pwr) / (Fcc28d * Ncc28d * S * (1.0 - pwr) * (1.0 - pwr));
         }
 
@@ -156,7 +156,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             double ratio = Math.Log(FccSurf / Fcc28d);
             double pwr = Math.Pow(1.0 - Math.Log(FccSurf / Fcc28d) / S, 1.0 / Ncc28d);
             double pwrPrim = Math.Pow(1.0 - Math.Log(FccSurf / Fcc28d) / S, 1.0 / Ncc28d - 1.0);
-            return TimeSurf * ratio * pwrPrim / (Ncc28d * S * S * (1.0 - pwr)) +
+            return -TimeSurf * ratio * pwrPrim / (Ncc28d * S * S * (1.0 - pwr)) +
                    ratio * pwrPrim * (672.0 - TimeSurf * pwr) / (Ncc28d * S * S * (1.0 - pwr) * (1.0 - pwr));
         }
 
@@ -192,7 +192,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             if (te < TimeFresh)
                 return 0.0;
             if (te < TimeSurf)
-                return FccSurf * Math.Pow((te - TimeFresh) / (TimeSurf - TimeFresh), NSurf - 1.0) * NSurf;
+                return FccSurf * Math.Pow((te - TimeFresh) / (TimeSurf - TimeFresh), NSurf - 1.0) * NSurf / (TimeSurf - TimeFresh);
             return FccRef(te) * Ncc28d * S * (672.0 - TimeStar) * Math.Pow((672.0 - TimeStar) / (te - TimeStar), Ncc28d - 1.0) / ((te - TimeStar) * (te - TimeStar));
         }
 
