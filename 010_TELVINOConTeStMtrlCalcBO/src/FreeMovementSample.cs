@@ -59,6 +59,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 
          PreparedList = new List<Point3DofD>();
          s.PreparedList.ForEach(p => PreparedList.Add(new Point3DofD(p)));
+         Age0 = s.Age0;
       }
       
       public override void UpdateUsedList()
