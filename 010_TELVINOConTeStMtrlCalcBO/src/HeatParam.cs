@@ -105,7 +105,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
         public double DWDTime1(double te)
         {
             double tecut = (te < 0.0) ? 0.0 : te;
-            return W(te) * Kappa1 * tecut * Math.Pow(Math.Log(1.0 + tecut / Time1), -Kappa1 - 1.0) / (Time1 *  Time1 * (1.0 + tecut / Time1));
+            return -W(te) * Kappa1 * tecut * Math.Pow(Math.Log(1.0 + tecut / Time1), -Kappa1 - 1.0) / (Time1 *  Time1 * (1.0 + tecut / Time1));
         }
 
         /// <summary>
