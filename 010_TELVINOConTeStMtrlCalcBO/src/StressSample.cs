@@ -87,6 +87,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
 
             ResTemp = (s.ResTemp == null) ? null : (new LinearFuncOfDouble(s.ResTemp,null));
             ResStress = (s.ResStress == null) ? null : (new LinearFuncOfDouble(s.ResStress,null));
+            Fct28d = s.Fct28d;
 
             TSOffset1 = new DoubleValueRow(s.TSOffset1);
             TSOffset2 = new DoubleValueRow(s.TSOffset2);
@@ -244,15 +245,15 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
                 v = false;
             }
 
-            // These checks index UsedList[0] even when the temperature count check has already
-            // failed, so an empty list reaches them.
-            if (TSOffset2.UsedTime && TSOffset2.RealTime >= Temperature.UsedList[0].RealTime)
+            // These checks index UsedList[0] only when the temperature list has at least one
+            // reading.
+            if (TSOffset2.UsedTime && Temperature.UsedList.Count > 0 && TSOffset2.RealTime >= Temperature.UsedList[0].RealTime)
             {
                 errorlist.Add(Xlator.XI("ba367bcc-5f50-48bc-91b2-08879498d3da", "Andra extra tidpunkten ligger inte före första tidpunkten i listan för temperatur"));
                 v = false;
             }
 
-            if (TSOffset1.UsedTime && TSOffset1.RealTime >= Temperature.UsedList[0].RealTime)
+            if (TSOffset1.UsedTime && Temperature.UsedList.Count > 0 && TSOffset1.RealTime >= Temperature.UsedList[0].RealTime)
             {
                 errorlist.Add(Xlator.XI("0ddeb44e-74b4-4c59-a4fd-752a3c6ce6f3", "Första extra tidpunkten ligger inte före första tidpunkten i listan för temperatur"));
                 v = false;
@@ -264,7 +265,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
                 v = false;
             }
 
-            if (UseFailureForceManual && FailureForceManualTime < Temperature.UsedList[0].RealTime)
+            if (UseFailureForceManual && Temperature.UsedList.Count > 0 && FailureForceManualTime < Temperature.UsedList[0].RealTime)
             {
                 errorlist.Add(Xlator.XI("3df38e08-b6f1-42b2-abeb-9d6c10bbd1cb", "Tidpunkten för brott ogiltig"));
                 v = false;
