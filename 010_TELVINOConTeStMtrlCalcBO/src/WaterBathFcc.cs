@@ -55,8 +55,8 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             UsedList = new List<DoubleValueRow>();
         }
         /// <summary>
-        /// Copies the used rows separately, so the copy's UsedList holds objects that are not in
-        /// its own RawList.
+        /// Copies the raw rows; the copy's UsedList refers to the matching objects in its own
+        /// RawList.
         /// </summary>
         public WaterBathFcc(WaterBathFcc w)
         {
@@ -67,7 +67,10 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
                 RawList.Add(new DoubleValueRow(r));
             UsedList = new List<DoubleValueRow>();
             foreach (DoubleValueRow r in w.UsedList)
-                UsedList.Add(new DoubleValueRow(r));
+            {
+                int idx = w.RawList.IndexOf(r);
+                UsedList.Add(idx >= 0 ? RawList[idx] : new DoubleValueRow(r));
+            }
         }
 
         /// <summary>
