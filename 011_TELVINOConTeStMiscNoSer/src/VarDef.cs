@@ -315,6 +315,7 @@ namespace TELVINO.ConTeSt.MiscNoSer
     {
         public static System.Globalization.DateTimeFormatInfo DFI;
         private static string[] WeekDayNames;
+        private ValidatorDel<DateTime> theDTValidator;
 
 
 
@@ -324,7 +325,7 @@ namespace TELVINO.ConTeSt.MiscNoSer
                 FormatDT,
                 FormatDT,
                 FormatDTU)
-        { }
+        { theDTValidator = val; }
 
         /// <summary>
         /// Default limit accepts dates from 1900-01-01 00.00 through 2100-12-31 23.59.
@@ -336,7 +337,7 @@ namespace TELVINO.ConTeSt.MiscNoSer
                     FormatDT,
                     FormatDT,
                     FormatDTU)
-        { }
+        { theDTValidator = dt => (dt >= VariableHandler.ParseDateTime("1900-01-01 00.00") && dt <= VariableHandler.ParseDateTime("2100-12-31 23.59")); }
 
 
         public static string FormatWithSecondFraction(DateTime dt)
@@ -378,15 +379,24 @@ namespace TELVINO.ConTeSt.MiscNoSer
 
         public DateTime ParseAndValidateYYYYMMDD(string s)
         {
-            return VariableHandler.ParseDateTimeYYYYMMDD(s);
+            return ValidateDT(VariableHandler.ParseDateTimeYYYYMMDD(s));
         }
         public DateTime ParseAndValidateDDMMYYYY(string s)
         {
-            return VariableHandler.ParseDateTimeDDMMYYYY(s);
+            return ValidateDT(VariableHandler.ParseDateTimeDDMMYYYY(s));
         }
         public DateTime ParseAndValidateMMDDYYYY(string s)
         {
-            return VariableHandler.ParseDateTimeMMDDYYYY(s);
+            return ValidateDT(VariableHandler.ParseDateTimeMMDDYYYY(s));
+        }
+
+        private DateTime ValidateDT(DateTime dt)
+        {
+            if (!theDTValidator(dt))
+            {
+                throw new RecoverableException(Limits);
+            }
+            return dt;
         }
 
         static VarDefDT()
@@ -418,6 +428,7 @@ namespace TELVINO.ConTeSt.MiscNoSer
     {
         public static System.Globalization.DateTimeFormatInfo DFI;
         private static string[] WeekDayNames;
+        private ValidatorDel<DateTime> theDTValidator;
 
 
 
@@ -427,7 +438,7 @@ namespace TELVINO.ConTeSt.MiscNoSer
                 FormatDT,
                 FormatDT,
                 FormatDTU)
-        { }
+        { theDTValidator = val; }
 
         public VarDefDTSecondFraction(string name) :
                 base(name, "", dt => (dt >= VariableHandler.ParseDateTime("1900-01-01 00.00") && dt <= VariableHandler.ParseDateTime("2100-12-31 23.59")),
@@ -436,7 +447,7 @@ namespace TELVINO.ConTeSt.MiscNoSer
                     FormatDT,
                     FormatDT,
                     FormatDTU)
-        { }
+        { theDTValidator = dt => (dt >= VariableHandler.ParseDateTime("1900-01-01 00.00") && dt <= VariableHandler.ParseDateTime("2100-12-31 23.59")); }
 
 
         public static string FormatDT(DateTime dt)
@@ -466,15 +477,24 @@ namespace TELVINO.ConTeSt.MiscNoSer
 
         public DateTime ParseAndValidateYYYYMMDD(string s)
         {
-            return VariableHandler.ParseDateTimeYYYYMMDD(s);
+            return ValidateDT(VariableHandler.ParseDateTimeYYYYMMDD(s));
         }
         public DateTime ParseAndValidateDDMMYYYY(string s)
         {
-            return VariableHandler.ParseDateTimeDDMMYYYY(s);
+            return ValidateDT(VariableHandler.ParseDateTimeDDMMYYYY(s));
         }
         public DateTime ParseAndValidateMMDDYYYY(string s)
         {
-            return VariableHandler.ParseDateTimeMMDDYYYY(s);
+            return ValidateDT(VariableHandler.ParseDateTimeMMDDYYYY(s));
+        }
+
+        private DateTime ValidateDT(DateTime dt)
+        {
+            if (!theDTValidator(dt))
+            {
+                throw new RecoverableException(Limits);
+            }
+            return dt;
         }
 
         static VarDefDTSecondFraction()

@@ -124,6 +124,16 @@ namespace TELVINO.ConTeSt.Misc
       if (!theValidator(vs)) throw new RecoverableException(Limits);
       return vs;
     }
+
+    /// <summary>
+    /// Returns vs when it is within the limits and throws the limit error otherwise.
+    /// </summary>
+    protected T Validated(T vs)
+    {
+      if (!theValidator(vs)) throw new RecoverableException(Limits);
+      return vs;
+    }
+
     public T ParseAndValidateFullMsg(string str)
     {
       T vs;

@@ -89,7 +89,7 @@ namespace TELVINO.ConTeSt.Misc
     /// <returns>The date and time, set to a time between 00:00:00 and 23:59:59.</returns>
     public DateTime ParseAndValidateYYYYMMDD(string s)
     {
-      return VariableHandler.ParseDateTimeYYYYMMDD(s);
+      return Validated(VariableHandler.ParseDateTimeYYYYMMDD(s));
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ namespace TELVINO.ConTeSt.Misc
     /// <returns>The date and time, set to a time between 00:00:00 and 23:59:59.</returns>
     public DateTime ParseAndValidateDDMMYYYY(string s)
     {
-      return VariableHandler.ParseDateTimeDDMMYYYY(s);
+      return Validated(VariableHandler.ParseDateTimeDDMMYYYY(s));
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ namespace TELVINO.ConTeSt.Misc
     /// <returns>The date and time, set to a time between 00:00:00 and 23:59:59.</returns>
     public DateTime ParseAndValidateMMDDYYYY(string s)
     {
-      return VariableHandler.ParseDateTimeMMDDYYYY(s);
+      return Validated(VariableHandler.ParseDateTimeMMDDYYYY(s));
     }
     
     /// <summary>
@@ -186,7 +186,7 @@ namespace TELVINO.ConTeSt.Misc
     /// <returns>The date and time, set to a time between 00:00:00 and 23:59:59.</returns>
     public DateTime ParseAndValidateYYYYMMDD(string s)
     {
-      return VariableHandler.ParseDateTimeYYYYMMDD(s);
+      return Validated(VariableHandler.ParseDateTimeYYYYMMDD(s));
     }
 
     /// <summary>
@@ -196,7 +196,7 @@ namespace TELVINO.ConTeSt.Misc
     /// <returns>The date and time, set to a time between 00:00:00 and 23:59:59.</returns>
     public DateTime ParseAndValidateDDMMYYYY(string s)
     {
-      return VariableHandler.ParseDateTimeDDMMYYYY(s);
+      return Validated(VariableHandler.ParseDateTimeDDMMYYYY(s));
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ namespace TELVINO.ConTeSt.Misc
     /// <returns>The date and time, set to a time between 00:00:00 and 23:59:59.</returns>
     public DateTime ParseAndValidateMMDDYYYY(string s)
     {
-      return VariableHandler.ParseDateTimeMMDDYYYY(s);
+      return Validated(VariableHandler.ParseDateTimeMMDDYYYY(s));
     }
     
     static VarDefDTSecondFraction()

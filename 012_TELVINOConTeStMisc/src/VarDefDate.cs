@@ -50,17 +50,17 @@ namespace TELVINO.ConTeSt.Misc
 
         public DateTime ParseAndValidateYYYYMMDD(string s)
         {
-            return VariableHandler.ParseDateTimeYYYYMMDD(s);
+            return Validated(VariableHandler.ParseDateTimeYYYYMMDD(s));
         }
 
         public DateTime ParseAndValidateDDMMYYYY(string s)
         {
-            return VariableHandler.ParseDateTimeDDMMYYYY(s);
+            return Validated(VariableHandler.ParseDateTimeDDMMYYYY(s));
         }
 
         public DateTime ParseAndValidateMMDDYYYY(string s)
         {
-            return VariableHandler.ParseDateTimeMMDDYYYY(s);
+            return Validated(VariableHandler.ParseDateTimeMMDDYYYY(s));
         }
 
         static VarDefDate()
