@@ -47,9 +47,13 @@ namespace TELVINO.ConTeSt.Misc
 
         public override int GetHashCode()
         {
-            // The hash comes from object identity, so two equal instances usually hash differently
-            // and hash-based collections will not match them.
-            return base.GetHashCode();
+            // The hash comes from Name and Value, matching Equals.
+            unchecked
+            {
+                int h = Name == null ? 0 : Name.GetHashCode();
+                h = h * 31 + (Value == null ? 0 : Value.GetHashCode());
+                return h;
+            }
         }
     }
 }
