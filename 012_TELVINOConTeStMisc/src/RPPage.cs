@@ -59,7 +59,7 @@ namespace TELVINO.ConTeSt.Misc
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return pageType.GetHashCode();
         }
 
         //+=============================================
@@ -86,11 +86,9 @@ namespace TELVINO.ConTeSt.Misc
             ListTypes.Add(new RPPage(RPPageEnum.A4R, 29.7 , 21.0));
             ListTypes.Add(new RPPage(RPPageEnum.A5 , 14.8 , 21.0));
             ListTypes.Add(new RPPage(RPPageEnum.A5R, 21.0 , 14.8));
-            // Legal and Letter are listed with width and height swapped in comparison with LetterR
-            // and the portrait A sizes.
-            ListTypes.Add(new RPPage(RPPageEnum.Legal, 35.6 , 21.6));
-            ListTypes.Add(new RPPage(RPPageEnum.Letter, 27.9 , 21.6));
-            ListTypes.Add(new RPPage(RPPageEnum.LetterR, 21.6 , 27.9));
+            ListTypes.Add(new RPPage(RPPageEnum.Legal, 21.6 , 35.6));
+            ListTypes.Add(new RPPage(RPPageEnum.Letter, 21.6 , 27.9));
+            ListTypes.Add(new RPPage(RPPageEnum.LetterR, 27.9 , 21.6));
             ListTypes.Add(new RPPage(RPPageEnum.Tabloid, 27.9 , 43.2));
         }
     }
