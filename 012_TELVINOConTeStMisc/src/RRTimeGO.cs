@@ -257,7 +257,7 @@ namespace TELVINO.ConTeSt.Misc
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return IsReal ? RealTP.GetHashCode() : 0;
         }
 
 
