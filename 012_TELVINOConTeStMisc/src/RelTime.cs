@@ -150,7 +150,12 @@ namespace TELVINO.ConTeSt.Misc
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            int hash = Negative.GetHashCode();
+            hash = hash * 31 + Years.GetHashCode();
+            hash = hash * 31 + Months.GetHashCode();
+            hash = hash * 31 + Days.GetHashCode();
+            hash = hash * 31 + Hours.GetHashCode();
+            return hash;
         }
 
         public override String ToString()
