@@ -189,7 +189,7 @@ namespace TELVINO.ConTeSt.Misc.Security
                 }
                 else
                 {
-                    if (!OpenSource.Equals(o.OpenSource))
+                    if (!object.Equals(OpenSource, o.OpenSource))
                     {
                         return false;
                     }
