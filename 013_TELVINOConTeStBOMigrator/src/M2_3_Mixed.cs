@@ -128,9 +128,8 @@ namespace TELVINO.ConTeSt.BOMigrator {
         if (ce != null) {
           ((CanonicalObject)((CanonicalObject)ce).baseTypeObject).Add("Block", co);
         }
-        // This looks up CDCompoundBound, not the CompoundBound name produced by the rename above,
-        // so it only links a field stored under that exact name.
-        co.TryGetValue("CDCompoundBound", out ce);
+        // This looks up CompoundBound, the name produced by the rename above.
+        co.TryGetValue("CompoundBound", out ce);
         if (ce != null) {
           ((CanonicalObject)((CanonicalObject)ce).baseTypeObject).Add("Block", co);
         }
