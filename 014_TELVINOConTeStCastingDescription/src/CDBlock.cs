@@ -232,6 +232,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 								}
 								break;
 							case BlockMtrlTypeEnum.Inactive:
+							case BlockMtrlTypeEnum.InactiveStress:
 								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
 								break;
 						}
@@ -294,6 +295,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 								}
 								break;
 							case BlockMtrlTypeEnum.Inactive:
+							case BlockMtrlTypeEnum.InactiveStress:
 								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
 								break;
 						}
@@ -339,6 +341,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 								}
 								break;
 							case BlockMtrlTypeEnum.Inactive:
+							case BlockMtrlTypeEnum.InactiveStress:
 								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
 								break;
 						}
@@ -389,11 +392,11 @@ namespace TELVINO.ConTeSt.CastingDescription
 				case BlockMtrlTypeEnum.YoungConcrete:
 					Reqs.CheckForComputation(errors, this);
 					// The cast assumes a young-concrete block's Handling is a CDBlHYoungConcrete.
-					// It throws InvalidCastException for another handling type, and
-					// NullReferenceException when Handling is null, a case already reported above.
-					if (Reqs.ReqExp.IsUsed && !Reqs.ReqExp.IsOK(((CDBlHYoungConcrete)Handling).MaterialDescr.EditObj))
+					// It throws InvalidCastException for another handling type. A null Handling,
+					// a case already reported above, is skipped.
+					if (Handling != null && Reqs.ReqExp.IsUsed && !Reqs.ReqExp.IsOK(((CDBlHYoungConcrete)Handling).MaterialDescr.EditObj))
 						errors.Add(string.Format("{0} : {1}", Block.Name, Xlator.XI("07a875c3-90d6-4df0-9aea-dfb3c38a6bd0", "Vald betong uppfyller ej beständighetskravet"))); 
-					if (Reqs.ReqStrengthClass.IsUsed && !Reqs.ReqStrengthClass.IsOK(((CDBlHYoungConcrete)Handling).MaterialDescr.EditObj))
+					if (Handling != null && Reqs.ReqStrengthClass.IsUsed && !Reqs.ReqStrengthClass.IsOK(((CDBlHYoungConcrete)Handling).MaterialDescr.EditObj))
 						errors.Add(string.Format("{0} : {1}", Block.Name, Xlator.XI("5b9078c6-1c11-4ba8-b2a8-a7307db5dfb5", "Vald betong uppfyller ej kravet på hållfasthetsklass"))); 
 					// A handling type for the moving bound is required only while it is visible,
 					// which means a filling type is set.
