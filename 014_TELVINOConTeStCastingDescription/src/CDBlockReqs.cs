@@ -67,6 +67,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             ReqExp.IsUsed = false;
             ReqStrengthClass.IsUsed = false;
             ReqTMax.IsUsed = false;
+            if (ReqCrackSafety != null) ReqCrackSafety.IsUsed = false;
             foreach (CDPelsaniaRequirement x in ReqList)
             {
                 if (!(x is CDReqRH))
@@ -85,6 +86,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             ReqExp.IsUsed = true;
             ReqStrengthClass.IsUsed = true;
             ReqTMax.IsUsed = true;
+            if (ReqCrackSafety != null) ReqCrackSafety.IsUsed = true;
 
             foreach (CDPelsaniaRequirement x in ReqList)
             {
@@ -129,9 +131,8 @@ namespace TELVINO.ConTeSt.CastingDescription
         public void GetRepDescr(List<MIReportTextRow> listrows, int curtab)
         {
 
-            // The heading depends only on the exposure, strength-class, TMax and ReqList
-            // requirements, so RH or crack safety used alone produces no rows at all.
-            if (ReqExp.IsUsed || ReqStrengthClass.IsUsed || ReqTMax.IsUsed || ReqList.Any(x => x.IsUsed))
+            // The heading is written when any requirement is in use.
+            if (ReqExp.IsUsed || ReqStrengthClass.IsUsed || ReqTMax.IsUsed || (ReqRH != null && ReqRH.IsUsed) || (ReqCrackSafety != null && ReqCrackSafety.IsUsed) || ReqList.Any(x => x.IsUsed))
             {
 
                 listrows.Add(MIReportTextRow.GetTextParagraph(Xlator.XI("9f92fc3d-4951-4bd7-9597-3499774bd16a", "Föreskrivna krav"), curtab));
