@@ -119,7 +119,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                     break;
                 case ScreedingTimingType.Delay:
                     listrows.Add(MIReportTextRow.GetTextParagraph(
-                        String.Format(Xlator.X("Avjämning {0} efter block: {1}"), this.DelayRelT.ToString(), this.Block.DependentOnBlock.ToString()), curtab));
+                        String.Format(Xlator.X("Avjämning {0} efter block: {1}"), this.DelayRelT.ToString(), Convert.ToString(this.Block.DependentOnBlock)), curtab));
                     break;
                 case ScreedingTimingType.DryingCond:
                     listrows.Add(MIReportTextRow.GetTextParagraph(
