@@ -46,7 +46,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 
         public override int GetHashCode()
         {
-            return theWeigth.GetHashCode() ^ thePosition.GetHashCode();
+            return thePosition.GetHashCode();
         }
 
         public int CompareTo(CDWeightedPosition other)
