@@ -224,10 +224,10 @@ namespace TELVINO.ConTeSt.HeatComputation
         {
           if (x.NextEvent(timecur, ref NextEvent))
           {
-            // The time step is not shortened here; only timenext decides dt.
+            // The time step is shortened to the next event; timenext decides dt.
             if (TimeLong.RoundUp(NextEvent) < timenext)
             {
-              TimeLong d = NextEvent;
+              timenext = TimeLong.RoundUp(NextEvent);
             }
           }
         }
