@@ -82,6 +82,7 @@ public class HCMtrlYC2013 : HCPelsaniaMtrlYC {
         // Negative equivalent age is clamped to 0, so x is never below 1; at exactly 0 the
         // logarithm is 0 and the power terms are not finite.
         double x = 1.0 + (te > 0.0 ? te : 0.0) / theMtrl.t1;
+        if (x <= 1.0) return 0.0;
         double a1 = Math.Exp (-theMtrl.Lambda1 * GCMath.Pow (Math.Log (x), -theMtrl.Kappa1));
         double a2 = GCMath.Pow (Math.Log (x), -1.0 - theMtrl.Kappa1);
         // Heat rate per second, the derivative of the heat curve over equivalent age times the
