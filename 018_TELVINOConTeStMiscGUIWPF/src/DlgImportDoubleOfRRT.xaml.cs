@@ -243,7 +243,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF
                             break;
                     }
                 }
-                catch (Exception) { return; }
+                catch (Exception) { continue; }
                 if (dt <= prevDate)
                     continue;
                 prevDate = dt;
