@@ -21,6 +21,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF
 
 
         private readonly BackgroundWorker worker = new BackgroundWorker();
+        private bool closed;
 
         public DlgWorkerProcess()
         {
@@ -33,6 +34,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF
             worker.DoWork += worker_DoWork;
             worker.RunWorkerCompleted += worker_RunWorkerCompleted;
             worker.ProgressChanged += worker_ProgressChanged;
+            Closed += (s, e) => { closed = true; worker.CancelAsync(); };
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -86,6 +88,10 @@ namespace TELVINO.ConTeSt.MiscGUIWPF
         {
             // An exception from ExtWorker ends up in e.Error and is not rethrown, so the caller
             // sees only a false result.
+            if (closed)
+            {
+                return;
+            }
             if (e.Error != null || e.Cancelled)
             {
                 DialogResult = false;
