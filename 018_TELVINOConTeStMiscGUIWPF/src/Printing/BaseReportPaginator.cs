@@ -313,9 +313,9 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         public void Paginate()
         {
             // Remove empty last pages
-            while (CurTOCPage.IsReallyEmpty)
+            while (listTOCPages.Count > 0 && CurTOCPage.IsReallyEmpty)
                 listTOCPages.RemoveAt(listTOCPages.Count - 1);
-            while (CurPage.IsReallyEmpty)
+            while (listPages.Count > 0 && CurPage.IsReallyEmpty)
                 listPages.RemoveAt(listPages.Count - 1);
 
             // Set printout date and time
