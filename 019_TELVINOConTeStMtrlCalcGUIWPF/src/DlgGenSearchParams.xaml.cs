@@ -78,6 +78,11 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
     private void buOK_Click(object sender, RoutedEventArgs e) {
       // Work on copies so a failed parse leaves AParams untouched and the dialog can stay open for
       // correction.
+      if (AParams == null) {
+        DialogResult = false;
+        Close();
+        return;
+      }
       double[] minX =(double[])AParams.MinX.Clone();
       double[] maxX = (double[])AParams.MaxX.Clone();
       int[] stepX = (int[])AParams.StepX.Clone();
