@@ -276,8 +276,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF {
                 // A line needs at least one value column after the skipped columns and the time
                 // columns. With SkipFirstCols = 1 and two date/time columns, a line needs 4 or
                 // more fields, so a 3-field line is dropped. In relative mode the time uses one
-                // column, but this check still uses DateTimeColsCount.
-                if (LineCols.Length <= DateTimeColsCount + SkipFirstCols) 
+                // column.
+                if (LineCols.Length <= (UseRealTime ? DateTimeColsCount : 1) + SkipFirstCols) 
                     continue;
 
                 // datum och tid:
