@@ -322,8 +322,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       {
         return;
       }
-      // The default takes the working struct itself, not a copy.
-      ConcreteMixStruct.DefMix = TmpCMStruct;
+      // The default takes a copy of the working struct, so later edits do not change it.
+      ConcreteMixStruct.DefMix = new ConcreteMixStruct(TmpCMStruct);
       // The dialog stays open whether saving succeeds or fails, so the user can still press OK or
       // Cancel.
       if (!MtrlCalcSettings.Save())
