@@ -383,9 +383,9 @@ public partial class DlgMixStructureMech : Window
 	{
 		if (!ValidateResults())
 			return;
-		// The default is set to this very object, not a copy, so later edits in this dialog also
-		// change the in-memory default until it is closed.
-		ConcreteMixMechStruct.DefMixMech = TmpCMStruct;
+		// The default is set to a copy, so later edits in this dialog do not change the in-memory
+		// default.
+		ConcreteMixMechStruct.DefMixMech = new ConcreteMixMechStruct(TmpCMStruct);
 		// If saving fails, the in-memory default has already been replaced and stays so.
 		if (!MtrlCalcMechSettings.Save())
 			{
