@@ -503,7 +503,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
                     (dt) => {
                         // Offset 1 must lie before the first storage reading and, when offset 2 is
                         // on, before offset 2.
-                        if (CAge.StorageTemp.Count > 0 && dt >= CAge.StorageTemp.UsedList[0].RealTime)
+                        if (CAge.StorageTemp.UsedList.Count > 0 && dt >= CAge.StorageTemp.UsedList[0].RealTime)
                             return Xlator.XI("a2751bf3-53e1-4356-9a5f-2215ac1ab46c",
                                 "Tidpunkten ligger inte före första tidpunkten i listan.");
                         if (CAge.TSOffset2.UsedTime && dt >= CAge.TSOffset2.RealTime)
