@@ -245,7 +245,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
       }
       else
       {
-        if (Sample.RawMappedList.Count <= 0 && Sample.Unloaded.RawMappedList.Count <= 0)
+        PosRowProxyList.Clear();
+        if (Sample.RawMappedList.Count <= 0 || Sample.Unloaded.RawMappedList.Count <= 0)
           return;
         dgvPos.CanUserAddRows = false;
         dgvPos.CanUserDeleteRows = false;
@@ -713,7 +714,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
             else if (vcell.Column is PosTwoTypesColValueOne)
             {
               int c = (vcell.Column as PosTwoTypesColValueOne).ValueIndex;
-              if (v.Row1.UsedValues[c] != enable)
+              if (v.Row1 != null && v.Row1.UsedValues[c] != enable)
               {
                 v.Row1.UsedValues[c] = enable;
                 v.Row1.RecalcValues();
@@ -722,7 +723,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
             else if (vcell.Column is PosTwoTypesColValueTwo)
             {
               int c = (vcell.Column as PosTwoTypesColValueTwo).ValueIndex;
-              if (v.Row2.UsedValues[c] != enable)
+              if (v.Row2 != null && v.Row2.UsedValues[c] != enable)
               {
                 v.Row2.UsedValues[c] = enable;
                 v.Row2.RecalcValues();
