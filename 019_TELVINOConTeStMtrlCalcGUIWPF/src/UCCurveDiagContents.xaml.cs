@@ -310,8 +310,9 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         {
         this.theDiag.ExportToTextFile(name);
         }
-      catch
+      catch (Exception ex)
         {
+        MessageBox.Show(ex.Message);
         }
       }
 
