@@ -193,13 +193,13 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 						Mouse.OverrideCursor = Cursors.Wait;
 						Open(CmdLineFileName);
 						EverSaved = true;
-						Mix.SetSaved();
+						if (Mix != null) Mix.SetSaved();
 						MNSendAll(new MNDocumentChange(), null);
 						if (Mix != null) Mix.DirtyNotify += DirtyStatusChanged;
+						DocFileName = CmdLineFileName;
 						ChangeOfDocument();
 						ofd.InitialDirectory = Path.GetDirectoryName(CmdLineFileName);
 						sfd.InitialDirectory = Path.GetDirectoryName(CmdLineFileName);
-						DocFileName = CmdLineFileName;
 						Mouse.OverrideCursor = null;
 					}
 					catch (RecoverableException)
@@ -270,7 +270,8 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
 				Open(DocFileName);
 
 				EverSaved = true;
-				Mix.SetSaved();
+				if (Mix != null)
+					Mix.SetSaved();
 
 				MNSendAll(new MNDocumentChange(), null);
 
