@@ -299,16 +299,16 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
                   this.EverSaved = true;
                   // A freshly read document counts as unchanged, so the title shows no asterisk
                   // and Save stays disabled.
-                  this.Mix.SetSaved();
+                  if (this.Mix != null) this.Mix.SetSaved();
                   base.MNSendAll(new MNDocumentChange(), null);
                   if (Mix != null) Mix.DirtyNotify += DirtyStatusChanged;
+                  this.DocFileName = this.CmdLineFileName;
                   ChangeOfDocument();
                   // Later dialogs start in the folder of the file that was opened.
                   this.ofd.InitialDirectory =
                      Path.GetDirectoryName(this.CmdLineFileName);
                   this.sfd.InitialDirectory =
                      Path.GetDirectoryName(this.CmdLineFileName);
-                  this.DocFileName = this.CmdLineFileName;
                   Mouse.OverrideCursor = null;
                }
                catch(RecoverableException)
@@ -371,7 +371,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
                Mouse.OverrideCursor = Cursors.Wait;
                this.Open(this.DocFileName);
                this.EverSaved = true;
-               this.Mix.SetSaved();
+               if (this.Mix != null) this.Mix.SetSaved();
                base.MNSendAll(new MNDocumentChange(), null);
                if (Mix != null) Mix.DirtyNotify += DirtyStatusChanged;
                ChangeOfDocument();
