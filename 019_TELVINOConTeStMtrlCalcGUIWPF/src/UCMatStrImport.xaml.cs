@@ -798,7 +798,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         {
           // The mix time must be strictly before the first strength reading. With the first
           // reading at 24 h, 0 passes and 24 is rejected.
-          if (dt >= MixMatFcc.ListWaterBath[CurWBIndex].Fcc.RawList[0].RelativeTime)
+          if (MixMatFcc.ListWaterBath[CurWBIndex].Fcc.RawList.Count > 0 && dt >= MixMatFcc.ListWaterBath[CurWBIndex].Fcc.RawList[0].RelativeTime)
             return Xlator.XI("280f5d78-0f90-48e1-960f-1ee4df487713","Tidpunkten för blandning ligger inte före första tidpunkten i listan.");
           return null;
         }))
