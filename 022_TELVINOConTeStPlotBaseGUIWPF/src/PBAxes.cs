@@ -191,6 +191,8 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
             double displayLength
               = position == PBAxesPosition.Left || position == PBAxesPosition.Right ? canvas.RenderSize.Height : canvas.RenderSize.Width;
 
+            if (!(displayLength > 0)) return new List<TickDef>();
+
             double widthPerDisplayUnit = Range.Span / displayLength;
 
             double MinSpacing_in_AxisUnits = widthPerDisplayUnit * minSpacing;
@@ -834,8 +836,8 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
                 lastDisplayPosition = tickpos;
             }
             // The last tick reuses the previous gap so every position has a spacing; with fewer
-            // than two ticks the list is empty and Last throws.
-            displaySpacings.Add(displaySpacings.Last());
+            // than two ticks the list is empty and nothing is drawn.
+            if (displaySpacings.Count > 0) displaySpacings.Add(displaySpacings.Last());
 
             return CreateTickDefs(displayPositions, displaySpacings, displayLabels);
         }
