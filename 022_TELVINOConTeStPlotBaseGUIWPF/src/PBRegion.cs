@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
 {
 	/// <summary>
 	/// Axis-aligned rectangle in data coordinates with Y growing upward; X1 &lt;= X2 and Y1 &lt;=
-	/// Y2 after every constructor except the Rect one.
+	/// Y2 after every constructor.
 	/// </summary>
 	public struct PBRegion
 	{
@@ -46,11 +46,11 @@ namespace TELVINO.ConTeSt.PlotBaseGUIWPF
 
 		public PBRegion(Rect r)
 		{
-			// Takes Bottom as Y1 and Top as Y2, treating the Rect in an upward-Y frame.
+			// Takes Top as Y1 and Bottom as Y2, since Top is the smaller Y of a Rect.
 			X1 = r.Left;
-			Y1 = r.Bottom;
+			Y1 = r.Top;
 			X2 = r.Right;
-			Y2 = r.Top;
+			Y2 = r.Bottom;
 		}
 
 		public PBRegion(GRect r)
