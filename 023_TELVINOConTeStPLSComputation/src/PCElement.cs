@@ -469,10 +469,10 @@ namespace TELVINO.ConTeSt.PLSComputation
 			GEIAy *= GammaEA;
 
 			GEIAxy = IAxyStart;
-			GEIAxy += 2.0 * (P(0).X - P(2).X) * (P(2).Y - ycen) / 3.0;
-			GEIAxy += 2.0 * (P(0).Y - P(2).Y) * (P(2).X - xcen) / 3.0;
-			GEIAxy += 2.0 * (P(1).X - P(2).X) * (P(2).Y - ycen) / 3.0;
-			GEIAxy += 2.0 * (P(1).Y - P(2).Y) * (P(2).X - xcen) / 3.0;
+			GEIAxy += (P(0).X - P(2).X) * (P(2).Y - ycen) / 3.0;
+			GEIAxy += (P(0).Y - P(2).Y) * (P(2).X - xcen) / 3.0;
+			GEIAxy += (P(1).X - P(2).X) * (P(2).Y - ycen) / 3.0;
+			GEIAxy += (P(1).Y - P(2).Y) * (P(2).X - xcen) / 3.0;
 			GEIAxy += (P(2).X - xcen) * (P(2).Y - ycen);
 			GEIAxy *= GammaEA;
 
