@@ -74,13 +74,12 @@ namespace TELVINO.ConTeSt.PLSComputation
                 DSigma0[mu] = Sigma[mu] * Fkapp[mu];
                 DSigma0Tot += DSigma0[mu];
             }
-            // Eave refers to the shared RelaxData.Relax array, and the loop below multiplies those
-            // entries in place, so they shrink at every timestep.
-            Eave = RelaxData.Relax;
+            // Eave is this state's own array, filled from the shared RelaxData.Relax entries
+            // scaled for the current timestep.
             EaveTot = 0;
             for (int mu = 0; mu < NumberOfMu; mu++)
             {
-                Eave[mu] *= Flam[mu];
+                Eave[mu] = RelaxData.Relax[mu] * Flam[mu];
                 EaveTot += Eave[mu];
             }
             E1Tot = RelaxData.EModulusTot;
