@@ -197,7 +197,7 @@ namespace TELVINO.ConTeSt.PLSComputation {
                 Parallel.ForEach(ListElements, x => x.TimeStepPreUpdateState((TimeHourDouble)t0, (TimeHourDouble)t1));
 
                 //Fix LH geometries / levels for time t1. Returns true if there are any LH blocks 
-                var levelmoved = ListBlocks.Any(x => x.InnerLoad.SetCurTime(((TimeHourDouble)t1).Hours));
+                var levelmoved = ListBlocks.Select(x => x.InnerLoad.SetCurTime(((TimeHourDouble)t1).Hours)).ToList().Any(x => x);
 
                 if (First || levelmoved) {
 
