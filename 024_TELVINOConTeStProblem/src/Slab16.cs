@@ -185,7 +185,7 @@ namespace TELVINO.ConTeSt.Problem
 			SGMeasurementChannel measChY14;
 			measChY14 = p.AddChannel("mx1", "my4", Xlator.XI("f8047d40-5528-4fc3-b076-5a007de1efba", "Hörnet mittsnitt yttre ung betong"));
 			SGMeasurementChannel measChY24;
-			measChY24 = p.AddChannel("mx2", "my2", Xlator.XI("f9c522e8-cad7-4306-97cb-4d8cc9694b27", "Hörnet mittsnitt inre ung betong"));
+			measChY24 = p.AddChannel("mx2", "my4", Xlator.XI("f9c522e8-cad7-4306-97cb-4d8cc9694b27", "Hörnet mittsnitt inre ung betong"));
 			SGMeasurementChannel measChY34;
 			measChY34 = p.AddChannel("mx3", "my4", Xlator.XI("0e186d1c-130f-431b-b3ee-98e48076ccf7", "Hörnet inre snitt överst ung betong"));
 			SGMeasurementChannel measChY32;
