@@ -349,7 +349,7 @@ namespace TELVINO.ConTeSt.Problem
                 // Geometry is changed first, and description and mesh size then resync from it;
                 // results drop the block directly.
                 this.Geo.DelBlock( block );
-                this.Descr.SyncWithGeo(true);
+                this.Descr.SyncWithGeo(this.IsFree);
                 this.MeshSize.SyncWithGeo();
                 this.Results.DelBlock(block);
             }
