@@ -266,12 +266,12 @@ namespace TELVINO.ConTeSt.Problem
             aSGBlockBound = aSGBlockI.FindBound((a5 + a16) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Höger snitt");
 
             aSGBlockBound = aSGBlockP.FindBound((a5 + a8) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Höger snitt");
-            aSGBlockBound = aSGBlockP.FindBound((a7 + a7) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida höger");
+            aSGBlockBound = aSGBlockP.FindBound((a7 + a8) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida höger");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockP].BoundMapping[aSGBlockBound];
             aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHTopYCRight;
             aCDBdHTopYCRight.RefManager.Attach(aCDBlockBound);
-            aSGBlockBound = aSGBlockP.FindBound((a6 + a6) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida vänster");
+            aSGBlockBound = aSGBlockP.FindBound((a6 + a7) / 2); aSGBlockBound.Name.GivenName = Xlator.X("Ovansida vänster");
             aCDBlockBound = p.Descr.BlockMapping[aSGBlockP].BoundMapping[aSGBlockBound];
             aCDBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             aCDBlockBound.Handling = aCDBdHTopYCLeft;
