@@ -197,13 +197,13 @@ namespace TELVINO.ConTeSt.Problem
 
             bound = blockSlab.FindBound((p5 + p8) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Höger snitt");
-            bound = blockSlab.FindBound((p7 + p7) / 2, 0.0005);
+            bound = blockSlab.FindBound((p7 + p8) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida höger");
             blockBound = p.Descr.BlockMapping[blockSlab].BoundMapping[bound];
             blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             blockBound.Handling = boundHandlerSlabGroundTop;
             boundHandlerSlabGroundTop.RefManager.Attach(blockBound);
-            bound = blockSlab.FindBound((p6 + p6) / 2, 0.0005);
+            bound = blockSlab.FindBound((p6 + p7) / 2, 0.0005);
             bound.Name.GivenName = Xlator.X("Ovansida vänster");
             blockBound = p.Descr.BlockMapping[blockSlab].BoundMapping[bound];
             blockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
