@@ -20,7 +20,7 @@ namespace TELVINO.ConTeSt.XlateBase {
 		}
 		/// <summary>
 		/// Built from an imported file entry: only one language slot, no DefStr, Ref or Comment, so
-		/// ClipExportStr fails on DefStr for strings created this way.
+		/// ClipExportStr writes an empty default string for strings created this way.
 		/// </summary>
 		public XlateString(XlateStringData fo) {
 			IsSourceDirty = false;
@@ -92,8 +92,8 @@ namespace TELVINO.ConTeSt.XlateBase {
 				sb.Append("\t" + (Ref == null ? "" : Ref.ShortProjectDir));
 				sb.Append("\t" + (Ref == null ? "" : Ref.ShortFilename));
 				sb.Append("\t" + (Ref == null ? "" : Ref.LineNo.ToString() ) );
-				// Throws when DefStr is null.
-				sb.Append("\t" + DefStr.StringValue);
+				// A missing DefStr is written as an empty field.
+				sb.Append("\t" + (DefStr == null ? "" : DefStr.StringValue));
 				// One column per language value, with null written as an empty field so the
 				// columns stay aligned with the header.
 				foreach(XlateStringValue i in Values) sb.Append("\t" + (i.StringValue == null ? "" : i.StringValue));
