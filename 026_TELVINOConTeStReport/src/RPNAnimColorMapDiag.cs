@@ -1,3 +1,4 @@
+using System.Linq;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.CastingDescription;
@@ -54,6 +55,12 @@ namespace TELVINO.ConTeSt.Report
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
+			// Drop view nodes whose view no longer belongs to the definition.
+			ListChildren.RemoveAll( (RPNPelsania x) =>
+			{
+				return !Def.Views.Any( v => v == ( ( RPNPelsaniaDiagView )x ).ViewDef );
+			} );
+
 			// Adds a view node only for views not yet represented, so repeated synchronization
 			// never duplicates children.
 			foreach( PBDiagViewDef view in Def.Views )

@@ -1,3 +1,4 @@
+using System.Linq;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.CastingDescription;
@@ -52,6 +53,12 @@ namespace TELVINO.ConTeSt.Report
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
+			// Drop view nodes whose view no longer belongs to the definition.
+			ListChildren.RemoveAll(delegate (RPNPelsania x)
+			{
+				return !Def.Views.Any(v => v == ((RPNPelsaniaDiagView)x).ViewDef);
+			});
+
 			foreach (PBDiagViewDef view in Def.Views)
 			{
 				// A child counts as existing only when both the diagram definition and the view

@@ -1,3 +1,4 @@
+using System.Linq;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;
 using TELVINO.ConTeSt.CastingDescription;
@@ -42,6 +43,12 @@ namespace TELVINO.ConTeSt.Report
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
+			// Drop view nodes whose view no longer belongs to the definition.
+			ListChildren.RemoveAll(delegate (RPNPelsania x)
+			{
+				return !Def.Views.Any(v => v == ((RPNPelsaniaDiagView)x).ViewDef);
+			});
+
 			foreach (var view in Def.Views)
 			{
 				// A view node is added only when no child already pairs this definition with this
