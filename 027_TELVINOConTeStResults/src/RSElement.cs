@@ -168,9 +168,9 @@ namespace TELVINO.ConTeSt.Results
             if (Inside(r.LowerLeft) && Inside(r.LowerRight) && Inside(r.UpperLeft) && Inside(r.UpperRight))
             {
                 ispoints.Add(GetLoCo(r.LowerLeft));
-                ispoints.Add(GetLoCo(r.UpperLeft));
                 ispoints.Add(GetLoCo(r.LowerRight));
                 ispoints.Add(GetLoCo(r.UpperRight));
+                ispoints.Add(GetLoCo(r.UpperLeft));
                 return true;
             }
             
@@ -190,7 +190,7 @@ namespace TELVINO.ConTeSt.Results
                 int cutline_verification = -1;
                 // Crossings are keyed by their parameter along the element edge, so they are
                 // emitted in walking order. Two crossings at the same parameter (a rectangle
-                // corner) make Add throw ArgumentException.
+                // corner) are kept once, from the first rectangle edge that finds them.
                 SortedList<double, ISInfo> tmpisinfo = new SortedList<double, ISInfo>();
                 for (int i = 0; i < 4; i++)
                 {
@@ -216,7 +216,9 @@ namespace TELVINO.ConTeSt.Results
                             // rectangle edge in the ratio of the endpoints' distances to the line.
                             // Example: l1 = 1, l2 = 3, l = 8 gives pp at 2 from pl1.
                             var pp = pl1 + ((pl2 - pl1).Norm * (l1 * l / (l2 + l1)));
-                            tmpisinfo.Add(li.X2To1(pp), new ISInfo(ISInfo.ISType.Intersection, i, pp));
+                            var key = li.X2To1(pp);
+                            if (!tmpisinfo.ContainsKey(key))
+                                tmpisinfo.Add(key, new ISInfo(ISInfo.ISType.Intersection, i, pp));
                         }
                     }
                 }
