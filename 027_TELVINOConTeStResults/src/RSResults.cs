@@ -270,9 +270,9 @@ namespace TELVINO.ConTeSt.Results
         VaporPressure = null;
         WaterEvap = null;
         WaterNonEvap = null;
-        // Stress results are derived from the heat fields, so they are dropped too. isPLSSimValid
-        // is not reset here, but IsPLSValid still reads false because it also requires
-        // isHeatSimValid.
+        // Stress results are derived from the heat fields, so they are dropped too, and the pls
+        // flag is reset so that a new pls simulation is scheduled.
+        isPLSSimValid = !Geo.HasSimulation;
         Stress = null;
         StressRatio = null;
         Strain = null;
