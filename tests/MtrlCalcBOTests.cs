@@ -102,6 +102,12 @@ namespace TELVINO.ConTeSt.Tests
             mix.AMatFcc.ImportDataChanged();
             Assert.False(mix.AMatFcc.AdMat.Valid(null));
             Assert.False(mix.AMatFcc.AdPrelFcc.Valid(null));
+
+            // The gradients of the fits equal difference quotients.
+            const double d = 1e-6;
+            Near((new FccParam(45 + d, 0.25, 0.6).Tst() - new FccParam(45 - d, 0.25, 0.6).Tst()) / (2 * d), Fcc.DTstDFcc28d(), 1e-4);
+            Near((new FccParam(45, 0.25 + d, 0.6).Tst() - new FccParam(45, 0.25 - d, 0.6).Tst()) / (2 * d), Fcc.DTstDS(), 1e-4);
+            Near((Fcc.FccRef(4 + d) - Fcc.FccRef(4 - d)) / (2 * d), Fcc.DFccRefDte(4), 1e-4);
         }
 
         // Semi-adiabatic test: the concrete temperature that makes the evaluated heat equal W(te)
@@ -155,6 +161,8 @@ namespace TELVINO.ConTeSt.Tests
             Near(Hp.Wu, hp.Wu, 0.02);
             Near(Hp.Time1, hp.Time1, 0.05);
             Near(Hp.Kappa1, hp.Kappa1, 0.05);
+            // The fit's gradient in Time1 equals a difference quotient.
+            Near((new HeatParam(350, 12 + 1e-6, 1.6).W(24) - new HeatParam(350, 12 - 1e-6, 1.6).W(24)) / 2e-6, Hp.DWDTime1(24), 1e-4);
         }
 
         [Fact]

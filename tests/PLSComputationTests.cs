@@ -48,6 +48,10 @@ namespace TELVINO.ConTeSt.Tests
       float warm = hours.First(t => c.T(t, RSMinMaxAveEnum.Max) > 25);
       Assert.True(Stress(warm, RSMinMaxAveEnum.Min) < 0);
       Assert.True(Stress(c.End, RSMinMaxAveEnum.Max) > 1, $"{Stress(c.End, RSMinMaxAveEnum.Max)}");
+
+      // stresses rest on the heat results, so new heat results call for a new stress run
+      c.Results.InvalidateHeatSim();
+      Assert.True(c.Results.PLSSimulationNeeded);
     }
 
     [Fact]
