@@ -43,7 +43,7 @@ namespace TELVINO.ConTeSt.Tests
 
     static CDBlockBound Bound(CDBlock b, double x, double y) => b.BoundMapping[b.Block.FindBound(new GPoint(x, y))];
 
-    static void Use(CDBlockBound bb, CDPelsaniaBoundHandling h)
+    static void Use(CDBlockBound bb, CDAbsBoundHandling h)
     {
       bb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       bb.Handling = h;
@@ -57,7 +57,7 @@ namespace TELVINO.ConTeSt.Tests
       return errors;
     }
 
-    static List<string> Check(CDPelsaniaBoundHandling h)
+    static List<string> Check(CDAbsBoundHandling h)
     {
       var errors = new List<string>();
       h.CheckForComputation(errors);
@@ -84,7 +84,7 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Contains($"Bjälklag : {top.TheBoundary.Name} : Randtyp ej vald", errors);
       Assert.Contains(errors, e => e.Contains("används men har inga mätdata"));
       // The face on the old concrete is hidden, so its missing handling is no error.
-      Assert.Equal(CDPelsaniaBound.BoundVisibility.Invisible, Bound(slab, 0.5, 0).Visibility);
+      Assert.Equal(CDAbsBound.BoundVisibility.Invisible, Bound(slab, 0.5, 0).Visibility);
 
       // A weather-based handling without its weather is reported under the handling's name.
       var h = new CDBdHTopYC("Ovansida");
@@ -103,7 +103,7 @@ namespace TELVINO.ConTeSt.Tests
       slab.Filling.Type = CDFillingYC.FillingType.HeightSpeed;
       cd.RecalcFilling();
       cd.CheckBoundVisibility(false);
-      Assert.Equal(CDPelsaniaBound.BoundVisibility.VisibleBetween, slab.MovingBound.Visibility);
+      Assert.Equal(CDAbsBound.BoundVisibility.VisibleBetween, slab.MovingBound.Visibility);
       Assert.Equal(0.3 / slab.Filling.HeightSpeed, slab.Filling.StopTime, 9);
       Assert.Contains(Check(cd), e => e.EndsWith("Randtyp ej vald"));
       slab.MovingBound.Handling = new CDBdHMoving("Rörlig gjutrand");
@@ -123,14 +123,14 @@ namespace TELVINO.ConTeSt.Tests
         (typeof(CDBdHConstantNonAir), true, true, true), (typeof(CDBdHGeneralRefWeather), true, true, true),
         (typeof(CDBdHGeneralNonAir), true, true, true),
       };
-      Assert.Equal(expected.Length, CDPelsaniaBoundHandling.HandlingTypes.Count);
+      Assert.Equal(expected.Length, CDAbsBoundHandling.HandlingTypes.Count);
       for (int i = 0; i < expected.Length; i++)
       {
-        var h = CDPelsaniaBoundHandling.HandlingFactory(i, "h" + i);
+        var h = CDAbsBoundHandling.HandlingFactory(i, "h" + i);
         Assert.IsType(expected[i].t, h);
         Assert.Equal((expected[i].yc, expected[i].nonyc, expected[i].moving), (h.CanYC, h.CanNonYC, h.CanMoving));
       }
-      Assert.Null(CDPelsaniaBoundHandling.HandlingFactory(expected.Length, "x"));
+      Assert.Null(CDAbsBoundHandling.HandlingFactory(expected.Length, "x"));
 
       // Turning a block into young concrete drops the handlings that cannot serve it.
       Describe(out _, out var ground);

@@ -12,14 +12,14 @@ namespace TELVINO.ConTeSt.Tests
   public class GeneralComputationTests
   {
     // Requirements met from a given time on, as the computations' controllers test their fields.
-    class ReqFrom : GCPelsaniaReqOneEvent
+    class ReqFrom : GCAbsReqOneEvent
     {
       readonly double from;
       public ReqFrom(double from, RSDoubleBasedStringSpec spec, RSResults res) : base(spec, res) { this.from = from; }
       public override bool IsFulFilled(double t) => t >= from;
     }
 
-    class ReqTwo : GCPelsaniaReqTwoEvents
+    class ReqTwo : GCAbsReqTwoEvents
     {
       readonly double from1, from2;
       public ReqTwo(double from1, double from2, RSResults res)

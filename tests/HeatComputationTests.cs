@@ -38,7 +38,7 @@ namespace TELVINO.ConTeSt.Tests
         Results = new RSResults(Time, Geo, Descr, Mesh);
         Block = Geo.AddBlock(new List<GPoint> { new GPoint(0, 0), new GPoint(1, 0), new GPoint(1, height), new GPoint(0, height) });
         Descr.AddBlock(Block); Sizes.AddBlock(Block); Results.AddBlock(Block);
-        CDPelsaniaBlockHandling h = yc ? new CDBlHYoungConcrete("yc", sim) : new CDBlHOldConcrete("oc", sim);
+        CDAbsBlockHandling h = yc ? new CDBlHYoungConcrete("yc", sim) : new CDBlHOldConcrete("oc", sim);
         Descr.ListBlockHandling.Add(h);
         CBlock.IsYoungConcrete = yc;
         CBlock.Handling = h;
@@ -48,7 +48,7 @@ namespace TELVINO.ConTeSt.Tests
       /// <summary>The bound whose middle has the given y (0 = bottom, height = top).</summary>
       public CDBlockBound Bound(double x, double y) { return CBlock.BoundMapping[Block.FindBound(new GPoint(x, y))]; }
 
-      public void SetHandling(CDBlockBound b, CDPelsaniaBoundHandling h)
+      public void SetHandling(CDBlockBound b, CDAbsBoundHandling h)
       {
         if (!Descr.ListBoundHandling.Contains(h)) Descr.ListBoundHandling.Add(h);
         b.BoundType = CDBlockBound.BoundTypeType.NORMAL;

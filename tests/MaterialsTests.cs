@@ -9,7 +9,7 @@ using TELVINO.ConTeSt.Misc.Security;
 using TELVINO.ConTeSt.MiscNoSer;
 using TELVINO.ConTeSt.MtrlManager;
 using Xunit;
-using RecipeType = TELVINO.ConTeSt.Materials.MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum;
+using RecipeType = TELVINO.ConTeSt.Materials.MAbsYoungConcrete.MConcreteRecipeTypeEnum;
 
 namespace TELVINO.ConTeSt.Tests
 {
@@ -99,12 +99,12 @@ namespace TELVINO.ConTeSt.Tests
       foreach (var f in new[] { "SMHI Temp.txt", "SMHI RF.txt", "SMHI Nederbörd.txt" })
         File.WriteAllText(Path.Combine(org, f), "Lund" + row + (f == "SMHI RF.txt" ? "" : "Kiruna" + row));
       var own = new MYoungConcreteDB();
-      own.Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(new MYoungConcrete2013("Eget recept", "")));
+      own.Objects.Add(new SecCapsule<MAbsYoungConcrete>(new MYoungConcrete2013("Eget recept", "")));
       File.WriteAllBytes(Path.Combine(org, "egna" + Ext(MDBTypeEnum.YoungConcrete)), Write(own));
       File.WriteAllBytes(Path.Combine(org, "gamla" + Ext(MDBTypeEnum.YoungConcrete)), Write(own));
       File.WriteAllText(Path.Combine(priv, "trasig" + Ext(MDBTypeEnum.YoungConcrete)), "ingen databas");
       var ins = new MGenInsLayersDB();
-      ins.Objects.Add(new SecCapsule<MPelsaniaInsLayer>(new MInsLayer2013("Cellplast", "", 0.1, 0.04)));
+      ins.Objects.Add(new SecCapsule<MAbsInsLayer>(new MInsLayer2013("Cellplast", "", 0.1, 0.04)));
       File.WriteAllBytes(Path.Combine(priv, "mina" + Ext(MDBTypeEnum.GenInsLayers)), Write(ins));
       var skip = new Dictionary<string, bool> { ["gamla"] = true, ["borta"] = false };
 

@@ -180,9 +180,9 @@ namespace TELVINO.ConTeSt.Tests
         {
           var cb = cd.BlockMapping[bb.Block].BoundMapping[bb];
           cb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
-          cb.Visibility = CDPelsaniaBound.BoundVisibility.Visible;
+          cb.Visibility = CDAbsBound.BoundVisibility.Visible;
         }
-        cd.BlockMapping[slab].BoundMapping[bottom].Visibility = CDPelsaniaBound.BoundVisibility.Visible;
+        cd.BlockMapping[slab].BoundMapping[bottom].Visibility = CDAbsBound.BoundVisibility.Visible;
         depth = cd.BlockMapping[slab].BoundMapping[top].ReqBdClass.SamplingDef.Depth;
       });
       var rules = mesh.SizeManager.BlockMapping[slab].BoundMapping;

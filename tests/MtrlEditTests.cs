@@ -24,11 +24,11 @@ namespace TELVINO.ConTeSt.Tests
 
     public void Dispose() => Directory.Delete(dir, true);
 
-    static DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB> SteelDoc()
+    static DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB> SteelDoc()
     {
       var db = new MSteelDB();
       db.DefInit();
-      return new DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>(db);
+      return new DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>(db);
     }
 
     [Fact]
@@ -62,7 +62,7 @@ namespace TELVINO.ConTeSt.Tests
       Assert.False(doc.IsDirty);
       Assert.Equal(1, notified);
 
-      var read = Assert.IsType<DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>>(DatabaseDocFactory.DocFromFile(file));
+      var read = Assert.IsType<DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>>(DatabaseDocFactory.DocFromFile(file));
       Assert.Equal(file, read.FileName);
       Assert.False(read.IsDirty);
       var m = Assert.IsType<MNonHydratingMaterial2013>(Assert.Single(read.Database.Objects).Obj);
@@ -73,7 +73,7 @@ namespace TELVINO.ConTeSt.Tests
       m.Density = 7850.0;
       read.Save();
       Assert.False(read.IsDirty);
-      var again = (DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>)DatabaseDocFactory.DocFromFile(file);
+      var again = (DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>)DatabaseDocFactory.DocFromFile(file);
       Assert.Equal(7850.0, ((MNonHydratingMaterial2013)again.Database.Objects[0].Obj).Density);
     }
 
@@ -129,7 +129,7 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Equal("Provlab", file.Objects[0].Obj.SignedByPublisher);
 
       // opened in the editor a signed database becomes an unsigned, unnamed copy
-      var read = (DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>)DatabaseDocFactory.DocFromFile(pub);
+      var read = (DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>)DatabaseDocFactory.DocFromFile(pub);
       Assert.False(read.HasFileName);
       Assert.False(read.Database.HasSignedData);
       Assert.False(read.Database.Objects[0].Obj.IsSigned);

@@ -15,11 +15,11 @@ namespace TELVINO.ConTeSt.Tests
     /// A young-concrete slab of a stress material, restrained as the slab templates restrain it,
     /// with its heat already computed.
     /// </summary>
-    static HeatComputationTests.Case HeatedSlab(params CDPelsaniaRequirement[] reqs)
+    static HeatComputationTests.Case HeatedSlab(params CDAbsRequirement[] reqs)
     {
       var c = new HeatComputationTests.Case(0.3, true, CDSimTypeEnum.TempPLS);
       ((CDBlHYoungConcrete)c.CBlock.Handling).MaterialDescr.SetObject(
-        new SecCapsule<MPelsaniaYoungConcrete>(new MYoungConcreteSE2024("se", "")));
+        new SecCapsule<MAbsYoungConcrete>(new MYoungConcreteSE2024("se", "")));
       c.CBlock.Stress.InnerLoad.SetToConstOne();
       c.Descr.RestraintPLS.Translation.SetTo(CDRestraintPart.RestraintTypeEnum.Full, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NoLimit);
       c.Descr.RestraintPLS.RotationVert.SetTo(CDRestraintPart.RestraintTypeEnum.Factor, 0.1, CDRestraintPart.RestraintLimitTypeEnum.NonZero);

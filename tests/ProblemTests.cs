@@ -175,7 +175,7 @@ namespace TELVINO.ConTeSt.Tests
 
       p.SynchronizeReport();
       p.SynchronizeReport(); // a second pass adds no duplicates
-      RPNPelsania strength = p.Report.ListChildren.Single(x => x is RPNStrength);
+      RPNAbs strength = p.Report.ListChildren.Single(x => x is RPNStrength);
       int defs = p.Results.ListDiags.Count(d => d.ResultValue == RSResultValueTypeEnum.Strength
         && (d is RSCurveDiagDef || d is RSAnimColorMapDef || d is RSOneDTimeColorMapDef));
       Assert.True(defs > 0);
@@ -191,7 +191,7 @@ namespace TELVINO.ConTeSt.Tests
       TELVINOProblem2D p = New(TemplateTypeEnum.Slab01fs2, 15);
       Assert.True(p.ComputeWithoutFeedback());
       SGBlock lower = p.Geo.Blocks[1];
-      SGBlockBound face = lower.BoundSegments.Single(b => p.Descr.BlockMapping[lower].BoundMapping[b].Visibility == CDPelsaniaBound.BoundVisibility.VisibleBetween);
+      SGBlockBound face = lower.BoundSegments.Single(b => p.Descr.BlockMapping[lower].BoundMapping[b].Visibility == CDAbsBound.BoundVisibility.VisibleBetween);
       Assert.Null(p.Results.BlockBoundMapping[face].GetCurve(new RSBlockBoundEnvCurveDef(face), RSResultValueTypeEnum.Temperature));
     }
   }

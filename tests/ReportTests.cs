@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.Tests
       public void AddDiagView(RPNStructureDescription rpn, SGGeometry geo, CDCastingDescription cd, bool isfree) => Lines.Add("structure");
     }
 
-    static T Def<T>(ResultsTests.Computed c, T def) where T : RSPelsaniaViewDiagDef
+    static T Def<T>(ResultsTests.Computed c, T def) where T : RSAbsViewDiagDef
     {
       def.Views.Add(new PBDiagViewDef(new GRect(0, 0, 1, 1)) { GivenName = "v" });
       c.Res.AddDiagDef(def);
@@ -71,7 +71,7 @@ namespace TELVINO.ConTeSt.Tests
 
       var report = new RPReport(false, CDSimTypeEnum.Temp);
       Sync(report, c);
-      RPNPelsania Chapter(string name) => report.ListChildren.Single(x => x.GetType().Name == "RPN" + name);
+      RPNAbs Chapter(string name) => report.ListChildren.Single(x => x.GetType().Name == "RPN" + name);
       Assert.Equal(2, Chapter("Temperature").ListChildren.Count);
       Assert.Single(Chapter("Maturity").ListChildren);
       Assert.True(Chapter("Strength").IsHidden);
@@ -101,9 +101,9 @@ namespace TELVINO.ConTeSt.Tests
 
       var report = new RPReport(false, CDSimTypeEnum.TempPLS);
       Sync(report, c);
-      RPNPelsania Chapter(string name) => report.ListChildren.Single(x => x.GetType().Name == "RPN" + name);
-      Assert.Same(stress, ((RPNPelsaniaDiag)Chapter("Stress").ListChildren.Single()).PelsaniaDef);
-      Assert.Same(strain, ((RPNPelsaniaDiag)Chapter("Strain").ListChildren.Single()).PelsaniaDef);
+      RPNAbs Chapter(string name) => report.ListChildren.Single(x => x.GetType().Name == "RPN" + name);
+      Assert.Same(stress, ((RPNAbsDiag)Chapter("Stress").ListChildren.Single()).AbsDef);
+      Assert.Same(strain, ((RPNAbsDiag)Chapter("Strain").ListChildren.Single()).AbsDef);
       Assert.False(Chapter("Stress").IsHidden);
       Assert.True(Chapter("StressRatio").IsHidden);
 

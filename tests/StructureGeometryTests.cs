@@ -17,7 +17,7 @@ namespace TELVINO.ConTeSt.Tests
       return l;
     }
 
-    internal static double PolyArea(GPelsaniaPolygon p)
+    internal static double PolyArea(GAbsPolygon p)
     {
       double a = 0;
       for (int i = 0; i < p.Count; i++) a += p.P(i).X * p.P(i + 1).Y - p.P(i + 1).X * p.P(i).Y;

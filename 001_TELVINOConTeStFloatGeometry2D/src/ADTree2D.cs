@@ -26,11 +26,11 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 			// it.
 			Root = new Node<T>(new Point(0, 0), new Point(1, 1), 0);
 		}
-		public void Add(GPelsaniaPoint p, T so)
+		public void Add(GAbsPoint p, T so)
 		{
 			Root.Add(new RefPoint<T>(Norm(p.X, 0), Norm(p.Y, 1), so));
 		}
-		public void Del(GPelsaniaPoint p, T so)
+		public void Del(GAbsPoint p, T so)
 		{
 			Root.Del(new RefPoint<T>(Norm(p.X, 0), Norm(p.Y, 1), so));
 		}
@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 			// Returns true when nothing was found, not when something was.
 			return res.Count == 0;
 		}
-		public T Find(GPelsaniaPoint p)
+		public T Find(GAbsPoint p)
 		{
 			List<T> res = new List<T>();
 			// A box of plus or minus dd around the point, so only the first match is returned when

@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 			{
 				X = (double[])p.X.Clone();
 			}
-			public Point(GPelsaniaPoint p)
+			public Point(GAbsPoint p)
 			{
 				X = new double[2] { p.X, p.Y };
 			}
@@ -49,7 +49,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 			{
 				StoredObj = so;
 			}
-			public RefPoint(GPelsaniaPoint p, T so) : base(p)
+			public RefPoint(GAbsPoint p, T so) : base(p)
 			{
 				StoredObj = so;
 			}

@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
 			Root.Find(res, c, d);
 			return res.Count == 0;
 		}
-		public bool Find(List<T> res, GPelsaniaPoint r)
+		public bool Find(List<T> res, GAbsPoint r)
 		{
 			// A tiny box around the point, so stored boxes touching it are returned.
 			Point c = new Point(0, 0, Norm(r.X - 0.00000001, 2), Norm(r.Y - 0.00000001, 3));

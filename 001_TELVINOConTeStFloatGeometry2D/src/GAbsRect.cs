@@ -22,7 +22,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// Returns 0 for any point inside or on the border, otherwise the smallest distance to the four
     /// edges.
     /// </summary>
-    public double Distance(GPelsaniaPoint rp)
+    public double Distance(GAbsPoint rp)
     {
       if (Inside(rp))
         return 0;
@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     public double Height
     { get { return P2.Y - P1.Y; } }
 
-    public bool Inside(GPelsaniaPoint p)
+    public bool Inside(GAbsPoint p)
     {
       if (P1.X > p.X || P2.X < p.X) return false;
       if (P1.Y > p.Y || P2.Y < p.Y) return false;

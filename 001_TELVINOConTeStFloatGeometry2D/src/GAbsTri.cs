@@ -42,7 +42,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     public GPoint Center
     { get { return (P(0) + P(1) + P(2)) / 3; } }
 
-    public double Distance(GPelsaniaPoint rp)
+    public double Distance(GAbsPoint rp)
     {
       if (Inside(rp))
         return 0;
@@ -56,7 +56,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// The point must lie on the left of, or on, each directed edge; boundary points count as
     /// inside.
     /// </summary>
-    public bool Inside(GPelsaniaPoint p)
+    public bool Inside(GAbsPoint p)
     {
       if ((p - this.P(0)).Dot((this.P(1) - this.P(0))._L_) < 0) return false;
       if ((p - this.P(1)).Dot((this.P(2) - this.P(1))._L_) < 0) return false;
@@ -64,7 +64,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
       return true;
     }
 
-    public bool IsVertex(GPelsaniaPoint p)
+    public bool IsVertex(GAbsPoint p)
     {
       if (p.Equals(this.P(0))) return true;
       if (p.Equals(this.P(1))) return true;
@@ -72,7 +72,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
       return false;
     }
 
-    public bool Intersect(GPelsaniaLine l)
+    public bool Intersect(GAbsLine l)
     {
       if (this.Seg(0).Intersect(l)) return true;
       if (this.Seg(1).Intersect(l)) return true;
@@ -110,7 +110,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// whatever the order.
     /// </summary>
     public double Area
-    { get { return System.Math.Abs((this.P(1) - this.P(0)).Pelsania * (this.P(1) - this.P(0)).Norm._L_.Dot(this.P(2) - this.P(0)) / 2); } }
+    { get { return System.Math.Abs((this.P(1) - this.P(0)).Abs * (this.P(1) - this.P(0)).Norm._L_.Dot(this.P(2) - this.P(0)) / 2); } }
 
     public override string ToString()
     {

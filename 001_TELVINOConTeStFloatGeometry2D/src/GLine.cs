@@ -17,7 +17,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// <summary>
     /// A line through the origin with direction p, stored as two points a unit length apart.
     /// </summary>
-    public GLine(GPelsaniaPoint p)
+    public GLine(GAbsPoint p)
       : base(new GPoint(0, 0), p.Norm)
     {
     }
@@ -26,17 +26,17 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// Keeps p1 but replaces p2 with a point at unit distance along the direction, so P2 - P1
     /// always has length 1.
     /// </summary>
-    public GLine(GPelsaniaPoint p1, GPelsaniaPoint p2)
+    public GLine(GAbsPoint p1, GAbsPoint p2)
       : base(p1, p1 + (p2 - p1).Norm)
     {
     }
 
-    public GLine(GPelsaniaLine l)
+    public GLine(GAbsLine l)
       : base(l.P1, l.P1 + (l.P2 - l.P1).Norm)
     {
     }
 
-    public override void SetTo(GPelsaniaLine l)
+    public override void SetTo(GAbsLine l)
     {
       this.P1.SetTo(l.P1);
       this.P2.SetTo(l.P1 + (l.P2 - l.P1).Norm);

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
   /// move the segment.
   /// </summary>
   [CanonicalTargetAttribute("BD457C97-7A75-400D-A71B-EB28D511674B", Scope.Model | Scope.View | Scope.Store)]
-    public class GLineSeg : GPelsaniaLine
+    public class GLineSeg : GAbsLine
     {
     GPoint p1;
     GPoint p2;
@@ -31,19 +31,19 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
       this.p2 = new GPoint(1, 0);
     }
 
-    public GLineSeg(GPelsaniaPoint p)
+    public GLineSeg(GAbsPoint p)
     {
       this.p1 = new GPoint(0, 0);
       this.p2 = new GPoint(p);
     }
 
-    public GLineSeg(GPelsaniaPoint p1, GPelsaniaPoint p2)
+    public GLineSeg(GAbsPoint p1, GAbsPoint p2)
     {
       this.p1 = new GPoint(p1);
       this.p2 = new GPoint(p2);
     }
 
-    public GLineSeg(GPelsaniaLine l)
+    public GLineSeg(GAbsLine l)
     {
       this.p1 = new GPoint(l.P1);
       this.p2 = new GPoint(l.P2);
@@ -53,7 +53,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// Copies coordinates into the existing points instead of replacing them, so references already
     /// handed out see the change.
     /// </summary>
-    public virtual void SetTo(GPelsaniaLine l)
+    public virtual void SetTo(GAbsLine l)
     {
       this.p1.SetTo(l.P1);
       this.p2.SetTo(l.P2);

@@ -6,7 +6,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
   /// Mutable point; SetTo and the setters change it in place, so shared references see the change.
   /// </summary>
   [CanonicalTargetAttribute("C52F3919-255E-4211-A738-7A287F22FB5C", Scope.Model | Scope.View | Scope.Store)]
-    public class GPoint : GPelsaniaPoint
+    public class GPoint : GAbsPoint
     {
     double x;
     double y;
@@ -33,7 +33,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
       this.y = y;
     }
 
-    public GPoint(GPelsaniaPoint p)
+    public GPoint(GAbsPoint p)
     {
       this.x = p.X;
       this.y = p.Y;
@@ -42,7 +42,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// <summary>
     /// Copies coordinates only; p is not kept.
     /// </summary>
-    public void SetTo(GPelsaniaPoint p)
+    public void SetTo(GAbsPoint p)
     {
       this.x = p.X;
       this.y = p.Y;

@@ -5,7 +5,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.FloatGeometry2D
 {
   [CanonicalTargetAttribute("B5490450-3E73-4046-8825-063510EC11BC", Scope.Model | Scope.View | Scope.Store)]
-    public class GPolygon : GPelsaniaPolygon
+    public class GPolygon : GAbsPolygon
     {
     private List<GPoint> listPoints = new List<GPoint>();
     public override int Count
@@ -54,7 +54,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
           lp.Reverse();
       }
     }
-    public GPolygon(GPelsaniaPolygon pl)
+    public GPolygon(GAbsPolygon pl)
     {
       for (int i = 0; i < pl.Count; i++)
         listPoints.Add(pl.P(i));

@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
       this.upperRight = new GPoint(x1 >= x2 ? x1 : x2, y1 >= y2 ? y1 : y2);
     }
 
-    public GRect(GPelsaniaPoint p1, GPelsaniaPoint p2)
+    public GRect(GAbsPoint p1, GAbsPoint p2)
     {
       this.lowerLeft = new GPoint(p1.X < p2.X ? p1.X : p2.X, p1.Y < p2.Y ? p1.Y : p2.Y);
       this.upperRight = new GPoint(p1.X >= p2.X ? p1.X : p2.X, p1.Y >= p2.Y ? p1.Y : p2.Y);

@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// Swaps p2 and p3 when p3 is not on the left of p1-&gt;p2, giving counter-clockwise order;
     /// collinear points also take the swapped branch.
     /// </summary>
-    public GTri(GPelsaniaPoint p1, GPelsaniaPoint p2, GPelsaniaPoint p3)
+    public GTri(GAbsPoint p1, GAbsPoint p2, GAbsPoint p3)
     {
       if ((p2 - p1)._L_.Dot(p3 - p1) > 0)
       {
@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// <summary>
     /// Same orientation rule as above, with the line's P1 and P2 as the first two vertices.
     /// </summary>
-    public GTri(GPelsaniaLine l, GPelsaniaPoint p)
+    public GTri(GAbsLine l, GAbsPoint p)
     {
       if (l.Dir._L_.Dot(p - l.P1) > 0)
       {

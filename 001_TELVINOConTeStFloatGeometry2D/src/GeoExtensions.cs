@@ -5,7 +5,7 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     /// <summary>
     /// True when the point is within dist of the item; inside points have distance 0.
     /// </summary>
-    public static bool HitTest(this IGeometryItem gi, GPelsaniaPoint rp, double dist)
+    public static bool HitTest(this IGeometryItem gi, GAbsPoint rp, double dist)
     {
       return gi.Distance(rp) <= dist;
     }

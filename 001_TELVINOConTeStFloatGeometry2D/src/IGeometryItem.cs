@@ -10,6 +10,6 @@ namespace TELVINO.ConTeSt.FloatGeometry2D
     GRect BoundRect
     { get; }
 
-    double Distance(GPelsaniaPoint rp);
+    double Distance(GAbsPoint rp);
     }
 }

@@ -3,6 +3,6 @@ namespace TELVINO.ConTeSt.Materials {
 	/// Check hook that reports whether a young concrete material passes.
 	/// </summary>
 	public interface IIsYoungConcreteOK {
-		bool IsOK(MPelsaniaYoungConcrete yc);
+		bool IsOK(MAbsYoungConcrete yc);
 	}
 }

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Materials
 {
   [CanonicalTargetAttribute("E865AA73-B3B3-4AFB-BEB5-205CDA64126A", Scope.All)]
-  public class MClimateTown : MPelsaniaMaterial
+  public class MClimateTown : MAbsMaterial
   {
     /// <summary>
     /// Each array holds one value per month, indexed 0 to 11, as the report loop assumes.
@@ -97,13 +97,13 @@ namespace TELVINO.ConTeSt.Materials
       RainDaysAvePerMonth = m.RainDaysAvePerMonth.ToArray();
     }
 
-    public override MPelsaniaMaterial GetClone() => new MClimateTown(this);
+    public override MAbsMaterial GetClone() => new MClimateTown(this);
 
     /// <summary>
     /// Compares only the monthly arrays, not name or description, and assumes both towns have
     /// arrays of the same length.
     /// </summary>
-    public override bool HasSameParameters(MPelsaniaMaterial obj)
+    public override bool HasSameParameters(MAbsMaterial obj)
     {
       if(obj is MClimateTown m)
       {
@@ -151,7 +151,7 @@ namespace TELVINO.ConTeSt.Materials
     protected override void PrepareRepDescrOpen(
       List<MIReportTextRow> listrows,
       int curtab,
-      MPelsaniaMaterial edited)
+      MAbsMaterial edited)
     {
       // The edited material is ignored; the report is the same as the plain description.
       PrepareRepDescrOpen(listrows, curtab);

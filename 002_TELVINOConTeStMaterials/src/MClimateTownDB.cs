@@ -11,7 +11,7 @@ using System.Security.AccessControl;
 namespace TELVINO.ConTeSt.Materials
 {
   [CanonicalTargetAttribute("02D703D2-2C89-4053-B3CB-B6A1C8DBCB03", Scope.All)]
-  public class MClimateTownDB : MPelsaniaDatabase<MClimateTown>
+  public class MClimateTownDB : MAbsDatabase<MClimateTown>
   {
     protected MClimateTownDB(CanonicalTargetAttribute ct):
       base(ct)

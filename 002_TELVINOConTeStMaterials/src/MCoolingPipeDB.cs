@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.Materials
     /// Databas med olika modeller av kylrör i betong
     /// </summary>
     [CanonicalTarget("42CEBBEF-DAC5-4BB3-ABE6-45BEC1F07B83", Scope.CommunicationExchange)]	/* UNIQUEID: EF77EC73-D623-409B-82B2-CC62776E3C9E */
-	public class MCoolingPipeDB : MPelsaniaDatabase<MPelsaniaInsLayer>
+	public class MCoolingPipeDB : MAbsDatabase<MAbsInsLayer>
     {
         #region Konstruktorer
 
@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.Materials
 
         #endregion Konstruktorer
 
-        #region PelsaniaDatabase abstrakta metoder
+        #region AbsDatabase abstrakta metoder
 
         /// <summary>
         /// Clone kloner sin databas 
@@ -60,10 +60,10 @@ namespace TELVINO.ConTeSt.Materials
             // The only default entry gets the value 1000, which is the same value that the
             // covering database gives to "Ingen", meaning no covering. DefInit does not check for
             // duplicates, so calling it twice adds the entry again.
-            Objects.Add(new SecCapsule<MPelsaniaInsLayer>(new MInsLayer2013("Stålrör", "", 1000)));
+            Objects.Add(new SecCapsule<MAbsInsLayer>(new MInsLayer2013("Stålrör", "", 1000)));
         }
 
-        #endregion PelsaniaDatabase abstrakta metoder
+        #endregion AbsDatabase abstrakta metoder
 
     }
 }

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.Materials
     /// Databas för täckning
     /// </summary>
     [CanonicalTarget("521E0FF8-8065-4AF9-92FC-0AA1C720B8B4", Scope.CommunicationExchange)]	/* UNIQUEID: 215F9FF0-87BB-44F8-A164-9869812765EE */
-	public class MCoveringDB : MPelsaniaDatabase<MPelsaniaInsLayer>
+	public class MCoveringDB : MAbsDatabase<MAbsInsLayer>
     {
         #region Konstruktorer
 
@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.Materials
 
         #endregion Konstruktorer
 
-        #region PelsaniaDatabase abstrakta metoder
+        #region AbsDatabase abstrakta metoder
 
         /// <summary>
         /// Clone kloner sin databas 
@@ -60,12 +60,12 @@ namespace TELVINO.ConTeSt.Materials
             // "Ingen", meaning no covering, is stored as a layer with the very high value 1000
             // instead of being left out. This way every choice, including no covering at all, maps
             // to one entry.
-            Objects.Add(new SecCapsule<MPelsaniaInsLayer>(new MInsLayer2013("Ingen", "", 1000)));
-            Objects.Add(new SecCapsule<MPelsaniaInsLayer>(new MInsLayer2013("Presenning", "", 30)));
-            Objects.Add(new SecCapsule<MPelsaniaInsLayer>(new MInsLayer2013("Högvärdig täckning", "", 3.3)));
+            Objects.Add(new SecCapsule<MAbsInsLayer>(new MInsLayer2013("Ingen", "", 1000)));
+            Objects.Add(new SecCapsule<MAbsInsLayer>(new MInsLayer2013("Presenning", "", 30)));
+            Objects.Add(new SecCapsule<MAbsInsLayer>(new MInsLayer2013("Högvärdig täckning", "", 3.3)));
         }
 
-        #endregion PelsaniaDatabase abstrakta metoder
+        #endregion AbsDatabase abstrakta metoder
 
     }
 }

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.Materials
 {
   // 2013-12-16
   [CanonicalTarget("7C9F875D-10B4-4C32-AD4C-09B496D16EB4", Scope.UserAndBag)]
-	public class MInsLayer2013 : MPelsaniaInsLayer
+	public class MInsLayer2013 : MAbsInsLayer
 	{
 		#region public properties
 
@@ -192,23 +192,23 @@ namespace TELVINO.ConTeSt.Materials
 
 		#endregion
 
-    #region from MPelsaniaMaterial
+    #region from MAbsMaterial
 
     /// <summary>
     /// Gets clone.
     /// </summary>
-    /// <returns>Cloned MPelsaniaMaterial instance.</returns>
-    public override MPelsaniaMaterial GetClone()
+    /// <returns>Cloned MAbsMaterial instance.</returns>
+    public override MAbsMaterial GetClone()
     {
       return new MInsLayer2013(this);
     } // end GetClone
 
     /// <summary>
-    /// Checks equality with another instance of MPelsaniaMaterial.
+    /// Checks equality with another instance of MAbsMaterial.
     /// </summary>
-    /// <param name="obj">Another instance of MPelsaniaMaterial.</param>
+    /// <param name="obj">Another instance of MAbsMaterial.</param>
     /// <returns>True if parameters are the same.</returns>
-    public override Boolean HasSameParameters(MPelsaniaMaterial obj)
+    public override Boolean HasSameParameters(MAbsMaterial obj)
     {
       if (obj is MInsLayer2013)
       {
@@ -236,7 +236,7 @@ namespace TELVINO.ConTeSt.Materials
 
     #endregion
 
-    #region specific imlementation of MPelsaniaMaterial
+    #region specific imlementation of MAbsMaterial
 
     public override String Name {
       get {
@@ -260,7 +260,7 @@ namespace TELVINO.ConTeSt.Materials
       }
     } // end PrepareRepDescrOpen
 
-    protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited) {
+    protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited) {
       PrepareRepDescrOpen (listrows, curtab);
 
       // When the edited material differs, its own description is written one tab level deeper

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
 // 2013-12-16
 
   [CanonicalTarget("5D61F034-31AF-4426-B018-4D5F2CE88D29", Scope.UserAndBag)]
-  public class MInsMtrlDB : MPelsaniaDatabase<MPelsaniaNonHydratingMaterial>
+  public class MInsMtrlDB : MAbsDatabase<MAbsNonHydratingMaterial>
   {
     #region constructor / destructor
 
@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.Materials
       MNonHydratingMaterial2013 mnh = new MNonHydratingMaterial2013
         (Xlator.XI ("13368143-f809-482c-aa31-9d64b6211754","Cellplast"), "");
       mnh.Density = 25; mnh.HeatCapacitivity = 1500; mnh.HeatConductivity = 0.036;
-      Objects.Add (new Misc.Security.SecCapsule<MPelsaniaNonHydratingMaterial>(mnh));
+      Objects.Add (new Misc.Security.SecCapsule<MAbsNonHydratingMaterial>(mnh));
 		} // end DefInit
 		#endregion
 	} // end class MInsMtrlDB

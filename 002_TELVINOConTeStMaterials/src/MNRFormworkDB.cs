@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
 {
 // 2013-12-16
   [CanonicalTarget("DA5DA96B-CBEA-4E28-B3DF-B45B61D2C9E4", Scope.UserAndBag)]
-  public class MNRFormworkDB : MPelsaniaDatabase<MPelsaniaInsLayer>
+  public class MNRFormworkDB : MAbsDatabase<MAbsInsLayer>
   {
     #region constructor / destructor
 
@@ -45,15 +45,15 @@ namespace TELVINO.ConTeSt.Materials
     {
       // The thickness is in metres, so 0.72E-3 is 0.72 mm. For example, 45/0.00072 gives an HTC of
       // 62500.
-      Objects.Add (new Misc.Security.SecCapsule<MPelsaniaInsLayer> (
+      Objects.Add (new Misc.Security.SecCapsule<MAbsInsLayer> (
         new MInsLayer2013 ("Stål 0.72mm","", 0.72E-3, 45)));
-      Objects.Add (new Misc.Security.SecCapsule<MPelsaniaInsLayer> (
+      Objects.Add (new Misc.Security.SecCapsule<MAbsInsLayer> (
         new MInsLayer2013 ("Stål 0.85mm","", 0.85E-3, 45)));
-      Objects.Add (new Misc.Security.SecCapsule<MPelsaniaInsLayer> (
+      Objects.Add (new Misc.Security.SecCapsule<MAbsInsLayer> (
         new MInsLayer2013 ("Stål 1.00mm","", 1.0E-3, 45)));
-      Objects.Add (new Misc.Security.SecCapsule<MPelsaniaInsLayer> (
+      Objects.Add (new Misc.Security.SecCapsule<MAbsInsLayer> (
         new MInsLayer2013 ("Stål 1.25mm","", 1.25E-3, 45)));
-      Objects.Add (new Misc.Security.SecCapsule<MPelsaniaInsLayer> (
+      Objects.Add (new Misc.Security.SecCapsule<MAbsInsLayer> (
         new MInsLayer2013 ("Stål 1.50mm","", 1.5E-3, 45)));
     } // end DefInit
 		#endregion

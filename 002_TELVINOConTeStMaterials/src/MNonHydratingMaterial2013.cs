@@ -8,7 +8,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.Materials
 {
   [CanonicalTarget("3623BF2F-E714-4132-9702-15C3E95EE313", Scope.UserAndBag)]
-	public class MNonHydratingMaterial2013 : MPelsaniaNonHydratingMaterial
+	public class MNonHydratingMaterial2013 : MAbsNonHydratingMaterial
 	{
     #region public properties
 
@@ -81,7 +81,7 @@ namespace TELVINO.ConTeSt.Materials
     #region SupportMech / SupportHum
 
     /// <summary>
-    /// True if this MPelsaniaMaterial supports moisture transmission.
+    /// True if this MAbsMaterial supports moisture transmission.
     /// </summary>
     public override Boolean SupportMoistTransp { get { return HasMoistTransp; } }
 
@@ -145,27 +145,27 @@ namespace TELVINO.ConTeSt.Materials
     #region SupportMech / SupportHum
 
     /// <summary>
-    /// True if this MPelsaniaMaterial supports mechanical parameters.
+    /// True if this MAbsMaterial supports mechanical parameters.
     /// </summary>
     public override bool SupportMech { get { return false; } }
 
 
     /// <summary>
-    /// True if this MPelsaniaMaterial supports humidity parameters.
+    /// True if this MAbsMaterial supports humidity parameters.
     /// </summary>
     public override Boolean SupportHum { get { return false; } }
 
 
     #endregion
 
-    #region from MPelsaniaMaterial
+    #region from MAbsMaterial
 
     /// <summary>
-    /// Checks equality with another instance of MPelsaniaMaterial.
+    /// Checks equality with another instance of MAbsMaterial.
     /// </summary>
-    /// <param name="obj">Another instance of MPelsaniaMaterial.</param>
+    /// <param name="obj">Another instance of MAbsMaterial.</param>
     /// <returns>True if parameters are the same.</returns>
-    public override Boolean HasSameParameters(MPelsaniaMaterial obj)
+    public override Boolean HasSameParameters(MAbsMaterial obj)
 		{
       if (obj is MNonHydratingMaterial2013)
       {
@@ -200,7 +200,7 @@ namespace TELVINO.ConTeSt.Materials
     /// Returns clone.
     /// </summary>
     /// <returns>Cloned instance.</returns>
-    public override MPelsaniaMaterial GetClone()
+    public override MAbsMaterial GetClone()
     {
       return new MNonHydratingMaterial2013(this);
     } // end GetClone
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Materials
 
     }
 
-    protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited) {
+    protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited) {
 
       MNonHydratingMaterial2013 second = edited as MNonHydratingMaterial2013;
 

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.Materials
     /// För modeller som inte ska hydratera, med värme- och fuktegenskaper
     /// </summary>
     [CanonicalTarget("573413B5-FB0B-4677-A67E-EA95952E8865", Scope.CommunicationExchange)]	/* UNIQUEID: 1AE959DB-FCED-4F63-AACA-660ABF3FCC91 */
-	public class MNonHydratingMaterialME2020 : MPelsaniaNonHydratingMaterialME
+	public class MNonHydratingMaterialME2020 : MAbsNonHydratingMaterialME
     {
         #region Basregelverk
         /// <summary>
@@ -205,7 +205,7 @@ namespace TELVINO.ConTeSt.Materials
         /// </summary>
         /// <param name="obj">obj</param>
         /// <returns>Ja eller nej</returns>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             if (obj is MNonHydratingMaterialME2020)
             {
@@ -247,7 +247,7 @@ namespace TELVINO.ConTeSt.Materials
         /// Samma som den statiska för instansen
         /// </summary>
         /// <returns>return</returns>
-        public override MPelsaniaMaterial GetClone()
+        public override MAbsMaterial GetClone()
         {
             return new MNonHydratingMaterialME2020(this);
         }
@@ -259,7 +259,7 @@ namespace TELVINO.ConTeSt.Materials
             RepOut(VariableHandler.HeatCap, heatCapacitivity, listrows, curtab);
             RepOut(VariableHandler.HeatCond, heatConductivity, listrows, curtab);
         }
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             // When the edited material is of another type, the report lists this material's values
             // and, if the two differ, appends a "changed to" block with the edited material's own

@@ -222,7 +222,7 @@ namespace TELVINO.ConTeSt.Materials
         /// </summary>
         /// <param name="obj">Grundmaterialinstanserna av klassen MNonHydratingMaterialRelaxSE2024</param>
         /// <returns>Returnerar true/false om materialinstanserna har samma parameterdata</returns>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             // Any other type gives false, including the variant without relaxation data.
             // Subclasses pass the test.
@@ -276,8 +276,8 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// Returnerar en kloninstans med materialet MNonHydratingMaterialRelaxSE2024
         /// </summary>
-        /// <returns>Kloninstans med materialet MNonHydratingMaterialRelaxSE2024. Typecasta mot MPelsaniaMaterial</returns>
-        public override MPelsaniaMaterial GetClone()
+        /// <returns>Kloninstans med materialet MNonHydratingMaterialRelaxSE2024. Typecasta mot MAbsMaterial</returns>
+        public override MAbsMaterial GetClone()
         {
             // This goes through the copy constructor, so it inherits the CanChange requirement of
             // SetTo.
@@ -293,7 +293,7 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// The edited material is not passed on. Only the base rows for this instance are written.
         /// </summary>
-        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             base.PrepareRepDescrConfidential(listrows, curtab);
         }
@@ -307,9 +307,9 @@ namespace TELVINO.ConTeSt.Materials
             // AlfaCT is listed only when it is in use. The relaxation rows come last.
             if (this.UseAlfaCT)
                 this.RepOut(VariableHandler.AlfaCT, this.alfaCT, listrows, curtab);
-            this.relaxData.PrepareRepDescrOpen(listrows, curtab, (MPelsaniaMaterial)this);
+            this.relaxData.PrepareRepDescrOpen(listrows, curtab, (MAbsMaterial)this);
         }
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             base.PrepareRepDescrOpen(listrows, curtab);
             // If the edited material is of another type, this material's full open description is
@@ -347,7 +347,7 @@ namespace TELVINO.ConTeSt.Materials
                         this.RepOut(VariableHandler.AlfaCT, this.alfaCT, m.alfaCT, listrows, curtab);
                     // The relaxation data is reported as a pair against the edited material's own
                     // relaxation data.
-                    this.relaxData.PrepareRepDescrOpen(listrows, curtab, m.relaxData, (MPelsaniaMaterial)this);
+                    this.relaxData.PrepareRepDescrOpen(listrows, curtab, m.relaxData, (MAbsMaterial)this);
                 }
             }
         }

@@ -184,7 +184,7 @@ namespace TELVINO.ConTeSt.Materials
         /// </summary>
         /// <param name="obj">Grundmaterialinstanserna av klassen MNonHydratingMaterialSE2024</param>
         /// <returns>Returnerar true/false om materialinstanserna har samma parameterdata</returns>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             // Any other type gives false, including the relaxation variant that shares the same
             // base class. Subclasses of this type pass the test.
@@ -232,8 +232,8 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// Returnerar en kloninstans med materialet MNonHydratingMaterialSE2024
         /// </summary>
-        /// <returns>Kloninstans med materialet MNonHydratingMaterialSE2024. Typecasta mot MPelsaniaMaterial</returns>
-        public override MPelsaniaMaterial GetClone()
+        /// <returns>Kloninstans med materialet MNonHydratingMaterialSE2024. Typecasta mot MAbsMaterial</returns>
+        public override MAbsMaterial GetClone()
         {
             // This goes through the copy constructor, so it inherits the CanChange requirement of
             // SetTo.
@@ -249,7 +249,7 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// The edited material is not passed on. Only the base rows for this instance are written.
         /// </summary>
-        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             base.PrepareRepDescrConfidential(listrows, curtab);
         }
@@ -266,7 +266,7 @@ namespace TELVINO.ConTeSt.Materials
             this.RepOut(VariableHandler.Fcc, this.fcc, listrows, curtab);
             this.RepOut(VariableHandler.Fct, this.fct, listrows, curtab);
         }
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             base.PrepareRepDescrOpen(listrows, curtab);
             // If the edited material is of another type, no per-value comparison is possible. This

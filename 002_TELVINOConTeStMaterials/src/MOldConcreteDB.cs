@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.Materials
 {
     [CanonicalTargetAttribute("9C65E100-DA63-4C4F-BDEC-D46531FFF4F0")]
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    public class MOldConcreteDB : MPelsaniaDatabase<MPelsaniaNonHydratingMaterial>
+    public class MOldConcreteDB : MAbsDatabase<MAbsNonHydratingMaterial>
     {
         protected MOldConcreteDB(CanonicalTargetAttribute ct) : base(ct) {}
 
@@ -20,14 +20,14 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// Plocka ut "standardbetong"
         /// </summary>
-        public SecCapsule<MPelsaniaNonHydratingMaterial> GetDefObjectHeat()
+        public SecCapsule<MAbsNonHydratingMaterial> GetDefObjectHeat()
         {
             // Returns the first entry that supports neither humidity nor mechanics, or null when
             // none matches; with DefInit's single entry that is the "Gammal betong" material.
             return Objects.FirstOrDefault(x => !x.Obj.SupportHum && !x.Obj.SupportMech);
         }
 
-        public SecCapsule<MPelsaniaNonHydratingMaterial> GetDefObjectStress()
+        public SecCapsule<MAbsNonHydratingMaterial> GetDefObjectStress()
         {
             // First entry that supports mechanics, or null if the database holds none; DefInit
             // adds no such entry.
@@ -50,7 +50,7 @@ namespace TELVINO.ConTeSt.Materials
 
             // The material is wrapped in a SecCapsule before it goes into Objects, as the database
             // stores capsules and not bare materials.
-            SecCapsule<MPelsaniaNonHydratingMaterial> sm = new SecCapsule<MPelsaniaNonHydratingMaterial>(m);
+            SecCapsule<MAbsNonHydratingMaterial> sm = new SecCapsule<MAbsNonHydratingMaterial>(m);
             Objects.Add(sm);
         }
     }

@@ -203,7 +203,7 @@ namespace TELVINO.ConTeSt.Materials
         public void PrepareRepDescrOpen
             (List<MIReportTextRow> listrows,
             int curtab,
-            MPelsaniaMaterial parent)
+            MAbsMaterial parent)
         {
             parent.RepOut(
                 VariableHandler.ThetaTemp,
@@ -260,7 +260,7 @@ namespace TELVINO.ConTeSt.Materials
             (List<MIReportTextRow> listrows,
             int curtab,
             MRelaxData edited,
-            MPelsaniaMaterial parent)
+            MAbsMaterial parent)
         {
             parent.RepOut(
                 VariableHandler.ThetaTemp,

@@ -172,7 +172,7 @@ namespace TELVINO.ConTeSt.Materials
         /// Writes the settings as report rows: the temperature, the ages, the retardation times,
         /// one row of scaled values per age, then the factor.
         /// </summary>
-        public void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial parent)
+        public void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial parent)
         {
             parent.RepOut(VariableHandler.ThetaTemp, thetaTemp, listrows, curtab);
             listrows.Add(MIReportTextRow.GetTextParagraph(Xlator.X("Antal åldrar:") + Age.Length.ToString(), curtab));
@@ -220,7 +220,7 @@ namespace TELVINO.ConTeSt.Materials
         /// unscaled table differ; the temperature and factor are handed to RepOut as before/after
         /// pairs.
         /// </summary>
-        public void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MRelaxDataYC edited, MPelsaniaMaterial parent)
+        public void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MRelaxDataYC edited, MAbsMaterial parent)
         {
             parent.RepOut(VariableHandler.ThetaTemp, thetaTemp, edited.thetaTemp, listrows, curtab);
             listrows.Add(MIReportTextRow.GetTextParagraph(Xlator.X("Antal åldrar:") + Age.Length.ToString(), curtab));

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "75781083-341C-45AB-863B-4DBA266432A6",
         Scope.CSharp)]
-    public class MSLGlueME2020 : MPelsaniaSLGlueME
+    public class MSLGlueME2020 : MAbsSLGlueME
     {
         private double density;
         private double dryContentsPercent;
@@ -125,7 +125,7 @@ namespace TELVINO.ConTeSt.Materials
             usageAreaPerLiter = m.usageAreaPerLiter;
         }
 
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
 #pragma warning disable IDE0038 // Använd mönster för matchning
             if (obj is MSLGlueME2020)
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Materials
             return base.GetHashCode() ^ Density.GetHashCode();
         }
 
-        public override MPelsaniaMaterial GetClone()
+        public override MAbsMaterial GetClone()
         {
             return new MSLGlueME2020(this);
         }
@@ -179,7 +179,7 @@ namespace TELVINO.ConTeSt.Materials
         /// the edited material's description only if the two differ.
         /// </summary>
         protected override void PrepareRepDescrOpen
-            (List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+            (List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
 #pragma warning disable IDE0038 // Använd mönster för matchning
             if (!(edited is MSLGlueME2020))

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "BD350D70-7A05-4B29-8B17-EA1393A5B6DA",
         Scope.CSharp)]
-    public class MSLGlueMEDB : MPelsaniaDatabase<MPelsaniaSLGlueME>
+    public class MSLGlueMEDB : MAbsDatabase<MAbsSLGlueME>
     {
         protected MSLGlueMEDB(CanonicalTargetAttribute ct)
             : base(ct)
@@ -40,10 +40,10 @@ namespace TELVINO.ConTeSt.Materials
             MSLGlueME2020 m;
 
             m = new MSLGlueME2020(Xlator.X("Lim1"), "");
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaSLGlueME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsSLGlueME>(m));
 
             m = new MSLGlueME2020(Xlator.X("Lim2"), "");
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaSLGlueME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsSLGlueME>(m));
         }
         #endregion
     }

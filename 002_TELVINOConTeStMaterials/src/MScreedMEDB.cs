@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "87D03BEC-8490-40B8-8B3F-7E714E37102A",
         Scope.CSharp)]
-    public class MScreedMEDB : MPelsaniaDatabase<MPelsaniaNonHydratingMaterialME>
+    public class MScreedMEDB : MAbsDatabase<MAbsNonHydratingMaterialME>
     {
         protected MScreedMEDB(CanonicalTargetAttribute ct)
             : base(ct)
@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.Materials
             m.Density = 2650;
             m.HeatCapacitivity = 850;
             m.HeatConductivity = 3.7;
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaNonHydratingMaterialME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsNonHydratingMaterialME>(m));
         }
         #endregion
     }

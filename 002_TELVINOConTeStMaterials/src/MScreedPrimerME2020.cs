@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "5E0C156C-446D-4181-9DAC-03E89DEF599D",
         Scope.CSharp)]
-    public class MScreedPrimerME2020 : MPelsaniaScreedPrimerME
+    public class MScreedPrimerME2020 : MAbsScreedPrimerME
     {
         private double theZMoist;
         private double waterAmount;
@@ -101,7 +101,7 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// Only ZMoist and WaterAmount are compared. Other types never match.
         /// </summary>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
 #pragma warning disable IDE0038 // Använd mönster för matchning
             if (obj is MScreedPrimerME2020)
@@ -127,7 +127,7 @@ namespace TELVINO.ConTeSt.Materials
                 waterAmount.GetHashCode();
         }
 
-        public override MPelsaniaMaterial GetClone()
+        public override MAbsMaterial GetClone()
         {
             return new MScreedPrimerME2020(this);
         }
@@ -148,7 +148,7 @@ namespace TELVINO.ConTeSt.Materials
         /// by the edited description only if they differ.
         /// </summary>
         protected override void PrepareRepDescrOpen
-            (List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+            (List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
 #pragma warning disable IDE0038 // Använd mönster för matchning
             if (!(edited is MScreedPrimerME2020))

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "1653F954-3B9A-4F09-8156-44994CC07C48",
         Scope.CSharp)]
-    public class MScreedPrimerMEDB : MPelsaniaDatabase<MPelsaniaScreedPrimerME>
+    public class MScreedPrimerMEDB : MAbsDatabase<MAbsScreedPrimerME>
     {
         protected MScreedPrimerMEDB(CanonicalTargetAttribute ct)
             : base(ct)
@@ -39,12 +39,12 @@ namespace TELVINO.ConTeSt.Materials
             MScreedPrimerME2020 m;
 
             m = new MScreedPrimerME2020(Xlator.X("Primer1"), "");
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaScreedPrimerME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsScreedPrimerME>(m));
 
             m = new MScreedPrimerME2020(Xlator.X("Primer2"), "");
             // Only the moisture resistance differs from Primer1. WaterAmount stays at 0.35.
             m.ZMoist = 4000;
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaScreedPrimerME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsScreedPrimerME>(m));
         }
         #endregion
     }

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
 {
     [CanonicalTargetAttribute("9A027E66-49AB-469C-BA2C-AB60C37FD4AA")]
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    public class MSteelDB : MPelsaniaDatabase<MPelsaniaNonHydratingMaterial>
+    public class MSteelDB : MAbsDatabase<MAbsNonHydratingMaterial>
     {
         protected MSteelDB(CanonicalTargetAttribute ct) : base(ct) { }
 
@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.Materials
             m.HeatCapacitivity = 449.0;
             m.HeatConductivity = 82.0;
 
-            SecCapsule<MPelsaniaNonHydratingMaterial> sm = new SecCapsule<MPelsaniaNonHydratingMaterial>(m);
+            SecCapsule<MAbsNonHydratingMaterial> sm = new SecCapsule<MAbsNonHydratingMaterial>(m);
             Objects.Add(sm);
         }
     }

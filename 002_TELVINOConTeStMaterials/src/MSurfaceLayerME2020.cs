@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "946E2064-FDEA-4E42-8998-2433A9B1E3B5",
         Scope.CSharp)]
-    public class MSurfaceLayerME2020 : MPelsaniaSurfaceLayerME
+    public class MSurfaceLayerME2020 : MAbsSurfaceLayerME
     {
         /// <summary>
         /// ZMoist is the moisture resistance of the layer. The moisture transfer coefficient is
@@ -110,7 +110,7 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// Only the two layer parameters are compared. Any other type never matches.
         /// </summary>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
 #pragma warning disable IDE0038 // Använd mönster för matchning
             if (obj is MSurfaceLayerME2020)
@@ -134,7 +134,7 @@ namespace TELVINO.ConTeSt.Materials
             return base.GetHashCode() ^ theZMoist.GetHashCode() ^ hTC.GetHashCode();
         }
 
-        public override MPelsaniaMaterial GetClone()
+        public override MAbsMaterial GetClone()
         {
             return new MSurfaceLayerME2020(this);
         }
@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.Materials
         /// differ.
         /// </summary>
         protected override void PrepareRepDescrOpen
-            (List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+            (List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
 #pragma warning disable IDE0038 // Använd mönster för matchning
             if (!(edited is MSurfaceLayerME2020))

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.Materials
     [CanonicalTargetAttribute(
         "A59A1748-7F07-4AF0-99C5-C60B9CC87968",
         Scope.CSharp)]
-    public class MSurfaceLayerMEDB : MPelsaniaDatabase<MPelsaniaSurfaceLayerME>
+    public class MSurfaceLayerMEDB : MAbsDatabase<MAbsSurfaceLayerME>
     {
         protected MSurfaceLayerMEDB(CanonicalTargetAttribute ct)
             : base(ct)
@@ -44,12 +44,12 @@ namespace TELVINO.ConTeSt.Materials
             m.ZMoist = 2.0E7;
             m.HTC = 3.7;
             // Each material is wrapped in a SecCapsule before being stored.
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaSurfaceLayerME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsSurfaceLayerME>(m));
 
             m = new MSurfaceLayerME2020(Xlator.X("Golvmatta2"), "");
             m.ZMoist = 3.0E7;
             m.HTC = 5;
-            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MPelsaniaSurfaceLayerME>(m));
+            Objects.Add(new TELVINO.ConTeSt.Misc.Security.SecCapsule<MAbsSurfaceLayerME>(m));
         }
         #endregion
     }

@@ -8,7 +8,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Materials
 {
     [CanonicalTargetAttribute("BFB35F0E-3047-4E8E-9757-0E1B1577BB0A")]
-    public class MWind : MPelsaniaMaterial
+    public class MWind : MAbsMaterial
     {
         protected MWind(CanonicalTargetAttribute ct) : base(ct) { }
 
@@ -58,12 +58,12 @@ namespace TELVINO.ConTeSt.Materials
         /// Kopiera aktuellt objekt
         /// </summary>
         /// <returns>Materialkopia med alla inställningar från original</returns>
-        public override MPelsaniaMaterial GetClone()
+        public override MAbsMaterial GetClone()
         {
             return new MWind(this);
         }
 
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             if (obj is MWind)
             {
@@ -85,7 +85,7 @@ namespace TELVINO.ConTeSt.Materials
             listrows.Add(MIReportTextRow.GetTextParagraph(Name, curtab));
         }
 
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             PrepareRepDescrOpen(listrows, curtab);
             // A cast to MWind follows; if edited differs and is not an MWind, it throws

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.Materials
 {
     [CanonicalTargetAttribute("EEB188F7-12D4-4794-8A86-888AD42C1425")]
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    public class MWindDB : MPelsaniaDatabase<MWind>
+    public class MWindDB : MAbsDatabase<MWind>
     {
         protected MWindDB(CanonicalTargetAttribute ct) : base(ct) { }
 

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Materials
     /// As an optional extension this model might include the prediction of the fresh and early hardened concrete.
     /// </summary>
     [CanonicalTarget("F46D4F28-3998-493D-B08B-B302710FB918", Scope.All)]
-    public class MYoungConcrete2013 :MPelsaniaYoungConcrete
+    public class MYoungConcrete2013 :MAbsYoungConcrete
     {
         private double density;
         private double heatCapacitivity;
@@ -463,7 +463,7 @@ namespace TELVINO.ConTeSt.Materials
         }
 
         /// <inheritdoc />
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             // Any other material type, including a subclass checked against a base instance, is
             // handled by this is test; a different type always returns false.
@@ -540,7 +540,7 @@ namespace TELVINO.ConTeSt.Materials
         public override int GetHashCode() => base.GetHashCode() ^ Fcc28d.GetHashCode() ^ ThetaRef_fin.GetHashCode() ^ S.GetHashCode();
 
         /// <inheritdoc />
-        public override MPelsaniaMaterial GetClone() => new MYoungConcrete2013(this);
+        public override MAbsMaterial GetClone() => new MYoungConcrete2013(this);
 
         /// <inheritdoc />
         protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab)
@@ -564,7 +564,7 @@ namespace TELVINO.ConTeSt.Materials
         }
 
         /// <inheritdoc />
-        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             // If the edited material is another type, the own report is written in full and, only
             // when the two differ by Equals, the edited material's own description is appended one
@@ -650,7 +650,7 @@ namespace TELVINO.ConTeSt.Materials
         }
 
         /// <inheritdoc />
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             // Same fallback as the confidential variant: a different material type gets the plain
             // open report, then the edited material's own description when Equals finds a

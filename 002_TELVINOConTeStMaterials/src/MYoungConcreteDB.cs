@@ -10,7 +10,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Materials
 {
     [CanonicalTarget("2AA22C39-F098-4A0D-B456-23B25B557DFB", Scope.BO)]
-    public class MYoungConcreteDB : MPelsaniaDatabase<MPelsaniaYoungConcrete>
+    public class MYoungConcreteDB : MAbsDatabase<MAbsYoungConcrete>
     {
         /// <summary>
         /// Constructor that takes the canonical-target attribute. It forwards only that attribute
@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.Materials
         /// neither moisture nor mechanics. Returns null when no entry qualifies, for example on an
         /// empty database.
         /// </summary>
-        public SecCapsule<MPelsaniaYoungConcrete> GetDefObjectHeat()
+        public SecCapsule<MAbsYoungConcrete> GetDefObjectHeat()
         {
             return Objects.FirstOrDefault(x => !x.Obj.SupportHum && !x.Obj.SupportMech && !x.Obj.IsHistorical);
         }
@@ -54,7 +54,7 @@ namespace TELVINO.ConTeSt.Materials
         /// Entries loaded by ReadMEFromFiles are the candidates, so this returns null until they
         /// are added.
         /// </summary>
-        public SecCapsule<MPelsaniaYoungConcrete> GetDefObjectMoist()
+        public SecCapsule<MAbsYoungConcrete> GetDefObjectMoist()
         {
             return Objects.FirstOrDefault(x => x.Obj.SupportHum && !x.Obj.IsHistorical);
         }
@@ -63,7 +63,7 @@ namespace TELVINO.ConTeSt.Materials
         /// Default mix for stress analysis: the first non-historical entry with SupportMech.
         /// Returns null when none qualifies.
         /// </summary>
-        public SecCapsule<MPelsaniaYoungConcrete> GetDefObjectStress()
+        public SecCapsule<MAbsYoungConcrete> GetDefObjectStress()
         {
             return Objects.FirstOrDefault(x => x.Obj.SupportMech && !x.Obj.IsHistorical);
         }
@@ -119,7 +119,7 @@ namespace TELVINO.ConTeSt.Materials
             // DMaxDrop28 is 0 for both ANL mixes. The BAS mixes set a non-zero value together with
             // their own TempD, KappaTemp, TimeD and KappaTime.
             yc.DMaxDrop28 = 0;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("ANL C=455 kg/m3", "", true);
             yc.FileName = "Anläggning";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM I"), false);
@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.TimeD = 24;
             yc.KappaTime = 1;
             yc.DMaxDrop28 = 0;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("BAS 1 - konsistensklass S4", "", true);
             yc.FileName = "Bascement";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
@@ -185,7 +185,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.KappaTemp = 4;
             yc.TimeD = 27;
             yc.KappaTime = 4;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("BAS 2 - konsistensklass S4", "", true);
             yc.FileName = "Bascement";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
@@ -218,7 +218,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.KappaTemp = 6;
             yc.TimeD = 30;
             yc.KappaTime = 4;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("BAS 3 - konsistensklass S4", "", true);
             yc.FileName = "Bascement";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
@@ -251,7 +251,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.KappaTemp = 5;
             yc.TimeD = 33;
             yc.KappaTime = 4;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("BAS 4 - konsistensklass SF2", "", true);
             yc.FileName = "Bascement";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
@@ -284,7 +284,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.KappaTemp = 6;
             yc.TimeD = 28;
             yc.KappaTime = 4;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("BAS 5 - konsistensklass SF2", "", true);
             yc.FileName = "Bascement";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
@@ -317,7 +317,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.KappaTemp = 5;
             yc.TimeD = 32;
             yc.KappaTime = 4;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = new MYoungConcrete2013("BAS 6 - konsistensklass SF2", "", true);
             yc.FileName = "Bascement";
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
@@ -350,7 +350,7 @@ namespace TELVINO.ConTeSt.Materials
             yc.KappaTemp = 8;
             yc.TimeD = 27;
             yc.KappaTime = 4;
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             // Set after all the recipes have been added.
             UseStructuredView = true;
         }
@@ -474,9 +474,9 @@ namespace TELVINO.ConTeSt.Materials
             // Reads yc.Vct, which comes from the loaded data, so this line must follow the load.
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = ReadMEFromFile(Path.Combine(path, "ycme050n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 50;
@@ -485,9 +485,9 @@ namespace TELVINO.ConTeSt.Materials
             yc.Dmax = 16;
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = ReadMEFromFile(Path.Combine(path, "ycme045n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 55;
@@ -496,9 +496,9 @@ namespace TELVINO.ConTeSt.Materials
             yc.Dmax = 16;
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = ReadMEFromFile(Path.Combine(path, "ycme040n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 60;
@@ -507,9 +507,9 @@ namespace TELVINO.ConTeSt.Materials
             yc.Dmax = 16;
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = ReadMEFromFile(Path.Combine(path, "ycme038n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 65;
@@ -518,9 +518,9 @@ namespace TELVINO.ConTeSt.Materials
             yc.Dmax = 16;
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = ReadMEFromFile(Path.Combine(path, "ycme035n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 67;
@@ -529,9 +529,9 @@ namespace TELVINO.ConTeSt.Materials
             yc.Dmax = 16;
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
             yc = ReadMEFromFile(Path.Combine(path, "ycme032n.txt"), "Selvavia Bascement (fukt)", "");
             yc.Binder = new MBinderClass(MCementClassCol.Get("CEM II/A-V"), false);
             yc.Fcc28d = 70;
@@ -540,9 +540,9 @@ namespace TELVINO.ConTeSt.Materials
             yc.Dmax = 16;
             yc.ExpClass = new MExpClassComb(yc.Vct);
             yc.FileName = "Selvavia Bascement (fukt)";
-            yc.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            yc.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             yc.SetSigned("JDO", VariableHandler.ParseDateTimeYYYYMMDD("2021-06-07"), true);
-            Objects.Add(new SecCapsule<MPelsaniaYoungConcrete>(yc));
+            Objects.Add(new SecCapsule<MAbsYoungConcrete>(yc));
         }
     }
 }

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Materials
 {
     [CanonicalTargetAttribute("206F8864-D9EA-4299-AEED-E8271A6142AA", Scope.All)]
-    public class MYoungConcreteME2018 : MPelsaniaYoungConcrete
+    public class MYoungConcreteME2018 : MAbsYoungConcrete
     {
         private double density;
         private double heatCapacitivity;
@@ -425,7 +425,7 @@ namespace TELVINO.ConTeSt.Materials
         /// false. The sorption and transport arrays and lists are dereferenced, so they must be
         /// non-null on both sides.
         /// </summary>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             if (obj is MYoungConcreteME2018)
             {
@@ -538,7 +538,7 @@ namespace TELVINO.ConTeSt.Materials
             return base.GetHashCode() ^ FactFcc.GetHashCode() ^ ThetaRef.GetHashCode() ^ FactStart.GetHashCode();
         }
 
-        public override MPelsaniaMaterial GetClone()
+        public override MAbsMaterial GetClone()
         {
             return new MYoungConcreteME2018(this);
         }
@@ -586,7 +586,7 @@ namespace TELVINO.ConTeSt.Materials
         /// heading, but only when the two differ. When edited is the same type, the class rows are
         /// written unchanged, and each numeric row passes both the old and the edited value.
         /// </summary>
-        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             if (!(edited is MYoungConcreteME2018))
             {
@@ -675,7 +675,7 @@ namespace TELVINO.ConTeSt.Materials
         /// This mirrors the confidential edited variant. The recipe type and class rows always show
         /// this material's values.
         /// </summary>
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             if (!(edited is MYoungConcreteME2018))
             {

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.Materials {
 	using TELVINO.ConTeSt.Serialization;
 
 	[CanonicalTarget("5114FE34-B1D3-4C29-9CEC-45034F255AC1")]
-	public class MYoungConcreteME2020 : MPelsaniaYoungConcrete {
+	public class MYoungConcreteME2020 : MAbsYoungConcrete {
 
 		#region private variables
 
@@ -912,7 +912,7 @@ namespace TELVINO.ConTeSt.Materials {
 		/// data, with exact floating-point equality. A different type always gives false. Binder,
 		/// exposure and conductivity must be non-null on this side, or Equals throws.
 		/// </summary>
-		public override bool HasSameParameters(MPelsaniaMaterial obj) {
+		public override bool HasSameParameters(MAbsMaterial obj) {
 			if (obj is MYoungConcreteME2020) {
 				MYoungConcreteME2020 m = (MYoungConcreteME2020)obj;
 				// general
@@ -1102,7 +1102,7 @@ namespace TELVINO.ConTeSt.Materials {
 
 		#region Report stuff
 
-		public override MPelsaniaMaterial GetClone() {
+		public override MAbsMaterial GetClone() {
 			return new MYoungConcreteME2020(this);
 		}
 
@@ -1142,7 +1142,7 @@ namespace TELVINO.ConTeSt.Materials {
 		/// type, each numeric line shows the old and new value, except CO2, which is always printed
 		/// from this object alone.
 		/// </summary>
-		protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited) {
+		protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited) {
 			if (!(edited is MYoungConcreteME2020)) {
 				PrepareRepDescrOpen(listrows, curtab);
 				if (!Equals(edited)) {
@@ -1208,7 +1208,7 @@ namespace TELVINO.ConTeSt.Materials {
 		/// <summary>
 		/// Mirrors the confidential edited variant row for row, with the same CO2 and Dmax rules.
 		/// </summary>
-		protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited) {
+		protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited) {
 			if (!(edited is MYoungConcreteME2020)) {
 				PrepareRepDescrOpen(listrows, curtab);
 				if (!Equals(edited)) {

@@ -312,7 +312,7 @@ namespace TELVINO.ConTeSt.Materials
         /// </summary>
         /// <param name="obj">Grundmaterialinstanserna av klassen MYoungConcreteSE2024</param>
         /// <returns>Returnerar true/false om materialinstanserna har samma parameterdata</returns>
-        public override bool HasSameParameters(MPelsaniaMaterial obj)
+        public override bool HasSameParameters(MAbsMaterial obj)
         {
             // Any other type gives false. Subclasses pass the type test.
             if (obj is MYoungConcreteSE2024)
@@ -375,8 +375,8 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// Returnerar en kloninstans med materialet MYoungConcreteSE2024
         /// </summary>
-        /// <returns>Kloninstans med materialet MYoungConcreteSE2024. Typecasta mot MPelsaniaMaterial</returns>
-        public override MPelsaniaMaterial GetClone()
+        /// <returns>Kloninstans med materialet MYoungConcreteSE2024. Typecasta mot MAbsMaterial</returns>
+        public override MAbsMaterial GetClone()
         {
             return new MYoungConcreteSE2024(this);
         }
@@ -390,7 +390,7 @@ namespace TELVINO.ConTeSt.Materials
         /// <summary>
         /// The edited material is not passed on. Only the base rows for this instance are written.
         /// </summary>
-        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrConfidential(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             base.PrepareRepDescrConfidential(listrows, curtab);
         }
@@ -410,13 +410,13 @@ namespace TELVINO.ConTeSt.Materials
             this.RepOut(VariableHandler.RhoT, this.raaT, listrows, curtab);
             this.RepOut(VariableHandler.RhoFi, this.raaFi, listrows, curtab);
             // The cast selects the overload that takes the owning material.
-            this.relaxData.PrepareRepDescrOpen(listrows, curtab, (MPelsaniaMaterial)this);
+            this.relaxData.PrepareRepDescrOpen(listrows, curtab, (MAbsMaterial)this);
             this.RepOut(VariableHandler.TimeSHR1, this.timeSHR1, listrows, curtab);
             this.RepOut(VariableHandler.ThetaSHR, this.thetaSHR, listrows, curtab);
             this.RepOut(VariableHandler.EthaSH, this.ethaSHR, listrows, curtab);
             this.RepOut(VariableHandler.EpsSU, this.epsSHRTOT, listrows, curtab);
         }
-        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MPelsaniaMaterial edited)
+        protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
             base.PrepareRepDescrOpen(listrows, curtab);
 
@@ -447,7 +447,7 @@ namespace TELVINO.ConTeSt.Materials
                     this.RepOut(VariableHandler.RhoFi, this.raaFi, m.raaFi, listrows, curtab);
                     // The relaxation data is reported as a pair too, against the edited material's
                     // own relaxation data.
-                    this.relaxData.PrepareRepDescrOpen(listrows, curtab, m.relaxData, (MPelsaniaMaterial)this);
+                    this.relaxData.PrepareRepDescrOpen(listrows, curtab, m.relaxData, (MAbsMaterial)this);
                     this.RepOut(VariableHandler.TimeSHR1, this.timeSHR1, m.timeSHR1, listrows, curtab);
                     this.RepOut(VariableHandler.ThetaSHR, this.thetaSHR, m.thetaSHR, listrows, curtab);
                     this.RepOut(VariableHandler.EthaSH, this.ethaSHR, m.ethaSHR, listrows, curtab);

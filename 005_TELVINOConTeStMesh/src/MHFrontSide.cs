@@ -5,7 +5,7 @@ namespace TELVINO.ConTeSt.Mesh
     /// <summary>
     /// One edge of the advancing mesh front, carrying the target element size at its midpoint.
     /// </summary>
-    internal class MHFrontSide : GPelsaniaLine, System.IComparable<MHFrontSide>
+    internal class MHFrontSide : GAbsLine, System.IComparable<MHFrontSide>
     {
         private double optSize;
         private MHMBoundSeg MBoundSeg;

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Mesh
 	/// This class is the constituent of the VE-mesh.
 	/// </summary>
 	[CanonicalTarget("8A608C61-E741-419C-9734-B5D51E76E400", Scope.GlobalAssemblyCache)]
-	public class MHMBlock : GPelsaniaPolygon
+	public class MHMBlock : GAbsPolygon
 	{
 		#region Attributes
 
@@ -127,7 +127,7 @@ namespace TELVINO.ConTeSt.Mesh
 
 		}
 
-		#region IGPelsania and Mesh Support
+		#region IGAbs and Mesh Support
 
 		public override int Count
 		{
@@ -247,7 +247,7 @@ namespace TELVINO.ConTeSt.Mesh
 				// Existing points are searched within a square of half-width three times the side
 				// length around the side's midpoint.
 				double r = fs.Length * 3;
-				GRect searchRect = new GRect(((GPelsaniaPoint)middle).X - r, ((GPelsaniaPoint)middle).Y - r, ((GPelsaniaPoint)middle).X + r, ((GPelsaniaPoint)middle).Y + r);
+				GRect searchRect = new GRect(((GAbsPoint)middle).X - r, ((GAbsPoint)middle).Y - r, ((GAbsPoint)middle).X + r, ((GAbsPoint)middle).Y + r);
 
 				List<MHMPoint> listPoints = new List<MHMPoint>();
 				theMesh.treePoints.Find(listPoints, searchRect);
@@ -265,7 +265,7 @@ namespace TELVINO.ConTeSt.Mesh
 				// side's first end point is.
 				GPoint minTestPoint = middle + _L_ * (3.5 * smartLength / 5.0);
 				
-				double max = (minTestPoint - fs.P1).Pelsania;
+				double max = (minTestPoint - fs.P1).Abs;
 				//All points in front of the side, close enough to the test point.
 				List<PLE> listPLE = new List<PLE>();
 				foreach (MHMPoint p in listPoints)
@@ -273,9 +273,9 @@ namespace TELVINO.ConTeSt.Mesh
 					// Points on the side itself, or behind or on its line, cannot form a forward
 					// triangle.
 					if (p == fs.MP1 || p == fs.MP2 || _L_.Dot(p - middle) <= 0) continue;
-					double dist = (p - minTestPoint).Pelsania;
+					double dist = (p - minTestPoint).Abs;
 					if (dist > max) continue;
-					listPLE.Add(new PLE((p - middle).Pelsania, p));
+					listPLE.Add(new PLE((p - middle).Abs, p));
 				}
 				listPoints = null;
 
@@ -402,7 +402,7 @@ namespace TELVINO.ConTeSt.Mesh
 		{
 			if (cd.BlockMapping[geoBlock].IsYoungConcrete)
 			{
-				CDFillingYC.PelsaniaFillingTimeCalculator ftCalc = cd.BlockMapping[geoBlock].Filling.GetFTCalc();
+				CDFillingYC.AbsFillingTimeCalculator ftCalc = cd.BlockMapping[geoBlock].Filling.GetFTCalc();
 
 				// Without a filling-time calculator the elements keep their current wakeup times.
 				if (ftCalc == null)

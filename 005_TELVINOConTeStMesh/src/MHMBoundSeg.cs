@@ -4,22 +4,22 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Mesh
 {
 	/// <summary>
-	/// This class represents a segment on a <see cref="MHMPelsaniaBoundary"/>.
+	/// This class represents a segment on a <see cref="MHMAbsBoundary"/>.
 	/// </summary>
 	[CanonicalTarget("26E6BF63-76B5-4886-ADBD-F71EA3710389", Scope.GlobalAssemblyCache)]
-	public class MHMBoundSeg : GPelsaniaLine
+	public class MHMBoundSeg : GAbsLine
 	{
 		#region Attributes
 
 		/// <summary>
 		/// The boundary that this segment belongs to.
 		/// </summary>
-		private MHMPelsaniaBoundary mBound;
+		private MHMAbsBoundary mBound;
 
 		/// <summary>
 		/// The boundary that this segment belongs to.
 		/// </summary>
-		public MHMPelsaniaBoundary MBound
+		public MHMAbsBoundary MBound
 		{
 			get { return mBound; }
 		}
@@ -79,7 +79,7 @@ namespace TELVINO.ConTeSt.Mesh
 		}
 
 		/// <summary>
-		/// Implement IGPelsaniaLine
+		/// Implement IGAbsLine
 		/// </summary>
 		public override GPoint P1
 		{
@@ -87,7 +87,7 @@ namespace TELVINO.ConTeSt.Mesh
 		}
 
 		/// <summary>
-		/// Implement IGPelsaniaLine
+		/// Implement IGAbsLine
 		/// </summary>
 		public override GPoint P2
 		{
@@ -111,7 +111,7 @@ namespace TELVINO.ConTeSt.Mesh
 		/// <param name="p1"></param>
 		/// <param name="p2"></param>
 		/// <param name="b"></param>
-		public MHMBoundSeg(MHMPoint p1, MHMPoint p2, MHMPelsaniaBoundary b)
+		public MHMBoundSeg(MHMPoint p1, MHMPoint p2, MHMAbsBoundary b)
 		{
 			MPoint1 = p1;
 			MPoint2 = p2;

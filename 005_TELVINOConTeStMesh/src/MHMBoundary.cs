@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.Mesh
 	/// And for which elements are given a right and left side.
 	/// </summary>
 	[CanonicalTarget("B2A4218D-4FA4-4068-A094-6E11E2F8415D", Scope.GlobalAssemblyCache)]
-	public class MHMBoundary : MHMPelsaniaBoundary
+	public class MHMBoundary : MHMAbsBoundary
 	{
 		#region Attributes
 

@@ -132,7 +132,7 @@ namespace TELVINO.ConTeSt.Mesh
 
 
         /// <summary>
-        /// Implementet IGPelsaniaTri
+        /// Implementet IGAbsTri
         /// </summary>
         /// <param name="i"></param>
         /// <returns></returns>

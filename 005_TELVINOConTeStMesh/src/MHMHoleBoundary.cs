@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace TELVINO.ConTeSt.Mesh {
   [CanonicalTarget("A48587AF-CA62-4292-BE78-7D62AF6C20D2", Scope.LinkedComposite)]
-  public class MHMHoleBoundary : MHMPelsaniaBoundary {
+  public class MHMHoleBoundary : MHMAbsBoundary {
     SGHole geoHole;
     public SGHole GeoHole {
       get { return geoHole; }

@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.Mesh
             listElements = new List<MHMElement>();
         }
 
-        public MHMPoint(GPelsaniaPoint p, bool ismoveable = true)
+        public MHMPoint(GAbsPoint p, bool ismoveable = true)
             : base(p)
         {
             isMoveable = ismoveable;

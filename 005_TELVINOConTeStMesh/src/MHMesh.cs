@@ -395,7 +395,7 @@ namespace TELVINO.ConTeSt.Mesh {
                 double middle = SizeManager.GetSize((list[0] + list[1] + list[2] + list[3]) / 4.0);
                 // Example: if the local size is 1.0, diagonal 0-2 is 1.1 long and diagonal 1-3 is
                 // 1.4 long, then 0-2 is chosen and bestIndex becomes 0.
-                if (Math.Abs((list[2] - list[0]).Pelsania - middle) < Math.Abs((list[3] - list[1]).Pelsania - middle))
+                if (Math.Abs((list[2] - list[0]).Abs - middle) < Math.Abs((list[3] - list[1]).Abs - middle))
                   bestIndex = 0;
                 else
                   bestIndex = 1;

@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.Mesh
     /// Size rules for one block, plus a child rule for each of its boundary segments.
     /// </summary>
     [CanonicalTarget("82465618-6ECD-4AF0-A55F-E9B359AF9EB6")]
-    public class MHSizeBlock : MHSizePelsania
+    public class MHSizeBlock : MHSizeAbs
     {
         private SGBlock theBlock;
         private List<MHSizeBlockBound> theBoundaries;
@@ -98,7 +98,7 @@ namespace TELVINO.ConTeSt.Mesh
             theBoundaries.ForEach(x => x.SetMaxSize(max));
         }
 
-        public override double GetSize(GPelsaniaPoint p, double s)
+        public override double GetSize(GAbsPoint p, double s)
         {
             double retsize = Spec.GetSize(p, theBlock);
             // Each boundary can only shrink the block size, and the final Min keeps the result at

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.Mesh
     /// boundary class.
     /// </summary>
     [CanonicalTarget("E1EE841A-A83B-4E5C-8BCC-B1C4F4B93890")]
-    public class MHSizeBlockBound : MHSizePelsania
+    public class MHSizeBlockBound : MHSizeAbs
     {
         private SGBlockBound theBound;
 
@@ -37,7 +37,7 @@ namespace TELVINO.ConTeSt.Mesh
             if (!Spec.IsAuto) return;
             // The rule is reset to unused first, so every early return below leaves it inactive.
             Spec.IsUsed = false;
-            if (cd.BlockMapping[theBound.Block].BoundMapping[theBound].Visibility == CDPelsaniaBound.BoundVisibility.Invisible) return;
+            if (cd.BlockMapping[theBound.Block].BoundMapping[theBound].Visibility == CDAbsBound.BoundVisibility.Invisible) return;
             if (!cd.BlockMapping[theBound.Block].IsYoungConcrete) return;
             if (cd.BlockMapping[theBound.Block].UseCompoundBound)
             {
@@ -62,7 +62,7 @@ namespace TELVINO.ConTeSt.Mesh
             Spec.ChangeRate = 0.7;
         }
 
-        public override double GetSize(GPelsaniaPoint p, double s)
+        public override double GetSize(GAbsPoint p, double s)
         {
             // An unused boundary passes the incoming size through unchanged.
             return Spec.IsUsed ? Math.Min(Spec.GetSize(p, theBound.Boundary), s) : s;

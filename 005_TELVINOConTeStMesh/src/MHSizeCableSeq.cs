@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.Mesh
     /// default of 0.010.
     /// </summary>
     [CanonicalTarget("667B88CF-E526-4051-8525-1DEDDDAF4369")]
-    public class MHSizeCableSeq : MHSizePelsania
+    public class MHSizeCableSeq : MHSizeAbs
     {
         private SGCableSeq CableSeq;
 
@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.Mesh
             Spec.ChangeRate = 0.3;
         }
 
-        public override double GetSize(GPelsaniaPoint p, double s)
+        public override double GetSize(GAbsPoint p, double s)
         {
             double size = s;
             foreach (SGCable cc in CableSeq.Cables)

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.Mesh
     /// 0.020.
     /// </summary>
     [CanonicalTarget("2D528A75-0CA1-4AF3-9AAA-9BAA107C9935")]
-    public class MHSizeHoleSeq : MHSizePelsania
+    public class MHSizeHoleSeq : MHSizeAbs
     {
         private SGHoleSeq HoleSeq;
         protected MHSizeHoleSeq(CanonicalTargetAttribute ct)
@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.Mesh
             Spec.ChangeRate = 0.7;
         }
 
-        public override double GetSize(GPelsaniaPoint p, double s)
+        public override double GetSize(GAbsPoint p, double s)
         {
             double size = s;
             foreach (SGHole hh in HoleSeq.Holes)

@@ -110,7 +110,7 @@ namespace TELVINO.ConTeSt.Mesh
             theCableSeqs.ForEach(x => x.SetMaxSize(size));
         }
 
-        public double GetSize(GPelsaniaPoint p)
+        public double GetSize(GAbsPoint p)
         {
             // 1.0 is the starting upper bound; every rule can only lower it, so the result never
             // goes above 1.0.

@@ -114,7 +114,7 @@ namespace TELVINO.ConTeSt.Mesh
         // GetSize beräknar storleken som triangelelementet ska göras på
         // enligt formeln i triangelgeneratorn
         // Detta beräknar på storlekarna i triangelpunkterna / trianglarna
-        public double GetSize(GPelsaniaPoint p, IGeometryItem geoItem)
+        public double GetSize(GAbsPoint p, IGeometryItem geoItem)
             {
             // maxSize must be set through SetMaxSize before this is called; it is not serialized
             // and stays 0 on a fresh or deserialized object.

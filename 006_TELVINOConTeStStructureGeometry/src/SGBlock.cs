@@ -9,7 +9,7 @@ using System.Linq;
 namespace TELVINO.ConTeSt.StructureGeometry
 {
     [CanonicalTarget("1EB0B832-65D1-426C-B407-2F6B8939E0F7", Scope.Structure)]
-    public class SGBlock:GPelsaniaPolygon
+    public class SGBlock:GAbsPolygon
     {
         private List<SGPoint> vertexPoints;
         private List<SGBlockBound> boundSegments;
@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
 
         }
 
-        public SGBlockBound FindBound(GPelsaniaPoint p, double d = .0005)
+        public SGBlockBound FindBound(GAbsPoint p, double d = .0005)
         {
             return boundSegments.Find(x => x.Boundary.HitTest(p, d));
         }

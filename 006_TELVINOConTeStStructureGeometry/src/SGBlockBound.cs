@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
     /// neighbouring block.
     /// </summary>
     [CanonicalTarget("BBC6121B-C644-445A-B62E-A3A1CDDCA0C2", Scope.Structure)]
-    public class SGBlockBound : SGPelsaniaBound
+    public class SGBlockBound : SGAbsBound
     {
         private SGBoundary theBoundary;
         public SGBoundary Boundary

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
     /// left, the one running the other way as right.
     /// </summary>
     [CanonicalTarget("108CAC89-D5EC-479B-B1A5-56EB88CD3872", Scope.Structure)]
-    public class SGBoundary:GPelsaniaLine
+    public class SGBoundary:GAbsLine
     {
         private SGPoint thePoint1;
         private SGPoint thePoint2;

@@ -20,7 +20,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             : base(ct)
         { }
 
-        public SGCable(GPelsaniaPoint p, SGCableSeq seq)
+        public SGCable(GAbsPoint p, SGCableSeq seq)
             : base(p)
         {
             theSeq = seq;

@@ -57,7 +57,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             {
                 // Cable i lies at start + i * delta; the defaults give points at x = 0, 0.2, 0.4,
                 // 0.6 and 0.8.
-                theCables.Add(new SGCable((GPelsaniaPoint)startPoint + (GPelsaniaPoint)deltaVector * i, this));
+                theCables.Add(new SGCable((GAbsPoint)startPoint + (GAbsPoint)deltaVector * i, this));
             }
         }
 
@@ -141,7 +141,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             }
         }
 
-        public double Distance(GPelsaniaPoint rp)
+        public double Distance(GAbsPoint rp)
         {
             return BoundRect.Distance(rp);
         }

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.StructureGeometry
 {
     [CanonicalTarget("2192C920-465D-44A0-9B90-ADAA3A505D66", Scope.All)]
-    public class SGCompoundBound : SGPelsaniaBound
+    public class SGCompoundBound : SGAbsBound
     {
         protected SGCompoundBound(CanonicalTargetAttribute ct)
             : base(ct)

@@ -5,7 +5,7 @@ using System;
 namespace TELVINO.ConTeSt.StructureGeometry
 {
     [CanonicalTarget("F7FCC3AB-D280-4B24-BD52-B443546F8329", Scope.Structure)]
-    public class SGGeneratorColumn01 : SGGeneratorPelsania
+    public class SGGeneratorColumn01 : SGGeneratorAbs
     {
         /// <summary>
         /// Reshapes the first block into a regular polygon of c vertices on a circle of radius r
@@ -48,14 +48,14 @@ namespace TELVINO.ConTeSt.StructureGeometry
     }
 
     [CanonicalTarget("27307A61-71B0-4FAA-86AD-524C7955E0C0",Scope.Structure)]
-    public abstract class SGGeneratorPelsania
+    public abstract class SGGeneratorAbs
     {
 
         public abstract void Generate(SGGeometry geo);
 
-        protected SGGeneratorPelsania(CanonicalTargetAttribute ct) { }
+        protected SGGeneratorAbs(CanonicalTargetAttribute ct) { }
 
-        public SGGeneratorPelsania() { }
+        public SGGeneratorAbs() { }
     }
 
 }

@@ -34,7 +34,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         NumberedNameFactory nameFactory;
         SGSizeManager theSizeManager;
 
-        SGGeneratorPelsania theGenerator;
+        SGGeneratorAbs theGenerator;
 
         //Editing
         [CanonicalExclude()]
@@ -57,7 +57,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         public List<SGCableSeq> CableSeqs { get { return theCableSeqs; } }
         public List<SGMeasurementChannel> Channels { get { return theChannels; } }
         public SGSizeManager SizeManager { get { return theSizeManager; } set { theSizeManager = value; } }
-        public SGGeneratorPelsania Generator { get { return theGenerator; } set { theGenerator = value; } }
+        public SGGeneratorAbs Generator { get { return theGenerator; } set { theGenerator = value; } }
 
         #endregion
 
@@ -152,7 +152,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         /// <summary>
         /// Returns the first block containing p, or null.
         /// </summary>
-        public SGBlock FindBlock(GPelsaniaPoint p)
+        public SGBlock FindBlock(GAbsPoint p)
         {
             return theBlocks.Find(x => x.Inside(p));
         }
@@ -185,7 +185,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             return newpoints;
         }
 
-        public SGBoundary FindBoundSeg(GPelsaniaPoint p,double d=0.0005)
+        public SGBoundary FindBoundSeg(GAbsPoint p,double d=0.0005)
         {
             return theBoundaries.Find(x => x.HitTest(p,d));
         }
@@ -226,12 +226,12 @@ namespace TELVINO.ConTeSt.StructureGeometry
 
         #region BasePoint operations
 
-        public SGPoint FindBasePoint(GPelsaniaPoint p,double d)
+        public SGPoint FindBasePoint(GAbsPoint p,double d)
         {
             return theBasePoints.Find(x => x.HitTest(p,d));
         }
 
-        public SGPoint AddBasePointInEdit(GPelsaniaPoint p)
+        public SGPoint AddBasePointInEdit(GAbsPoint p)
         {
             var newpoint = new SGPoint(p, nameFactory.GetNextName(Xlator.XI("604e2190-8442-469e-b882-9fe0c2b9c288", "P")), true);
             theBasePoints.Add(newpoint);
@@ -328,7 +328,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             return c;
         }
 
-        public SGMeasurementChannel AddChannel(GPelsaniaPoint p)
+        public SGMeasurementChannel AddChannel(GAbsPoint p)
         {
             SGMeasurementChannel c = new SGMeasurementChannel(p, this.NameFactory.GetNextName(Xlator.XI("bb2528dc-74b4-4784-ad54-0134ff7fec41", "MK")));
             theChannels.Add(c);
@@ -489,7 +489,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             }
         }
 
-        public double Distance(GPelsaniaPoint rp)
+        public double Distance(GAbsPoint rp)
         {
             return BoundRect.Distance(rp);
         }
@@ -561,7 +561,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
 
 
     [CanonicalTarget("03442865-FA60-4EFA-9C47-084B7644622E", Scope.Edit)]
-    public class SGHole : GPelsaniaPolygon
+    public class SGHole : GAbsPolygon
     {
         #region Members
 
@@ -595,7 +595,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         /// circumradius r is chosen so that the polygon's area, n/2·r²·sin(2π/n), equals the
         /// circle's area π·radius². numberOfVertices must be at least 3.
         /// </summary>
-        public SGHole(GPelsaniaPoint centerPoint, double radius, int numberOfVertices, SGHoleSeq seq)
+        public SGHole(GAbsPoint centerPoint, double radius, int numberOfVertices, SGHoleSeq seq)
         {
             theSeq = seq;
 

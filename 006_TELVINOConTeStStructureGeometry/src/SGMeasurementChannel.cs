@@ -127,7 +127,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         }
 
 
-        public SGMeasurementChannel(GPelsaniaPoint p, string numberedname)
+        public SGMeasurementChannel(GAbsPoint p, string numberedname)
         {
             theName = new NGName(numberedname);
             thePosition = new GPoint(p);

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.StructureGeometry
 {
     [CanonicalTarget("39EAB5B7-BC6B-4B21-8333-9747BF4B49A8", Scope.All)]
-    public class SGMovingBound : SGPelsaniaBound
+    public class SGMovingBound : SGAbsBound
     {
         protected SGMovingBound(CanonicalTargetAttribute ct)
             : base(ct)

@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         /// A point made in edit mode is flagged so that a later rollback keeps its coordinates
         /// instead of restoring backups that were never taken.
         /// </summary>
-        public SGPoint(GPelsaniaPoint p, string numberedname = "", bool editmode = false)
+        public SGPoint(GAbsPoint p, string numberedname = "", bool editmode = false)
             : base(p)
         {
             theName = new NGName(numberedname);
@@ -128,7 +128,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
         /// <summary>
         /// Compares coordinates through the base class, since Equals here compares identity only.
         /// </summary>
-        public bool ValueEquals(GPelsaniaPoint p)
+        public bool ValueEquals(GAbsPoint p)
         {
             return base.Equals(p);
         }

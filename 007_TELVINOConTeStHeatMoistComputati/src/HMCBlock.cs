@@ -17,8 +17,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		public HMCMovingBoundary 	HMovingBoundary{get;private set;}
 		
 		//a dynamic, material
-		public HMCPelsaniaMtrl	Mtrl{get;private set;}
-		public HMCPelsaniaMtrlYC	YCMtrl{get;private set;}
+		public HMCAbsMtrl	Mtrl{get;private set;}
+		public HMCAbsMtrlYC	YCMtrl{get;private set;}
 		public HMCGeomBasedTemp		StartTemp{get;private set;}
 		
 		internal bool IsYoungConcrete	{get{return YCMtrl!=null;}}
@@ -95,7 +95,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					{
 						HeatComp.ListReqCtrl.Add(new HMCReqRHCtrl(CBlock.Reqs.ReqRH,CBlock,HeatComp));
 					}
-					foreach (CDPelsaniaRequirement req in CBlock.Reqs.ReqList)
+					foreach (CDAbsRequirement req in CBlock.Reqs.ReqList)
 						if (req.IsUsed)
 						{
 							if (req is CDReqMaturity)
@@ -127,7 +127,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 							foreach (CDReqRH req in CBlock.Screeding.ListDryingReqs)
 							{
 								StartReqsDic[req]=false;
-								((HMCPelsaniaReqOneEvent)(HeatComp.ListReqCtrl.Find(x=>x is HMCReqRHCtrl && ((HMCReqRHCtrl)x).CDReq==req))).ReqFulfilledNotify+=(t)=>{StartReqsDic[req]=true;};
+								((HMCAbsReqOneEvent)(HeatComp.ListReqCtrl.Find(x=>x is HMCReqRHCtrl && ((HMCReqRHCtrl)x).CDReq==req))).ReqFulfilledNotify+=(t)=>{StartReqsDic[req]=true;};
 							}
 							StartTimeS=-1;
 							break;
@@ -137,14 +137,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 					{
 						HeatComp.ListReqCtrl.Add(new HMCReqRHCtrl(CBlock.Reqs.ReqRH,CBlock,HeatComp));
 					}
-					foreach (CDPelsaniaRequirement req in CBlock.Reqs.ReqList)
+					foreach (CDAbsRequirement req in CBlock.Reqs.ReqList)
 						if (req.IsUsed && req is CDReqRH)
 							HeatComp.ListReqCtrl.Add(new HMCReqRHCtrl((CDReqRH)req,CBlock,HeatComp));
 				}
 				break;
 				default:{
 					StartTemp=new HMCGeomBasedTemp(CBlock.StartTemp,CBlock.Block);
-					CDPelsaniaBlockHandlingNonYC handling=(CDPelsaniaBlockHandlingNonYC)CBlock.Handling;
+					CDAbsBlockHandlingNonYC handling=(CDAbsBlockHandlingNonYC)CBlock.Handling;
 					SetMtrl(HMCFactoriesMaterials.CreateNonYC(handling.MaterialDescr.EditObj));
 					
 					// Constant blocks are active from the first step. StartTimeS keeps its default
@@ -161,14 +161,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			{
 				// Moisture conditions are created only for internal boundaries of
 				// moisture-supporting blocks, and only when the factory returns one.
-				if (IsMoist && bound.Moist!=null && bound.Moist.Visibility==CDPelsaniaBound.BoundVisibility.Visible)
+				if (IsMoist && bound.Moist!=null && bound.Moist.Visibility==CDAbsBound.BoundVisibility.Visible)
 				{
 					HMCBoundCondME vm=HMCFactoryBoundME.CreateBC(bound.Moist.Handling,HeatComp);
 					if (vm!=null)
 						HeatComp.BoundaryMapping[bound.TheBoundary.Boundary].BCME=vm;
 				}
 				
-				if (bound.Visibility!=CDPelsaniaBound.BoundVisibility.Invisible)
+				if (bound.Visibility!=CDAbsBound.BoundVisibility.Invisible)
 				{
 					// With a compound bound, the shared compound settings override the
 					// per-boundary ones for every used boundary.
@@ -200,14 +200,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			}
 		}
 		
-		public void SetMtrl(HMCPelsaniaMtrl mtrl)
+		public void SetMtrl(HMCAbsMtrl mtrl)
 		{
 			// YCMtrl is null for any material that is not young concrete. IsYoungConcrete and
 			// IsSimulatingFilling depend on that.
-			if (mtrl is HMCPelsaniaMtrlYC)
+			if (mtrl is HMCAbsMtrlYC)
 			{
 				Mtrl=mtrl;
-				YCMtrl=(HMCPelsaniaMtrlYC)mtrl;
+				YCMtrl=(HMCAbsMtrlYC)mtrl;
 			}
 			else
 			{
@@ -402,7 +402,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		}
 	}
 	
-	public abstract class HMCPelsaniaMtrlYC : HMCPelsaniaMtrl
+	public abstract class HMCAbsMtrlYC : HMCAbsMtrl
 	{
 		public override bool IsYoungConcrete {get{return true;}}
 		
@@ -419,7 +419,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		public abstract double DWnCorrFact		(double T);
 		public abstract double BetaAlfa			(double alfa);
 	}
-	public abstract class HMCPelsaniaMtrl
+	public abstract class HMCAbsMtrl
 	{
 		public abstract double	Density				{get;}
 		public abstract double	HeatCapacitivity	{get;}
@@ -428,22 +428,22 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		public virtual bool IsYoungConcrete{get{return false;}}
 	}
 	
-	public abstract class HMCPelsaniaBoundary
+	public abstract class HMCAbsBoundary
 	{
 		public HMCBoundCond BC	{get;set;}
 		public abstract bool IsMoving	{get;}
 	}
 	
-	public abstract class HMCPelsaniaCond
+	public abstract class HMCAbsCond
 	{
 		public List<double>		TimePoints	{get;private set;}
 		public bool	MainMatrixPartsChanged	{get; protected set;}
 		
-		protected HMCPelsaniaCond()
+		protected HMCAbsCond()
 		{
 			TimePoints=new List<double>();
 		}
-		protected void SetupPelsania()
+		protected void SetupAbs()
 		{
 			TimePoints.Sort();
 			// There must be at least one time point, since indexing an empty list throws. A point

@@ -19,7 +19,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         // Högre y-värdet för elementen
         public double MaxY { get; private set; }
         private HMCBoundary[] BoundME;
-        private HMCPelsaniaBoundary[] Bound;
+        private HMCAbsBoundary[] Bound;
 
         public override bool HasEnoughPorosity
         {
@@ -48,7 +48,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             GRect rr = MBlock.BoundRect;
             MinY = rr.EdgeLower.Middle.Y;
             MaxY = rr.EdgeUpper.Middle.Y;
-            Bound = new HMCPelsaniaBoundary[2];
+            Bound = new HMCAbsBoundary[2];
             BoundME = new HMCBoundary[2];
             foreach (CDBlockBound cdbl in CBlock.Boundaries)
             {

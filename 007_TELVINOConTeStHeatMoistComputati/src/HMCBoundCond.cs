@@ -11,7 +11,7 @@ using TELVINO.ConTeSt.Results;
 
 namespace TELVINO.ConTeSt.HeatMoistComputation
 {
-    public class HMCBoundCond : HMCPelsaniaCond
+    public class HMCBoundCond : HMCAbsCond
     {
         #region Protected sticky variables
         /// <summary>
@@ -169,8 +169,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             ResWindCurve = new LinearFuncOfDouble(true);
             ResRHCurve = new LinearFuncOfDouble(true);
 
-            // SetupPelsania runs last, after TimePoints and the result curves exist.
-            SetupPelsania();
+            // SetupAbs runs last, after TimePoints and the result curves exist.
+            SetupAbs();
         }
 
         #endregion
@@ -303,8 +303,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             UseFreeBoundary.AddChange(0, false);
 
             // The temperature is either absolute or relative to the casting temperature.
-            if (b.UsePelsania)
-                TempFunc.AddChange(0, b.TempPelsania);
+            if (b.UseAbs)
+                TempFunc.AddChange(0, b.TempAbs);
             else
                 TempFunc.AddChange(0, castingtemp + b.TempDiff);
 
@@ -375,7 +375,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         // identical initialisation for handling happened for the following three constructors (reference-weather, bottom, top)
         // so we put this partial functionality into one single init-routine
 
-        protected void InitWeather(CDPelsaniaBoundHandlingRefWeather b, DateTime starttime, DateTime stoptime)
+        protected void InitWeather(CDAbsBoundHandlingRefWeather b, DateTime starttime, DateTime stoptime)
         {
             // Every flag function gets a value at time zero, so indexing at any time has a defined
             // result.
@@ -400,7 +400,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // prev is the last outdoor condition: either the described air or the climate data.
             // Drying and indoor conditions receive it as their reference, so it must be assigned
             // before those sections.
-            HMCEnvCondPelsania prev = null;
+            HMCEnvCondAbs prev = null;
 
             // Environment conditions are appended in time order. Each one receives the previous
             // condition as its predecessor.
@@ -542,7 +542,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         }
 
 
-        public HMCBoundCond(CDPelsaniaBoundHandlingRefWeather b, DateTime starttime, DateTime stoptime)
+        public HMCBoundCond(CDAbsBoundHandlingRefWeather b, DateTime starttime, DateTime stoptime)
         {
 
             InitWeather(b, starttime, stoptime);

@@ -45,9 +45,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     HMCReqBdClassCtrl req = new HMCReqBdClassCtrl(altreqbdclass ?? bb.ReqBdClass, bb, hc);
                     // Requirement controllers are shared: an equal one already in the list is
                     // reused so it is evaluated once and notifies every boundary that subscribed.
-                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                     if (reqo != null)
-                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqBdClassOK;
+                        ((HMCAbsReqOneEvent)reqo).ReqFulfilledNotify += ReqBdClassOK;
                     else
                     {
                         hc.ListReqCtrl.Add(req);
@@ -58,9 +58,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 {
                     IsReqPercent = true;
                     HMCReqStrengthCtrl req = new HMCReqStrengthCtrl(b.FwrReqPercent, hc.Descr.BlockMapping[bb.TheBoundary.Block], hc);
-                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                     if (reqo != null)
-                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
+                        ((HMCAbsReqOneEvent)reqo).ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
                     else
                     {
                         hc.ListReqCtrl.Add(req);
@@ -71,9 +71,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 {
                     IsReqStrength = true;
                     HMCReqStrengthCtrl req = new HMCReqStrengthCtrl(b.FwrReqStrength, hc.Descr.BlockMapping[bb.TheBoundary.Block], hc);
-                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                     if (reqo != null)
-                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqStrengthOK;
+                        ((HMCAbsReqOneEvent)reqo).ReqFulfilledNotify += ReqStrengthOK;
                     else
                     {
                         hc.ListReqCtrl.Add(req);

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// Moisture boundary that takes relative humidity and a surface transfer coefficient from time
     /// functions given in seconds.
     /// </summary>
-    public class HMCBoundCondME : HMCPelsaniaCond
+    public class HMCBoundCondME : HMCAbsCond
     {
         public double MTC { get; protected set; }
         public double RH { get; protected set; }
@@ -30,7 +30,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // -1 marks MTC as not yet evaluated until the first SetTimeStart.
             MTC = -1;
             ResRHCurve = new LinearFuncOfDouble(true);
-            SetupPelsania();
+            SetupAbs();
         }
 
         public HMCBoundCondME(CDBdHMEGeneral b)

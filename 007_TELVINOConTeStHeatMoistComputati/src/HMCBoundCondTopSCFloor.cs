@@ -14,8 +14,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     internal class HMCBoundCondTopSCFloor : HMCBoundCond
     {
         public bool IsFloorOn { get; private set; }
-        private HMCPelsaniaReqCtrl.ReqFulfilledDel FlooringResEventDelegate;
-        private HMCPelsaniaReqCtrl.ReqFulfilledDel FlooringBeforeIndoorResEventDelegate;
+        private HMCAbsReqCtrl.ReqFulfilledDel FlooringResEventDelegate;
+        private HMCAbsReqCtrl.ReqFulfilledDel FlooringBeforeIndoorResEventDelegate;
         CDBdHTopSCFloor cdBound;
         HMCHeatMoistComp HeatComp;
         private Dictionary<CDReqRH, bool> DryReqDic;

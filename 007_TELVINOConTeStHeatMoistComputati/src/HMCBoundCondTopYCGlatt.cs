@@ -24,26 +24,26 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             {
                 // Finishing has a start and a stop event, so it uses a two-event controller,
                 // shared with equal controllers like the one-event ones.
-                HMCPelsaniaReqCtrl req = new HMCReqBdGlattCtrl(b.ReqGlatt, bb, hc);
-                HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                HMCAbsReqCtrl req = new HMCReqBdGlattCtrl(b.ReqGlatt, bb, hc);
+                HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                 if (reqo != null)
                 {
-                    ((HMCPelsaniaReqTwoEvents)reqo).ReqFulfilledNotify1 =
-                        (HMCPelsaniaReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCPelsaniaReqTwoEvents)reqo).ReqFulfilledNotify1,
-                        new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOn));
-                    ((HMCPelsaniaReqTwoEvents)reqo).ReqFulfilledNotify2 =
-                        (HMCPelsaniaReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCPelsaniaReqTwoEvents)reqo).ReqFulfilledNotify2,
-                        new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOff));
+                    ((HMCAbsReqTwoEvents)reqo).ReqFulfilledNotify1 =
+                        (HMCAbsReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCAbsReqTwoEvents)reqo).ReqFulfilledNotify1,
+                        new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOn));
+                    ((HMCAbsReqTwoEvents)reqo).ReqFulfilledNotify2 =
+                        (HMCAbsReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCAbsReqTwoEvents)reqo).ReqFulfilledNotify2,
+                        new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOff));
                 }
                 else
                 {
                     hc.ListReqCtrl.Add(req);
                     ((HMCReqBdGlattCtrl)req).ReqFulfilledNotify1 =
-                        (HMCPelsaniaReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCReqBdGlattCtrl)req).ReqFulfilledNotify1,
-                        new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOn));
+                        (HMCAbsReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCReqBdGlattCtrl)req).ReqFulfilledNotify1,
+                        new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOn));
                     ((HMCReqBdGlattCtrl)req).ReqFulfilledNotify2 =
-                        (HMCPelsaniaReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCReqBdGlattCtrl)req).ReqFulfilledNotify2,
-                        new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOff));
+                        (HMCAbsReqCtrl.ReqFulfilledDel)Delegate.Combine(((HMCReqBdGlattCtrl)req).ReqFulfilledNotify2,
+                        new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOff));
                 }
             }
         }

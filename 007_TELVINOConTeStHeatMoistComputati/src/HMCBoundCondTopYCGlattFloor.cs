@@ -15,8 +15,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     {
         private bool isGlattOn;
         public bool IsFloorOn { get; private set; }
-        private HMCPelsaniaReqCtrl.ReqFulfilledDel FlooringResEventDelegate;
-        private HMCPelsaniaReqCtrl.ReqFulfilledDel FlooringBeforeIndoorResEventDelegate;
+        private HMCAbsReqCtrl.ReqFulfilledDel FlooringResEventDelegate;
+        private HMCAbsReqCtrl.ReqFulfilledDel FlooringBeforeIndoorResEventDelegate;
         CDBdHTopYCGlattFloor cdBound;
         HMCHeatMoistComp HeatComp;
         private Dictionary<CDReqRH, bool> DryReqDic;
@@ -32,19 +32,19 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 HMCReqBdGlattCtrl r = new HMCReqBdGlattCtrl(b.ReqGlatt, bb, hc);
                 // An equal smoothing requirement may already be registered by another boundary;
                 // the existing one is reused so both boundaries react to the same events.
-                HMCPelsaniaReqCtrl r1 = hc.ListReqCtrl.Find(x => x.Equals(r));
+                HMCAbsReqCtrl r1 = hc.ListReqCtrl.Find(x => x.Equals(r));
                 if (r1 != null)
                 {
                     // The cast assumes every matching requirement has two events.
-                    HMCPelsaniaReqTwoEvents r0 = (HMCPelsaniaReqTwoEvents)r1;
-                    r0.ReqFulfilledNotify1 += new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOn);
-                    r0.ReqFulfilledNotify2 += new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOff);
+                    HMCAbsReqTwoEvents r0 = (HMCAbsReqTwoEvents)r1;
+                    r0.ReqFulfilledNotify1 += new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOn);
+                    r0.ReqFulfilledNotify2 += new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOff);
                 }
                 else
                 {
                     hc.ListReqCtrl.Add(r);
-                    r.ReqFulfilledNotify1 += new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOn);
-                    r.ReqFulfilledNotify2 += new HMCPelsaniaReqCtrl.ReqFulfilledDel(ReqGlattOff);
+                    r.ReqFulfilledNotify1 += new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOn);
+                    r.ReqFulfilledNotify2 += new HMCAbsReqCtrl.ReqFulfilledDel(ReqGlattOff);
                 }
             }
 

@@ -39,9 +39,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 {
                     IsReqBdClass = true;
                     HMCReqBdClassCtrl req = new HMCReqBdClassCtrl(altreqbdclass ?? bb.ReqBdClass, bb, hc);
-                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                     if (reqo != null)
-                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqBdClassOK;
+                        ((HMCAbsReqOneEvent)reqo).ReqFulfilledNotify += ReqBdClassOK;
                     else
                     {
                         hc.ListReqCtrl.Add(req);
@@ -52,9 +52,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 {
                     IsReqPercent = true;
                     HMCReqStrengthCtrl req = new HMCReqStrengthCtrl(b.FwrReqPercent, hc.Descr.BlockMapping[bb.TheBoundary.Block], hc);
-                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                     if (reqo != null)
-                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
+                        ((HMCAbsReqOneEvent)reqo).ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
                     else
                     {
                         hc.ListReqCtrl.Add(req);
@@ -65,9 +65,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 {
                     IsReqStrength = true;
                     HMCReqStrengthCtrl req = new HMCReqStrengthCtrl(b.FwrReqStrength, hc.Descr.BlockMapping[bb.TheBoundary.Block], hc);
-                    HMCPelsaniaReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
+                    HMCAbsReqCtrl reqo = hc.ListReqCtrl.Find((x) => x.Equals(req));
                     if (reqo != null)
-                        ((HMCPelsaniaReqOneEvent)reqo).ReqFulfilledNotify += ReqStrengthOK;
+                        ((HMCAbsReqOneEvent)reqo).ReqFulfilledNotify += ReqStrengthOK;
                     else
                     {
                         hc.ListReqCtrl.Add(req);

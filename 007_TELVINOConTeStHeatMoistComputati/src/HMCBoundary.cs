@@ -5,7 +5,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// <summary>
     /// Boundary between up to two mesh blocks, mapped to their computation blocks.
     /// </summary>
-    public class HMCBoundary : HMCPelsaniaBoundary
+    public class HMCBoundary : HMCAbsBoundary
     {
         public HMCBoundCondME BCME { get; set; }
         public MHMBoundary MBoundary { get; private set; }

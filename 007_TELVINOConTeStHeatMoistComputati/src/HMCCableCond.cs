@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// <summary>
     /// Cable power as a step function of time in seconds; it does not alter the main matrix.
     /// </summary>
-    class HMCCableCond : HMCPelsaniaCond
+    class HMCCableCond : HMCAbsCond
     {
         public double P { get; private set; }
         protected ConstFuncOfDouble<double> PowerFunc = new ConstFuncOfDouble<double>(true);
@@ -45,7 +45,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             // Matrisen förändras inte
             MainMatrixPartsChanged = false;
-            SetupPelsania();
+            SetupAbs();
         }
 
         public override void SetTimeStart(double t0)

@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		/// <summary>
 		/// Bounds for temperature + vapor transport
 		/// </summary>
-		public HMCPelsaniaBoundary[] Bounds { get; private set; }
+		public HMCAbsBoundary[] Bounds { get; private set; }
 
 		/// <summary>
 		/// Only part of Bounds. all elements in array are null if no moisture ME exists.
@@ -59,7 +59,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			mel.Tag = this;
 			// alloc
 			Elements = new HMCElement[3];
-			Bounds = new HMCPelsaniaBoundary[3];
+			Bounds = new HMCAbsBoundary[3];
 			BoundsME = new HMCBoundary[3];
 			NodeNr = new int[3];
 			NodeNrME = new int[3];
@@ -80,7 +80,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
 			for (int i = 0; i < 3; ++i) {
 				if (MElement.BoundSegs[i] != null) {
-					this.Bounds[i] = (HMCPelsaniaBoundary)MElement.BoundSegs[i].MBound.Tag;
+					this.Bounds[i] = (HMCAbsBoundary)MElement.BoundSegs[i].MBound.Tag;
 				}
 			}
 

@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         private const double YDiff = 1E-10;
         private double OldK;
         private double NewK;
-        private List<HMCMtrlStatePelsania> ListMtrlState;
+        private List<HMCMtrlStateAbs> ListMtrlState;
         private double[] We;
         private double[] Wn;
         private double[] TE, Fcc;
@@ -23,7 +23,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         public double X2 { get; protected set; }
         public double DX { get; protected set; }
 
-        public HMCPelsaniaBoundary[] Bounds {get;private set;}
+        public HMCAbsBoundary[] Bounds {get;private set;}
         public HMCBoundary[] BoundsME { get; private set; }
         public int ElementID { get; set; }
         public double WakeupTime { get; set; }
@@ -91,7 +91,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             ElementID = -1;
             WakeupTime = wakeuptime;
 
-            Bounds = new HMCPelsaniaBoundary[2];
+            Bounds = new HMCAbsBoundary[2];
             BoundsME = new HMCBoundary[2];
             NodeNr = new int[2];
             NodeNrME = new int[2];
@@ -104,7 +104,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // matching material type. Code that uses ListMtrlState must check IsMoist first.
             if (IsMoist)
             {
-                ListMtrlState = new List<HMCMtrlStatePelsania>();
+                ListMtrlState = new List<HMCMtrlStateAbs>();
                 for (int i = 0; i < Gauss.PointCount; i++)
                 {
                     if (block.Mtrl is HMCMtrlYCME2018)

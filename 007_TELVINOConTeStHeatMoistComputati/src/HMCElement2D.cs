@@ -172,9 +172,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             // The edge lengths follow the opposite-vertex rule, so DG[0] is the length of edge
             // 1–2.
-            DG[0] = (P(2) - P(1)).Pelsania;
-            DG[1] = (P(0) - P(2)).Pelsania;
-            DG[2] = (P(1) - P(0)).Pelsania;
+            DG[0] = (P(2) - P(1)).Abs;
+            DG[1] = (P(0) - P(2)).Abs;
+            DG[2] = (P(1) - P(0)).Abs;
 
             DGP[0] = Math.Abs(P(2).X - P(1).X);
             DGP[1] = Math.Abs(P(0).X - P(2).X);

@@ -17,13 +17,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   {
     private double TransitionTime;
 
-    public List<HMCEnvCondPelsania> ListCond { get; private set; }
+    public List<HMCEnvCondAbs> ListCond { get; private set; }
 
     public HMCEnvComplexModel(double transtime = 7 * 24 * 3600)
     {
       // TransitionTime here is stored but not used. Each condition keeps its own fixed 7 days.
       TransitionTime = transtime;
-      ListCond = new List<HMCEnvCondPelsania>();
+      ListCond = new List<HMCEnvCondAbs>();
     }
 
     public double GetAveTemp(double t0, double t1)

@@ -10,13 +10,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// Climate condition that starts at StartTime. When there is a previous condition, it blends from
   /// that one over TransitionTime, which is fixed at 7 days in seconds (604800).
   /// </summary>
-  public abstract class HMCEnvCondPelsania
+  public abstract class HMCEnvCondAbs
   {
     public double StartTime { get; private set; }
     public double TransitionTime { get; private set; }
-    public HMCEnvCondPelsania PreviousCond { get; private set; }
+    public HMCEnvCondAbs PreviousCond { get; private set; }
 
-    public HMCEnvCondPelsania(double starttime, HMCEnvCondPelsania prevcond)
+    public HMCEnvCondAbs(double starttime, HMCEnvCondAbs prevcond)
     {
       TransitionTime = 7 * 24 * 3600;
       StartTime = starttime;
@@ -46,12 +46,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   }
 
 
-  public class HMCEnvCondConst : HMCEnvCondPelsania
+  public class HMCEnvCondConst : HMCEnvCondAbs
   {
     double Temp;
     double RH;
 
-    public HMCEnvCondConst(double starttime, HMCEnvCondPelsania prev,
+    public HMCEnvCondConst(double starttime, HMCEnvCondAbs prev,
                            double temp, double rh) :
                            base(starttime, prev)
     {
@@ -91,11 +91,11 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   }
 
 
-  public class HMCEnvCondClimate : HMCEnvCondPelsania
+  public class HMCEnvCondClimate : HMCEnvCondAbs
   {
     HMCClimate Climate;
 
-    public HMCEnvCondClimate(double starttime, HMCEnvCondPelsania prev,
+    public HMCEnvCondClimate(double starttime, HMCEnvCondAbs prev,
        HMCClimate climate) :
        base(starttime, prev)
     {

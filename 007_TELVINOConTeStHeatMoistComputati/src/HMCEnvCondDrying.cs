@@ -6,15 +6,15 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// Drying climate: temperature and moisture are each either absolute or an offset on the last
     /// weather condition.
     /// </summary>
-    public class HMCEnvCondDrying : HMCEnvCondPelsania
+    public class HMCEnvCondDrying : HMCEnvCondAbs
     {
         private double Moist;
         private double Temp;
         private bool IsTempDiff;
         private bool IsMoistDiff;
-        private HMCEnvCondPelsania LastWeatherCond;
+        private HMCEnvCondAbs LastWeatherCond;
 
-        public HMCEnvCondDrying(double starttime, HMCEnvCondPelsania prev, bool ismoistdiff, double moist, bool istempdiff, double temp, HMCEnvCondPelsania lastweathercond)
+        public HMCEnvCondDrying(double starttime, HMCEnvCondAbs prev, bool ismoistdiff, double moist, bool istempdiff, double temp, HMCEnvCondAbs lastweathercond)
             :base(starttime, prev)
         {
             this.IsMoistDiff = ismoistdiff;

@@ -6,14 +6,14 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// Indoor climate: fixed temperature, and moisture either fixed or an offset on the last
     /// weather condition's vapour content.
     /// </summary>
-    public class HMCEnvCondIndoor: HMCEnvCondPelsania
+    public class HMCEnvCondIndoor: HMCEnvCondAbs
     {
         private double Moist;
         private double Temp;
         private bool IsMoistDiff;
-        private HMCEnvCondPelsania LastWeatherCond;
+        private HMCEnvCondAbs LastWeatherCond;
 
-        public HMCEnvCondIndoor(double starttime, HMCEnvCondPelsania prev, bool ismoistdiff, double moist, double temp, HMCEnvCondPelsania lastweathercond)
+        public HMCEnvCondIndoor(double starttime, HMCEnvCondAbs prev, bool ismoistdiff, double moist, double temp, HMCEnvCondAbs lastweathercond)
             :base(starttime, prev)
         {
             this.IsMoistDiff = ismoistdiff;

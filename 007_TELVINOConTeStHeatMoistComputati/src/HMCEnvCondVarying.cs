@@ -8,12 +8,12 @@ using TELVINO.ConTeSt.Misc;
 
 namespace TELVINO.ConTeSt.HeatMoistComputation
 {
-  public class HMCEnvCondVarying : HMCEnvCondPelsania
+  public class HMCEnvCondVarying : HMCEnvCondAbs
   {
     LinearFuncOfDouble TempFunc;
     LinearFuncOfDouble RHFunc;
 
-    public HMCEnvCondVarying(double starttime, HMCEnvCondPelsania prev,
+    public HMCEnvCondVarying(double starttime, HMCEnvCondAbs prev,
                            LinearFuncOfDouble tempfunc,
                            LinearFuncOfDouble rhfunc) : base(starttime, prev)
     {

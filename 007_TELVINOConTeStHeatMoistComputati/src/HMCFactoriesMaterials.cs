@@ -22,10 +22,10 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// A delegate returns null for a material it does not handle, so the next delegate is
         /// tried.
         /// </summary>
-        public delegate HMCPelsaniaMtrl CreateNonYCDel(MPelsaniaNonHydratingMaterial m);
-        public delegate HMCPelsaniaMtrlYC CreateYCDel(MPelsaniaYoungConcrete m);
+        public delegate HMCAbsMtrl CreateNonYCDel(MAbsNonHydratingMaterial m);
+        public delegate HMCAbsMtrlYC CreateYCDel(MAbsYoungConcrete m);
 
-        static public HMCPelsaniaMtrl CreateNonYC(MPelsaniaNonHydratingMaterial m)
+        static public HMCAbsMtrl CreateNonYC(MAbsNonHydratingMaterial m)
         {
             if (m is MNonHydratingMaterial2013)
             {
@@ -39,7 +39,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // used.
             foreach (CreateNonYCDel del in DelegatesCreateNonYC)
             {
-                HMCPelsaniaMtrl tm = del(m);
+                HMCAbsMtrl tm = del(m);
                 if (tm != null)
                 {
                     return tm;
@@ -48,7 +48,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // Null means no built-in type or delegate accepted the material.
             return null;
         }
-        static public HMCPelsaniaMtrlYC CreateYC(MPelsaniaYoungConcrete m)
+        static public HMCAbsMtrlYC CreateYC(MAbsYoungConcrete m)
         {
             if(m is MYoungConcreteME2018)
             {
@@ -62,7 +62,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // delegates until one returns non-null.
             foreach(CreateYCDel del in DelegatesCreateYC)
             {
-                HMCPelsaniaMtrlYC tm = del(m);
+                HMCAbsMtrlYC tm = del(m);
                 if (tm != null)
                 {
                     return tm;

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// </summary>
         public static HMCBoundCond CreateBC(CDBlockBound bb, HMCHeatMoistComp hc, CDCompoundBound compb = null)
         {
-            if (bb.Visibility == CDPelsaniaBound.BoundVisibility.Invisible)
+            if (bb.Visibility == CDAbsBound.BoundVisibility.Invisible)
                 return null;
             if (bb.BoundType == CDBlockBound.BoundTypeType.ADIABATIC && compb == null)
                 return null;
@@ -26,7 +26,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 HMCBoundCond result = null;
                 // The handling checks below are not exclusive; for a handling that matches several
                 // types, the later branch overwrites the result.
-                CDPelsaniaBoundHandling han = (compb == null) ? bb.Handling : compb.Handling;
+                CDAbsBoundHandling han = (compb == null) ? bb.Handling : compb.Handling;
                 if (han is CDBdHConstantNonAir)
                 {
                     result = new HMCBoundCond((CDBdHConstantNonAir)han);
@@ -79,7 +79,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 // also matches it.
                 if (han is CDBdHTopSC)
                 {
-                    result = new HMCBoundCond((CDPelsaniaBoundHandlingRefWeather)han, hc.StartTime, hc.StartTime + TimeSpan.FromDays(hc.SimTimeDays));
+                    result = new HMCBoundCond((CDAbsBoundHandlingRefWeather)han, hc.StartTime, hc.StartTime + TimeSpan.FromDays(hc.SimTimeDays));
                 }
 
                 // Null is cached as well, so an unsupported handling is not retried on later
@@ -87,7 +87,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 hc.BlockBoundHandlingMapping[bb] = result;
                 if (result != null)
                 {
-                    hc.ListPelsaniaCond.Add(result);
+                    hc.ListAbsCond.Add(result);
                 }
                 return result;
             }
@@ -105,7 +105,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// Weather-based previews return null when the moisture uses neither the initial
         /// description nor a climate town, and also when Weather is null.
         /// </summary>
-        public static HMCBoundCond CreatePreviewBC(CDPelsaniaBoundHandling Handling, DateTime StartTime, DateTime StopTime)
+        public static HMCBoundCond CreatePreviewBC(CDAbsBoundHandling Handling, DateTime StartTime, DateTime StopTime)
         {
             HMCBoundCond result = null;
             if (Handling is CDBdHConstantNonAir)
@@ -125,9 +125,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             }
             // Also matches the general weather type handled just above, so for such a handling
             // this branch runs again and builds the result a second time.
-            if (Handling is CDPelsaniaBoundHandlingRefWeather && ((CDPelsaniaBoundHandlingRefWeather)Handling).Weather != null)
+            if (Handling is CDAbsBoundHandlingRefWeather && ((CDAbsBoundHandlingRefWeather)Handling).Weather != null)
             {
-                CDPelsaniaBoundHandlingRefWeather han = (CDPelsaniaBoundHandlingRefWeather)Handling;
+                CDAbsBoundHandlingRefWeather han = (CDAbsBoundHandlingRefWeather)Handling;
                 if (!han.Weather.Moist.UseInitialDescription && !han.Weather.Moist.UseClimateTown)
                     return null;
                 result = new HMCBoundCond(han, StartTime, StopTime);

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// Same rule as the other factories: the last matching type wins, and only non-null results
         /// are registered.
         /// </summary>
-        public static HMCBoundCondME CreateBC(CDPelsaniaMEBoundHandling bh, HMCHeatMoistComp hc)
+        public static HMCBoundCondME CreateBC(CDAbsMEBoundHandling bh, HMCHeatMoistComp hc)
         {
             HMCBoundCondME result = null;
             if(bh is CDBdHMEGeneral)
@@ -22,7 +22,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             
             if (result != null)
             {
-                hc.ListPelsaniaCond.Add(result);
+                hc.ListAbsCond.Add(result);
             }
             return result;
         }
@@ -30,7 +30,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// Preview variant: nothing is registered, and the ground handling gets no computation
         /// object.
         /// </summary>
-        public static HMCBoundCondME CreatePreviewBC(CDPelsaniaMEBoundHandling bh)
+        public static HMCBoundCondME CreatePreviewBC(CDAbsMEBoundHandling bh)
         {
             HMCBoundCondME result = null;
             if(bh is CDBdHMEGeneral)

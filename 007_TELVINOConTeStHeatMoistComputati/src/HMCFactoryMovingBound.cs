@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// The checks are not exclusive; if a handling matches several types, the last match wins.
         /// Unknown types yield null and are not registered.
         /// </summary>
-        public static HMCBoundCond CreateBC(CDPelsaniaBoundHandling bh, double castingtemp, HMCHeatMoistComp hc)
+        public static HMCBoundCond CreateBC(CDAbsBoundHandling bh, double castingtemp, HMCHeatMoistComp hc)
         {
             HMCBoundCond result = null;
             if (bh is CDBdHMoving)
@@ -33,7 +33,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // its list of conditions.
             if (result != null)
             {
-                hc.ListPelsaniaCond.Add(result);
+                hc.ListAbsCond.Add(result);
             }
             return result;
         }

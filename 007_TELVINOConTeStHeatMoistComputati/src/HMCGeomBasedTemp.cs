@@ -84,7 +84,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             C /= nner;
         }
 
-        public double this[GPelsaniaPoint p]
+        public double this[GAbsPoint p]
         {
             get
             {

@@ -31,8 +31,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     protected BackgroundWorker BkgWorker;
     protected DoWorkEventArgs WorkEvArgs;
 
-    internal List<HMCPelsaniaCond> ListPelsaniaCond { get; private set; }
-    internal List<HMCPelsaniaReqCtrl> ListReqCtrl { get; private set; }
+    internal List<HMCAbsCond> ListAbsCond { get; private set; }
+    internal List<HMCAbsReqCtrl> ListReqCtrl { get; private set; }
     internal List<HMCCable> ListCables { get; private set; }
     internal List<HMCHoleBoundary> ListHoles { get; private set; }
 
@@ -95,8 +95,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
       this.BoundaryMapping = new Dictionary<SGBoundary, HMCBoundary>();
       this.BlockMapping = new Dictionary<SGBlock, HMCBlock>();
-      ListPelsaniaCond = new List<HMCPelsaniaCond>();
-      ListReqCtrl = new List<HMCPelsaniaReqCtrl>();
+      ListAbsCond = new List<HMCAbsCond>();
+      ListReqCtrl = new List<HMCAbsReqCtrl>();
       ListCables = new List<HMCCable>();
       ListHoles = new List<HMCHoleBoundary>();
     }

@@ -213,10 +213,10 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 if (blockswakingupme) tloldchanget = tl0; //Ny gjutning
                 if (blockswakingupV || satadjusted) tloldchangev = tl0; //Ny gjutning eller förändring i konstruktioner som ändrar mättnadsgrad
 
-                Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStart(tl0));
+                Parallel.ForEach(ListAbsCond, x => x.SetTimeStart(tl0));
 
                 // Påverkar variation i randvillkor konstruktionsmindningen?
-                bool matrixpartschange = ListPelsaniaCond.Any(x => x.MainMatrixPartsChanged);
+                bool matrixpartschange = ListAbsCond.Any(x => x.MainMatrixPartsChanged);
 
                 // 1e30 is the "no element limit" sentinel. 1e31 marks a moisture wake-up, so the
                 // time control can tell the two apart even when no element reports a limit.
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 double mintimetochange = 1.0e30D;
                 double mintime = 1.0e30D;                
                 bool mintimedueWakeup = false;
-                foreach (HMCPelsaniaCond ac in ListPelsaniaCond)
+                foreach (HMCAbsCond ac in ListAbsCond)
                 {
                     if (ac.NextEvent(tl0, ref mintime, ref mintimedueWakeup))
                         if (mintime < mintimetochange) mintimetochange = mintime;
@@ -255,7 +255,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     tl1 = tl0 + TimeCtrl.GetNextStep(tl0, matrixpartschange, blockswakingupV, zcv > 0 ? mintimedueWakeup : false, null);
 
                 dt = tl1 - tl0;
-                Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStep(tl0,tl1));
+                Parallel.ForEach(ListAbsCond, x => x.SetTimeStep(tl0,tl1));
 
                 int updhccounter = 0;
                 Parallel.ForEach(ListElements1D, x =>

@@ -146,7 +146,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			foreach (SGHoleSeq hs in Geo.HoleSeqs)
 			{
 				HMCBoundCond hmc = new HMCBoundCond(Descr.HoleSeqMapping[hs]);
-				ListPelsaniaCond.Add(hmc);
+				ListAbsCond.Add(hmc);
 				HoleSeqHandlingMapping[hs] = hmc;
 			}
 
@@ -183,7 +183,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 			foreach (SGCableSeq cs in Geo.CableSeqs)
 			{
 				HMCCableCond hmcc = new HMCCableCond(Descr.CableSeqMapping[cs].Handling);
-				ListPelsaniaCond.Add(hmcc);
+				ListAbsCond.Add(hmcc);
 				CableSeqHandlingMapping[cs] = hmcc;
 			}
 			foreach (KeyValuePair<SGCable, MHMPoint> pair in Mesh.CableMapping)
@@ -305,8 +305,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 				else tsteuler.SetCastingOff();
 				// Condition start times must be set before reading MainMatrixPartsChanged and the
 				// next events.
-				Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStart(tl0));
-				bool arecondchanged = ListPelsaniaCond.Any(x => x.MainMatrixPartsChanged);
+				Parallel.ForEach(ListAbsCond, x => x.SetTimeStart(tl0));
+				bool arecondchanged = ListAbsCond.Any(x => x.MainMatrixPartsChanged);
 				#region Find the min euler time step boundary for the elements.
 
 				// 1e30 means no limit, and only positive element limits can lower it. A moisture
@@ -336,7 +336,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 				double nheatctrlevent = 1e30;
 				bool nheatctrlend = false;
 				
-				foreach (HMCPelsaniaCond l in ListPelsaniaCond)
+				foreach (HMCAbsCond l in ListAbsCond)
 				{
 					if (!l.NextEvent(tl0, ref nheatctrlevent, ref nheatctrlend)) continue;
 					if (nheatctrlevent < nexttimeouter) nexttimeouter = nheatctrlevent;
@@ -356,7 +356,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 				lasttimestep = cts;
 				// Conditions get the final step only after it is chosen, so BuildT sees boundary
 				// values for this exact interval.
-				Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStep(tl0, tl1));
+				Parallel.ForEach(ListAbsCond, x => x.SetTimeStep(tl0, tl1));
 
 				#endregion
 

@@ -6,7 +6,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// <summary>
   /// Fixed boundary around a mesh hole. It takes its condition from the hole's sequence.
   /// </summary>
-  public class HMCHoleBoundary : HMCPelsaniaBoundary
+  public class HMCHoleBoundary : HMCAbsBoundary
   {
     private HMCHeatMoistComp HeatComp;
     public MHMHoleBoundary MHole { get; private set; }

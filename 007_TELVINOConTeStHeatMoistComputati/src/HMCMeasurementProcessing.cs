@@ -18,7 +18,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     public LinearFuncOfDouble ResMaturity { get; private set; }
     public LinearFuncOfDouble ResStrength { get; private set; }
 
-    public HMCMeasurementChannel(ConstFuncOfDouble<double> temp, HMCPelsaniaMtrlYC mtrl)
+    public HMCMeasurementChannel(ConstFuncOfDouble<double> temp, HMCAbsMtrlYC mtrl)
     {
       ResMaturity = new LinearFuncOfDouble(true);
       ResStrength = new LinearFuncOfDouble(true);

@@ -6,7 +6,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// <summary>
   /// Boundary that reports itself as moving.
   /// </summary>
-  public class HMCMovingBoundary : HMCPelsaniaBoundary
+  public class HMCMovingBoundary : HMCAbsBoundary
   {
     public override bool IsMoving => true;
   }

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation {
   /// <summary>
   /// Material without hydration or moisture. All properties are constant.
   /// </summary>
-  public class HMCMtrlNoMoist2013 : HMCPelsaniaMtrl {
+  public class HMCMtrlNoMoist2013 : HMCAbsMtrl {
     private MNonHydratingMaterial2013 theMtrl;
     public HMCMtrlNoMoist2013(MNonHydratingMaterial2013 mtrl) {
       theMtrl = mtrl;

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// Non-hydrating material. Its sorption and transport curve matrices are built once, at
   /// construction.
   /// </summary>
-  public class HMCMtrlNonYCME2020 : HMCPelsaniaMtrl
+  public class HMCMtrlNonYCME2020 : HMCAbsMtrl
   {
     public MNonHydratingMaterialME2020 Mtrl { get; private set; }
     public HMCSorpMatrix Sorption { get; set; }     // Curve matrix for sorption

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// <summary>
   /// Calculation state for element
   /// </summary>
-  public class HMCMtrlStateNonYC2020 : HMCMtrlStatePelsania
+  public class HMCMtrlStateNonYC2020 : HMCMtrlStateAbs
   {
     /// <summary>
     /// Per-element state for non-hydrating material. Hist0 is the state at the start of the step,

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// Material state for the 2018 model. Hydration ignores saturation and always stops after 270
     /// days. Transport uses only the first coefficient.
     /// </summary>
-    public class HMCMtrlStateYC2018 : HMCMtrlStatePelsania
+    public class HMCMtrlStateYC2018 : HMCMtrlStateAbs
     {
         public HMCMtrlYCME2018 MtrlDef { get; private set; }
 
@@ -17,8 +17,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         public override double HeatCap => MtrlDef.HeatCapacitivity;
         public override double HeatCond => MtrlDef.HeatConductivity(AlfaAdj0);
 
-        public override double We0 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist0); }
-        public override double We1 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist1); }
+        public override double We0 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist0); }
+        public override double We1 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist1); }
         public override double SorpFact { get => We0 / 1000; }
         /// <summary>
         /// The second transport coefficient is forced to zero.
@@ -28,12 +28,12 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
         public override double Epsilon => MtrlDef.Mtrl.Epsilon;
 
-        public override double DWeDv0 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDV(Hist0); }
-        public override double DWeDv1 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDV(Hist1); }
-        public override double DWeDT0 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDT(Hist0); }
-        public override double DWeDT1 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDT(Hist1); }
-        public override double DWeDalfat0 { get => (((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist0) - We0) / Dt; }
-        public override double DWeDalfat1 { get => (We1 - ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist1)) / Dt; }
+        public override double DWeDv0 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDV(Hist0); }
+        public override double DWeDv1 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDV(Hist1); }
+        public override double DWeDT0 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDT(Hist0); }
+        public override double DWeDT1 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDT(Hist1); }
+        public override double DWeDalfat0 { get => (((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist0) - We0) / Dt; }
+        public override double DWeDalfat1 { get => (We1 - ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist1)) / Dt; }
 
         /// <summary>
         /// Porosity is never limiting in this model.
@@ -106,7 +106,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             double wemaxre = MtrlDef.Sorption.GetMatrix(0).WeMax;
             // The starting humidity comes from the desorption branch, with the fresh WeMax reduced
             // by the water already bound per unit of cement.
-            double targetfi = SorpMatrix0.GetFiOfWeTInDesorp(wemaxre - Wn0 / ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont, Temp0);
+            double targetfi = SorpMatrix0.GetFiOfWeTInDesorp(wemaxre - Wn0 / ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont, Temp0);
 
             VStart = targetfi * NonIsoThermal.Vs(Temp0);
             Hist0 = new HMCSorpHistory();

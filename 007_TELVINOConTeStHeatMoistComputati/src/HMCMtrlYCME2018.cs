@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation {
   /// Material adapter for hardening concrete (ME2018 model). Saturation has no effect on the rate,
   /// hydration heat from alfa is ignored, and strength uses only alfaadj.
   /// </summary>
-  public class HMCMtrlYCME2018 : HMCPelsaniaMtrlYC {
+  public class HMCMtrlYCME2018 : HMCAbsMtrlYC {
     public MYoungConcreteME2018 Mtrl { get; private set; }
     public HMCSorpInterp Sorption { get; set; }
     public HMCSorpInterp Transport { get; set; }

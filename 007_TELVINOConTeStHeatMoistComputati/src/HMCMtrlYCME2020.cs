@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation {
   /// throttles the hydration rate, and strength and heat release include a second term driven by
   /// alfa.
   /// </summary>
-  public class HMCMtrlYCME2020 : HMCPelsaniaMtrlYC {
+  public class HMCMtrlYCME2020 : HMCAbsMtrlYC {
     public MYoungConcreteME2020 Mtrl { get; private set; }
     public HMCSorpInterp Sorption { get; set; }
     public HMCSorpInterp Transport { get; set; }

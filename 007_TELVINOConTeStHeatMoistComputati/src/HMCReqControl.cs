@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace TELVINO.ConTeSt.HeatMoistComputation
 {
-	abstract public class HMCPelsaniaReqCtrl
+	abstract public class HMCAbsReqCtrl
 	{
 		public delegate void ReqFulfilledDel ( double t );
 		public abstract void Check ( double t );
@@ -23,7 +23,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 	/// Check overwrites FFTime on every fulfilled call, so the time reported is the latest check
 	/// before firing.
 	/// </summary>
-	abstract public class HMCPelsaniaReqOneEvent : HMCPelsaniaReqCtrl
+	abstract public class HMCAbsReqOneEvent : HMCAbsReqCtrl
 	{
 		public ReqFulfilledDel ReqFulfilledNotify;
 		public abstract bool IsFulFilled ( double t );
@@ -31,7 +31,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		public double FFTime { get; private set; }
 		public bool Fired { get; private set; }
 
-		public HMCPelsaniaReqOneEvent ( RSDoubleBasedStringSpec spec, RSResults results )
+		public HMCAbsReqOneEvent ( RSDoubleBasedStringSpec spec, RSResults results )
 		{
 			Spec = spec;
 			FFTime = Double.NaN;
@@ -82,7 +82,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 	/// Two sequential events: the second is only checked after the first has a time. Both are
 	/// reported, with -1 at the end if they are never met.
 	/// </summary>
-	abstract public class HMCPelsaniaReqTwoEvents : HMCPelsaniaReqCtrl
+	abstract public class HMCAbsReqTwoEvents : HMCAbsReqCtrl
 	{
 		public ReqFulfilledDel ReqFulfilledNotify1 { get; set; }
 		public ReqFulfilledDel ReqFulfilledNotify2 { get; set; }
@@ -96,7 +96,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		public abstract bool IsFulFilled1 ( double t );
 		public abstract bool IsFulFilled2 ( double t );
 
-		public HMCPelsaniaReqTwoEvents ( RSDoubleBasedStringSpec spec1, RSDoubleBasedStringSpec spec2, RSResults results )
+		public HMCAbsReqTwoEvents ( RSDoubleBasedStringSpec spec1, RSDoubleBasedStringSpec spec2, RSResults results )
 		{
 			Spec1 = spec1;
 			FFTime1 = double.NaN;
@@ -165,7 +165,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		}
 	}
 
-	class HMCReqBdClassCtrl : HMCPelsaniaReqOneEvent
+	class HMCReqBdClassCtrl : HMCAbsReqOneEvent
 	{
 		/// <summary>
 		/// Tracks the time a sample point spends at or above TempLimit, and its latest strength.
@@ -306,7 +306,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		}
 	}
 
-	class HMCReqBdGlattCtrl : HMCPelsaniaReqTwoEvents
+	class HMCReqBdGlattCtrl : HMCAbsReqTwoEvents
 	{
 		CDReqBdGlatt ReqGlatt;
 		class PointData
@@ -410,7 +410,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		}
 	}
 
-	class HMCReqMaturityCtrl : HMCPelsaniaReqOneEvent
+	class HMCReqMaturityCtrl : HMCAbsReqOneEvent
 	{
 		private double Reqte;
 		RSBlock RBlock;

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// Checks a relative-humidity requirement for one block, either at a point or as the block's
   /// average or maximum.
   /// </summary>
-  internal class HMCReqRHCtrl : HMCPelsaniaReqOneEvent
+  internal class HMCReqRHCtrl : HMCAbsReqOneEvent
   {
     private RSBlock RBlock;
     private HMCBlock HBlock;

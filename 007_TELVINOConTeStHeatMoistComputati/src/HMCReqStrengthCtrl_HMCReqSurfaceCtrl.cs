@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 	}
 	#endregion // ElementStateType
 
-	internal class HMCReqStrengthCtrl : HMCPelsaniaReqOneEvent
+	internal class HMCReqStrengthCtrl : HMCAbsReqOneEvent
 	{
 		#region Fields
 		double ReqFcc;
@@ -107,7 +107,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 		#endregion // Overrides
 	}
 
-	internal class HMCReqSurfaceCtrl : HMCPelsaniaReqTwoEvents
+	internal class HMCReqSurfaceCtrl : HMCAbsReqTwoEvents
 	{
 		#region Fields
 		Dictionary<RSLoCoTri2D, PointData> Points;

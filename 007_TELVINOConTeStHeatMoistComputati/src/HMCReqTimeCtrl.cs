@@ -5,7 +5,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
   /// <summary>
   /// Time control
   /// </summary>
-  internal class HMCReqTimeCtrl : HMCPelsaniaReqOneEvent
+  internal class HMCReqTimeCtrl : HMCAbsReqOneEvent
   {
     // Time norm
     private double Time;

@@ -107,7 +107,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation {
       int older = Steps.Count;
       if (newkr > oldkr) {
         // Every older step in the same direction that the new value reaches or passes is wiped
-        // out, together with its branch. For example, steps Des 0.8, Pelsania 0.5, Des 0.6 followed by
+        // out, together with its branch. For example, steps Des 0.8, Abs 0.5, Des 0.6 followed by
         // MoveToKr(0.9) collapse to a single Des 0.9.
         for (int newer = older - 3; newer >= 0; newer -= 2) { // gibt es in dominanter Richtung Stufen, die von der neuen Stufe  voll überdeckt werden?
           if (newkr >= Steps[newer].Kr) { // entferne den gesamten ganz letzten 'old-Ast' und setze die Stufen 'newer' und 'newer+1' einander gleich

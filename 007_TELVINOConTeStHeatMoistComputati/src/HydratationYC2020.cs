@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// the step and values ending in 1 to its end. Hydration rate also depends on the saturation
     /// Sc0.
     /// </summary>
-    public class HMCMtrlStateYC2020 : HMCMtrlStatePelsania
+    public class HMCMtrlStateYC2020 : HMCMtrlStateAbs
     {
         public HMCMtrlYCME2020 MtrlDef { get; private set; }
 
@@ -22,30 +22,30 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         /// Sorption matrices give water per unit of cement, so they are scaled by cement content to
         /// get kg/m3.
         /// </summary>
-        public override double We0 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist0); }
-        public override double We1 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist1); }
+        public override double We0 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist0); }
+        public override double We1 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist1); }
         public override double SorpFact { get => We0 / 1000; }
         public override (double, double) TranspCoeff0 => TranspMatrix0.TranspOfHist(Hist0);
         public override (double, double) TranspCoeff1 => TranspMatrix1.TranspOfHist(Hist1);
 
         public override double Epsilon => MtrlDef.Mtrl.Epsilon;
 
-        public override double DWeDv0 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDV(Hist0); }
-        public override double DWeDv1 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDV(Hist1); }
-        public override double DWeDT0 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDT(Hist0); }
-        public override double DWeDT1 { get => ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDT(Hist1); }
+        public override double DWeDv0 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDV(Hist0); }
+        public override double DWeDv1 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDV(Hist1); }
+        public override double DWeDT0 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.DWeDT(Hist0); }
+        public override double DWeDT1 { get => ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.DWeDT(Hist1); }
         /// <summary>
         /// This approximates how We changes because the sorption matrix ages over the step at a
         /// fixed history, divided by Dt.
         /// </summary>
-        public override double DWeDalfat0 { get => (((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist0) - We0) / Dt; }
-        public override double DWeDalfat1 { get => (We1 - ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist1)) / Dt; }
+        public override double DWeDalfat0 { get => (((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix1.WeOfHist(Hist0) - We0) / Dt; }
+        public override double DWeDalfat1 { get => (We1 - ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * SorpMatrix0.WeOfHist(Hist1)) / Dt; }
 
         /// <summary>
         /// Compares the free water left (start water minus bound water) with the pore capacity of
         /// the current matrix.
         /// </summary>
-        public override bool HasEnoughPorosity => MtrlDef.StartWe - Wn0 < ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * MtrlDef.Sorption.GetMatrix(Time0).WeMax;
+        public override bool HasEnoughPorosity => MtrlDef.StartWe - Wn0 < ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * MtrlDef.Sorption.GetMatrix(Time0).WeMax;
 
         private HMCSorpHistory SorpHistoryWnc;
         private HMCSorpMatrix SorpMatrix0;
@@ -120,7 +120,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             double wemaxre = MtrlDef.Sorption.GetMatrix(0).WeMax;
             // The starting humidity is found on the desorption branch from the fresh matrix WeMax
             // minus the water already bound per unit of cement.
-            double targetfi = SorpMatrix0.GetFiOfWeTInDesorp(wemaxre - Wn0 / ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont, Temp0);
+            double targetfi = SorpMatrix0.GetFiOfWeTInDesorp(wemaxre - Wn0 / ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont, Temp0);
 
             VStart = targetfi * NonIsoThermal.Vs(Temp0);
             Hist0 = new HMCSorpHistory();
@@ -293,8 +293,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             {
                 // Before moisture tracking starts, saturation is estimated from the water balance
                 // using the sorption matrix at 14 days.
-                Sc0 = (MtrlDef.StartWe - Wn1 - ((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc))
-                    / (((MPelsaniaYoungConcrete)MtrlDef.Mtrl).CemCont * (MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeMax - MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc)));
+                Sc0 = (MtrlDef.StartWe - Wn1 - ((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc))
+                    / (((MAbsYoungConcrete)MtrlDef.Mtrl).CemCont * (MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeMax - MtrlDef.Sorption.GetMatrix(14 * 24 * 3600).WeOfHist(SorpHistoryWnc)));
             }
         }
 
@@ -320,7 +320,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
     /// Base class for the material state at one point. It holds start (0) and end (1) values across
     /// a time step.
     /// </summary>
-    public abstract class HMCMtrlStatePelsania
+    public abstract class HMCMtrlStateAbs
     {
         #region Props
         public virtual double Density { get; private set; } // kg/m3
@@ -371,7 +371,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
         public virtual bool HasEnoughPorosity { get; private set; }
 
-        public HMCMtrlStatePelsania()
+        public HMCMtrlStateAbs()
         {
             Alfa0 = 0;
             Alfa1 = 0;

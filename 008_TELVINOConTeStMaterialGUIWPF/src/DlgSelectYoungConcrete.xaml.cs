@@ -42,12 +42,12 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// <summary>
         /// Skyddad lista med young betongmaterial
         /// </summary>
-        public List<SecCapsule<MPelsaniaYoungConcrete>> ListYC { get; set; }
+        public List<SecCapsule<MAbsYoungConcrete>> ListYC { get; set; }
 
         /// <summary>
         /// Vald MABsYN
         /// </summary>
-        public SecCapsule<MPelsaniaYoungConcrete> SelectedYoungConcrete { get; set; }
+        public SecCapsule<MAbsYoungConcrete> SelectedYoungConcrete { get; set; }
         #endregion
 
         private void Window_Loaded_1(object sender, RoutedEventArgs e)
@@ -114,7 +114,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             foreach (var item in ListYC.GroupBy(x => x.Obj.GroupName))
             {
                 GroupsList.Add(new DlgSelectYoungConcrete.YCGroup(
-                    this, item.Key, new List<SecCapsule<MPelsaniaYoungConcrete>>(item)));
+                    this, item.Key, new List<SecCapsule<MAbsYoungConcrete>>(item)));
             }
 
             this.ChangeFilter(null, null);
@@ -142,7 +142,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// </summary>
         /// <param name="YC">Betong</param>
         /// <returns>True om den klarar filtreringen</returns>
-        public bool Filter(SecCapsule<TELVINO.ConTeSt.Materials.MPelsaniaYoungConcrete> YC)
+        public bool Filter(SecCapsule<TELVINO.ConTeSt.Materials.MAbsYoungConcrete> YC)
         {
             if (YC != null)
             {
@@ -171,7 +171,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// <summary>
         /// XYC, som hålls synkat med selektionen
         /// </summary>
-        private SecCapsule<MPelsaniaYoungConcrete> SelectedYC
+        private SecCapsule<MAbsYoungConcrete> SelectedYC
         {
             get { return selectedGroup == null ? null : selectedGroup.Selection; }
             set
@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             StackPanel spHorz;
             TextBlock tbxName, tbxBinder, tbxStrengthClass, tbxVct, tbxCO2, tbxRecipeType;
 
-            public YCRow(YCGroup parentgroup, SecCapsule<MPelsaniaYoungConcrete> yc)
+            public YCRow(YCGroup parentgroup, SecCapsule<MAbsYoungConcrete> yc)
             {
                 this.ParentGroup = parentgroup;
                 this.YC = yc;
@@ -344,7 +344,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             /// </summary>
             public StackPanel spVert { get; private set; }
 
-            public SecCapsule<MPelsaniaYoungConcrete> YC { get; private set; }
+            public SecCapsule<MAbsYoungConcrete> YC { get; private set; }
 
             public YCGroup ParentGroup { get; private set; }
 
@@ -417,9 +417,9 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             TextBlock tbHeader;
             StackPanel spMain;
             List<YCRow> listRows;
-            List<SecCapsule<MPelsaniaYoungConcrete>> listYC;
+            List<SecCapsule<MAbsYoungConcrete>> listYC;
 
-            public YCGroup(DlgSelectYoungConcrete parentdlg, string name, List<SecCapsule<MPelsaniaYoungConcrete>> listyc)
+            public YCGroup(DlgSelectYoungConcrete parentdlg, string name, List<SecCapsule<MAbsYoungConcrete>> listyc)
             {
                 ParentDlg = parentdlg;
                 Name = name;
@@ -470,9 +470,9 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
 
             YCRow selectedRow = null;
 
-            SecCapsule<MPelsaniaYoungConcrete> selectedYC = null;
+            SecCapsule<MAbsYoungConcrete> selectedYC = null;
 
-            public SecCapsule<MPelsaniaYoungConcrete> Selection
+            public SecCapsule<MAbsYoungConcrete> Selection
             {
                 get { return selectedYC; }
                 set
@@ -527,7 +527,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
             /// </summary>
             /// <param name="yc">Betong</param>
             /// <returns>True om betongen finns i gruppen</returns>
-            public bool HasYC(SecCapsule<MPelsaniaYoungConcrete> yc)
+            public bool HasYC(SecCapsule<MAbsYoungConcrete> yc)
             {
                 return listYC.Any(y => y == yc);
             }

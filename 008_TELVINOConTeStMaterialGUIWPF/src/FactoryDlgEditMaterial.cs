@@ -16,7 +16,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// <param name="mtrl"> XYC som skall editeras</param>
         /// <param name="editname">om namnet får editeras</param>
         /// <returns>Dialog, null om typen inte hanteras</returns>
-        public delegate System.Windows.Window GetYCDialogDel(MPelsaniaYoungConcrete mtrl, bool editname);
+        public delegate System.Windows.Window GetYCDialogDel(MAbsYoungConcrete mtrl, bool editname);
 
         /// <summary>
         /// List med delegat för young betong
@@ -33,7 +33,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// </summary>
         /// <param name="mtrl">Material som skall editeras</param>
         /// <returns>Dialog, null om fel</returns>
-        public static Window GetInsulationDialog(MPelsaniaInsLayer mtrl, bool editname = false)
+        public static Window GetInsulationDialog(MAbsInsLayer mtrl, bool editname = false)
         {
             if (mtrl.IsConfidential) { return null; }
 
@@ -50,7 +50,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// </summary>
         /// <param name="mtrl">Material som skall editeras</param>
         /// <returns>Dialog, null om fel</returns>
-        public static Window GetNonHydratingDialog(MPelsaniaNonHydratingMaterial mtrl, bool editname = false)
+        public static Window GetNonHydratingDialog(MAbsNonHydratingMaterial mtrl, bool editname = false)
         {
             if (mtrl.IsConfidential) { return null; }
 
@@ -84,7 +84,7 @@ namespace TELVINO.ConTeSt.MaterialGUIWPF
         /// <param name="mtrl">Material som skall editeras</param>
         /// <param name="orgmtrl">originalet för ev diff pruod</param>
         /// <returns>Dialog, null om fel</returns>
-        public static Window GetYoungConcreteDialog(MPelsaniaYoungConcrete mtrl, MPelsaniaYoungConcrete orgmtrl, bool editname = false)
+        public static Window GetYoungConcreteDialog(MAbsYoungConcrete mtrl, MAbsYoungConcrete orgmtrl, bool editname = false)
         {
             // testa först med ställt arg
             if (orgmtrl.IsConfidential) { return null; }

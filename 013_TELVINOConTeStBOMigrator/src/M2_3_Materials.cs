@@ -10,54 +10,54 @@ namespace TELVINO.ConTeSt.BOMigrator
     {
         // GUIDs and derived CanonicalTypeKeys ////////////////////
         private static TypeKey TK_MClimateTown = new GuidTypeKey("E865AA73-B3B3-4AFB-BEB5-205CDA64126A");
-        private static TypeKey TK_PelsaniaObjDescr_MClimateTown = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
+        private static TypeKey TK_AbsObjDescr_MClimateTown = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
                                                                                          TK_MClimateTown);
         private static TypeKey TK_SecCapsule_MClimateTown = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
                                                                                          TK_MClimateTown);
-        private static TypeKey TK_MPelsaniaDatabase_MClimateTown = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
+        private static TypeKey TK_MAbsDatabase_MClimateTown = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
                                                                                          TK_MClimateTown);
         private static TypeKey TK_ListSecCapsule_MClimateTown = new AliasTypeKey("List`1", 
                                                                                          TK_SecCapsule_MClimateTown);
 
-        private static TypeKey TK_MPelsaniaInsLayer = new GuidTypeKey("5A9C16D1-D99C-433F-A540-03AABFDE0F48");
-        private static TypeKey TK_PelsaniaObjDescr_MPelsaniaInsLayer = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
-                                                                                         TK_MPelsaniaInsLayer);
-        private static TypeKey TK_SecCapsule_MPelsaniaInsLayer = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
-                                                                                         TK_MPelsaniaInsLayer);
-        private static TypeKey TK_MPelsaniaDatabase_MPelsaniaInsLayer = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
-                                                                                         TK_MPelsaniaInsLayer);
-        private static TypeKey TK_ListSecCapsule_MPelsaniaInsLayer = new AliasTypeKey("List`1", 
-                                                                                         TK_SecCapsule_MPelsaniaInsLayer);
+        private static TypeKey TK_MAbsInsLayer = new GuidTypeKey("5A9C16D1-D99C-433F-A540-03AABFDE0F48");
+        private static TypeKey TK_AbsObjDescr_MAbsInsLayer = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
+                                                                                         TK_MAbsInsLayer);
+        private static TypeKey TK_SecCapsule_MAbsInsLayer = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
+                                                                                         TK_MAbsInsLayer);
+        private static TypeKey TK_MAbsDatabase_MAbsInsLayer = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
+                                                                                         TK_MAbsInsLayer);
+        private static TypeKey TK_ListSecCapsule_MAbsInsLayer = new AliasTypeKey("List`1", 
+                                                                                         TK_SecCapsule_MAbsInsLayer);
 
-        private static TypeKey TK_MPelsaniaNonHydratingMaterial = new GuidTypeKey("044F420C-1277-477B-A378-5F9114E61948");
-        private static TypeKey TK_PelsaniaObjDescr_MPelsaniaNonHydratingMaterial = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
-                                                                                                    TK_MPelsaniaNonHydratingMaterial);
-        private static TypeKey TK_SecCapsule_MPelsaniaNonHydratingMaterial = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
-                                                                                                    TK_MPelsaniaNonHydratingMaterial);
-        private static TypeKey TK_MPelsaniaDatabase_MPelsaniaNonHydratingMaterial = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
-                                                                                                    TK_MPelsaniaNonHydratingMaterial);
-        private static TypeKey TK_ListSecCapsule_MPelsaniaNonHydratingMaterial = new AliasTypeKey("List`1", 
-                                                                                                    TK_SecCapsule_MPelsaniaNonHydratingMaterial);
+        private static TypeKey TK_MAbsNonHydratingMaterial = new GuidTypeKey("044F420C-1277-477B-A378-5F9114E61948");
+        private static TypeKey TK_AbsObjDescr_MAbsNonHydratingMaterial = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
+                                                                                                    TK_MAbsNonHydratingMaterial);
+        private static TypeKey TK_SecCapsule_MAbsNonHydratingMaterial = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
+                                                                                                    TK_MAbsNonHydratingMaterial);
+        private static TypeKey TK_MAbsDatabase_MAbsNonHydratingMaterial = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
+                                                                                                    TK_MAbsNonHydratingMaterial);
+        private static TypeKey TK_ListSecCapsule_MAbsNonHydratingMaterial = new AliasTypeKey("List`1", 
+                                                                                                    TK_SecCapsule_MAbsNonHydratingMaterial);
 
         private static TypeKey TK_MWind = new GuidTypeKey("BFB35F0E-3047-4E8E-9757-0E1B1577BB0A");
-        private static TypeKey TK_PelsaniaObjDescr_MWind = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
+        private static TypeKey TK_AbsObjDescr_MWind = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
                                                                                   TK_MWind);
         private static TypeKey TK_SecCapsule_MWind = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
                                                                                   TK_MWind);
-        private static TypeKey TK_MPelsaniaDatabase_MWind = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
+        private static TypeKey TK_MAbsDatabase_MWind = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
                                                                                   TK_MWind);
         private static TypeKey TK_ListSecCapsule_MWind = new AliasTypeKey("List`1", 
                                                                                   TK_SecCapsule_MWind);
         
-        private static TypeKey TK_MPelsaniaYoungConcrete = new GuidTypeKey("094A3069-00F7-4ABC-9D07-8501F7A383C2");
-        private static TypeKey TK_PelsaniaObjDescr_MPelsaniaYoungConcrete = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
-                                                                                              TK_MPelsaniaYoungConcrete);
-        private static TypeKey TK_SecCapsule_MPelsaniaYoungConcrete = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
-                                                                                              TK_MPelsaniaYoungConcrete);
-        private static TypeKey TK_MPelsaniaDatabase_MPelsaniaYoungConcrete = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
-                                                                                              TK_MPelsaniaYoungConcrete);
-        private static TypeKey TK_ListSecCapsule_MPelsaniaYoungConcrete = new AliasTypeKey("List`1", 
-                                                                                              TK_SecCapsule_MPelsaniaYoungConcrete);
+        private static TypeKey TK_MAbsYoungConcrete = new GuidTypeKey("094A3069-00F7-4ABC-9D07-8501F7A383C2");
+        private static TypeKey TK_AbsObjDescr_MAbsYoungConcrete = new GuidTypeKey("277946EF-001A-4D22-9F70-A5AC706CFEA1",
+                                                                                              TK_MAbsYoungConcrete);
+        private static TypeKey TK_SecCapsule_MAbsYoungConcrete = new GuidTypeKey("2E769A99-CBEA-4AB9-9015-8DA4AA990D50",
+                                                                                              TK_MAbsYoungConcrete);
+        private static TypeKey TK_MAbsDatabase_MAbsYoungConcrete = new GuidTypeKey("96DD30FE-4D9F-4B00-85FD-02BC5D955EDB",
+                                                                                              TK_MAbsYoungConcrete);
+        private static TypeKey TK_ListSecCapsule_MAbsYoungConcrete = new AliasTypeKey("List`1", 
+                                                                                              TK_SecCapsule_MAbsYoungConcrete);
 
         // HTK ////////////////////////////////////////////////////
         private static TypeKey TK_MMGenInsLayersDescr = new GuidTypeKey("384F39CD-93F3-41E3-8557-93D2EF9F91E6");
@@ -66,14 +66,14 @@ namespace TELVINO.ConTeSt.BOMigrator
                                                                             TK_MMGenInsLayersDescr);
 
         // Misc ///////////////////////////////////////////////////
-        private static TypeKey TK_MPelsaniaMaterial = new GuidTypeKey("6A59F44E-DC65-4303-AE42-8895CAF8B3B3");
+        private static TypeKey TK_MAbsMaterial = new GuidTypeKey("6A59F44E-DC65-4303-AE42-8895CAF8B3B3");
         private static TypeKey TK_MYoungConcreteME2020 = new GuidTypeKey("5114FE34-B1D3-4C29-9CEC-45034F255AC1");
 
         // Function call and implementation ///////////////////////
         internal static void Dispatch(CanonicalObject co, ICanonicalFactory cf)
         {
             // MClimateTown
-            if (co.typeKey.Equals(TK_PelsaniaObjDescr_MClimateTown))
+            if (co.typeKey.Equals(TK_AbsObjDescr_MClimateTown))
             {
                 // Wraps the stored original in a capsule before renaming the edit field; the two
                 // steps touch different members, so their order does not matter.
@@ -81,7 +81,7 @@ namespace TELVINO.ConTeSt.BOMigrator
                 ChangeName(co, cf, "editObj", "EditObj");
                 return;
             }
-            if (co.typeKey.Equals(TK_MPelsaniaDatabase_MClimateTown))
+            if (co.typeKey.Equals(TK_MAbsDatabase_MClimateTown))
             {
                 ChangeName(co, cf, "dbType", "DBType");
                 // Every database entry is wrapped in its own capsule, and the new list is typed
@@ -90,60 +90,60 @@ namespace TELVINO.ConTeSt.BOMigrator
                                             TK_ListSecCapsule_MClimateTown, TK_SecCapsule_MClimateTown);
                 return;
             }
-            // MPelsaniaInsLayer
-            if (co.typeKey.Equals(TK_PelsaniaObjDescr_MPelsaniaInsLayer))
+            // MAbsInsLayer
+            if (co.typeKey.Equals(TK_AbsObjDescr_MAbsInsLayer))
             {
-                MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MPelsaniaInsLayer);
+                MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MAbsInsLayer);
                 ChangeName(co, cf, "editObj", "EditObj");
                 return;
             }
-            if (co.typeKey.Equals(TK_MPelsaniaDatabase_MPelsaniaInsLayer))
+            if (co.typeKey.Equals(TK_MAbsDatabase_MAbsInsLayer))
             {
                 ChangeName(co, cf, "dbType", "DBType");
                 ListOfMtrlToListOfSecOfMtrl(co, cf, "theObjects", "Objects",
-                                            TK_ListSecCapsule_MPelsaniaInsLayer, TK_SecCapsule_MPelsaniaInsLayer);
+                                            TK_ListSecCapsule_MAbsInsLayer, TK_SecCapsule_MAbsInsLayer);
                 return;
             }
-            // MPelsaniaNonHydratingMaterial
-            if (co.typeKey.Equals(TK_PelsaniaObjDescr_MPelsaniaNonHydratingMaterial))
+            // MAbsNonHydratingMaterial
+            if (co.typeKey.Equals(TK_AbsObjDescr_MAbsNonHydratingMaterial))
             {
-                MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MPelsaniaNonHydratingMaterial);
+                MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MAbsNonHydratingMaterial);
                 ChangeName(co, cf, "editObj", "EditObj");
                 return;
             }
-            if (co.typeKey.Equals(TK_MPelsaniaDatabase_MPelsaniaNonHydratingMaterial))
+            if (co.typeKey.Equals(TK_MAbsDatabase_MAbsNonHydratingMaterial))
             {
                 ChangeName(co, cf, "dbType", "DBType");
                 ListOfMtrlToListOfSecOfMtrl(co, cf, "theObjects", "Objects",
-                                            TK_ListSecCapsule_MPelsaniaNonHydratingMaterial, TK_SecCapsule_MPelsaniaNonHydratingMaterial);
+                                            TK_ListSecCapsule_MAbsNonHydratingMaterial, TK_SecCapsule_MAbsNonHydratingMaterial);
                 return;
             }
             // MWind
-            if (co.typeKey.Equals(TK_PelsaniaObjDescr_MWind))
+            if (co.typeKey.Equals(TK_AbsObjDescr_MWind))
             {
                 MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MWind);
                 ChangeName(co, cf, "editObj", "EditObj");
                 return;
             }
-            if (co.typeKey.Equals(TK_MPelsaniaDatabase_MWind))
+            if (co.typeKey.Equals(TK_MAbsDatabase_MWind))
             {
                 ChangeName(co, cf, "dbType", "DBType");
                 ListOfMtrlToListOfSecOfMtrl(co, cf, "theObjects", "Objects", 
                                             TK_ListSecCapsule_MWind, TK_SecCapsule_MWind);
                 return;
             }
-            // MPelsaniaYoungConcrete
-            if (co.typeKey.Equals(TK_PelsaniaObjDescr_MPelsaniaYoungConcrete))
+            // MAbsYoungConcrete
+            if (co.typeKey.Equals(TK_AbsObjDescr_MAbsYoungConcrete))
             {
-                MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MPelsaniaYoungConcrete);
+                MtrlToSecOfMtrl(co, cf, "orgObj", "OrgObj", TK_SecCapsule_MAbsYoungConcrete);
                 ChangeName(co, cf, "editObj", "EditObj");
                 return;
             }
-            if (co.typeKey.Equals(TK_MPelsaniaDatabase_MPelsaniaYoungConcrete))
+            if (co.typeKey.Equals(TK_MAbsDatabase_MAbsYoungConcrete))
             {
                 ChangeName(co, cf, "dbType", "DBType");
                 ListOfMtrlToListOfSecOfMtrl(co, cf, "theObjects", "Objects",
-                                            TK_ListSecCapsule_MPelsaniaYoungConcrete, TK_SecCapsule_MPelsaniaYoungConcrete);
+                                            TK_ListSecCapsule_MAbsYoungConcrete, TK_SecCapsule_MAbsYoungConcrete);
                 return;
             }
             // HTCObject //////
@@ -153,12 +153,12 @@ namespace TELVINO.ConTeSt.BOMigrator
                 ChangeName(co, cf, "useLayers", "UseLayers");                
                 // Each raw insulation layer becomes a full descriptor that holds both an original
                 // and an edited copy, built from the same source entity.
-                ListOfPelsaniaInsLayerToListOfDescrGenInsLayers(co, cf, "theLayers", "Layers");
+                ListOfAbsInsLayerToListOfDescrGenInsLayers(co, cf, "theLayers", "Layers");
                 return;
             }
 
-            // MPelsaniaMaterial ///
-            if (co.typeKey.Equals(TK_MPelsaniaMaterial))
+            // MAbsMaterial ///
+            if (co.typeKey.Equals(TK_MAbsMaterial))
             {
                 // Applies only to objects whose own key is the base material, and it never follows
                 // base type chains.
@@ -232,14 +232,14 @@ namespace TELVINO.ConTeSt.BOMigrator
         /// The entity ce is referenced twice, once inside the OrgObj capsule and once as EditObj,
         /// so both members start from the same instance.
         /// </summary>
-        internal static CanonicalObject CreateDescrGenInsLayersFromPelsaniaInsLayer(ICanonicalEntity ce, ICanonicalFactory cf)
-        { // From MPelsaniaInsLayer: Contains shared code.
+        internal static CanonicalObject CreateDescrGenInsLayersFromAbsInsLayer(ICanonicalEntity ce, ICanonicalFactory cf)
+        { // From MAbsInsLayer: Contains shared code.
             CanonicalObject cd = cf.NewCanonicalObject(TK_MMGenInsLayersDescr);
-            CanonicalObject co = cf.NewCanonicalObject(TK_PelsaniaObjDescr_MPelsaniaInsLayer);
+            CanonicalObject co = cf.NewCanonicalObject(TK_AbsObjDescr_MAbsInsLayer);
             // The descriptor data sits on a base object carrying the generic descriptor key for
             // insulation layers, with the general layers descriptor as the outer object.
             cd.baseTypeObject = co;
-            co.Add("OrgObj", CreateSecOfMtrlFromMtrl(ce, cf, TK_SecCapsule_MPelsaniaInsLayer));
+            co.Add("OrgObj", CreateSecOfMtrlFromMtrl(ce, cf, TK_SecCapsule_MAbsInsLayer));
             co.Add("EditObj", ce);
             return cd;
         }
@@ -248,7 +248,7 @@ namespace TELVINO.ConTeSt.BOMigrator
         /// The source list must be present and be a List of ICanonicalEntity; a null or other value
         /// throws.
         /// </summary>
-        internal static void ListOfPelsaniaInsLayerToListOfDescrGenInsLayers(CanonicalObject co, ICanonicalFactory cf,
+        internal static void ListOfAbsInsLayerToListOfDescrGenInsLayers(CanonicalObject co, ICanonicalFactory cf,
                                                                         string namefrom, string nameto)
         {
             // Collection typed as a list of general layers descriptors, with one descriptor per
@@ -258,7 +258,7 @@ namespace TELVINO.ConTeSt.BOMigrator
             var t = val;
             foreach (ICanonicalEntity ce in (List<ICanonicalEntity>)t)
             {
-                cc.Add(CreateDescrGenInsLayersFromPelsaniaInsLayer(ce, cf));
+                cc.Add(CreateDescrGenInsLayersFromAbsInsLayer(ce, cf));
             }
             co.Add(nameto, cc);
             co.Remove(namefrom);

@@ -24,7 +24,7 @@ namespace TELVINO.ConTeSt.BOMigrator {
     private static TypeKey TK_CDBlock_BlockMtrlTypeEnum = new GuidTypeKey("C8AF7386-6F90-442E-A399-D7DD3AC16096");
     private static TypeKey TK_PBDiagViewDef = new GuidTypeKey("1862E56A-F1A6-43CA-907C-2346554ECD99");
     private static TypeKey TK_RSResults = new GuidTypeKey("03FEC454-B9A3-47CE-B352-B954192A8656");
-    private static TypeKey TK_CDPelsaniaRequirement = new GuidTypeKey("400FD124-7A99-4B78-B0FC-B894E6A00FAC");
+    private static TypeKey TK_CDAbsRequirement = new GuidTypeKey("400FD124-7A99-4B78-B0FC-B894E6A00FAC");
     private static TypeKey TK_CDBlockReqs = new GuidTypeKey("00C845C0-CE49-4150-B65A-E8D9C36E42E8");
     private static TypeKey TK_CDBlock = new GuidTypeKey("E9069247-3C32-4F69-B153-C3AA05E34DB9");
     private static TypeKey TK_CDCastingDescription = new GuidTypeKey("11114938-397C-4F02-9B7B-8D1B31F2760B");
@@ -84,7 +84,7 @@ namespace TELVINO.ConTeSt.BOMigrator {
         co.Add("listReqLevels", cf.NewCanonicalCollection(TK_ListOfRSReqLevel));
         return;
       }
-      if (co.typeKey.Equals(TK_CDPelsaniaRequirement)) {
+      if (co.typeKey.Equals(TK_CDAbsRequirement)) {
         ChangeName(co, cf, "isUsed", "IsUsed");
         return;
       }
@@ -190,10 +190,10 @@ namespace TELVINO.ConTeSt.BOMigrator {
     /// position type 0. Its abstract-requirement base is marked as used.
     /// </summary>
     internal static CanonicalObject CreateCDReqRHEqu(ICanonicalFactory cf) {
-      CanonicalObject cAOPelsaniaReq = cf.NewCanonicalObject(TK_CDPelsaniaRequirement);
-      cAOPelsaniaReq.Add("IsUsed", cf.NewCanonicalValue(true));
+      CanonicalObject cAOAbsReq = cf.NewCanonicalObject(TK_CDAbsRequirement);
+      cAOAbsReq.Add("IsUsed", cf.NewCanonicalValue(true));
       CanonicalObject cAOReqRHEqu = cf.NewCanonicalObject(TK_CDReqRH);
-      cAOReqRHEqu.baseTypeObject = cAOPelsaniaReq;
+      cAOReqRHEqu.baseTypeObject = cAOAbsReq;
       cAOReqRHEqu.Add("RH", cf.NewCanonicalValue(85.0));
       cAOReqRHEqu.Add("SafetyMargin", cf.NewCanonicalValue(5.0));
       cAOReqRHEqu.Add("Depth", cf.NewCanonicalValue(40.0));

@@ -54,7 +54,7 @@ namespace TELVINO.ConTeSt.BOMigrator
     private static TypeKey TK_CDBdHBottomOldC;
     private static TypeKey TK_CDBdHBottom;
     private static TypeKey TK_CDBdHVerticalYC;
-    private static TypeKey TK_CDPelsaniaHandlingRefWeatherME;
+    private static TypeKey TK_CDAbsHandlingRefWeatherME;
     private static TypeKey TK_CDBdHGeneralRefWeather;
     private static TypeKey TK_CDBdHGeneralNonAir;
     private static TypeKey TK_CDHoleHandling;
@@ -144,7 +144,7 @@ namespace TELVINO.ConTeSt.BOMigrator
         new GuidTypeKey("FF100E66-9ABF-4237-BA94-CDBD4B7ACCD2", new TypeKey[] { });
       TK_CDBdHVerticalYC =
         new GuidTypeKey("A315AB43-2B20-48FB-85A3-1121965DD825", new TypeKey[] { });
-      TK_CDPelsaniaHandlingRefWeatherME =
+      TK_CDAbsHandlingRefWeatherME =
         new GuidTypeKey("6618BA61-E401-4ECD-95BF-1FDB993BA7BF", new TypeKey[] { });
       TK_CDBdHGeneralRefWeather =
         new GuidTypeKey("7544BA66-7A2F-46D0-B5D2-02F3A750F524", new TypeKey[] { });
@@ -285,7 +285,7 @@ namespace TELVINO.ConTeSt.BOMigrator
         DoubleHourToRT(co, cf, "aiDelayOn", "AiDelayOn");
         DoubleHourToRRT(co, cf, "aiTimeOff", "AiTimeOff");
       }
-      else if (co.typeKey.Equals(TK_CDPelsaniaHandlingRefWeatherME))
+      else if (co.typeKey.Equals(TK_CDAbsHandlingRefWeatherME))
       {
         // These day delays become relative-or-real time points under new names.
         DoubleDayToRRT(co, cf, "TightHouseStartDelayDays", "TightHouseStartTime");

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// final strength or boundary class.
     /// </summary>
     [CanonicalTargetAttribute("FF100E66-9ABF-4237-BA94-CDBD4B7ACCD2", Scope.Home)]
-    public class CDBdHBottom : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHBottom : CDAbsBoundHandlingRefWeather
     {
         #region Redefined virtual 
 

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// without moving, final strength or boundary class.
     /// </summary>
     [CanonicalTargetAttribute("8B2A051E-6E3E-486E-AA29-F408E2319DF7", Scope.Home)]
-    public class CDBdHBottomOldC : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHBottomOldC : CDAbsBoundHandlingRefWeather
     {
         #region Redefined virtual 
 

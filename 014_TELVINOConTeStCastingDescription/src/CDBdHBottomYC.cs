@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// time, or never.
     /// </summary>
     [CanonicalTargetAttribute("11DA1649-35E6-43F4-B3B4-6CEB8CBFF0D8", Scope.Home)]
-    public class CDBdHBottomYC : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHBottomYC : CDAbsBoundHandlingRefWeather
     {
         #region Redefined virtual 
 

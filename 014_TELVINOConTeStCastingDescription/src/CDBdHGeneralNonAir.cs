@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// Allowed on every kind of boundary.
     /// </summary>
     [CanonicalTargetAttribute("BECBAC69-2389-45BE-805B-8C46342CCFA5", Scope.All)]
-    public class CDBdHGeneralNonAir : CDPelsaniaBoundHandling, ICDMChannelUser
+    public class CDBdHGeneralNonAir : CDAbsBoundHandling, ICDMChannelUser
     {
         public override bool CanYC { get { return true; } }
         public override bool CanNonYC { get { return true; } }

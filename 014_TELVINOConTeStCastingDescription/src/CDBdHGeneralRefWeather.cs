@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// varying over time. Allowed on every kind of boundary.
     /// </summary>
     [CanonicalTargetAttribute("7544BA66-7A2F-46D0-B5D2-02F3A750F524", Scope.All)]
-    public class CDBdHGeneralRefWeather : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHGeneralRefWeather : CDAbsBoundHandlingRefWeather
     {
         public override bool CanYC { get { return true; } }
         public override bool CanNonYC { get { return true; } }

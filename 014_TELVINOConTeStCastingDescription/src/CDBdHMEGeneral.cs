@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     ///   Allmänt randvillkor för fukt
     /// </summary>
     [CanonicalTarget("5712958A-DE28-473B-A029-A11E3AD56200", Scope.TYC | Scope.REP | Scope.LIB)]
-    public class CDBdHMEGeneral : CDPelsaniaMEBoundHandling
+    public class CDBdHMEGeneral : CDAbsMEBoundHandling
     {
         /// <summary>
         ///   RH i detta randplan

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 	/// BoundType selects which of the RH and Z settings apply.
 	/// </summary>
 	[CanonicalTarget("7BF7CBCF-5C6E-469A-9CE2-A4347DA80EF6")]
-	public class CDBdHMEIsoGround : CDPelsaniaMEBoundHandling
+	public class CDBdHMEIsoGround : CDAbsMEBoundHandling
 	{
 		[CanonicalTarget("C90CE645-523B-4584-B6EC-7A380FE4BEAF")]
 		public enum BoundTypeEnum

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 	/// concrete, cannot be moving, and uses neither final strength nor boundary class.
 	/// </summary>
 	[CanonicalTarget("7ED9CB6D-60F1-49D6-869C-BF00C5284221")]
-	public class CDBdHTopSC : CDPelsaniaBoundHandlingRefWeather
+	public class CDBdHTopSC : CDAbsBoundHandlingRefWeather
 	{
 		public override bool CanYC
 		{

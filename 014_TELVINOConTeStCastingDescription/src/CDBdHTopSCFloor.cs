@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 	/// time, on top of the weather-based handling.
 	/// </summary>
 	[CanonicalTarget("D7FF23ED-E79C-4C7B-816F-A3664132B5B0")]
-	public class CDBdHTopSCFloor : CDPelsaniaBoundHandlingRefWeather
+	public class CDBdHTopSCFloor : CDAbsBoundHandlingRefWeather
 	{
 		public override bool CanYC
 		{

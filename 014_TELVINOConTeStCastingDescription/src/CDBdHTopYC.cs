@@ -8,7 +8,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.CastingDescription
 {
     [CanonicalTargetAttribute("5231B9F2-82D2-4AC6-9D76-B2D7AD4B64D3", Scope.LocalScope)]
-    public class CDBdHTopYC : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHTopYC : CDAbsBoundHandlingRefWeather
     {
         #region Class properties defaults
 

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// insulation that stays on for the whole simulation.
     /// </summary>
     [CanonicalTargetAttribute("304D2C11-0E89-4827-B8C2-41BA6006A2DC", Scope.LocalScope)]
-    public class CDBdHVertical : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHVertical : CDAbsBoundHandlingRefWeather
     {
         public override bool CanYC { get { return false; } }
         public override bool CanNonYC { get { return true; } }

@@ -8,7 +8,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.CastingDescription
 {
     [CanonicalTargetAttribute("A315AB43-2B20-48FB-85A3-1121965DD825", Scope.LocalScope)]
-    public class CDBdHVerticalYC : CDPelsaniaBoundHandlingRefWeather
+    public class CDBdHVerticalYC : CDAbsBoundHandlingRefWeather
     {
         #region Class properties defaults
 

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     ///   Beskriver ett markblock
     /// </summary>
     [CanonicalTarget("1FF0691F-B810-434F-8830-F2B21E089D22", Scope.TYC | Scope.REP | Scope.LIB)]
-    public class CDBlHGround : CDPelsaniaBlockHandlingNonYC
+    public class CDBlHGround : CDAbsBlockHandlingNonYC
     {
         private MMGroundDescr materialDescr;
         /// <summary>
@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Presentera databasen för matris-materialet
         /// </summary>
-        public override MPelsaniaDatabase<MPelsaniaNonHydratingMaterial> SpecificDB
+        public override MAbsDatabase<MAbsNonHydratingMaterial> SpecificDB
         {
             // Ground blocks draw their materials from the shared ground database singleton.
             get { return MtrlCenter.Instance.GroundDB; }
@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Presentera materialbeskrivningen
         /// </summary>
-        public override PelsaniaObjDescr<MPelsaniaNonHydratingMaterial> MaterialDescr
+        public override AbsObjDescr<MAbsNonHydratingMaterial> MaterialDescr
         {
             get { return materialDescr; }
         } //MaterialDescr

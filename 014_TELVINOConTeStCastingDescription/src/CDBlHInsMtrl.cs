@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     ///   Beskrivning av blocktypen isoleringsmaterial
     /// </summary>
     [CanonicalTarget("1EA875CB-E00B-4AA5-80A5-25A891FF302E", Scope.TYC | Scope.REP | Scope.LIB)]
-    public class CDBlHInsMtrl : CDPelsaniaBlockHandlingNonYC
+    public class CDBlHInsMtrl : CDAbsBlockHandlingNonYC
     {
         private MMInsMtrlDescr materialDescr;
         /// <summary>
@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Presenter databasen för isoleringsmaterial
         /// </summary>
-        public override MPelsaniaDatabase<MPelsaniaNonHydratingMaterial> SpecificDB
+        public override MAbsDatabase<MAbsNonHydratingMaterial> SpecificDB
         {
             // Insulation blocks draw their materials from the shared insulation database
             // singleton.
@@ -45,7 +45,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Presentera material-beskrivningen
         /// </summary>
-        public override PelsaniaObjDescr<MPelsaniaNonHydratingMaterial> MaterialDescr
+        public override AbsObjDescr<MAbsNonHydratingMaterial> MaterialDescr
         {
             get { return materialDescr; }
         } //MaterialDescr

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.CastingDescription
 {
     [CanonicalTargetAttribute("D517C2EC-1C6E-4557-945C-B43F1B244BA0", Scope.LocalScope)]
-    public class CDBlHOldConcrete : CDPelsaniaBlockHandlingNonYC
+    public class CDBlHOldConcrete : CDAbsBlockHandlingNonYC
     {
         private MMOldCDescr materialDescr;
 
@@ -42,8 +42,8 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// Material choices for old concrete come from the old-concrete database, not the
         /// young-concrete one.
         /// </summary>
-        public override MPelsaniaDatabase<MPelsaniaNonHydratingMaterial> SpecificDB { get { return MtrlCenter.Instance.OldConcreteDB; } }
-        public override PelsaniaObjDescr<MPelsaniaNonHydratingMaterial> MaterialDescr { get { return materialDescr; } }
+        public override MAbsDatabase<MAbsNonHydratingMaterial> SpecificDB { get { return MtrlCenter.Instance.OldConcreteDB; } }
+        public override AbsObjDescr<MAbsNonHydratingMaterial> MaterialDescr { get { return materialDescr; } }
         #endregion
     }
 }

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 	/// Screed block handling. It always supports moisture and may add a primer layer.
 	/// </summary>
 	[CanonicalTarget("91D8DBF0-24F6-4082-BA35-D9FF5227C6AF")]
-	public class CDBlHScreed : CDPelsaniaBlockHandling
+	public class CDBlHScreed : CDAbsBlockHandling
 	{
 		public MMScreedDescr ScreedDescr { get; private set; }
 		public MMScreedPrimerMEDescr PrimerDescr { get; private set; }

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     ///   Beskriver ett stålblock
     /// </summary>
     [CanonicalTarget("D160FC5F-DABA-4E66-9FA8-B5E61682E876", Scope.TYC | Scope.REP | Scope.LIB)]
-    public class CDBlHSteel : CDPelsaniaBlockHandlingNonYC
+    public class CDBlHSteel : CDAbsBlockHandlingNonYC
     {
         /// <summary>
         /// Only the name-based constructor creates this; after the serialization constructor it
@@ -52,7 +52,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Presentera den aktuella matris-typens databas
         /// </summary>
-        public override MPelsaniaDatabase<MPelsaniaNonHydratingMaterial> SpecificDB
+        public override MAbsDatabase<MAbsNonHydratingMaterial> SpecificDB
         {
             // Takes the material list from the shared steel database singleton, not from a
             // per-instance store.
@@ -62,7 +62,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Presentera den aktuella materialbeskrivningen
         /// </summary>
-        public override PelsaniaObjDescr<MPelsaniaNonHydratingMaterial> MaterialDescr
+        public override AbsObjDescr<MAbsNonHydratingMaterial> MaterialDescr
         {
             get { return materialDescr; }
         } //MaterialDescr

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     // ---------- YoungConcreteDescr
 
     [CanonicalTargetAttribute("A050B617-A822-4D2E-8307-6889887D9AD7", Scope.LocalScope)]
-    public class CDBlHYoungConcrete : CDPelsaniaBlockHandling
+    public class CDBlHYoungConcrete : CDAbsBlockHandling
     {
         #region CDBlHYoungConcrete - belongs to CDBlHYoungConcrete
 

@@ -62,7 +62,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 			}
 		}
 
-		public CDPelsaniaBlockHandling Handling { get; set; }
+		public CDAbsBlockHandling Handling { get; set; }
 
 		public CDFillingYC Filling { get; private set; }
 
@@ -163,11 +163,11 @@ namespace TELVINO.ConTeSt.CastingDescription
 				case BlockMtrlTypeEnum.YoungConcrete:
 					if (Filling.Type == CDFillingYC.FillingType.Instant)
 					{
-						MovingBound.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+						MovingBound.Visibility = CDAbsBound.BoundVisibility.Invisible;
 					}
 					else
 					{
-						MovingBound.Visibility = CDPelsaniaBound.BoundVisibility.VisibleBetween;
+						MovingBound.Visibility = CDAbsBound.BoundVisibility.VisibleBetween;
 						MovingBound.TimeFrom = Filling.StartTime.RelTotalHours;
 						MovingBound.TimeUntil = Filling.StopTime;
 					}
@@ -176,7 +176,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 						SGBlock ob = b.GetOtherSideBlock();
 						if (ob == null)
 						{
-							b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleFrom;
+							b.Visibility = CDAbsBound.BoundVisibility.VisibleFrom;
 							b.TimeFrom = Filling.StartTime.RelTotalHours;
 							continue;
 						}
@@ -199,13 +199,13 @@ namespace TELVINO.ConTeSt.CastingDescription
 									// exposed from this side.
 									if (Filling.StopTime < aob.Filling.StartTime.RelTotalHours)
 									{
-										b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleBetween;
+										b.Visibility = CDAbsBound.BoundVisibility.VisibleBetween;
 										b.TimeFrom = Filling.StartTime.RelTotalHours;
 										b.TimeUntil = aob.Filling.StartTime.RelTotalHours;
 									}
 									else
 									{
-										b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+										b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 									}
 								}
 								else
@@ -213,12 +213,12 @@ namespace TELVINO.ConTeSt.CastingDescription
 									// Overlapping fillings give Incompatible. The continue skips
 									// nothing further in this iteration; CheckForComputation
 									// reports this state as an error.
-									b.Visibility = CDPelsaniaBound.BoundVisibility.Incompatible;
+									b.Visibility = CDAbsBound.BoundVisibility.Incompatible;
 									continue;
 								}
 								break;
 							case BlockMtrlTypeEnum.Screed:
-								b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleBetween;
+								b.Visibility = CDAbsBound.BoundVisibility.VisibleBetween;
 								b.TimeFrom = Filling.StartTime.RelTotalHours;
 								if (aob.Screeding.TimingType == CDScreeding.ScreedingTimingType.FixedTime)
 								{
@@ -233,20 +233,20 @@ namespace TELVINO.ConTeSt.CastingDescription
 								break;
 							case BlockMtrlTypeEnum.Inactive:
 							case BlockMtrlTypeEnum.InactiveStress:
-								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+								b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 								break;
 						}
 					}
 					break;
 				case BlockMtrlTypeEnum.Screed:
-					MovingBound.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+					MovingBound.Visibility = CDAbsBound.BoundVisibility.Invisible;
 
 					foreach (CDBlockBound b in Boundaries)
 					{
 						SGBlock ob = b.GetOtherSideBlock();
 						if (ob == null)
 						{
-							b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleFrom;
+							b.Visibility = CDAbsBound.BoundVisibility.VisibleFrom;
 							if (Screeding.TimingType == CDScreeding.ScreedingTimingType.FixedTime)
 							{
 								b.TimeFrom = Screeding.StartTime.RelTotalHours;
@@ -264,18 +264,18 @@ namespace TELVINO.ConTeSt.CastingDescription
 						switch (aob.MtrlType)
 						{
 							case CDBlock.BlockMtrlTypeEnum.YoungConcrete:
-								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+								b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 								break;
 							case BlockMtrlTypeEnum.Screed:
 								// A face toward the block this screed depends on is treated as
 								// covered and never exposed.
 								if (aob == DependentOnBlock)
 								{
-									b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+									b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 								}
 								else
 								{
-									b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleBetween;
+									b.Visibility = CDAbsBound.BoundVisibility.VisibleBetween;
 									if (Screeding.TimingType == CDScreeding.ScreedingTimingType.FixedTime)
 									{
 										b.TimeFrom = Screeding.StartTime.RelTotalHours;
@@ -296,20 +296,20 @@ namespace TELVINO.ConTeSt.CastingDescription
 								break;
 							case BlockMtrlTypeEnum.Inactive:
 							case BlockMtrlTypeEnum.InactiveStress:
-								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+								b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 								break;
 						}
 					}
 					break;
 				case BlockMtrlTypeEnum.Inactive:
 				case BlockMtrlTypeEnum.InactiveStress:
-					MovingBound.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+					MovingBound.Visibility = CDAbsBound.BoundVisibility.Invisible;
 					foreach (CDBlockBound b in Boundaries)
 					{
 						SGBlock ob = b.GetOtherSideBlock();
 						if (ob == null)
 						{
-							b.Visibility = CDPelsaniaBound.BoundVisibility.Visible;
+							b.Visibility = CDAbsBound.BoundVisibility.Visible;
 							continue;
 						}
 						CDBlock aob = cd.BlockMapping[ob];
@@ -321,16 +321,16 @@ namespace TELVINO.ConTeSt.CastingDescription
 								// before time 0, the face is never exposed.
 								if (aob.Filling.StartTime.RelTotalHours > 0)
 								{
-									b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleUntil;
+									b.Visibility = CDAbsBound.BoundVisibility.VisibleUntil;
 									b.TimeUntil = aob.Filling.StartTime.RelTotalHours;
 								}
 								else
 								{
-									b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+									b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 								}
 								break;
 							case BlockMtrlTypeEnum.Screed:
-								b.Visibility = CDPelsaniaBound.BoundVisibility.VisibleUntil;
+								b.Visibility = CDAbsBound.BoundVisibility.VisibleUntil;
 								if (aob.Screeding.TimingType == CDScreeding.ScreedingTimingType.FixedTime)
 								{
 									b.TimeUntil = aob.Screeding.StartTime.RelTotalHours;
@@ -342,7 +342,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 								break;
 							case BlockMtrlTypeEnum.Inactive:
 							case BlockMtrlTypeEnum.InactiveStress:
-								b.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+								b.Visibility = CDAbsBound.BoundVisibility.Invisible;
 								break;
 						}
 					}
@@ -353,7 +353,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 			// Runs after the switch so the compound bound follows the flag for every material
 			// type.
 			CompoundBound.Visibility = useCompoundBound ?
-				CDPelsaniaBound.BoundVisibility.Visible : CDPelsaniaBound.BoundVisibility.Invisible;
+				CDAbsBound.BoundVisibility.Visible : CDAbsBound.BoundVisibility.Invisible;
 			if (Moist != null)
 			{
 				Moist.CheckBoundVisibility(cd, isfree);
@@ -400,12 +400,12 @@ namespace TELVINO.ConTeSt.CastingDescription
 						errors.Add(string.Format("{0} : {1}", Block.Name, Xlator.XI("5b9078c6-1c11-4ba8-b2a8-a7307db5dfb5", "Vald betong uppfyller ej kravet på hållfasthetsklass"))); 
 					// A handling type for the moving bound is required only while it is visible,
 					// which means a filling type is set.
-					if (MovingBound.Visibility != CDPelsaniaBound.BoundVisibility.Invisible)
+					if (MovingBound.Visibility != CDAbsBound.BoundVisibility.Invisible)
 					{
 						if (MovingBound.Handling == null)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, MovingBound.TheBoundary.Name, Xlator.XI("cbae4b73-ccb3-4bc6-8f58-f94e89d0697f", "Randtyp ej vald"))); 
 					}
-					foreach (CDPelsaniaRequirement r in Reqs.ReqList)
+					foreach (CDAbsRequirement r in Reqs.ReqList)
 					{
 						// One error is added for each percent-of-final-strength requirement, so
 						// several such requirements give repeated messages.
@@ -427,13 +427,13 @@ namespace TELVINO.ConTeSt.CastingDescription
 					foreach (CDBlockBound b in Boundaries)
 					{
 						b.CheckForComputation(errors);
-						if (b.Visibility == CDPelsaniaBound.BoundVisibility.Incompatible)
+						if (b.Visibility == CDAbsBound.BoundVisibility.Incompatible)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.XI("98dbaff1-c7fe-4a5f-8235-982f170244be", "Felaktig rand - angränsande block fylls på felaktigt i förhållande till varandra"))); 
 						// When the compound bound is in use it replaces the single boundaries, so
 						// their own handling is not checked. Hidden and incompatible faces are
 						// skipped as well.
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible &&
-							b.Visibility != CDPelsaniaBound.BoundVisibility.Invisible && !UseCompoundBound)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible &&
+							b.Visibility != CDAbsBound.BoundVisibility.Invisible && !UseCompoundBound)
 						{
 							switch(b.BoundType)
 							{
@@ -456,8 +456,8 @@ namespace TELVINO.ConTeSt.CastingDescription
 						}
 						// Moisture contact on a visible face needs its own supplementary handling
 						// even when the main bound is hidden.
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible && b.Moist != null
-							&& b.Moist.Visibility == CDPelsaniaBound.BoundVisibility.Visible && b.Moist.Handling == null)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible && b.Moist != null
+							&& b.Moist.Visibility == CDAbsBound.BoundVisibility.Visible && b.Moist.Handling == null)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.X("Kompletterande randtyp som ersätter blockkontakt i fuktberäkning ej vald")));
 					}
 
@@ -474,10 +474,10 @@ namespace TELVINO.ConTeSt.CastingDescription
 					foreach (CDBlockBound b in Boundaries)
 					{
 						b.CheckForComputation(errors);
-						if (b.Visibility == CDPelsaniaBound.BoundVisibility.Incompatible)
+						if (b.Visibility == CDAbsBound.BoundVisibility.Incompatible)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.XI("3a7074ed-1c90-4558-b04d-1b7e8840156f", "Felaktig rand - angränsande block fylls på felaktigt i förhållande till varandra"))); 
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible &&
-							b.Visibility != CDPelsaniaBound.BoundVisibility.Invisible && !UseCompoundBound)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible &&
+							b.Visibility != CDAbsBound.BoundVisibility.Invisible && !UseCompoundBound)
 						{
 							switch(b.BoundType)
 							{
@@ -491,8 +491,8 @@ namespace TELVINO.ConTeSt.CastingDescription
 									break;
 							}
 						}
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible && b.Moist != null
-							&& b.Moist.Visibility == CDPelsaniaBound.BoundVisibility.Visible && b.Moist.Handling == null)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible && b.Moist != null
+							&& b.Moist.Visibility == CDAbsBound.BoundVisibility.Visible && b.Moist.Handling == null)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.X("Kompletterande randtyp som ersätter blockkontakt i fuktberäkning ej vald")));
 					}
 
@@ -506,10 +506,10 @@ namespace TELVINO.ConTeSt.CastingDescription
 					foreach (CDBlockBound b in Boundaries)
 					{
 						b.CheckForComputation(errors);
-						if (b.Visibility == CDPelsaniaBound.BoundVisibility.Incompatible)
+						if (b.Visibility == CDAbsBound.BoundVisibility.Incompatible)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.X("Felaktig rand - angränsande block fylls på felaktigt i förhållande till varandra"))); 
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible &&
-							b.Visibility != CDPelsaniaBound.BoundVisibility.Invisible && !UseCompoundBound)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible &&
+							b.Visibility != CDAbsBound.BoundVisibility.Invisible && !UseCompoundBound)
 						{
 							switch(b.BoundType)
 							{
@@ -523,8 +523,8 @@ namespace TELVINO.ConTeSt.CastingDescription
 									break;
 							}
 						}
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible && b.Moist != null
-							&& b.Moist.Visibility == CDPelsaniaBound.BoundVisibility.Visible && b.Moist.Handling == null)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible && b.Moist != null
+							&& b.Moist.Visibility == CDAbsBound.BoundVisibility.Visible && b.Moist.Handling == null)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.X("Kompletterande randtyp som ersätter blockkontakt i fuktberäkning ej vald")));
 					}
 					break;
@@ -541,10 +541,10 @@ namespace TELVINO.ConTeSt.CastingDescription
 					foreach (CDBlockBound b in Boundaries)
 					{
 						b.CheckForComputation(errors);
-						if (b.Visibility == CDPelsaniaBound.BoundVisibility.Incompatible)
+						if (b.Visibility == CDAbsBound.BoundVisibility.Incompatible)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.XI("3a7074ed-1c90-4558-b04d-1b7e8840156f", "Felaktig rand - angränsande block fylls på felaktigt i förhållande till varandra"))); 
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible &&
-							b.Visibility != CDPelsaniaBound.BoundVisibility.Invisible && !UseCompoundBound)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible &&
+							b.Visibility != CDAbsBound.BoundVisibility.Invisible && !UseCompoundBound)
 						{
 							switch(b.BoundType)
 							{
@@ -558,8 +558,8 @@ namespace TELVINO.ConTeSt.CastingDescription
 									break;
 							}
 						}
-						if (b.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible && b.Moist != null
-							&& b.Moist.Visibility == CDPelsaniaBound.BoundVisibility.Visible && b.Moist.Handling == null)
+						if (b.Visibility != CDAbsBound.BoundVisibility.Incompatible && b.Moist != null
+							&& b.Moist.Visibility == CDAbsBound.BoundVisibility.Visible && b.Moist.Handling == null)
 							errors.Add(string.Format("{0} : {1} : {2}", Block.Name, b.TheBoundary.Name, Xlator.X("Kompletterande randtyp som ersätter blockkontakt i fuktberäkning ej vald")));
 					}
 					break;
@@ -649,7 +649,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 					}
 					b.SetCompound();
 				}
-				CompoundBound.Visibility = CDPelsaniaBound.BoundVisibility.Visible;
+				CompoundBound.Visibility = CDAbsBound.BoundVisibility.Visible;
 			}
 			else
 			{
@@ -657,7 +657,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 				// detached.
 				Boundaries.ForEach(x => x.UnsetCompound(CompoundBound));
 				CompoundBound.Detach();
-				CompoundBound.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+				CompoundBound.Visibility = CDAbsBound.BoundVisibility.Invisible;
 			}
 		}
 
@@ -751,8 +751,8 @@ namespace TELVINO.ConTeSt.CastingDescription
 			}
 			// The moving bound appears in the report only for young concrete with a visible
 			// filling window.
-			if (IsYoungConcrete && MovingBound.Visibility != CDPelsaniaBound.BoundVisibility.Incompatible &&
-				MovingBound.Visibility != CDPelsaniaBound.BoundVisibility.Invisible)
+			if (IsYoungConcrete && MovingBound.Visibility != CDAbsBound.BoundVisibility.Incompatible &&
+				MovingBound.Visibility != CDAbsBound.BoundVisibility.Invisible)
 			{
 				listrows.Add(MIReportTextRow.GetSubSubChapter(MovingBound.ToString()));
 				MovingBound.GetRepDescr(listrows, curtab, IsYoungConcrete);

@@ -10,7 +10,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.CastingDescription
 {
 	[CanonicalTargetAttribute("15C6A0DA-D22C-49A0-A4CF-985BCA9C1DFC", Scope.Deep)]
-	public class CDBlockBound : CDPelsaniaBound
+	public class CDBlockBound : CDAbsBound
 	{
 		[CanonicalTargetAttribute("0540B5B6-CB0F-4EB8-B11C-10C13DE4B291", Scope.Deep)]
 		public enum BoundTypeType
@@ -25,7 +25,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 		bool isCompound = false;
 
 		public SGBlockBound TheBoundary { get => theBoundary; }
-		public override SGPelsaniaBound PelsaniaBoundary { get => theBoundary; }
+		public override SGAbsBound AbsBoundary { get => theBoundary; }
 		public BoundTypeType BoundType { get => boundType; set => boundType = value; }
 		public CDBlockBound CopyBoundary { get => copyBoundary; set => copyBoundary = value; }
 		public ReferenceManager<CDBlockBound> CopyRefManager { get => copyRefManager; }

@@ -77,7 +77,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                 // lies on the other side.
                 foreach(var b in this.Block.Boundaries)
                 {
-                    b.Moist.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+                    b.Moist.Visibility = CDAbsBound.BoundVisibility.Invisible;
                 }
             }
             else
@@ -90,7 +90,7 @@ namespace TELVINO.ConTeSt.CastingDescription
                     // calculation.
                     if(osb == null)
                     {
-                        b.Moist.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+                        b.Moist.Visibility = CDAbsBound.BoundVisibility.Invisible;
                         continue;
                     }
 
@@ -99,13 +99,13 @@ namespace TELVINO.ConTeSt.CastingDescription
                     if (cd.BlockMapping[osb].SupportMoist) //This is also true also if the block itself is free...
                     {
                         //Bound is invisible if it has supporting contact with a supporting block.
-                        b.Moist.Visibility = CDPelsaniaBound.BoundVisibility.Invisible;
+                        b.Moist.Visibility = CDAbsBound.BoundVisibility.Invisible;
                     }
                     else
                     {
                         //Bound is visible if it has supporting contact with a finite block or
                         //if it has supporting contact with a free block.
-                        b.Moist.Visibility = CDPelsaniaBound.BoundVisibility.Visible;
+                        b.Moist.Visibility = CDAbsBound.BoundVisibility.Visible;
                     }
                 }
             }

@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 
         public Boolean IsMoistOnly { get; private set; }
 
-        public List<CDPelsaniaRequirement> ReqList { get; private set; }
+        public List<CDAbsRequirement> ReqList { get; private set; }
         #endregion
 
         #region Constructor and Copy-Constructor
@@ -43,7 +43,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             // Stress setups lower nothing else but set the maximum temperature to 70.
             if (stress) ReqTMax.TMax = 70;
 
-            ReqList = new List<CDPelsaniaRequirement>();
+            ReqList = new List<CDAbsRequirement>();
 
             if (moist)
                 ReqRH = new CDReqRH(CDReqRH.ReqRHPosEnum.Equivalent);
@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             ReqStrengthClass.IsUsed = false;
             ReqTMax.IsUsed = false;
             if (ReqCrackSafety != null) ReqCrackSafety.IsUsed = false;
-            foreach (CDPelsaniaRequirement x in ReqList)
+            foreach (CDAbsRequirement x in ReqList)
             {
                 if (!(x is CDReqRH))
                     x.IsUsed = false;
@@ -88,7 +88,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             ReqTMax.IsUsed = true;
             if (ReqCrackSafety != null) ReqCrackSafety.IsUsed = true;
 
-            foreach (CDPelsaniaRequirement x in ReqList)
+            foreach (CDAbsRequirement x in ReqList)
             {
                 if (!(x is CDReqRH))
                     x.IsUsed = true;
@@ -121,7 +121,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             if(ReqCrackSafety!=null && ReqCrackSafety.IsUsed)
                 ReqCrackSafety.CheckForComputation(errors, block);
 
-            foreach (CDPelsaniaRequirement req in ReqList)
+            foreach (CDAbsRequirement req in ReqList)
             {
                 if (req.IsUsed)
                     req.CheckForComputation(errors, block);

@@ -31,7 +31,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             private set;
         }
 
-        public CDPelsaniaBound.BoundVisibility Visibility { get; set; }
+        public CDAbsBound.BoundVisibility Visibility { get; set; }
 
         public double TimeFrom
         {
@@ -42,7 +42,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         /// Non-null if the <see cref="Bound"/>  supports visibility (not free) and an equalization depth can be calculated.
         /// </summary>
-        public CDPelsaniaMEBoundHandling Handling { get; set; }
+        public CDAbsMEBoundHandling Handling { get; set; }
 
         #endregion
 
@@ -72,15 +72,15 @@ namespace TELVINO.ConTeSt.CastingDescription
                 // text as Incompatible.
                 switch(this.Visibility)
                 {
-                    case CDPelsaniaBound.BoundVisibility.VisibleUntil:
-                    case CDPelsaniaBound.BoundVisibility.VisibleBetween:
-                    case CDPelsaniaBound.BoundVisibility.Incompatible:
+                    case CDAbsBound.BoundVisibility.VisibleUntil:
+                    case CDAbsBound.BoundVisibility.VisibleBetween:
+                    case CDAbsBound.BoundVisibility.Incompatible:
                         return Xlator.X("Fel: betongpåfyllning överlappar i tid");
-                    case CDPelsaniaBound.BoundVisibility.Invisible:
+                    case CDAbsBound.BoundVisibility.Invisible:
                         return Xlator.X("Osynlig (full fuktkontakt)");
-                    case CDPelsaniaBound.BoundVisibility.Visible:
+                    case CDAbsBound.BoundVisibility.Visible:
                         return Xlator.X("Kompletterande fuktrand");
-                    case CDPelsaniaBound.BoundVisibility.VisibleFrom:
+                    case CDAbsBound.BoundVisibility.VisibleFrom:
                         return string.Format(Xlator.X("Kompletterande fuktrand från {0:F2}(h)"), this.TimeFrom);
                     default:
                         return "";
@@ -99,7 +99,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         {
             // The non-short-circuit & evaluates both operands; the handling is dropped only when
             // the bound is invisible and the block is free.
-            if(this.Visibility == CDPelsaniaBound.BoundVisibility.Invisible & isfree) // Invisible --> Detach and remove bound ME member if free block!
+            if(this.Visibility == CDAbsBound.BoundVisibility.Invisible & isfree) // Invisible --> Detach and remove bound ME member if free block!
             {
                 if(this.Handling != null)
                 {

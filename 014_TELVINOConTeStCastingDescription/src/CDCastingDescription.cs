@@ -90,12 +90,12 @@ namespace TELVINO.ConTeSt.CastingDescription
         }
 
 
-        public List<CDPelsaniaBlockHandling> ListBlockHandling { get; private set; }
+        public List<CDAbsBlockHandling> ListBlockHandling { get; private set; }
         public List<CDWeather> ListWeather { get; private set; }
-        public List<CDPelsaniaBoundHandling> ListBoundHandling { get; private set; }
+        public List<CDAbsBoundHandling> ListBoundHandling { get; private set; }
         public List<CDCableHandling> ListCableHandling { get; private set; }
         public List<CDHoleHandling> ListHoleHandling { get; private set; }
-        public List<CDPelsaniaMEBoundHandling> ListMEBoundHandling { get; private set; }
+        public List<CDAbsMEBoundHandling> ListMEBoundHandling { get; private set; }
 
         public CDRestraintPLS RestraintPLS { get; private set; }
 
@@ -132,12 +132,12 @@ namespace TELVINO.ConTeSt.CastingDescription
 
             this.channelMapping = new Dictionary<SGMeasurementChannel, CDMeasurementChannel>();
 
-            this.ListBlockHandling = new List<CDPelsaniaBlockHandling>();
+            this.ListBlockHandling = new List<CDAbsBlockHandling>();
             this.ListWeather = new List<CDWeather>();
-            this.ListBoundHandling = new List<CDPelsaniaBoundHandling>();
+            this.ListBoundHandling = new List<CDAbsBoundHandling>();
             this.ListCableHandling = new List<CDCableHandling>();
             this.ListHoleHandling = new List<CDHoleHandling>();
-            this.ListMEBoundHandling = new List<CDPelsaniaMEBoundHandling>();
+            this.ListMEBoundHandling = new List<CDAbsMEBoundHandling>();
 
             this.RestraintPLS = new CDRestraintPLS();
         }
@@ -286,8 +286,8 @@ namespace TELVINO.ConTeSt.CastingDescription
         {
             this.theBlocks.ForEach(delegate(CDBlock x) { x.CheckForComputation(errors); });
 
-            this.ListBoundHandling.ForEach(delegate(CDPelsaniaBoundHandling x) { x.CheckForComputation(errors); });
-            this.ListBlockHandling.ForEach(delegate(CDPelsaniaBlockHandling x) { x.CheckForComputation(errors); });
+            this.ListBoundHandling.ForEach(delegate(CDAbsBoundHandling x) { x.CheckForComputation(errors); });
+            this.ListBlockHandling.ForEach(delegate(CDAbsBlockHandling x) { x.CheckForComputation(errors); });
             this.ListCableHandling.ForEach(delegate(CDCableHandling x) { x.CheckForComputation(errors); });
             this.ListHoleHandling.ForEach(delegate(CDHoleHandling x) { x.CheckForComputation(errors); });
 
@@ -474,7 +474,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             // referenced; only referenced handlings are listed under them.
             listrows.Add(MIReportTextRow.GetSubChapter(Xlator.XI("074f459a-1754-47b2-a253-7bc60f26221a", "Blocktyper")));
 
-            foreach (CDPelsaniaBlockHandling ch in this.ListBlockHandling)
+            foreach (CDAbsBlockHandling ch in this.ListBlockHandling)
             {
                 if (ch.RefManager.Unreferenced == false)
                 {
@@ -486,7 +486,7 @@ namespace TELVINO.ConTeSt.CastingDescription
 
             listrows.Add(MIReportTextRow.GetSubChapter(Xlator.XI("4e3153ea-8244-4861-9e10-2f91f384ed2e", "Randtyper")));
 
-            foreach (CDPelsaniaBoundHandling ch in this.ListBoundHandling)
+            foreach (CDAbsBoundHandling ch in this.ListBoundHandling)
             {
                 if (ch.RefManager.Unreferenced == false)
                 {
@@ -536,7 +536,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             {
                 listrows.Add(MIReportTextRow.GetSubChapter(Xlator.X("Kompletterande randtyper som ersätter blockkontakt i fuktberäkning")));
 
-                foreach (CDPelsaniaMEBoundHandling ch in this.ListMEBoundHandling)
+                foreach (CDAbsMEBoundHandling ch in this.ListMEBoundHandling)
                 {
                     if (ch.RefManager.Unreferenced == false)
                     {

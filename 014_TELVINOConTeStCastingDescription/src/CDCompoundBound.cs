@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     ///   Beskrivning av randklass som refererar till en randklass i geometrin.
     /// </summary>
     [CanonicalTarget("C9575293-1A75-427B-965C-10DC287AB038", Scope.TYC | Scope.REP | Scope.LIB)]
-    public class CDCompoundBound : CDPelsaniaBound
+    public class CDCompoundBound : CDAbsBound
     {
         /// <summary>
         /// The geometry boundary is fixed at construction; there is no setter.
@@ -29,10 +29,10 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         ///   Begärd absolut geometri
         /// </summary>
-        public override SGPelsaniaBound PelsaniaBoundary
+        public override SGAbsBound AbsBoundary
         {
             get { return theBoundary; }
-        } //PelsaniaBoundary
+        } //AbsBoundary
 
         /// <summary>
         ///   Krav som ställs på randen

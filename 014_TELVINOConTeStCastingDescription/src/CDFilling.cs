@@ -13,14 +13,14 @@ namespace TELVINO.ConTeSt.CastingDescription
     public class CDFilling
     {
         #region Abstract time calculator
-        public abstract class PelsaniaFillingTimeCalculator
+        public abstract class AbsFillingTimeCalculator
         {
             public abstract double GetTime(double y);
             public abstract double GetTotalTime();
         }
         #endregion
         #region Instant filling
-        public class FTCalcInstant: PelsaniaFillingTimeCalculator
+        public class FTCalcInstant: AbsFillingTimeCalculator
         {
             private double StartTime;
 
@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         }
         #endregion
         #region Height speed filling
-        public class FTCalcHeightSpeed : PelsaniaFillingTimeCalculator
+        public class FTCalcHeightSpeed : AbsFillingTimeCalculator
         {
             private double StartTime;
             private double Speed;
@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         }
         #endregion
         #region Volume speed filling
-        public class FTCalcVolumeSpeed : PelsaniaFillingTimeCalculator
+        public class FTCalcVolumeSpeed : AbsFillingTimeCalculator
         {
             private double StartTime;
             private double Speed;
@@ -307,7 +307,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             return (ri - 1 + Block.Count) % Block.Count==li;            
         }
 
-        public PelsaniaFillingTimeCalculator GetFTCalc()
+        public AbsFillingTimeCalculator GetFTCalc()
         {
             switch (Type)
             {
@@ -335,7 +335,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         public bool CheckFillingTime()
         {
             stopTime = startTime;
-            PelsaniaFillingTimeCalculator FillCalc = this.GetFTCalc();
+            AbsFillingTimeCalculator FillCalc = this.GetFTCalc();
             if (FillCalc == null) return false;            
             stopTime = FillCalc.GetTotalTime();
             return true;

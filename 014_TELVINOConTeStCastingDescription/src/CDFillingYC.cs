@@ -126,7 +126,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// Skapa mappning från tid till y-koordinat för blockets undersida
         /// </summary>
         /// <returns></returns>
-        public PelsaniaFillingTimeCalculator GetFTCalc()
+        public AbsFillingTimeCalculator GetFTCalc()
         {
             // A null result means the chosen filling cannot be simulated. CheckFillingTime reports
             // that as a failure.
@@ -151,7 +151,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             // Reset first, so a failed check leaves ReadyAfterHours at zero and not a value from
             // an earlier check.
             ReadyAfterHours = 0;
-            PelsaniaFillingTimeCalculator ftcalc = GetFTCalc();
+            AbsFillingTimeCalculator ftcalc = GetFTCalc();
             if(ftcalc == null)
                 return false;
             // GetTotalTime is absolute, so the start time is subtracted. For example, a start at 2
@@ -173,7 +173,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// Maps a y-coordinate of the block's underside to the absolute time in hours when the
         /// filling reaches it.
         /// </summary>
-        public abstract class PelsaniaFillingTimeCalculator
+        public abstract class AbsFillingTimeCalculator
         {
             public abstract double GetTime(double y);
             public abstract double GetTotalTime();
@@ -182,7 +182,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         /// All of the block is taken as filled at the start time, whatever the height.
         /// </summary>
-        public class FTCalcInstant : PelsaniaFillingTimeCalculator
+        public class FTCalcInstant : AbsFillingTimeCalculator
         {
             double StartTime;
             public FTCalcInstant(double starttime)
@@ -202,7 +202,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         /// Filling rises at a constant height speed from BoundRect.P1.Y to P2.Y.
         /// </summary>
-        public class FTCalcHeightSpeed : PelsaniaFillingTimeCalculator
+        public class FTCalcHeightSpeed : AbsFillingTimeCalculator
         {
             double StartTime;
             double Speed;
@@ -231,7 +231,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// Filling rises at a constant volume per hour over a prism of the block cross-section
         /// times StructureLength.
         /// </summary>
-        public class FTCalcVolumeSpeed : PelsaniaFillingTimeCalculator
+        public class FTCalcVolumeSpeed : AbsFillingTimeCalculator
         {
             double StartTime;
             double Speed;

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// block through the base class.
     /// </summary>
     [CanonicalTarget("C0791C28-9F9A-422F-B2AF-48DA3AC485D7", Scope.Xml)]
-    public class CDMovingBound : CDPelsaniaBound
+    public class CDMovingBound : CDAbsBound
     {
         SGMovingBound theBoundary;
         public SGMovingBound TheBoundary
@@ -17,7 +17,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             get { return theBoundary; }
         }
 
-        public override SGPelsaniaBound PelsaniaBoundary
+        public override SGAbsBound AbsBoundary
         {
             get { return theBoundary; }
         }

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// sampling definition.
     /// </summary>
     [CanonicalTarget("E8BCC3FC-6803-41CD-9415-B55032AED453", Scope.Xml)]
-    public class CDReqBdClass : CDPelsaniaRequirement
+    public class CDReqBdClass : CDAbsRequirement
     {
         MBoundClass theClass;
         public MBoundClass Class

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// at stopStrength, or after at most maxTime hours.
     /// </summary>
     [CanonicalTarget("268093F5-FD89-415F-97B7-7BB954FD3E29", Scope.Xml)]
-    public class CDReqBdGlatt : CDPelsaniaRequirement
+    public class CDReqBdGlatt : CDAbsRequirement
     {
         double startStrength;
         public double StartStrength

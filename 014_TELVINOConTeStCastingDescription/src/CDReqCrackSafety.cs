@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// factor of about 1.4.
     /// </summary>
     [CanonicalTarget("E5B98A6F-D078-4B54-97C7-EDD63E3139A2", Scope.Xml)]
-    public class CDReqCrackSafety : CDPelsaniaRequirement
+    public class CDReqCrackSafety : CDAbsRequirement
     {
         double theStressRatio;
         public double StressRatio

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// combination required here.
     /// </summary>
     [CanonicalTarget("A505CD52-BCFA-4E07-84BD-898E1FB6CD00", Scope.Xml)]
-    public class CDReqExpClass : CDPelsaniaRequirement, IIsYoungConcreteOK
+    public class CDReqExpClass : CDAbsRequirement, IIsYoungConcreteOK
     {
         MExpClassComb theExpClass;
         public MExpClassComb ExpClass
@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// A disabled requirement accepts every mix. The check direction is that the mix must
         /// handle the requirement, not the reverse.
         /// </summary>
-        public bool IsOK(MPelsaniaYoungConcrete yc)
+        public bool IsOK(MAbsYoungConcrete yc)
         {
             if (!IsUsed) return true;
             return yc.ExpClass.CanHandle(theExpClass);

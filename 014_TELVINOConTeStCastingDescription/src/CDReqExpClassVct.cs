@@ -6,7 +6,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.CastingDescription
 {
     [CanonicalTarget("A505CD52-BCFA-4E07-84BD-898E1FB6CD00")]
-    public class CDReqExpClassVct : CDPelsaniaRequirement, IIsYoungConcreteOK
+    public class CDReqExpClassVct : CDAbsRequirement, IIsYoungConcreteOK
     {
         MExposureClass theExpClass = null;
         public MExposureClass ExpClass
@@ -28,7 +28,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// <summary>
         /// An unused requirement never rejects concrete.
         /// </summary>
-        public bool IsOK(MPelsaniaYoungConcrete yc)
+        public bool IsOK(MAbsYoungConcrete yc)
         {
             if (!IsUsed) return true;
             // Compares the young concrete's water-cement ratio with the limit of the chosen

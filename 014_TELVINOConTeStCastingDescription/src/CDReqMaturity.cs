@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// Maturity requirement: min or mean maturity at or above the value, 500 by default.
     /// </summary>
     [CanonicalTarget("B22B9568-BB33-4C04-BCE0-111D35A609A0", Scope.Xml)]
-    public class CDReqMaturity : CDPelsaniaRequirement
+    public class CDReqMaturity : CDAbsRequirement
     {
         double theMaturity;
         public double Maturity

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// mean by default.
     /// </summary>
     [CanonicalTarget("DE989BD2-0450-4575-95FB-8BA94CF116FF", Scope.Xml)]
-    public class CDReqPercentOfFinStrength : CDPelsaniaRequirement
+    public class CDReqPercentOfFinStrength : CDAbsRequirement
     {
         double thePercent;
         public double Percent

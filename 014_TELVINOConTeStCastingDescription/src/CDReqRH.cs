@@ -8,7 +8,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 namespace TELVINO.ConTeSt.CastingDescription
 {
     [CanonicalTargetAttribute("5092463B-D165-4FDB-9039-C9438A2CD2F2", Scope.Home)]
-    public class CDReqRH : CDPelsaniaRequirement
+    public class CDReqRH : CDAbsRequirement
     {
         [CanonicalTargetAttribute("E494A138-E456-4A5F-9257-C9793C34223F", Scope.Home)]
         public enum ReqRHPosEnum { Equivalent, Percent, Millimieter, Average, Max }

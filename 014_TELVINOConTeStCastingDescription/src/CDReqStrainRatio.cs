@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// ratio may not exceed StrainRatio.
     /// </summary>
     [CanonicalTarget("114411FB-307E-4D5A-8FF6-A5A719FD9200", Scope.Xml)]
-    public class CDReqStrainRatio : CDPelsaniaRequirement
+    public class CDReqStrainRatio : CDAbsRequirement
     {
         double theStrainRatio;
         public double StrainRatio

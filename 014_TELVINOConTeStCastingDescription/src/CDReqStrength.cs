@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// a min requirement.
     /// </summary>
     [CanonicalTarget("8C1AB96C-1AEB-464B-BBE7-F687E8470A90", Scope.Xml)]
-    public class CDReqStrength : CDPelsaniaRequirement
+    public class CDReqStrength : CDAbsRequirement
     {
         double theStrength;
         public double Strength

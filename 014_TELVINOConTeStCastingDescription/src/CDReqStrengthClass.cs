@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// Strength-class requirement, also used to accept or reject a young-concrete mix.
     /// </summary>
     [CanonicalTarget("476011C5-2065-4DD1-BDD3-ED66D12E045D", Scope.Xml)]
-    public class CDReqStrengthClass : CDPelsaniaRequirement, IIsYoungConcreteOK
+    public class CDReqStrengthClass : CDAbsRequirement, IIsYoungConcreteOK
     {
         MStrengthClass theStrengthClass;
         public MStrengthClass StrengthClass
@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         /// A disabled requirement accepts every mix. Otherwise the mix's 28-day class strength must
         /// satisfy this class.
         /// </summary>
-        public bool IsOK(MPelsaniaYoungConcrete yc)
+        public bool IsOK(MAbsYoungConcrete yc)
         {
             if (!IsUsed) return true;
             return theStrengthClass.IsFcc28Ok(yc.StrengthClass.Strength);

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// ratio may not exceed StressRatio.
     /// </summary>
     [CanonicalTarget("C04B036E-AF61-4F30-A72C-EB2FD25B16E9", Scope.Xml)]
-    public class CDReqStressRatio : CDPelsaniaRequirement
+    public class CDReqStressRatio : CDAbsRequirement
     {
         double theStressRatio;
         public double StressRatio

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     /// default limit.
     /// </summary>
     [CanonicalTargetAttribute("42A6943F-565D-4C0C-8F9E-CA8D9FD0FFB9", Scope.Home)]
-    public class CDReqTMax : CDPelsaniaRequirement
+    public class CDReqTMax : CDAbsRequirement
     {
         #region Properties
 

@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.CastingDescription
     public class CDWeather : ICDMChannelUser
     {
         public NGName Name { get; private set; }
-        public ReferenceManager<CDPelsaniaBoundHandlingRefWeather> RefManager { get; private set; }
+        public ReferenceManager<CDAbsBoundHandlingRefWeather> RefManager { get; private set; }
 
         public double AirTemp { get; set; }
         public bool ATIsVarying { get; set; }
@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.CastingDescription
         public CDWeather(String name, bool hasmoistext)
         {
             this.Name = new NGName(name);
-            this.RefManager = new ReferenceManager<CDPelsaniaBoundHandlingRefWeather>();
+            this.RefManager = new ReferenceManager<CDAbsBoundHandlingRefWeather>();
 
             this.AirTemp = 15d;
             this.ATIsVarying = false;

@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
     {
         private GCTimeCtrl TimeCtrlTemp;
         private GCTimeCtrl TimeCtrlMoist;
-        private List<CGTimeStepSeqPelsania> TimeSeqCtrl;
+        private List<CGTimeStepSeqAbs> TimeSeqCtrl;
 
         private CGTimeDiscFactor DiscEventReduction;
 
@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
         private double[] dtx = new double[3];
         public GCTimeCtrlEuler()
         {
-            TimeSeqCtrl = new List<CGTimeStepSeqPelsania>();
+            TimeSeqCtrl = new List<CGTimeStepSeqAbs>();
             CurSeq = 0;
             CurTimeSec = 0.0;
             UsedStepLength = 0.0;

@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
     /// A watched result condition. Check is called during a time span, FireEvent is called at the
     /// span's end, and SupervisionEnd is called when supervision stops.
     /// </summary>
-    public abstract class GCPelsaniaReqCtrl
+    public abstract class GCAbsReqCtrl
     {
         // If an event based request is fulfilled during a time span but, as a result of machines discretization,
         // the level is only detected in the following time step then the fulfillment of the request is notified
@@ -23,13 +23,13 @@ namespace TELVINO.ConTeSt.GeneralComputation
 
         public delegate void ReqFulfilledDel(double t);
 
-        protected GCPelsaniaReqCtrl() { }
+        protected GCAbsReqCtrl() { }
     }
 
     /// <summary>
     /// A request with one condition. FFTime stays NaN until the condition is first met.
     /// </summary>
-    public abstract class GCPelsaniaReqOneEvent : GCPelsaniaReqCtrl
+    public abstract class GCAbsReqOneEvent : GCAbsReqCtrl
     {
 
         // Spec
@@ -46,9 +46,9 @@ namespace TELVINO.ConTeSt.GeneralComputation
 
         // Notify the fulfillment of the req.
 
-        public GCPelsaniaReqCtrl.ReqFulfilledDel ReqFulfilledNotify;
+        public GCAbsReqCtrl.ReqFulfilledDel ReqFulfilledNotify;
 
-        public GCPelsaniaReqOneEvent(RSDoubleBasedStringSpec spec, RSResults results)
+        public GCAbsReqOneEvent(RSDoubleBasedStringSpec spec, RSResults results)
         {
             this.Spec = spec;
             FFTime = Double.NaN;
@@ -98,13 +98,13 @@ namespace TELVINO.ConTeSt.GeneralComputation
     /// Two conditions evaluated in sequence: the second is only tested after the first has been
     /// met.
     /// </summary>
-    public abstract class GCPelsaniaReqTwoEvents : GCPelsaniaReqCtrl
+    public abstract class GCAbsReqTwoEvents : GCAbsReqCtrl
     {
 
         // Notify the fulfillment of the request
 
-        public GCPelsaniaReqCtrl.ReqFulfilledDel ReqFulfilledNotify1 { get; set; }
-        public GCPelsaniaReqCtrl.ReqFulfilledDel ReqFulfilledNotify2 { get; set; }
+        public GCAbsReqCtrl.ReqFulfilledDel ReqFulfilledNotify1 { get; set; }
+        public GCAbsReqCtrl.ReqFulfilledDel ReqFulfilledNotify2 { get; set; }
 
         // Spec
 
@@ -130,7 +130,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
 
         public bool Fired2 { get; private set; }
 
-        public GCPelsaniaReqTwoEvents(RSDoubleBasedStringSpec spec1, RSDoubleBasedStringSpec spec2, RSResults results)
+        public GCAbsReqTwoEvents(RSDoubleBasedStringSpec spec1, RSDoubleBasedStringSpec spec2, RSResults results)
         {
             this.Spec1 = spec1;
             FFTime1 = Double.NaN;

@@ -44,7 +44,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
     /// One part of a calculation step. Callers take step lengths from it until UsedLength reaches
     /// SeqLength.
     /// </summary>
-    internal abstract class CGTimeStepSeqPelsania
+    internal abstract class CGTimeStepSeqAbs
     {
         // A part of the calculation step (like: 0 - TimeEvFireHS) is discretized continuously e.g. with CGTimeStepSeqConst
         // This class determines step length and used steps length for one part and notifies differentiated criteria
@@ -81,7 +81,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
 
         // Constructor
 
-        public CGTimeStepSeqPelsania(double maxlength)
+        public CGTimeStepSeqAbs(double maxlength)
         {
             SeqLength = maxlength;
             UsedLength = 0.0;
@@ -89,7 +89,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
         }
     }
 
-    internal class CGTimeStepSeqConst : CGTimeStepSeqPelsania
+    internal class CGTimeStepSeqConst : CGTimeStepSeqAbs
     {
         // Constant step length
 
@@ -111,7 +111,7 @@ namespace TELVINO.ConTeSt.GeneralComputation
     /// The step length follows the stability criterion as EulerFactor × CurEulerMeasure, capped at
     /// MaxStepLength.
     /// </summary>
-    internal class CGTimeStepSeqEuler : CGTimeStepSeqPelsania
+    internal class CGTimeStepSeqEuler : CGTimeStepSeqAbs
     {
         // EulerStepCalc determines step sizes from Euler Kriterion simply as EulerFactor * EulerMeasure
 

@@ -23,9 +23,9 @@ namespace TELVINO.ConTeSt.HeatComputation {
 
         public HCMovingBoundary HMovingBoundary { get; private set; }
 
-        public HCPelsaniaMtrl Mtrl { get; private set; }
+        public HCAbsMtrl Mtrl { get; private set; }
 
-        public HCPelsaniaMtrlYC YCMtrl { get; private set; }
+        public HCAbsMtrlYC YCMtrl { get; private set; }
 
         public HCGeomBasedTemp StartTemp { get; private set; }
 
@@ -102,12 +102,12 @@ namespace TELVINO.ConTeSt.HeatComputation {
             }
             else {
                 this.StartTemp = new HCGeomBasedTemp (CBlock.StartTemp, CBlock.Block);
-                var m = (CDPelsaniaBlockHandlingNonYC)CBlock.Handling;
+                var m = (CDAbsBlockHandlingNonYC)CBlock.Handling;
                 SetMtrl (HCFactoriesMaterials.CreateNonYC (m.MaterialDescr.EditObj));
                 State = BlockStateType.AwakeFromStart;
             }
             foreach (var cdb in CBlock.Boundaries) {
-                if (cdb.Visibility != CDPelsaniaBound.BoundVisibility.Invisible) {
+                if (cdb.Visibility != CDAbsBound.BoundVisibility.Invisible) {
                     // With a compound boundary, one shared definition supplies the condition and
                     // the requirement for every visible boundary.
                     if (this.CBlock.UseCompoundBound) {
@@ -137,10 +137,10 @@ namespace TELVINO.ConTeSt.HeatComputation {
 
         #endregion
 
-        public void SetMtrl (HCPelsaniaMtrl mtrl) {
-            if (mtrl is HCPelsaniaMtrlYC) {
+        public void SetMtrl (HCAbsMtrl mtrl) {
+            if (mtrl is HCAbsMtrlYC) {
                 this.Mtrl = mtrl;
-                this.YCMtrl = (HCPelsaniaMtrlYC)mtrl;
+                this.YCMtrl = (HCAbsMtrlYC)mtrl;
             }
             else {
                 this.Mtrl = mtrl;

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.HeatComputation
     // HTC [W/(m²·K)]
     // time [h]
 
-    public class HCBoundCond : HCPelsaniaCond
+    public class HCBoundCond : HCAbsCond
     {
         /// <summary>
         /// Wind speed in m/s to HTC; linear below 5 m/s, power law above. At 1 m/s this gives 5.6 +
@@ -77,7 +77,7 @@ namespace TELVINO.ConTeSt.HeatComputation
             ResTempCurve = new LinearFuncOfDouble(true);
             ResWindCurve = new LinearFuncOfDouble(true);
 
-            SetupPelsania();
+            SetupAbs();
         }
 
         public override void SetTimeStart(TimeHourDouble t0)
@@ -117,8 +117,8 @@ namespace TELVINO.ConTeSt.HeatComputation
 
         public HCBoundCond(CDBdHMoving b, double castingtemp)
         {
-            if (b.UsePelsania)
-                TempFunc.AddChange(0.0, b.TempPelsania);
+            if (b.UseAbs)
+                TempFunc.AddChange(0.0, b.TempAbs);
             else
                 TempFunc.AddChange(0.0, castingtemp + b.TempDiff); 
 
@@ -168,7 +168,7 @@ namespace TELVINO.ConTeSt.HeatComputation
             Setup();
         }
 
-        public HCBoundCond(CDPelsaniaBoundHandlingRefWeather b)
+        public HCBoundCond(CDAbsBoundHandlingRefWeather b)
         {
             InitWeather(b);
 
@@ -177,7 +177,7 @@ namespace TELVINO.ConTeSt.HeatComputation
 
             Setup();
         }
-        protected void InitWeather(CDPelsaniaBoundHandlingRefWeather b)
+        protected void InitWeather(CDAbsBoundHandlingRefWeather b)
         {
             // A weather protection shifts the air temperature by a fixed difference and sets the
             // wind to 1 m/s.

@@ -53,7 +53,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                     HCReqBdClassCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqBdClassCtrl;
                     if (dummy != null)
                     {
-                        GCPelsaniaReqOneEvent gcrold = (GCPelsaniaReqOneEvent)dummy;
+                        GCAbsReqOneEvent gcrold = (GCAbsReqOneEvent)dummy;
                         gcrold.ReqFulfilledNotify += ReqBdClassOK;
                     }
                     else
@@ -70,7 +70,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                     HCReqStrengthCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqStrengthCtrl;
                     if (dummy != null)
                     {
-                        GCPelsaniaReqOneEvent gcrold = (GCPelsaniaReqOneEvent)dummy;
+                        GCAbsReqOneEvent gcrold = (GCAbsReqOneEvent)dummy;
                         gcrold.ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
                     }
                     else
@@ -87,7 +87,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                     HCReqStrengthCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqStrengthCtrl;
                     if (dummy != null)
                     {
-                        GCPelsaniaReqOneEvent gcrold = (GCPelsaniaReqOneEvent)dummy;
+                        GCAbsReqOneEvent gcrold = (GCAbsReqOneEvent)dummy;
                         gcrold.ReqFulfilledNotify += ReqStrengthOK;
                     }
                     else

@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                 HCReqBdGlattCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqBdGlattCtrl;
                 if (dummy != null)
                 {
-                    GCPelsaniaReqTwoEvents gcrold = (GCPelsaniaReqTwoEvents)dummy;
+                    GCAbsReqTwoEvents gcrold = (GCAbsReqTwoEvents)dummy;
                     gcrold.ReqFulfilledNotify1 += this.ReqGlattOn;
                     gcrold.ReqFulfilledNotify2 += this.ReqGlattOff;
                 }

@@ -51,7 +51,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                     HCReqBdClassCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqBdClassCtrl;
                     if (dummy != null)
                     {
-                        GCPelsaniaReqOneEvent gcrold = (GCPelsaniaReqOneEvent)dummy;
+                        GCAbsReqOneEvent gcrold = (GCAbsReqOneEvent)dummy;
                         gcrold.ReqFulfilledNotify += ReqBdClassOK;
                     }
                     else
@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                     HCReqStrengthCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqStrengthCtrl;
                     if (dummy != null)
                     {
-                        GCPelsaniaReqOneEvent gcrold = (GCPelsaniaReqOneEvent)dummy;
+                        GCAbsReqOneEvent gcrold = (GCAbsReqOneEvent)dummy;
                         gcrold.ReqFulfilledNotify += ReqPercentOfFinStrengthOK;
                     }
                     else
@@ -85,7 +85,7 @@ namespace TELVINO.ConTeSt.HeatComputation
                     HCReqStrengthCtrl dummy = hc.ListReqCtrl.Find(x => { return x.Equals(req); }) as HCReqStrengthCtrl;
                     if (dummy != null)
                     {
-                        GCPelsaniaReqOneEvent gcrold = (GCPelsaniaReqOneEvent)dummy;
+                        GCAbsReqOneEvent gcrold = (GCAbsReqOneEvent)dummy;
                         gcrold.ReqFulfilledNotify += ReqStrengthOK;
                     }
                     else

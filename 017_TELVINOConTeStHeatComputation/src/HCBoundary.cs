@@ -2,7 +2,7 @@ using TELVINO.ConTeSt.Mesh;
 
 namespace TELVINO.ConTeSt.HeatComputation
 {
-    public class HCBoundary : HCPelsaniaBoundary
+    public class HCBoundary : HCAbsBoundary
     {
         private HCHeatComp HeatComp;
 

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.HeatComputation
     /// Switched cable power as a step function of time in hours; P holds the value for the current
     /// step.
     /// </summary>
-    class HCCableCond : HCPelsaniaCond
+    class HCCableCond : HCAbsCond
     {
 
         public double P
@@ -63,7 +63,7 @@ namespace TELVINO.ConTeSt.HeatComputation
             // Cable power only enters the load vector, never the main matrix.
             MainMatrixPartsChanged = false;
 
-            SetupPelsania();
+            SetupAbs();
         }
         
         public override void SetTimeStart(TimeHourDouble t0)

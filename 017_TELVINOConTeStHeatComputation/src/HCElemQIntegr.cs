@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.HeatComputation
     private const double gam=-1;
     private const double del=1;
 
-    private HCPelsaniaMtrlYC YCMtrl;
+    private HCAbsMtrlYC YCMtrl;
 
     private double[] TE = new double[3];
 
@@ -43,7 +43,7 @@ namespace TELVINO.ConTeSt.HeatComputation
     /// </summary>
     /// <param name="ycmtrl"></param>
     /// <param name="vj"></param>
-    public HCElemQIntegr(HCPelsaniaMtrlYC ycmtrl, double vj)
+    public HCElemQIntegr(HCAbsMtrlYC ycmtrl, double vj)
     {
       this.YCMtrl = ycmtrl;
 

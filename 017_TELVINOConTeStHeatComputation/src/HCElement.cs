@@ -52,7 +52,7 @@ namespace TELVINO.ConTeSt.HeatComputation
     /// <summary>
     /// 
     /// </summary>
-    public HCPelsaniaBoundary[] Bounds { get; private set; }
+    public HCAbsBoundary[] Bounds { get; private set; }
     /// <summary>
     /// 
     /// </summary>
@@ -100,7 +100,7 @@ namespace TELVINO.ConTeSt.HeatComputation
       mel.Tag = this;
 
       this.Elements = new HCElement[3];
-      this.Bounds = new HCPelsaniaBoundary[3];
+      this.Bounds = new HCAbsBoundary[3];
       this.NodeNr = new int[3];
     }
     /// <summary>
@@ -123,7 +123,7 @@ namespace TELVINO.ConTeSt.HeatComputation
       }
       for (int i = 0; i < 3; i++)
       {
-        if (MElement.BoundSegs[i] != null) { Bounds[i] = (HCPelsaniaBoundary)MElement.BoundSegs[i].MBound.Tag; }
+        if (MElement.BoundSegs[i] != null) { Bounds[i] = (HCAbsBoundary)MElement.BoundSegs[i].MBound.Tag; }
       }
 
       // While filling is simulated, an edge with no boundary segment is exposed to the moving
@@ -149,18 +149,18 @@ namespace TELVINO.ConTeSt.HeatComputation
       NewK = 0;
 
 
-      D[0, 0] = ((GPelsaniaPoint)P(1)).Y - ((GPelsaniaPoint)P(2)).Y;
-      D[0, 1] = -((GPelsaniaPoint)P(1)).X + ((GPelsaniaPoint)P(2)).X;
+      D[0, 0] = ((GAbsPoint)P(1)).Y - ((GAbsPoint)P(2)).Y;
+      D[0, 1] = -((GAbsPoint)P(1)).X + ((GAbsPoint)P(2)).X;
 
-      D[1, 0] = -((GPelsaniaPoint)P(0)).Y + ((GPelsaniaPoint)P(2)).Y;
-      D[1, 1] = ((GPelsaniaPoint)P(0)).X - ((GPelsaniaPoint)P(2)).X;
+      D[1, 0] = -((GAbsPoint)P(0)).Y + ((GAbsPoint)P(2)).Y;
+      D[1, 1] = ((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X;
 
-      D[2, 0] = ((GPelsaniaPoint)P(0)).Y - ((GPelsaniaPoint)P(1)).Y;
-      D[2, 1] = -((GPelsaniaPoint)P(0)).X + ((GPelsaniaPoint)P(1)).X;
+      D[2, 0] = ((GAbsPoint)P(0)).Y - ((GAbsPoint)P(1)).Y;
+      D[2, 1] = -((GAbsPoint)P(0)).X + ((GAbsPoint)P(1)).X;
 
       // Twice the signed area. Dsum is zero for a degenerate triangle and negative for clockwise
       // node order, and both are rejected.
-      double Dsum = ((GPelsaniaPoint)P(0)).X * D[0, 0] + ((GPelsaniaPoint)P(0)).Y * D[0, 1] + ((GPelsaniaPoint)P(1)).X * ((GPelsaniaPoint)P(2)).Y - ((GPelsaniaPoint)P(2)).X * ((GPelsaniaPoint)P(1)).Y;
+      double Dsum = ((GAbsPoint)P(0)).X * D[0, 0] + ((GAbsPoint)P(0)).Y * D[0, 1] + ((GAbsPoint)P(1)).X * ((GAbsPoint)P(2)).Y - ((GAbsPoint)P(2)).X * ((GAbsPoint)P(1)).Y;
 
       if (Dsum <= 0)
       {
@@ -174,17 +174,17 @@ namespace TELVINO.ConTeSt.HeatComputation
 
       // Also twice the area, computed as a different cross product. For (0,0), (1,0), (0,1), VJ =
       // 1.
-      VJ = (((GPelsaniaPoint)P(0)).X - ((GPelsaniaPoint)P(2)).X) * (((GPelsaniaPoint)P(1)).Y - ((GPelsaniaPoint)P(2)).Y) - (((GPelsaniaPoint)P(1)).X - ((GPelsaniaPoint)P(2)).X) * (((GPelsaniaPoint)P(0)).Y - ((GPelsaniaPoint)P(2)).Y);
+      VJ = (((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X) * (((GAbsPoint)P(1)).Y - ((GAbsPoint)P(2)).Y) - (((GAbsPoint)P(1)).X - ((GAbsPoint)P(2)).X) * (((GAbsPoint)P(0)).Y - ((GAbsPoint)P(2)).Y);
 
-      DG[0] = ((GPelsaniaPoint)(((GPelsaniaPoint)P(2)) - ((GPelsaniaPoint)P(1)))).Pelsania;
-      DG[1] = ((GPelsaniaPoint)(((GPelsaniaPoint)P(0)) - ((GPelsaniaPoint)P(2)))).Pelsania;
-      DG[2] = ((GPelsaniaPoint)(((GPelsaniaPoint)P(1)) - ((GPelsaniaPoint)P(0)))).Pelsania;
+      DG[0] = ((GAbsPoint)(((GAbsPoint)P(2)) - ((GAbsPoint)P(1)))).Abs;
+      DG[1] = ((GAbsPoint)(((GAbsPoint)P(0)) - ((GAbsPoint)P(2)))).Abs;
+      DG[2] = ((GAbsPoint)(((GAbsPoint)P(1)) - ((GAbsPoint)P(0)))).Abs;
 
       // For a moving boundary only the horizontal extent of the edge is used, so that a sloping
       // edge counts as its projection on x.
-      DGP[0] = Math.Abs(((GPelsaniaPoint)P(2)).X - ((GPelsaniaPoint)P(1)).X);
-      DGP[1] = Math.Abs(((GPelsaniaPoint)P(0)).X - ((GPelsaniaPoint)P(2)).X);
-      DGP[2] = Math.Abs(((GPelsaniaPoint)P(1)).X - ((GPelsaniaPoint)P(0)).X);
+      DGP[0] = Math.Abs(((GAbsPoint)P(2)).X - ((GAbsPoint)P(1)).X);
+      DGP[1] = Math.Abs(((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X);
+      DGP[2] = Math.Abs(((GAbsPoint)P(1)).X - ((GAbsPoint)P(0)).X);
 
       for (int i = 0; i < 3; i++)
       {
@@ -194,14 +194,14 @@ namespace TELVINO.ConTeSt.HeatComputation
         for (int j = 0; j < 3; j++) { Df[i, j] = (D[i, 0] * D[j, 0] + D[i, 1] * D[j, 1]) * VJ / 6; }
       }
 
-      dTdxf[0] = (((GPelsaniaPoint)P(2)).Y - ((GPelsaniaPoint)P(1)).Y) / DG[0];
-      dTdyf[0] = (((GPelsaniaPoint)P(2)).X - ((GPelsaniaPoint)P(1)).X) / DG[0];
+      dTdxf[0] = (((GAbsPoint)P(2)).Y - ((GAbsPoint)P(1)).Y) / DG[0];
+      dTdyf[0] = (((GAbsPoint)P(2)).X - ((GAbsPoint)P(1)).X) / DG[0];
 
-      dTdxf[1] = (((GPelsaniaPoint)P(0)).Y - ((GPelsaniaPoint)P(2)).Y) / DG[1];
-      dTdyf[1] = (((GPelsaniaPoint)P(0)).X - ((GPelsaniaPoint)P(2)).X) / DG[1];
+      dTdxf[1] = (((GAbsPoint)P(0)).Y - ((GAbsPoint)P(2)).Y) / DG[1];
+      dTdyf[1] = (((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X) / DG[1];
 
-      dTdxf[2] = (((GPelsaniaPoint)P(1)).Y - ((GPelsaniaPoint)P(0)).Y) / DG[2];
-      dTdyf[2] = (((GPelsaniaPoint)P(1)).X - ((GPelsaniaPoint)P(0)).X) / DG[2];
+      dTdxf[2] = (((GAbsPoint)P(1)).Y - ((GAbsPoint)P(0)).Y) / DG[2];
+      dTdyf[2] = (((GAbsPoint)P(1)).X - ((GAbsPoint)P(0)).X) / DG[2];
 
       if (this.HCBlock.IsYoungConcrete)
       {

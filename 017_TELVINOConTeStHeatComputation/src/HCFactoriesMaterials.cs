@@ -8,13 +8,13 @@ namespace TELVINO.ConTeSt.HeatComputation
   /// </summary>
   public static class HCFactoriesMaterials
   {
-    public static HCPelsaniaMtrlYC CreateYC(MPelsaniaYoungConcrete m)
+    public static HCAbsMtrlYC CreateYC(MAbsYoungConcrete m)
     {
       if (m is MYoungConcrete2013) return new HCMtrlYC2013((MYoungConcrete2013)m);
       return null;
     }
 
-    public static HCPelsaniaMtrl CreateNonYC(MPelsaniaNonHydratingMaterial m)
+    public static HCAbsMtrl CreateNonYC(MAbsNonHydratingMaterial m)
     {
       if (m is MNonHydratingMaterial2013) return new HCMtrlNonYC2013((MNonHydratingMaterial2013)m);
       return null;

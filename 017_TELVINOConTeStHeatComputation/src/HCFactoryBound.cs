@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.HeatComputation
   {
     public static HCBoundCond CreateBC(CDBlockBound bb, HCHeatComp hc, CDCompoundBound compb = null)
     {
-      if (bb.Visibility == CDPelsaniaBound.BoundVisibility.Invisible)
+      if (bb.Visibility == CDAbsBound.BoundVisibility.Invisible)
         return null;
       if (bb.BoundType == CDBlockBound.BoundTypeType.ADIABATIC && compb == null)
         return null;
@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.HeatComputation
           return hc.BlockBoundHandlingMapping[bb];
 
         HCBoundCond result = null;
-        CDPelsaniaBoundHandling han = (compb == null) ? bb.Handling : compb.Handling;
+        CDAbsBoundHandling han = (compb == null) ? bb.Handling : compb.Handling;
         // Later branches overwrite earlier ones for a handling that matches several types.
         if (han is CDBdHConstantNonAir) result = new HCBoundCond((CDBdHConstantNonAir)han);
         if (han is CDBdHGeneralNonAir) result = new HCBoundCond((CDBdHGeneralNonAir)han);
@@ -33,10 +33,10 @@ namespace TELVINO.ConTeSt.HeatComputation
         if (han is CDBdHBottom) result = new HCBoundCond((CDBdHBottom)han);
         if (han is CDBdHBottomYC) result = new HCBoundCondBottomYC((CDBdHBottomYC)han, bb, hc, compb == null ? null : compb.ReqBdClass);
         if (han is CDBdHTopYCGlatt) result = new HCBoundCondTopYCGlatt((CDBdHTopYCGlatt)han, bb, hc);
-        if (han is CDBdHTopSC || han is CDBdHTopSCFloor) result = new HCBoundCond((CDPelsaniaBoundHandlingRefWeather)han);
+        if (han is CDBdHTopSC || han is CDBdHTopSCFloor) result = new HCBoundCond((CDAbsBoundHandlingRefWeather)han);
 
         hc.BlockBoundHandlingMapping[bb] = result;
-        if (result != null) hc.ListPelsaniaCond.Add(result);
+        if (result != null) hc.ListAbsCond.Add(result);
         return result;
       }
 

@@ -14,18 +14,18 @@ namespace TELVINO.ConTeSt.HeatComputation
     /// <param name="castingtemp"></param>
     /// <param name="hc"></param>
     /// <returns></returns>
-    public static HCBoundCond CreateBC(CDPelsaniaBoundHandling bh, double castingtemp, HCHeatComp hc)
+    public static HCBoundCond CreateBC(CDAbsBoundHandling bh, double castingtemp, HCHeatComp hc)
     {
       HCBoundCond bcr = null;
 
       // Only these four kinds of handling produce a condition. Any other kind returns null, and
-      // nothing is registered in hc.ListPelsaniaCond.
+      // nothing is registered in hc.ListAbsCond.
       if (bh is CDBdHMoving) { bcr = new HCBoundCond((CDBdHMoving)bh, castingtemp); }
       if (bh is CDBdHConstantNonAir) { bcr = new HCBoundCond((CDBdHConstantNonAir)bh); }
       if (bh is CDBdHGeneralNonAir) { bcr = new HCBoundCond((CDBdHGeneralNonAir)bh); }
       if (bh is CDBdHGeneralRefWeather) { bcr = new HCBoundCond((CDBdHGeneralRefWeather)bh); }
 
-      if (bcr != null) { hc.ListPelsaniaCond.Add(bcr); }
+      if (bcr != null) { hc.ListAbsCond.Add(bcr); }
 
       return bcr;
     }

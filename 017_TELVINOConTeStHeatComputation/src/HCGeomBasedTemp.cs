@@ -77,7 +77,7 @@ namespace TELVINO.ConTeSt.HeatComputation
       C /= nner;
     }
 
-    public double this[GPelsaniaPoint p]
+    public double this[GAbsPoint p]
     {
       get
       {

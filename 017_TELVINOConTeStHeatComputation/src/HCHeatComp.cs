@@ -33,8 +33,8 @@ namespace TELVINO.ConTeSt.HeatComputation
     internal List<HCBlock> ListBlocks { get; private set; }
     internal List<HCBoundary> ListBoundaries { get; private set; }
     internal List<HCElement> ListElements { get; private set; }
-    internal List<HCPelsaniaCond> ListPelsaniaCond { get; private set; }
-    internal List<GCPelsaniaReqCtrl> ListReqCtrl { get; private set; }
+    internal List<HCAbsCond> ListAbsCond { get; private set; }
+    internal List<GCAbsReqCtrl> ListReqCtrl { get; private set; }
     internal List<HCCable> ListCables { get; private set; }
     internal List<HCHoleBoundary> ListHoles { get; private set; }
 
@@ -96,7 +96,7 @@ namespace TELVINO.ConTeSt.HeatComputation
       foreach (SGHoleSeq holeseq in Geo.HoleSeqs)
       {
         HCBoundCond hbc = new HCBoundCond(Descr.HoleSeqMapping[holeseq]);
-        ListPelsaniaCond.Add(hbc);
+        ListAbsCond.Add(hbc);
 
         HoleSeqHandlingMapping[holeseq] = hbc;
       }
@@ -115,7 +115,7 @@ namespace TELVINO.ConTeSt.HeatComputation
       foreach (SGCableSeq cableSeq in Geo.CableSeqs)
       {
         HCCableCond hcc = new HCCableCond(Descr.CableSeqMapping[cableSeq].Handling);
-        ListPelsaniaCond.Add(hcc);
+        ListAbsCond.Add(hcc);
 
         CableSeqHandlingMapping[cableSeq] = hcc;
       }
@@ -154,9 +154,9 @@ namespace TELVINO.ConTeSt.HeatComputation
       ListElements = new List<HCElement>();
       BoundaryMapping = new Dictionary<SGBoundary, HCBoundary>();
       BlockMapping = new Dictionary<SGBlock, HCBlock>();
-      ListPelsaniaCond = new List<HCPelsaniaCond>();
+      ListAbsCond = new List<HCAbsCond>();
       BlockBoundHandlingMapping = new Dictionary<CDBlockBound, HCBoundCond>();
-      ListReqCtrl = new List<GCPelsaniaReqCtrl>();
+      ListReqCtrl = new List<GCAbsReqCtrl>();
       ListCables = new List<HCCable>();
       CableSeqHandlingMapping = new Dictionary<SGCableSeq, HCCableCond>();
       ListHoles = new List<HCHoleBoundary>();
@@ -206,11 +206,11 @@ namespace TELVINO.ConTeSt.HeatComputation
         {
           timectrl.SetCastingOff();
         }
-        Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStart(timecur));
+        Parallel.ForEach(ListAbsCond, x => x.SetTimeStart(timecur));
 
         // Check if MainMatrixParts is changed
-        bool PelsaniaMatrixChanged = ListPelsaniaCond.Any(x => x.MainMatrixPartsChanged);
-        if (PelsaniaMatrixChanged)
+        bool AbsMatrixChanged = ListAbsCond.Any(x => x.MainMatrixPartsChanged);
+        if (AbsMatrixChanged)
         {
           timectrl.HTCChanged();
         }
@@ -220,7 +220,7 @@ namespace TELVINO.ConTeSt.HeatComputation
 
         // Check timesteps from BC
         TimeHourDouble NextEvent = timenext;
-        foreach (HCPelsaniaCond x in ListPelsaniaCond)
+        foreach (HCAbsCond x in ListAbsCond)
         {
           if (x.NextEvent(timecur, ref NextEvent))
           {
@@ -239,7 +239,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         OldDt = dt;
 
         // Update BCs
-        Parallel.ForEach(ListPelsaniaCond, x => x.SetTimeStep(timecur, timenext));
+        Parallel.ForEach(ListAbsCond, x => x.SetTimeStep(timecur, timenext));
 
         // Elements new HC
         int countHC = 0;
@@ -299,7 +299,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         Matrix.SetV(RS, 0, CurDim);
         // The full matrix is rebuilt only when something that affects it changed. Otherwise only
         // the right-hand side is assembled against the existing matrix.
-        if (BlockWakeUp || deltaTChanged || HeatCondChanged || PelsaniaMatrixChanged)
+        if (BlockWakeUp || deltaTChanged || HeatCondChanged || AbsMatrixChanged)
         {
           MainMatrix.ClearValues(0);
           // The two lock objects serialise concurrent writes into the shared matrix and the

@@ -6,7 +6,7 @@ namespace TELVINO.ConTeSt.HeatComputation
   /// A boundary around a hole. It is never moving, and its condition is shared by every hole in the
   /// same sequence.
   /// </summary>
-  public class HCHoleBoundary : HCPelsaniaBoundary
+  public class HCHoleBoundary : HCAbsBoundary
   {
     public override bool IsMoving
     {

@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.HeatComputation
       /// Integrates maturity and strength stepwise over the measured (time, temperature) points,
       /// using the mean temperature of each interval.
       /// </summary>
-      public HCMeasurementChannel(ConstFuncOfDouble<double> temp, HCPelsaniaMtrlYC mtrl)
+      public HCMeasurementChannel(ConstFuncOfDouble<double> temp, HCAbsMtrlYC mtrl)
       {
         ResMaturity = new LinearFuncOfDouble(true);
         ResStrength = new LinearFuncOfDouble(true);

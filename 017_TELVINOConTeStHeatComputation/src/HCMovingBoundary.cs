@@ -3,7 +3,7 @@ namespace TELVINO.ConTeSt.HeatComputation
   /// <summary>
   /// A boundary that always reports itself as moving.
   /// </summary>
-  public class HCMovingBoundary : HCPelsaniaBoundary
+  public class HCMovingBoundary : HCAbsBoundary
   {
     public override bool IsMoving
     {

@@ -6,7 +6,7 @@ namespace TELVINO.ConTeSt.HeatComputation
   /// Material properties for non-hydrating material. The conductivity ignores the temperature
   /// argument and is constant.
   /// </summary>
-  public class HCMtrlNonYC2013 : HCPelsaniaMtrl
+  public class HCMtrlNonYC2013 : HCAbsMtrl
   {
     public override double Density
     {

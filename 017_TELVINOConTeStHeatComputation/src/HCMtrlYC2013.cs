@@ -7,7 +7,7 @@ namespace TELVINO.ConTeSt.HeatComputation {
 /// Hardening-concrete material: maturity rate, heat release and strength growth are each split into
 /// three phases by equivalent age, before teIni, up to teFin, and after teFin.
 /// </summary>
-public class HCMtrlYC2013 : HCPelsaniaMtrlYC {
+public class HCMtrlYC2013 : HCAbsMtrlYC {
     private MYoungConcrete2013 theMtrl;
 
     private double tBlupp;

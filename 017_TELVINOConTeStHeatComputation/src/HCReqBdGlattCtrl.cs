@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.HeatComputation {
     /// strength at the sample points reaches StartStrength, and stops at StopStrength or after
     /// MaxTime, whichever comes first.
     /// </summary>
-    class HCReqBdGlattCtrl : GCPelsaniaReqTwoEvents {
+    class HCReqBdGlattCtrl : GCAbsReqTwoEvents {
 
         Dictionary<RSLoCoTri2D, PointData> Points;
 

@@ -10,7 +10,7 @@ using TELVINO.ConTeSt.MiscNoSer;
 
 namespace TELVINO.ConTeSt.HeatComputation
 {
-    class HCReqMaturityCtrl : GCPelsaniaReqOneEvent
+    class HCReqMaturityCtrl : GCAbsReqOneEvent
     {
         double Reqte;
         RSBlock RBlock;
@@ -63,7 +63,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         }
     }
 
-    class HCReqStrengthCtrl : GCPelsaniaReqOneEvent
+    class HCReqStrengthCtrl : GCAbsReqOneEvent
     {
         double ReqFcc;
         RSBlock RBlock;
@@ -140,7 +140,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         }
     }
 
-    class HCReqBdClassCtrl : GCPelsaniaReqOneEvent
+    class HCReqBdClassCtrl : GCAbsReqOneEvent
     {
         Dictionary<RSLoCoTri2D, PointData> Points;
         RSBlock RBlock;
@@ -322,7 +322,7 @@ namespace TELVINO.ConTeSt.HeatComputation
         }
     }
 
-    class HCReqSurfaceCtrl : GCPelsaniaReqTwoEvents
+    class HCReqSurfaceCtrl : GCAbsReqTwoEvents
     {
         Dictionary<RSLoCoTri2D, PointData> Points;
         RSBlock RBlock;

@@ -8,21 +8,21 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 {
     public static class DatabaseDocFactory
     {
-        public static UCMaterialDatabasePelsania DBFromFile(string filename)
+        public static UCMaterialDatabaseAbs DBFromFile(string filename)
         {
-            return UCMaterialDatabasePelsania.For(DocFromFile(filename));
+            return UCMaterialDatabaseAbs.For(DocFromFile(filename));
         }
 
-        public static UCMaterialDatabasePelsania DBFromType(MDBTypeEnum dbtype)
+        public static UCMaterialDatabaseAbs DBFromType(MDBTypeEnum dbtype)
         {
-            return UCMaterialDatabasePelsania.For(DocFromType(dbtype));
+            return UCMaterialDatabaseAbs.For(DocFromType(dbtype));
         }
 
         /// <summary>
         /// Reads a database file into its document; a signed file is opened unsigned, unless it
         /// holds confidential materials, which are refused.
         /// </summary>
-        public static DatabaseDocPelsania DocFromFile(string filename)
+        public static DatabaseDocAbs DocFromFile(string filename)
         {
             object fullDB;
             try
@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
             if (fullDB is MConvFormworkDB)
             {
-                DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB> dbDoc;
+                DatabaseDoc<MAbsInsLayer, MConvFormworkDB> dbDoc;
                 if (((MConvFormworkDB)fullDB).HasSignedData)
                 {
                     if (((MConvFormworkDB)fullDB).HasConfidentialData)
@@ -49,19 +49,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB>((MConvFormworkDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsInsLayer, MConvFormworkDB>((MConvFormworkDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB>((MConvFormworkDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsInsLayer, MConvFormworkDB>((MConvFormworkDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MCoolingPipeDB)
             {
-                DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB> dbDoc;
+                DatabaseDoc<MAbsInsLayer, MCoolingPipeDB> dbDoc;
                 if (((MCoolingPipeDB)fullDB).HasSignedData)
                 {
                     if (((MCoolingPipeDB)fullDB).HasConfidentialData)
@@ -70,19 +70,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB>((MCoolingPipeDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsInsLayer, MCoolingPipeDB>((MCoolingPipeDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB>((MCoolingPipeDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsInsLayer, MCoolingPipeDB>((MCoolingPipeDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MCoveringDB)
             {
-                DatabaseDoc<MPelsaniaInsLayer, MCoveringDB> dbDoc;
+                DatabaseDoc<MAbsInsLayer, MCoveringDB> dbDoc;
                 if (((MCoveringDB)fullDB).HasSignedData)
                 {
                     if (((MCoveringDB)fullDB).HasConfidentialData)
@@ -91,19 +91,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoveringDB>((MCoveringDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsInsLayer, MCoveringDB>((MCoveringDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoveringDB>((MCoveringDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsInsLayer, MCoveringDB>((MCoveringDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MNRFormworkDB)
             {
-                DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB> dbDoc;
+                DatabaseDoc<MAbsInsLayer, MNRFormworkDB> dbDoc;
                 if (((MNRFormworkDB)fullDB).HasSignedData)
                 {
                     if (((MNRFormworkDB)fullDB).HasConfidentialData)
@@ -112,19 +112,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB>((MNRFormworkDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsInsLayer, MNRFormworkDB>((MNRFormworkDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB>((MNRFormworkDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsInsLayer, MNRFormworkDB>((MNRFormworkDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MGenInsLayersDB)
             {
-                DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB> dbDoc;
+                DatabaseDoc<MAbsInsLayer, MGenInsLayersDB> dbDoc;
                 if (((MGenInsLayersDB)fullDB).HasSignedData)
                 {
                     if (((MGenInsLayersDB)fullDB).HasConfidentialData)
@@ -133,19 +133,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB>((MGenInsLayersDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsInsLayer, MGenInsLayersDB>((MGenInsLayersDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB>((MGenInsLayersDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsInsLayer, MGenInsLayersDB>((MGenInsLayersDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MGroundDB)
             {
-                DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB> dbDoc;
+                DatabaseDoc<MAbsNonHydratingMaterial, MGroundDB> dbDoc;
                 if (((MGroundDB)fullDB).HasSignedData)
                 {
                     if (((MGroundDB)fullDB).HasConfidentialData)
@@ -154,19 +154,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB>((MGroundDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MGroundDB>((MGroundDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB>((MGroundDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MGroundDB>((MGroundDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MInsMtrlDB)
             {
-                DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB> dbDoc;
+                DatabaseDoc<MAbsNonHydratingMaterial, MInsMtrlDB> dbDoc;
                 if (((MInsMtrlDB)fullDB).HasSignedData)
                 {
                     if (((MInsMtrlDB)fullDB).HasConfidentialData)
@@ -175,19 +175,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB>((MInsMtrlDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MInsMtrlDB>((MInsMtrlDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB>((MInsMtrlDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MInsMtrlDB>((MInsMtrlDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MOldConcreteDB)
             {
-                DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB> dbDoc;
+                DatabaseDoc<MAbsNonHydratingMaterial, MOldConcreteDB> dbDoc;
                 if (((MOldConcreteDB)fullDB).HasSignedData)
                 {
                     if (((MOldConcreteDB)fullDB).HasConfidentialData)
@@ -196,19 +196,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB>((MOldConcreteDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MOldConcreteDB>((MOldConcreteDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB>((MOldConcreteDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MOldConcreteDB>((MOldConcreteDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MSteelDB)
             {
-                DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB> dbDoc;
+                DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB> dbDoc;
                 if (((MSteelDB)fullDB).HasSignedData)
                 {
                     if (((MSteelDB)fullDB).HasConfidentialData)
@@ -217,19 +217,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>((MSteelDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>((MSteelDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>((MSteelDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>((MSteelDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MYoungConcreteDB)
             {
-                DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB> dbDoc;
+                DatabaseDoc<MAbsYoungConcrete, MYoungConcreteDB> dbDoc;
                 if (((MYoungConcreteDB)fullDB).HasSignedData)
                 {
                     if (((MYoungConcreteDB)fullDB).HasConfidentialData)
@@ -238,19 +238,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB>((MYoungConcreteDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsYoungConcrete, MYoungConcreteDB>((MYoungConcreteDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB>((MYoungConcreteDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsYoungConcrete, MYoungConcreteDB>((MYoungConcreteDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MSurfaceLayerMEDB)
             {
-                DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB> dbDoc;
+                DatabaseDoc<MAbsSurfaceLayerME, MSurfaceLayerMEDB> dbDoc;
                 if (((MSurfaceLayerMEDB)fullDB).HasSignedData)
                 {
                     if (((MSurfaceLayerMEDB)fullDB).HasConfidentialData)
@@ -259,19 +259,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>((MSurfaceLayerMEDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsSurfaceLayerME, MSurfaceLayerMEDB>((MSurfaceLayerMEDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>((MSurfaceLayerMEDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsSurfaceLayerME, MSurfaceLayerMEDB>((MSurfaceLayerMEDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MSLGlueMEDB)
             {
-                DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB> dbDoc;
+                DatabaseDoc<MAbsSLGlueME, MSLGlueMEDB> dbDoc;
                 if (((MSLGlueMEDB)fullDB).HasSignedData)
                 {
                     if (((MSLGlueMEDB)fullDB).HasConfidentialData)
@@ -280,19 +280,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB>((MSLGlueMEDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsSLGlueME, MSLGlueMEDB>((MSLGlueMEDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB>((MSLGlueMEDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsSLGlueME, MSLGlueMEDB>((MSLGlueMEDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MScreedPrimerMEDB)
             {
-                DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB> dbDoc;
+                DatabaseDoc<MAbsScreedPrimerME, MScreedPrimerMEDB> dbDoc;
                 if (((MScreedPrimerMEDB)fullDB).HasSignedData)
                 {
                     if (((MScreedPrimerMEDB)fullDB).HasConfidentialData)
@@ -301,19 +301,19 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>((MScreedPrimerMEDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsScreedPrimerME, MScreedPrimerMEDB>((MScreedPrimerMEDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>((MScreedPrimerMEDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsScreedPrimerME, MScreedPrimerMEDB>((MScreedPrimerMEDB)fullDB, filename);
                 }
                 return dbDoc;
             }
             else if (fullDB is MScreedMEDB)
             {
-                DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB> dbDoc;
+                DatabaseDoc<MAbsNonHydratingMaterialME, MScreedMEDB> dbDoc;
                 if (((MScreedMEDB)fullDB).HasSignedData)
                 {
                     if (((MScreedMEDB)fullDB).HasConfidentialData)
@@ -322,13 +322,13 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                     }
                     else
                     {
-                        dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB>((MScreedMEDB)fullDB);
+                        dbDoc = new DatabaseDoc<MAbsNonHydratingMaterialME, MScreedMEDB>((MScreedMEDB)fullDB);
                         dbDoc.Database.SetUnsigned();
                     }
                 }
                 else
                 {
-                    dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB>((MScreedMEDB)fullDB, filename);
+                    dbDoc = new DatabaseDoc<MAbsNonHydratingMaterialME, MScreedMEDB>((MScreedMEDB)fullDB, filename);
                 }
                 return dbDoc;
             }
@@ -338,78 +338,78 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
             }
         }
 
-        public static DatabaseDocPelsania DocFromType(MDBTypeEnum dbtype)
+        public static DatabaseDocAbs DocFromType(MDBTypeEnum dbtype)
         {
             switch (dbtype)
             {
                 case MDBTypeEnum.ConventionalFormwork:
                     {
-                        DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MConvFormworkDB>(new MConvFormworkDB());
+                        DatabaseDoc<MAbsInsLayer, MConvFormworkDB> dbDoc = new DatabaseDoc<MAbsInsLayer, MConvFormworkDB>(new MConvFormworkDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.CoolingPipes:
                     {
-                        DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoolingPipeDB>(new MCoolingPipeDB());
+                        DatabaseDoc<MAbsInsLayer, MCoolingPipeDB> dbDoc = new DatabaseDoc<MAbsInsLayer, MCoolingPipeDB>(new MCoolingPipeDB());
                         return dbDoc;
                     }                
                 case MDBTypeEnum.Covering:
                     {
-                        DatabaseDoc<MPelsaniaInsLayer, MCoveringDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MCoveringDB>(new MCoveringDB());
+                        DatabaseDoc<MAbsInsLayer, MCoveringDB> dbDoc = new DatabaseDoc<MAbsInsLayer, MCoveringDB>(new MCoveringDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.NonremovableFormwork:
                     {
-                        DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MNRFormworkDB>(new MNRFormworkDB());
+                        DatabaseDoc<MAbsInsLayer, MNRFormworkDB> dbDoc = new DatabaseDoc<MAbsInsLayer, MNRFormworkDB>(new MNRFormworkDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.GenInsLayers:
                     {
-                        DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB> dbDoc = new DatabaseDoc<MPelsaniaInsLayer, MGenInsLayersDB>(new MGenInsLayersDB());
+                        DatabaseDoc<MAbsInsLayer, MGenInsLayersDB> dbDoc = new DatabaseDoc<MAbsInsLayer, MGenInsLayersDB>(new MGenInsLayersDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.Ground:
                     {
-                        DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MGroundDB>(new MGroundDB());
+                        DatabaseDoc<MAbsNonHydratingMaterial, MGroundDB> dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MGroundDB>(new MGroundDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.Insulation:
                     {
-                        DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(new MInsMtrlDB());
+                        DatabaseDoc<MAbsNonHydratingMaterial, MInsMtrlDB> dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MInsMtrlDB>(new MInsMtrlDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.OldConcrete:
                     {
-                        DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MOldConcreteDB>(new MOldConcreteDB());
+                        DatabaseDoc<MAbsNonHydratingMaterial, MOldConcreteDB> dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MOldConcreteDB>(new MOldConcreteDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.Steel:
                     {
-                        DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterial, MSteelDB>(new MSteelDB());
+                        DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB> dbDoc = new DatabaseDoc<MAbsNonHydratingMaterial, MSteelDB>(new MSteelDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.YoungConcrete:
                     {
-                        DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB> dbDoc = new DatabaseDoc<MPelsaniaYoungConcrete, MYoungConcreteDB>(new MYoungConcreteDB());
+                        DatabaseDoc<MAbsYoungConcrete, MYoungConcreteDB> dbDoc = new DatabaseDoc<MAbsYoungConcrete, MYoungConcreteDB>(new MYoungConcreteDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.SurfaceLayerME:
                     {
-                        DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB> dbDoc = new DatabaseDoc<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(new MSurfaceLayerMEDB());
+                        DatabaseDoc<MAbsSurfaceLayerME, MSurfaceLayerMEDB> dbDoc = new DatabaseDoc<MAbsSurfaceLayerME, MSurfaceLayerMEDB>(new MSurfaceLayerMEDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.SLGlueME:
                     {
-                        DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB> dbDoc = new DatabaseDoc<MPelsaniaSLGlueME, MSLGlueMEDB>(new MSLGlueMEDB());
+                        DatabaseDoc<MAbsSLGlueME, MSLGlueMEDB> dbDoc = new DatabaseDoc<MAbsSLGlueME, MSLGlueMEDB>(new MSLGlueMEDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.ScreedPrimerME:
                     {
-                        DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB> dbDoc = new DatabaseDoc<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(new MScreedPrimerMEDB());
+                        DatabaseDoc<MAbsScreedPrimerME, MScreedPrimerMEDB> dbDoc = new DatabaseDoc<MAbsScreedPrimerME, MScreedPrimerMEDB>(new MScreedPrimerMEDB());
                         return dbDoc;
                     }
                 case MDBTypeEnum.Screed:
                     {
-                        DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB> dbDoc = new DatabaseDoc<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(new MScreedMEDB());
+                        DatabaseDoc<MAbsNonHydratingMaterialME, MScreedMEDB> dbDoc = new DatabaseDoc<MAbsNonHydratingMaterialME, MScreedMEDB>(new MScreedMEDB());
                         return dbDoc;
                     }
                 default: return null;

@@ -114,9 +114,9 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 				return;
 			}
 			this.tbxName.Text = this.Mtrl.ProductName;
-			this.rbOwn.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own);
-			this.rbGeneral.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General);
-			this.rbFullTested.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
+			this.rbOwn.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.Own);
+			this.rbGeneral.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.General);
+			this.rbFullTested.IsChecked = (this.Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
 			this.buBindClass.Content = this.Mtrl.Binder.ToString();
 			this.cbStrengthClass.ItemsSource = MStrengthClassCol.List;
 			this.cbStrengthClass.SelectedItem = this.Mtrl.StrengthClass;
@@ -661,31 +661,31 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
 		private void rbGeneral_Click(object sender, RoutedEventArgs e)
 		{
-			if (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General)
+			if (this.Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.General)
 			{
 				return;
 			}
-			this.Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+			this.Mtrl.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
 			this.MNSendAll(new MNMtrlDataChange());
 		}
 
 		private void rbFullTested_Click(object sender, RoutedEventArgs e)
 		{
-			if (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested)
+			if (this.Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.FullyTested)
 			{
 				return;
 			}
-			this.Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
+			this.Mtrl.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
 			this.MNSendAll(new MNMtrlDataChange());
 		}
 
 		private void rbOwn_Click(object sender, RoutedEventArgs e)
 		{
-			if (this.Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own)
+			if (this.Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.Own)
 			{
 				return;
 			}
-			this.Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own;
+			this.Mtrl.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.Own;
 			this.MNSendAll(new MNMtrlDataChange());
 		}
 

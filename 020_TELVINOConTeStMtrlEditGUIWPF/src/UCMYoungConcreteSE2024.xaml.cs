@@ -194,9 +194,9 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
             tbxName.Text = Mtrl.ProductName;
 
-            rbOwn.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own);
-            rbGeneral.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General);
-            rbFullTested.IsChecked = (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
+            rbOwn.IsChecked = (Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.Own);
+            rbGeneral.IsChecked = (Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.General);
+            rbFullTested.IsChecked = (Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.FullyTested);
             buBindClass.Content = Mtrl.Binder.ToString();
 
             cbStrengthClass.ItemsSource = MStrengthClassCol.List;
@@ -807,34 +807,34 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
         private void rbGeneral_Click(object sender, RoutedEventArgs e)
         {
-            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General)
+            if (Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.General)
             {
                 return;
             }
 
-            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.General;
+            Mtrl.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.General;
             MNSendAll(new MNMtrlDataChange());
         }
 
         private void rbFullTested_Click(object sender, RoutedEventArgs e)
         {
-            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested)
+            if (Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.FullyTested)
             {
                 return;
             }
 
-            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
+            Mtrl.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.FullyTested;
             MNSendAll(new MNMtrlDataChange());
         }
 
         private void rbOwn_Click(object sender, RoutedEventArgs e)
         {
-            if (Mtrl.RecipeTypeWannaBe == MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own)
+            if (Mtrl.RecipeTypeWannaBe == MAbsYoungConcrete.MConcreteRecipeTypeEnum.Own)
             {
                 return;
             }
 
-            Mtrl.RecipeTypeWannaBe = MPelsaniaYoungConcrete.MConcreteRecipeTypeEnum.Own;
+            Mtrl.RecipeTypeWannaBe = MAbsYoungConcrete.MConcreteRecipeTypeEnum.Own;
             MNSendAll(new MNMtrlDataChange());
         }
 

@@ -172,7 +172,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 				{
 					try
 					{
-						UCMaterialDatabasePelsania matDbUC = DatabaseDocFactory.DBFromFile(CmdLineFileName);
+						UCMaterialDatabaseAbs matDbUC = DatabaseDocFactory.DBFromFile(CmdLineFileName);
 						matDbUC.CertDataMain = CertData;
 						TabItem ti = new TabItem();
 						matDbUC.ParentTabItem = ti;
@@ -211,7 +211,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			dlg.ShowDialog();
 			// Cancelling or closing the dialog leaves DialogResult false or null; both abort.
 			if (dlg.DialogResult != true) return;
-			UCMaterialDatabasePelsania matDbUC = DatabaseDocFactory.DBFromType(dlg.ChosenItem.DBType); 
+			UCMaterialDatabaseAbs matDbUC = DatabaseDocFactory.DBFromType(dlg.ChosenItem.DBType); 
 			matDbUC.CertDataMain = CertData;
 			TabItem ti = new TabItem();
 			matDbUC.ParentTabItem = ti;
@@ -227,7 +227,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			if (ofd.ShowDialog() != true) return;
 			try
 			{
-				UCMaterialDatabasePelsania matDbUC = DatabaseDocFactory.DBFromFile(ofd.FileName);
+				UCMaterialDatabaseAbs matDbUC = DatabaseDocFactory.DBFromFile(ofd.FileName);
 				matDbUC.CertDataMain = CertData;
 				TabItem ti = new TabItem();
 				matDbUC.ParentTabItem = ti;
@@ -253,14 +253,14 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 		{
 			foreach (TabItem ti in tbcFiles.Items)
 			{
-				if (((UCMaterialDatabasePelsania)ti.Content).CanClose() == false) return false;
+				if (((UCMaterialDatabaseAbs)ti.Content).CanClose() == false) return false;
 			}
 			return true;
 		}
 
 		private void Close_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
 		{
-			if (((UCMaterialDatabasePelsania)((TabItem)tbcFiles.SelectedItem).Content).CanClose() == false) return;
+			if (((UCMaterialDatabaseAbs)((TabItem)tbcFiles.SelectedItem).Content).CanClose() == false) return;
 			tbcFiles.Items.Remove(tbcFiles.SelectedItem);
 			// Selects the last remaining tab; with none left this is -1, which clears the
 			// selection and disables Close.
@@ -274,7 +274,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 
 		private void Save_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
 		{
-			UCMaterialDatabasePelsania cDoc = tbcFiles.SelectedContent as UCMaterialDatabasePelsania;
+			UCMaterialDatabaseAbs cDoc = tbcFiles.SelectedContent as UCMaterialDatabaseAbs;
 			if (cDoc != null) cDoc.Save_Executed(sender, e);
 		}
 
@@ -283,27 +283,27 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 			// CanExecute may be queried while tbcFiles is still unset, so a null field reports
 			// false instead of throwing.
 			if (tbcFiles == null) { e.CanExecute = false; return; }
-			UCMaterialDatabasePelsania cDoc = tbcFiles.SelectedContent as UCMaterialDatabasePelsania;
+			UCMaterialDatabaseAbs cDoc = tbcFiles.SelectedContent as UCMaterialDatabaseAbs;
 			if (cDoc == null) { e.CanExecute = false; return; }
 			cDoc.Save_CanExecute(sender, e);
 		}
 
 		private void SaveAs_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
 		{
-			UCMaterialDatabasePelsania cDoc = tbcFiles.SelectedContent as UCMaterialDatabasePelsania;
+			UCMaterialDatabaseAbs cDoc = tbcFiles.SelectedContent as UCMaterialDatabaseAbs;
 			if (cDoc != null) cDoc.SaveAs_Executed(sender, e);
 		}
 
 		private void SaveSigned_Executed(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
 		{
-			UCMaterialDatabasePelsania cDoc = tbcFiles.SelectedContent as UCMaterialDatabasePelsania;
+			UCMaterialDatabaseAbs cDoc = tbcFiles.SelectedContent as UCMaterialDatabaseAbs;
 			if (cDoc != null) cDoc.SaveSigned_Executed(sender, e);
 		}
 
 		private void AnyDBAction_CanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
 		{
 			if (tbcFiles == null) { e.CanExecute = false; return; }
-			UCMaterialDatabasePelsania cDoc = tbcFiles.SelectedContent as UCMaterialDatabasePelsania;
+			UCMaterialDatabaseAbs cDoc = tbcFiles.SelectedContent as UCMaterialDatabaseAbs;
 			e.CanExecute = cDoc != null;
 		}
 

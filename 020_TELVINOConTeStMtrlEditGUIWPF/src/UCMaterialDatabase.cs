@@ -16,7 +16,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 	/// The document panel that one tab of UCMainWindowME holds; non-generic so the main window can
 	/// handle every database kind alike.
 	/// </summary>
-	public abstract class UCMaterialDatabasePelsania : MtrlUC
+	public abstract class UCMaterialDatabaseAbs : MtrlUC
 	{
 		private TabItem parentTabItem;
 
@@ -37,11 +37,11 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 		/// <summary>
 		/// The panel for a document of any database kind; null for no document.
 		/// </summary>
-		public static UCMaterialDatabasePelsania For(DatabaseDocPelsania doc)
+		public static UCMaterialDatabaseAbs For(DatabaseDocAbs doc)
 		{
 			if (doc == null) return null;
 			Type t = typeof(UCMaterialDatabase<,>).MakeGenericType(doc.GetType().GetGenericArguments());
-			return (UCMaterialDatabasePelsania)Activator.CreateInstance(t, doc);
+			return (UCMaterialDatabaseAbs)Activator.CreateInstance(t, doc);
 		}
 
 		protected abstract void UpdateHeader();
@@ -60,9 +60,9 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 	/// Lists the materials of a DatabaseDoc and shows the selected one in the panel made for its
 	/// class, or behind a button opening its edit dialog when the class has no panel.
 	/// </summary>
-	public class UCMaterialDatabase<Titem, Tdb> : UCMaterialDatabasePelsania
-		where Titem : MPelsaniaMaterial
-		where Tdb : MPelsaniaDatabase<Titem>
+	public class UCMaterialDatabase<Titem, Tdb> : UCMaterialDatabaseAbs
+		where Titem : MAbsMaterial
+		where Tdb : MAbsDatabase<Titem>
 	{
 		private DatabaseDoc<Titem, Tdb> dbDoc;
 		private readonly ListBox lbMaterials;
@@ -151,7 +151,7 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 		/// <summary>
 		/// The MtrlEditGUIWPF panel for the material's class, most derived class first; null if none.
 		/// </summary>
-		private static MtrlUC PanelFor(MPelsaniaMaterial m)
+		private static MtrlUC PanelFor(MAbsMaterial m)
 		{
 			if (m is MYoungConcreteSE2024) return new UCMYoungConcreteSE2024() { Mtrl = (MYoungConcreteSE2024)m };
 			if (m is MYoungConcrete2013) return new UCMYoungConcrete2013() { Mtrl = (MYoungConcrete2013)m };
@@ -168,11 +168,11 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
 		/// <summary>
 		/// The MaterialGUIWPF dialog that edits the material in place; null if none.
 		/// </summary>
-		private static Window DialogFor(MPelsaniaMaterial m)
+		private static Window DialogFor(MAbsMaterial m)
 		{
-			if (m is MPelsaniaInsLayer) return FactoryDlgEditMaterial.GetInsulationDialog((MPelsaniaInsLayer)m, false);
-			if (m is MPelsaniaNonHydratingMaterial) return FactoryDlgEditMaterial.GetNonHydratingDialog((MPelsaniaNonHydratingMaterial)m, false);
-			if (m is MPelsaniaYoungConcrete) return FactoryDlgEditMaterial.GetYoungConcreteDialog((MPelsaniaYoungConcrete)m, (MPelsaniaYoungConcrete)m, false);
+			if (m is MAbsInsLayer) return FactoryDlgEditMaterial.GetInsulationDialog((MAbsInsLayer)m, false);
+			if (m is MAbsNonHydratingMaterial) return FactoryDlgEditMaterial.GetNonHydratingDialog((MAbsNonHydratingMaterial)m, false);
+			if (m is MAbsYoungConcrete) return FactoryDlgEditMaterial.GetYoungConcreteDialog((MAbsYoungConcrete)m, (MAbsYoungConcrete)m, false);
 			return null;
 		}
 

@@ -121,11 +121,11 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MConvFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext, this.ConvFormDB);
+				this.ReadDBs<MAbsInsLayer, MConvFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext, this.ConvFormDB);
 			// The user folder is always read after the shipped folder or the copy. When copytopriv
 			// is true, the shipped files reach the database only through their copies in the user
 			// folder.
-			this.ReadDBs<MPelsaniaInsLayer, MConvFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext, this.ConvFormDB);
+			this.ReadDBs<MAbsInsLayer, MConvFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ConventionalFormwork).Ext, this.ConvFormDB);
 			// Defaults are used only when neither folder gave any entry. Files that load but are
 			// all broken or skipped end up here as well.
 			if(this.ConvFormDB.Objects.Count == 0)
@@ -136,8 +136,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MNRFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext, this.NonRemoveFormDB);
-			this.ReadDBs<MPelsaniaInsLayer, MNRFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext, this.NonRemoveFormDB);
+				this.ReadDBs<MAbsInsLayer, MNRFormworkDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext, this.NonRemoveFormDB);
+			this.ReadDBs<MAbsInsLayer, MNRFormworkDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.NonremovableFormwork).Ext, this.NonRemoveFormDB);
 			if(this.NonRemoveFormDB.Objects.Count == 0)
 				this.NonRemoveFormDB.DefInit();
 			this.NonRemoveFormDB.UseStructuredView = false;
@@ -146,8 +146,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Covering).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MCoveringDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Covering).Ext, this.CoveringDB);
-			this.ReadDBs<MPelsaniaInsLayer, MCoveringDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Covering).Ext, this.CoveringDB);
+				this.ReadDBs<MAbsInsLayer, MCoveringDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Covering).Ext, this.CoveringDB);
+			this.ReadDBs<MAbsInsLayer, MCoveringDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Covering).Ext, this.CoveringDB);
 			if(this.CoveringDB.Objects.Count == 0)
 				this.CoveringDB.DefInit();
 			this.CoveringDB.UseStructuredView = false;
@@ -156,8 +156,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MGenInsLayersDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext, this.GenInsLayersDB);
-			this.ReadDBs<MPelsaniaInsLayer, MGenInsLayersDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext, this.GenInsLayersDB);
+				this.ReadDBs<MAbsInsLayer, MGenInsLayersDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext, this.GenInsLayersDB);
+			this.ReadDBs<MAbsInsLayer, MGenInsLayersDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.GenInsLayers).Ext, this.GenInsLayersDB);
 			if(this.GenInsLayersDB.Objects.Count == 0)
 				this.GenInsLayersDB.DefInit();
 			// The coverings and both formwork databases are merged in after the insulation layers
@@ -172,8 +172,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext);
 			else
-				this.ReadDBs<MPelsaniaInsLayer, MCoolingPipeDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext, this.CoolingPipeDB);
-			this.ReadDBs<MPelsaniaInsLayer, MCoolingPipeDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext, this.CoolingPipeDB);
+				this.ReadDBs<MAbsInsLayer, MCoolingPipeDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext, this.CoolingPipeDB);
+			this.ReadDBs<MAbsInsLayer, MCoolingPipeDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.CoolingPipes).Ext, this.CoolingPipeDB);
 			if(this.CoolingPipeDB.Objects.Count == 0)
 				this.CoolingPipeDB.DefInit();
 			this.CoolingPipeDB.UseStructuredView = false;
@@ -183,8 +183,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.YoungConcrete).Ext);
 			else
-				this.ReadDBs<MPelsaniaYoungConcrete, MYoungConcreteDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.YoungConcrete).Ext, this.YoungConcreteDB, skipYCOrgFiles);
-			this.ReadDBs<MPelsaniaYoungConcrete, MYoungConcreteDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.YoungConcrete).Ext, this.YoungConcreteDB);
+				this.ReadDBs<MAbsYoungConcrete, MYoungConcreteDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.YoungConcrete).Ext, this.YoungConcreteDB, skipYCOrgFiles);
+			this.ReadDBs<MAbsYoungConcrete, MYoungConcreteDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.YoungConcrete).Ext, this.YoungConcreteDB);
 			if(this.YoungConcreteDB.Objects.Count == 0)
 				this.YoungConcreteDB.DefInit();
 			this.YoungConcreteDB.UseStructuredView = true;
@@ -199,8 +199,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.OldConcrete).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterial, MOldConcreteDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.OldConcrete).Ext, this.OldConcreteDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterial, MOldConcreteDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.OldConcrete).Ext, this.OldConcreteDB);
+				this.ReadDBs<MAbsNonHydratingMaterial, MOldConcreteDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.OldConcrete).Ext, this.OldConcreteDB);
+			this.ReadDBs<MAbsNonHydratingMaterial, MOldConcreteDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.OldConcrete).Ext, this.OldConcreteDB);
 			if(this.OldConcreteDB.Objects.Count == 0)
 				this.OldConcreteDB.DefInit();
 			this.OldConcreteDB.UseStructuredView = false;
@@ -211,8 +211,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Steel).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterial, MSteelDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Steel).Ext, this.SteelDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterial, MSteelDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Steel).Ext, this.SteelDB);
+				this.ReadDBs<MAbsNonHydratingMaterial, MSteelDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Steel).Ext, this.SteelDB);
+			this.ReadDBs<MAbsNonHydratingMaterial, MSteelDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Steel).Ext, this.SteelDB);
 			if(this.SteelDB.Objects.Count == 0)
 				this.SteelDB.DefInit();
 			this.SteelDB.UseStructuredView = false;
@@ -223,8 +223,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Ground).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterial, MGroundDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Ground).Ext, this.GroundDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterial, MGroundDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Ground).Ext, this.GroundDB);
+				this.ReadDBs<MAbsNonHydratingMaterial, MGroundDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Ground).Ext, this.GroundDB);
+			this.ReadDBs<MAbsNonHydratingMaterial, MGroundDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Ground).Ext, this.GroundDB);
 			if(this.GroundDB.Objects.Count == 0)
 				this.GroundDB.DefInit();
 			this.GroundDB.UseStructuredView = false;
@@ -235,8 +235,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext, this.InsMtrlDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterial, MInsMtrlDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext, this.InsMtrlDB);
+				this.ReadDBs<MAbsNonHydratingMaterial, MInsMtrlDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext, this.InsMtrlDB);
+			this.ReadDBs<MAbsNonHydratingMaterial, MInsMtrlDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Insulation).Ext, this.InsMtrlDB);
 			if(this.InsMtrlDB.Objects.Count == 0)
 				this.InsMtrlDB.DefInit();
 			this.InsMtrlDB.UseStructuredView = false;
@@ -248,8 +248,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext);
 			else
-				this.ReadDBs<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext, this.SurfaceLayerMEDB);
-			this.ReadDBs<MPelsaniaSurfaceLayerME, MSurfaceLayerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext, this.SurfaceLayerMEDB);
+				this.ReadDBs<MAbsSurfaceLayerME, MSurfaceLayerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext, this.SurfaceLayerMEDB);
+			this.ReadDBs<MAbsSurfaceLayerME, MSurfaceLayerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.SurfaceLayerME).Ext, this.SurfaceLayerMEDB);
 			if(this.SurfaceLayerMEDB.Objects.Count == 0)
 				this.SurfaceLayerMEDB.DefInit();
 			this.SurfaceLayerMEDB.UseStructuredView = false;
@@ -259,8 +259,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.SLGlueME).Ext);
 			else
-				this.ReadDBs<MPelsaniaSLGlueME, MSLGlueMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.SLGlueME).Ext, this.SLGlueMEDB);
-			this.ReadDBs<MPelsaniaSLGlueME, MSLGlueMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.SLGlueME).Ext, this.SLGlueMEDB);
+				this.ReadDBs<MAbsSLGlueME, MSLGlueMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.SLGlueME).Ext, this.SLGlueMEDB);
+			this.ReadDBs<MAbsSLGlueME, MSLGlueMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.SLGlueME).Ext, this.SLGlueMEDB);
 			if(this.SLGlueMEDB.Objects.Count == 0)
 				this.SLGlueMEDB.DefInit();
 			this.SLGlueMEDB.UseStructuredView = false;
@@ -270,8 +270,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext);
 			else
-				this.ReadDBs<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext, this.ScreedPrimerMEDB);
-			this.ReadDBs<MPelsaniaScreedPrimerME, MScreedPrimerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext, this.ScreedPrimerMEDB);
+				this.ReadDBs<MAbsScreedPrimerME, MScreedPrimerMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext, this.ScreedPrimerMEDB);
+			this.ReadDBs<MAbsScreedPrimerME, MScreedPrimerMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.ScreedPrimerME).Ext, this.ScreedPrimerMEDB);
 			if(this.ScreedPrimerMEDB.Objects.Count == 0)
 				this.ScreedPrimerMEDB.DefInit();
 			this.ScreedPrimerMEDB.UseStructuredView = false;
@@ -281,8 +281,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 			if(copytopriv)
 				this.CopyDBFiles(orgdir, privdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext);
 			else
-				this.ReadDBs<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext, this.ScreedMEDB);
-			this.ReadDBs<MPelsaniaNonHydratingMaterialME, MScreedMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext, this.ScreedMEDB);
+				this.ReadDBs<MAbsNonHydratingMaterialME, MScreedMEDB>(orgdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext, this.ScreedMEDB);
+			this.ReadDBs<MAbsNonHydratingMaterialME, MScreedMEDB>(privdir, MDBFactory.TypeInfo(MDBTypeEnum.Screed).Ext, this.ScreedMEDB);
 			if(this.ScreedMEDB.Objects.Count == 0)
 				this.ScreedMEDB.DefInit();
 			this.ScreedMEDB.UseStructuredView = false;
@@ -354,8 +354,8 @@ namespace TELVINO.ConTeSt.MtrlManager
 		/// into res. Both folders must exist, or GetFiles throws.
 		/// </summary>
 		private TT ReadDBs<T, TT>(string dir, string ext, TT res, Dictionary<string, bool> skipfiles = null)
-			where T : MPelsaniaMaterial
-			where TT : MPelsaniaDatabase<T>
+			where T : MAbsMaterial
+			where TT : MAbsDatabase<T>
 		{
 			// When skipfiles is given, this collects the state of the files found so it can
 			// replace the caller's dictionary at the end.
@@ -397,7 +397,7 @@ namespace TELVINO.ConTeSt.MtrlManager
 				// an unreadable one.
 				if(tmp is TT)
 				{
-					((TT)tmp).Objects.ForEach(x => ((MPelsaniaMaterial)x.Obj).FileName = shortFN);
+					((TT)tmp).Objects.ForEach(x => ((MAbsMaterial)x.Obj).FileName = shortFN);
 					res.AddFrom((TT)tmp);
 				}
 			}

@@ -19,8 +19,8 @@ namespace TELVINO.ConTeSt.PLSComputation
 
         public List<PCElement> ListElements { get; private set; }
 
-        internal PCMtrlPelsania Mtrl { get; private set; }
-        internal PCMtrlPelsaniaYC YCMtrl { get; private set; }
+        internal PCMtrlAbs Mtrl { get; private set; }
+        internal PCMtrlAbsYC YCMtrl { get; private set; }
 
         internal PCInnerLoad InnerLoad { get; private set; }
 
@@ -73,7 +73,7 @@ namespace TELVINO.ConTeSt.PLSComputation
             }
             else
             {
-                Mtrl = PCMtrlGenerator.GetPCMtrl(((CDPelsaniaBlockHandlingNonYC)CBlock.Handling).MaterialDescr.EditObj);
+                Mtrl = PCMtrlGenerator.GetPCMtrl(((CDAbsBlockHandlingNonYC)CBlock.Handling).MaterialDescr.EditObj);
                 YCMtrl = null;
             }
 

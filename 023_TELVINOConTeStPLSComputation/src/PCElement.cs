@@ -26,8 +26,8 @@ namespace TELVINO.ConTeSt.PLSComputation
 			Awake = 2,
 		}
 
-		private PCMStatePelsania MtrlState;
-		private PCMStatePelsaniaYC MtrlStateYC;
+		private PCMStateAbs MtrlState;
+		private PCMStateAbsYC MtrlStateYC;
 
 		/// <summary>
 		/// Second moments of area about vertex 2, filled once by InitValues and shifted to the

@@ -40,7 +40,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         /// Local offset and height come from the block's bounding rectangle along the chosen
         /// direction, so a HorizontalR2L load measures leftwards from the right edge.
         /// </summary>
-        public PCInnerLoad(CDInnerLoad descr, GPelsaniaPolygon blockshape)
+        public PCInnerLoad(CDInnerLoad descr, GAbsPolygon blockshape)
         {
             CurTimeHours = 0;
             Descr = descr;
@@ -138,7 +138,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         /// x is the relative position within the current height, shifted by the global offset.
         /// FromRight counts from the right edge, so x grows leftwards.
         /// </summary>
-        private double GetILLHBased(GPelsaniaPoint p)
+        private double GetILLHBased(GAbsPoint p)
         {
             double x = 0;
             switch (Descr.LHBasedType)

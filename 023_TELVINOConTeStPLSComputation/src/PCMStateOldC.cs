@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// <summary>
     /// For non-YC-based materials
     /// </summary>
-    internal class PCMStateOldC : PCMStatePelsania
+    internal class PCMStateOldC : PCMStateAbs
     {
         private PCMtrlOldC Mtrl;
         private PCMRelaxState Relax;

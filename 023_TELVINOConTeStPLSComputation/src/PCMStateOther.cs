@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// <summary>
     /// Elastic state with no relaxation and gamma 1. Its ratios are reported only.
     /// </summary>
-    internal class PCMStateOther : PCMStatePelsania
+    internal class PCMStateOther : PCMStateAbs
     {
         private PCMtrlOther Mtrl;
 

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.Mesh;
 
 namespace TELVINO.ConTeSt.PLSComputation
 {
-    internal class PCMStateYCConTeSt : PCMStatePelsaniaYC
+    internal class PCMStateYCConTeSt : PCMStateAbsYC
     {
         private PCMtrlYCConTeSt Mtrl;
         private PCMRelaxStateYC Relax;

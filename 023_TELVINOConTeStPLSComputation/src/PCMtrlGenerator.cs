@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         /// Returns null for any young-concrete type other than MYoungConcreteSE2024; callers get no
         /// material rather than an exception.
         /// </summary>
-        public static PCMtrlPelsaniaYC GetPCMtrlYC (MPelsaniaYoungConcrete m)
+        public static PCMtrlAbsYC GetPCMtrlYC (MAbsYoungConcrete m)
         {
             if (m is MYoungConcreteSE2024)
                 return new PCMtrlYCConTeSt((MYoungConcreteSE2024)m);
@@ -20,7 +20,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         /// Maps each non-hydrating material type to its computation class; null for any unmatched
         /// type.
         /// </summary>
-        public static PCMtrlPelsania GetPCMtrl(MPelsaniaNonHydratingMaterial m)
+        public static PCMtrlAbs GetPCMtrl(MAbsNonHydratingMaterial m)
         {
             if (m is MNonHydratingMaterialSE2024)
                 return new PCMtrlOther((MNonHydratingMaterialSE2024)m);

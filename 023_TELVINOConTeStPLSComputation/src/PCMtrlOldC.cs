@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// Immutable class instantiated once per project
     /// Only for non-YC-based materials
     /// </summary>
-    internal class PCMtrlOldC : PCMtrlPelsania
+    internal class PCMtrlOldC : PCMtrlAbs
     {
         public MNonHydratingMaterialRelaxSE2024 MtrlDef { get; private set; }
         public PCMRelax RelaxData { get; private set; }
@@ -24,7 +24,7 @@ namespace TELVINO.ConTeSt.PLSComputation
         /// <summary>
         /// Each call creates a separate state, though all of them share RelaxData.
         /// </summary>
-        public override PCMStatePelsania GetNewState()
+        public override PCMStateAbs GetNewState()
         {
             return new PCMStateOldC(this);
         }

@@ -8,7 +8,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// <summary>
     /// Cannot be YC-based
     /// </summary>
-    internal class PCMtrlOther : PCMtrlPelsania
+    internal class PCMtrlOther : PCMtrlAbs
     {
         public MNonHydratingMaterialSE2024 MtrlDef { get; private set; }
 
@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.PLSComputation
             MtrlDef = mtrldef;
         }
 
-        public override PCMStatePelsania GetNewState()
+        public override PCMStateAbs GetNewState()
         {
             return new PCMStateOther(this);
         }

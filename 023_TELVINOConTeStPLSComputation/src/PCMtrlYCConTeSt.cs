@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// Material model for hardening concrete; derives tensile strength from maturity time and
     /// corrects thermal and shrinkage strain increments by the current stress level.
     /// </summary>
-    internal class PCMtrlYCConTeSt : PCMtrlPelsaniaYC
+    internal class PCMtrlYCConTeSt : PCMtrlAbsYC
     {
         private double TimeS0 = 4;
         private double tBlupp;
@@ -28,7 +28,7 @@ namespace TELVINO.ConTeSt.PLSComputation
 
             RelaxData = new PCMRelaxYC(MtrlDef.RelaxData);
         }
-        public override PCMStatePelsaniaYC GetNewState()
+        public override PCMStateAbsYC GetNewState()
         {
             return new PCMStateYCConTeSt(this);
         }

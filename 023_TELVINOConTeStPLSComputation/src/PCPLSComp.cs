@@ -25,7 +25,7 @@ namespace TELVINO.ConTeSt.PLSComputation {
         internal List<PCBlock> ListLHBlocks { get; private set; }
         internal List<PCElement> ListElements { get; private set; }
         
-        internal List<GCPelsaniaReqCtrl> ListReqCtrl { get; private set; }
+        internal List<GCAbsReqCtrl> ListReqCtrl { get; private set; }
        
 
         internal Dictionary<SGBlock, PCBlock> BlockMapping { get; private set; }
@@ -118,7 +118,7 @@ namespace TELVINO.ConTeSt.PLSComputation {
             ListBlocks    = new List<PCBlock>();
             ListElements  = new List<PCElement>();
             BlockMapping  = new Dictionary<SGBlock, PCBlock>();
-            ListReqCtrl   = new List<GCPelsaniaReqCtrl>();
+            ListReqCtrl   = new List<GCAbsReqCtrl>();
 
             SetupStructure();
 

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// Event that fires when a young-concrete block's average or maximum strain ratio exceeds the
     /// required level.
     /// </summary>
-    internal class PCReqStrainRatioCtrl : GCPelsaniaReqOneEvent
+    internal class PCReqStrainRatioCtrl : GCAbsReqOneEvent
     {
         private double MaxLevelStrainRatio;
         private RSBlock RBlock;
@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// <summary>
     /// Event for the crack safety limit, always tested on the block's maximum stress ratio.
     /// </summary>
-    internal class PCReqCrackSafetyCtrl : GCPelsaniaReqOneEvent
+    internal class PCReqCrackSafetyCtrl : GCAbsReqOneEvent
     {
         private double MaxLevelStressRatio;
         private RSBlock RBlock;
@@ -112,7 +112,7 @@ namespace TELVINO.ConTeSt.PLSComputation
     /// <summary>
     /// Event that fires when a block's average or maximum stress ratio exceeds the required level.
     /// </summary>
-    internal class PCReqStressRatioCtrl : GCPelsaniaReqOneEvent
+    internal class PCReqStressRatioCtrl : GCAbsReqOneEvent
     {
         private double MaxLevelStressRatio;
         private RSBlock RBlock;

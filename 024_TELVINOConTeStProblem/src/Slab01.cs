@@ -39,9 +39,9 @@ namespace TELVINO.ConTeSt.Problem
             boundhBottom.Weather = p.Descr.ListWeather[0];
             p.Descr.ListWeather[0].RefManager.Attach(boundhBottom);
             p.Descr.ListBoundHandling.Add(boundhBottom);
-            CDPelsaniaBoundHandlingRefWeather boundhTop;
+            CDAbsBoundHandlingRefWeather boundhTop;
             // The class used for the top surface depends on p.IsMoist. It is declared as
-            // CDPelsaniaBoundHandlingRefWeather, so the Weather assignment and Attach call below work
+            // CDAbsBoundHandlingRefWeather, so the Weather assignment and Attach call below work
             // for either class.
             if (p.IsMoist)
             {

@@ -32,22 +32,22 @@ namespace TELVINO.ConTeSt.Problem
 			// Attach on the weather's RefManager on the next line. Each handling below repeats
 			// this pair, and both halves are needed to keep the references consistent.
 			var bhBottomRight = new CDBdHBottomYC(Xlator.XI("365f9c41-dfd1-4d40-9e7a-bfbbc35085f9", "Undersida höger ung betong"), false) { Weather = p.Descr.ListWeather[0] };
-			p.Descr.ListWeather[0].RefManager.Attach(bhBottomRight as CDPelsaniaBoundHandlingRefWeather);
+			p.Descr.ListWeather[0].RefManager.Attach(bhBottomRight as CDAbsBoundHandlingRefWeather);
 			p.Descr.ListBoundHandling.Add(bhBottomRight);
 			var bhBottomLeft = new CDBdHBottomYC(Xlator.XI("081b4cda-1ede-47ed-8f10-115bae16b744", "Undersida vänster ung betong"), false) { Weather = p.Descr.ListWeather[0] };
-			p.Descr.ListWeather[0].RefManager.Attach(bhBottomLeft as CDPelsaniaBoundHandlingRefWeather);
+			p.Descr.ListWeather[0].RefManager.Attach(bhBottomLeft as CDAbsBoundHandlingRefWeather);
 			p.Descr.ListBoundHandling.Add(bhBottomLeft);
 			var bhTopYoung = new CDBdHTopYCGlatt(Xlator.XI("739b3024-3e61-45c3-891d-96c358989f5e", "Ovansida ung betong"), false) { Weather = p.Descr.ListWeather[0] };
-			p.Descr.ListWeather[0].RefManager.Attach(bhTopYoung as CDPelsaniaBoundHandlingRefWeather);
+			p.Descr.ListWeather[0].RefManager.Attach(bhTopYoung as CDAbsBoundHandlingRefWeather);
 			p.Descr.ListBoundHandling.Add(bhTopYoung);
 			var bhLeftOld = new CDBdHVertical(Xlator.XI("5be2bedf-28ea-4ca6-8b58-43ace916acff", "Vänster sida gammal betong"), false) { Weather = p.Descr.ListWeather[0] };
-			p.Descr.ListWeather[0].RefManager.Attach(bhLeftOld as CDPelsaniaBoundHandlingRefWeather);
+			p.Descr.ListWeather[0].RefManager.Attach(bhLeftOld as CDAbsBoundHandlingRefWeather);
 			p.Descr.ListBoundHandling.Add(bhLeftOld);
 			var bhRightOld = new CDBdHVertical(Xlator.XI("2fc0001c-a7a2-4af2-ad2b-8bf735060e93", "Höger sida gammal betong"), false) { Weather = p.Descr.ListWeather[0] };
-			p.Descr.ListWeather[0].RefManager.Attach(bhRightOld as CDPelsaniaBoundHandlingRefWeather);
+			p.Descr.ListWeather[0].RefManager.Attach(bhRightOld as CDAbsBoundHandlingRefWeather);
 			p.Descr.ListBoundHandling.Add(bhRightOld);
 			var bhTopOld = new CDBdHTopYC(Xlator.XI("2fe9a194-25d8-4883-a1d2-7358273318af", "Ovansida gammal betong"), false) { Weather = p.Descr.ListWeather[0] };
-			p.Descr.ListWeather[0].RefManager.Attach(bhTopOld as CDPelsaniaBoundHandlingRefWeather);
+			p.Descr.ListWeather[0].RefManager.Attach(bhTopOld as CDAbsBoundHandlingRefWeather);
 			p.Descr.ListBoundHandling.Add(bhTopOld);
 			// The order of the two block handlings matters. The wall takes index 0 (old concrete)
 			// and the slab takes index 1 (young concrete).
@@ -105,68 +105,68 @@ namespace TELVINO.ConTeSt.Problem
 			// A bound is located by the midpoint of its edge, within a tolerance of 0.0005. The
 			// midpoint of p00 and p10 lies on the lowest wall edge at y1, away from every other
 			// edge.
-			var walletop = blockWall.FindBound(((GPelsaniaPoint)p00+(GPelsaniaPoint)p10)/2.0, 0.0005);
+			var walletop = blockWall.FindBound(((GAbsPoint)p00+(GAbsPoint)p10)/2.0, 0.0005);
 			walletop.Name.GivenName = Xlator.XI("7b1aaedf-a131-4b29-953c-9610c55016bb", "Undersida");
-			var wallleft = blockWall.FindBound(((GPelsaniaPoint)p00+(GPelsaniaPoint)p11)/2.0, 0.0005);
+			var wallleft = blockWall.FindBound(((GAbsPoint)p00+(GAbsPoint)p11)/2.0, 0.0005);
 			wallleft.Name.GivenName = Xlator.XI("0e7896cf-5406-423a-9932-2984647b0d0f", "Vänster sida");
 			// Bounds are configured through the block's BoundMapping. The handling Attach mirrors
 			// the assignment on the line before it, the same as for blocks.
 			var bwawl = p.Descr.BlockMapping[blockWall].BoundMapping[wallleft];
 			bwawl.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwawl.Handling = bhLeftOld;
-			bhLeftOld.RefManager.Attach(bwawl as CDPelsaniaBound);
-			var wallright = blockWall.FindBound(((GPelsaniaPoint)p10+(GPelsaniaPoint)p21)/2.0, 0.0005);
+			bhLeftOld.RefManager.Attach(bwawl as CDAbsBound);
+			var wallright = blockWall.FindBound(((GAbsPoint)p10+(GAbsPoint)p21)/2.0, 0.0005);
 			wallright.Name.GivenName = Xlator.XI("49cbb7f6-7d4c-4f41-818f-8fc2b9e7a159", "Höger sida");
 			var bwar = p.Descr.BlockMapping[blockWall].BoundMapping[wallright];
 			bwar.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwar.Handling = bhRightOld;
-			bhRightOld.RefManager.Attach(bwar as CDPelsaniaBound);
+			bhRightOld.RefManager.Attach(bwar as CDAbsBound);
 			// Registers the right wall bound with both the left and right handlings. The slab
 			// bottom is registered the same way further down.
 			tmSymmetry.Add(bwar, bhLeftOld, bhRightOld);
 			// The edge p11–p21 is the top of the wall and is shared with the slab. It is given the
 			// old-concrete top handling.
-			var wallbottom = blockWall.FindBound(((GPelsaniaPoint)p11+(GPelsaniaPoint)p21)/2.0, 0.0005);
+			var wallbottom = blockWall.FindBound(((GAbsPoint)p11+(GAbsPoint)p21)/2.0, 0.0005);
 			wallbottom.Name.GivenName = Xlator.XI("ddfcf577-9046-40f5-8e27-485b7eca20a2", "Ovansida");
 			var bwaw = p.Descr.BlockMapping[blockWall].BoundMapping[wallbottom];
 			bwaw.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwaw.Handling = bhTopOld;
-			bhTopOld.RefManager.Attach(bwaw as CDPelsaniaBound);
+			bhTopOld.RefManager.Attach(bwaw as CDAbsBound);
 
 			// The slab's left and right edges at x1 and x4 receive only names. No bound type or
 			// handling is set on them in this method.
-			var slableft = blockSlab.FindBound(((GPelsaniaPoint)p01+(GPelsaniaPoint)p02)/2.0, 0.0005);
+			var slableft = blockSlab.FindBound(((GAbsPoint)p01+(GAbsPoint)p02)/2.0, 0.0005);
 			slableft.Name.GivenName = Xlator.XI("c4397a6e-8460-4bf0-a428-95dc5664cb5f", "Vänster snitt");
-			var slabright = blockSlab.FindBound(((GPelsaniaPoint)p30+(GPelsaniaPoint)p31)/2.0, 0.0005);
+			var slabright = blockSlab.FindBound(((GAbsPoint)p30+(GAbsPoint)p31)/2.0, 0.0005);
 			slabright.Name.GivenName = Xlator.XI("9d3b05c6-6532-4768-a30a-60cb0098c811", "Höger snitt");
 			// The left bottom part runs from x1 to x2 at y2. Its midpoint lies beside the wall,
 			// not on the shared edge.
-			var slabbottomleft = blockSlab.FindBound(((GPelsaniaPoint)p01+(GPelsaniaPoint)p11)/2.0, 0.0005);
+			var slabbottomleft = blockSlab.FindBound(((GAbsPoint)p01+(GAbsPoint)p11)/2.0, 0.0005);
 			slabbottomleft.Name.GivenName = Xlator.XI("c1c362fd-9e18-4195-9add-5ddc4c3aacc7", "Undersida vänster");
 			var bsblomra = p.Descr.BlockMapping[blockSlab].BoundMapping[slabbottomleft];
 			bsblomra.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bsblomra.Handling = bhBottomLeft;
-			bhBottomLeft.RefManager.Attach(bsblomra as CDPelsaniaBound);
-			var slabbottom = blockSlab.FindBound(((GPelsaniaPoint)p21+(GPelsaniaPoint)p30)/2.0, 0.0005);
+			bhBottomLeft.RefManager.Attach(bsblomra as CDAbsBound);
+			var slabbottom = blockSlab.FindBound(((GAbsPoint)p21+(GAbsPoint)p30)/2.0, 0.0005);
 			slabbottom.Name.GivenName = Xlator.XI("27583619-2fef-4e02-9a2f-be689ca86218", "Undersida höger");
 			var bsba = p.Descr.BlockMapping[blockSlab].BoundMapping[slabbottom];
 			bsba.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bsba.Handling = bhBottomRight;
-			bhBottomRight.RefManager.Attach(bsba as CDPelsaniaBound);
+			bhBottomRight.RefManager.Attach(bsba as CDAbsBound);
 			tmSymmetry.Add(bsba, bhBottomLeft, bhBottomRight);
 
 			// The midpoint of p02 and p31 lies on the full top edge at y3.
-			var slabtop = blockSlab.FindBound(((GPelsaniaPoint)p02+(GPelsaniaPoint)p31)/2.0, 0.0005);
+			var slabtop = blockSlab.FindBound(((GAbsPoint)p02+(GAbsPoint)p31)/2.0, 0.0005);
 			slabtop.Name.GivenName = Xlator.XI("7e68e510-f8ec-4d8f-86b3-4fa4e1ef1e8b", "Ovansida ung betong");
 			var bst = p.Descr.BlockMapping[blockSlab].BoundMapping[slabtop];
 			bst.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bst.Handling = bhTopYoung;
-			bhTopYoung.RefManager.Attach(bst as CDPelsaniaBound);
+			bhTopYoung.RefManager.Attach(bst as CDAbsBound);
 
 			// The moving bound gets its own handling, with TempDiff set to 5.0, separate from the
 			// fixed slab edges.
 			p.Descr.BlockMapping[blockSlab].MovingBound.Handling = bhMoving;
-			bhMoving.RefManager.Attach(p.Descr.BlockMapping[blockSlab].MovingBound as CDPelsaniaBound);
+			bhMoving.RefManager.Attach(p.Descr.BlockMapping[blockSlab].MovingBound as CDAbsBound);
 
 			// These run after every block and bound has been assigned, so filling, visibility and
 			// mesh analysis see the complete description.

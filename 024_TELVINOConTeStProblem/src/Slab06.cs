@@ -197,7 +197,7 @@ namespace TELVINO.ConTeSt.Problem
 			p.MeshSize.Analyze(p.Descr);
 
 			// Define some result things
-			// DiagDef = RSPelsaniaDiagDef
+			// DiagDef = RSAbsDiagDef
 			p.Results.AddDiagDef(new RSMeshDiagDef());   // "Natkartan"
 			p.Results.AddDiagDef(new RSEventListDef());  // "Loggträd"
 			p.Results.AddDiagDef(new RSEarlyFreezingMapDef());  // "Tjälrisktjälr"

@@ -309,8 +309,8 @@ namespace TELVINO.ConTeSt.Problem
 			// finishing variant, created earlier as cdbhy.
 			cdbbFourthTop.Handling = cdbhy;
 			cdbhy.RefManager.Attach(cdbbFourthTop);
-			(p.Descr.BlockMapping[youngBlock].MovingBound as CDPelsaniaBound).Handling = cdbh0;
-			cdbh0.RefManager.Attach(p.Descr.BlockMapping[youngBlock].MovingBound as CDPelsaniaBound);
+			(p.Descr.BlockMapping[youngBlock].MovingBound as CDAbsBound).Handling = cdbh0;
+			cdbh0.RefManager.Attach(p.Descr.BlockMapping[youngBlock].MovingBound as CDAbsBound);
 
 			// Recalculate
 			p.Descr.RecalcFilling();

@@ -147,7 +147,7 @@ namespace TELVINO.ConTeSt.Problem
 			// Every handling assignment is paired with an Attach on the handling's reference
 			// manager, so the handling knows which edges use it; the wall's underside, right side
 			// and lower left side all share one handling.
-			wh5.RefManager.Attach((CDPelsaniaBound)bho);
+			wh5.RefManager.Attach((CDAbsBound)bho);
 
 			bo = b.FindBound((p2 + p5) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("b4f5e959-3d4a-4b34-b074-68f92bcf571d", "Höger sida");
@@ -161,7 +161,7 @@ namespace TELVINO.ConTeSt.Problem
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
 			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh5;
-			wh5.RefManager.Attach((CDPelsaniaBound)bho);
+			wh5.RefManager.Attach((CDAbsBound)bho);
 
 			bo = b.FindBound((p3 + p4) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("0373c838-0eb8-4e3d-a474-1b7522d262b7", "Vänster sida övre del");
@@ -179,7 +179,7 @@ namespace TELVINO.ConTeSt.Problem
 			bho = p.Descr.BlockMapping[b].BoundMapping[bo];
 			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh6;
-			wh6.RefManager.Attach((CDPelsaniaBound)bho);
+			wh6.RefManager.Attach((CDAbsBound)bho);
 
 			bo = b2.FindBound((p4 + p7) / 2, 0.0005);
 			bo.Name.GivenName = Xlator.XI("dce2082f-dff9-41f9-b83f-634a7fabe132", "Vänster sida ung betong");
@@ -193,7 +193,7 @@ namespace TELVINO.ConTeSt.Problem
 			bho = p.Descr.BlockMapping[b2].BoundMapping[bo];
 			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh2;
-			wh2.RefManager.Attach((CDPelsaniaBound)bho);
+			wh2.RefManager.Attach((CDAbsBound)bho);
 
 			// The right side of the slab is only named and keeps its default boundary type and
 			// handling, unlike every other outer edge.
@@ -205,12 +205,12 @@ namespace TELVINO.ConTeSt.Problem
 			bho = p.Descr.BlockMapping[b2].BoundMapping[bo];
 			bho.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bho.Handling = wh3;
-			wh3.RefManager.Attach((CDPelsaniaBound)bho);
+			wh3.RefManager.Attach((CDAbsBound)bho);
 
 			// The moving casting edge belongs to the young concrete block and uses the handling
 			// with a temperature difference of 5.
 			p.Descr.BlockMapping[b2].MovingBound.Handling = wh;
-			wh.RefManager.Attach((CDPelsaniaBound)p.Descr.BlockMapping[b2].MovingBound);
+			wh.RefManager.Attach((CDAbsBound)p.Descr.BlockMapping[b2].MovingBound);
 
 			// Filling, edge visibility and mesh analysis run only after every block, edge and
 			// handling is set, since they read the finished description.

@@ -32,7 +32,7 @@ namespace TELVINO.ConTeSt.Problem
                 TempDiff = 5,
             };
             p.Descr.ListBoundHandling.Add(movingHand);
-            CDPelsaniaBoundHandlingRefWeather topHand;
+            CDAbsBoundHandlingRefWeather topHand;
             // The moist case uses the floor variant of the young-concrete top handling. Both
             // variants get the same name and the IsMoist flag.
             if (p.IsMoist)

@@ -25,7 +25,7 @@ namespace TELVINO.ConTeSt.Problem {
 			CastingDescription.CDBdHMoving bdHMoving = new CastingDescription.CDBdHMoving(Xlator.XI("0360b52a-4c87-48d5-98b0-44a3e82e53b3", "Rörlig gjutrand"));
 			bdHMoving.TempDiff = 5;
 			p.Descr.ListBoundHandling.Add(bdHMoving);
-			CastingDescription.CDPelsaniaBoundHandlingRefWeather bdHTopYCGlatt;
+			CastingDescription.CDAbsBoundHandlingRefWeather bdHTopYCGlatt;
 			// The moist case uses the floor variant of the top handling. The display name is the
 			// same either way, so only the type tells the two apart.
 			if (p.IsMoist) {

@@ -210,7 +210,7 @@ namespace TELVINO.ConTeSt.Problem
 			cdbdeUsU.Handling = cdbdhOvUBYCGlatt;
 			cdbdhOvUBYCGlatt.RefManager.Attach( cdbdeUsU );
 
-			( p.Descr.BlockMapping[blUBY].MovingBound as CDPelsaniaBound ).Handling = cdbdhMov;
+			( p.Descr.BlockMapping[blUBY].MovingBound as CDAbsBound ).Handling = cdbdhMov;
 			cdbdhMov.RefManager.Attach( p.Descr.BlockMapping[blUBY].MovingBound );
 
 			//*** Efterarbete ***

@@ -83,14 +83,14 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.ListBoundHandling.Add(bhmE);
 
             // Block handlings
-            CDPelsaniaBlockHandling groundHandling =
+            CDAbsBlockHandling groundHandling =
                 new CDBlHGround(Xlator.XI("6bf67cd3-3da2-4510-9e8e-c545a1fd4bc7", "Mark"));
             // The young-concrete handling is created with CDSimTypeEnum.Temp. Each Slab24a-s that
             // calls Init shares this setting.
-            CDPelsaniaBlockHandling concHandlingOn =
+            CDAbsBlockHandling concHandlingOn =
                 new CDBlHYoungConcrete(Xlator.XI("aab7ed66-13c2-43ef-ae23-aff8d8e5be59", "Ung betong"), CDSimTypeEnum.Temp);
             // The insulation block handling uses HTC since the insulation is removed just after the slab is casted (det behöver inte troligen)
-            CDPelsaniaBlockHandling insHandling =
+            CDAbsBlockHandling insHandling =
                 new CDBlHInsMtrl(Xlator.XI("b5e0d4a7-9729-4c32-a384-d2b34ae8c3ef", "Isolering"));
             // Block handlings are registered before the geometry exists, because each block
             // mapping below picks one of these instances by reference.

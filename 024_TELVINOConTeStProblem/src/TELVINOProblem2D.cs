@@ -437,7 +437,7 @@ namespace TELVINO.ConTeSt.Problem
                 return chan;
 
             }
-        public SGMeasurementChannel AddChannel(GPelsaniaPoint p, string givenname = "" )
+        public SGMeasurementChannel AddChannel(GAbsPoint p, string givenname = "" )
             {
                 SGMeasurementChannel chan = this.theGeo.AddChannel( p );
                 this.Descr.AddChannel( chan  );

@@ -36,41 +36,41 @@ namespace TELVINO.ConTeSt.Problem
             RSCurveDiagDef diag = new RSCurveDiagDef(Xlator.XI("63d17b78-b246-4188-b636-57004d21e439", "Mätdata"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
             // The same ten channels feed the temperature, humidity and maturity diagrams. A
             // channel added above has to be added to all three lists to keep them in line.
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc0, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc1, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc2, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc3, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc4, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc5, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc6, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc7, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc8, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc9, false));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)diag);
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc0, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc1, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc2, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc3, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc4, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc5, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc6, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc7, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc8, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc9, false));
+            p.Results.AddDiagDef((RSAbsDiagDef)diag);
             diag = new RSCurveDiagDef(Xlator.XI("22e3a323-5fcf-4763-9013-9dab15d19b25", "Mätdata"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc0, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc1, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc2, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc3, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc4, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc5, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc6, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc7, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc8, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc9, false));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)diag);
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc0, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc1, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc2, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc3, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc4, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc5, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc6, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc7, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc8, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc9, false));
+            p.Results.AddDiagDef((RSAbsDiagDef)diag);
             diag = new RSCurveDiagDef(Xlator.XI("0459a562-fca9-41f2-98ce-26893e9347e9", "Mätdata"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc0, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc1, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc2, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc3, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc4, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc5, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc6, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc7, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc8, false));
-            diag.ListDefs.Add((RSPelsaniaCurveDef)new RSChannelCurveDef(chmc9, false));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)diag);
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc0, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc1, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc2, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc3, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc4, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc5, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc6, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc7, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc8, false));
+            diag.ListDefs.Add((RSAbsCurveDef)new RSChannelCurveDef(chmc9, false));
+            p.Results.AddDiagDef((RSAbsDiagDef)diag);
         }
     }
 
@@ -165,76 +165,76 @@ namespace TELVINO.ConTeSt.Problem
             p.MeshSize.Analyze(p.Descr);//default for "normal"
 
             //Results
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSMeshDiagDef());//mesh for report
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSMeshDiagDef());//mesh for report
             // Diagram definitions are added in the order they are kept, with the mesh and event
             // list first.
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSEventListDef());//report
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSEarlyFreezingMapDef());//results
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSTMaxExceededMapDef());//results
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("c7a1694d-5637-4bd1-aaca-a655776b147b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("589d7016-0ca5-4cd7-bc75-942216f9e8b6", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)new RSAnimColorMapDef(Xlator.XI("f7c8583f-7819-40e6-91dd-e37183cc0fae", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSEventListDef());//report
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSEarlyFreezingMapDef());//results
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSTMaxExceededMapDef());//results
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSAnimColorMapDef(Xlator.XI("c7a1694d-5637-4bd1-aaca-a655776b147b", "Animerad färgkarta"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSAnimColorMapDef(Xlator.XI("589d7016-0ca5-4cd7-bc75-942216f9e8b6", "Animerad färgkarta"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat));
+            p.Results.AddDiagDef((RSAbsDiagDef)new RSAnimColorMapDef(Xlator.XI("f7c8583f-7819-40e6-91dd-e37183cc0fae", "Animerad färgkarta"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat));
 
             RSCurveDiagDef cdd;
 
             // Each of these diagrams holds the minimum, maximum and average over blck1, in that
             // order, for one result type.
             cdd = new RSCurveDiagDef(Xlator.XI("c73f43e0-029a-4d5d-bb57-31b4a75344e4", "Blockens min/max/medel"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
+            p.Results.AddDiagDef((RSAbsDiagDef)cdd);
 
             cdd = new RSCurveDiagDef(Xlator.XI("ae486fc2-0e38-4458-bdcd-c0473a4db12b", "Blockens min/max/medel"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
+            p.Results.AddDiagDef((RSAbsDiagDef)cdd);
 
             cdd = new RSCurveDiagDef(Xlator.XI("96d28c58-49b4-4dbe-83a3-c2f7cf2111a4", "Blockens min/max/medel"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Min)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Max)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSBlockCurveDef(blck1, RSMinMaxAveEnum.Ave)));
+            p.Results.AddDiagDef((RSAbsDiagDef)cdd);
 
 
             cdd = new RSCurveDiagDef(Xlator.XI("bff89ab6-4957-4654-a3f9-ee535c6af802", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum.Heat);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c0m, false)));
             // The flag true adds the second curve of the pair for the same channel, so each point
             // gives two curves side by side, and the order of the pairs sets the legend order.
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c2m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c2m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c0m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c1m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c1m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c2m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c2m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c3m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c3m, true)));
             // The air channel is added only once, with the flag false, and it appears only in the
             // temperature diagram. The humidity and maturity diagrams below leave it out.
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c4m, false)));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c4m, false)));
+            p.Results.AddDiagDef((RSAbsDiagDef)cdd);
 
             cdd = new RSCurveDiagDef(Xlator.XI("87923d2e-f898-420a-b89d-b7fc19cc260f", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Maturity, RSSourceCompTypeEnum.Heat);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c2m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c2m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, true)));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c0m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c0m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c1m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c1m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c2m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c2m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c3m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c3m, true)));
+            p.Results.AddDiagDef((RSAbsDiagDef)cdd);
 
             cdd = new RSCurveDiagDef(Xlator.XI("11855954-47d6-4ca8-9350-51a09cc69e08", "Mätdata jmf. simulering"), RSResultValueTypeEnum.Strength, RSSourceCompTypeEnum.Heat);
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c0m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c1m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c2m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c2m, true)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, false)));
-            cdd.ListDefs.Add((RSPelsaniaCurveDef)(new RSChannelCurveDef(c3m, true)));
-            p.Results.AddDiagDef((RSPelsaniaDiagDef)cdd);
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c0m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c0m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c1m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c1m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c2m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c2m, true)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c3m, false)));
+            cdd.ListDefs.Add((RSAbsCurveDef)(new RSChannelCurveDef(c3m, true)));
+            p.Results.AddDiagDef((RSAbsDiagDef)cdd);
         }
     }
 

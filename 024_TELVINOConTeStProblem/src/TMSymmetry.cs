@@ -15,9 +15,9 @@ namespace TELVINO.ConTeSt.Problem
     /// The three lists are parallel: index i of listSym and listASym holds the two handlings for
     /// listTarget[i]. Add is the only place that grows them, keeping the counts equal.
     /// </summary>
-    private List<CDPelsaniaBound> listTarget;
-    private List<CDPelsaniaBoundHandling> listSym;
-    private List<CDPelsaniaBoundHandling> listASym;
+    private List<CDAbsBound> listTarget;
+    private List<CDAbsBoundHandling> listSym;
+    private List<CDAbsBoundHandling> listASym;
 
     protected bool isSymmetrical;
 
@@ -72,12 +72,12 @@ namespace TELVINO.ConTeSt.Problem
     {
       isSymmetrical = false;
 
-      listTarget = new List<CDPelsaniaBound>();
-      listSym = new List<CDPelsaniaBoundHandling>();
-      listASym = new List<CDPelsaniaBoundHandling>();
+      listTarget = new List<CDAbsBound>();
+      listSym = new List<CDAbsBoundHandling>();
+      listASym = new List<CDAbsBoundHandling>();
     }
 
-    public void Add(CDPelsaniaBound target, CDPelsaniaBoundHandling sym, CDPelsaniaBoundHandling asym)
+    public void Add(CDAbsBound target, CDAbsBoundHandling sym, CDAbsBoundHandling asym)
     {
       listTarget.Add(target);
       listSym.Add(sym);

@@ -303,7 +303,7 @@ namespace TELVINO.ConTeSt.Problem {
             bm.Handling = bdhtopyc;
             bdhtopyc.RefManager.Attach(bm);
 
-            ((CDPelsaniaBound)p.Descr.BlockMapping[wallblock].MovingBound).Handling = bdhmoving;  // Moving bound
+            ((CDAbsBound)p.Descr.BlockMapping[wallblock].MovingBound).Handling = bdhmoving;  // Moving bound
             bdhmoving.RefManager.Attach(p.Descr.BlockMapping[wallblock].MovingBound);
 
             // The filling is recalculated after every block and bound is mapped, so it sees the

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Problem
 
         #region Public functions
         public WallForMCMechControlCurve(double width, double simlengthdays, 
-            double castingtemp, double airtemp, double htc, Materials.MPelsaniaYoungConcrete myc)
+            double castingtemp, double airtemp, double htc, Materials.MAbsYoungConcrete myc)
         {
             Problem = new TELVINOProblem2D(CDSimTypeEnum.TempPLS);
             Init(Problem, width, simlengthdays, castingtemp, airtemp, htc, myc);
@@ -29,7 +29,7 @@ namespace TELVINO.ConTeSt.Problem
         public static void Init(TELVINOProblem2D p,
             double width = 0.7, double simlengthdays = 14, 
             double castingtemp = 20, double airtemp = 20, double htc = 4,
-            Materials.MPelsaniaYoungConcrete ycm = null)
+            Materials.MAbsYoungConcrete ycm = null)
         {
             p.tmSymmetry = new TMSymmetry();
             CDBdHConstantNonAir ba = new CDBdHConstantNonAir("hej");
@@ -45,7 +45,7 @@ namespace TELVINO.ConTeSt.Problem
             if (ycm != null)
             {
                 (p.Descr.ListBlockHandling[0] as CDBlHYoungConcrete).MaterialDescr.SetObject(
-                    new Misc.Security.SecCapsule<Materials.MPelsaniaYoungConcrete>(ycm));
+                    new Misc.Security.SecCapsule<Materials.MAbsYoungConcrete>(ycm));
             }
             p.Geo.SizeManager = new SGSMWall01();
             SGPoint p1, p2, p3, p4;

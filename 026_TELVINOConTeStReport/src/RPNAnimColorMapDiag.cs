@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Report
 	/// the definition.
 	/// </summary>
 	[CanonicalTarget("14CEF64A-8EC0-4E89-9160-E6C674674EFF", Scope.Client)]
-	public class RPNAnimColorMapDiag : RPNPelsaniaDiag
+	public class RPNAnimColorMapDiag : RPNAbsDiag
 	{
 		private RSAnimColorMapDef theDef = null;
 
@@ -22,7 +22,7 @@ namespace TELVINO.ConTeSt.Report
 			get { return theDef; }
 		}
 
-		override public RSPelsaniaViewDiagDef PelsaniaDef
+		override public RSAbsViewDiagDef AbsDef
 		{
 			get { return theDef; }
 		}
@@ -34,7 +34,7 @@ namespace TELVINO.ConTeSt.Report
 			get { return theDiag; }
 		}
 
-		override public RSPelsaniaDiag PelsaniaDiag
+		override public RSAbsDiag AbsDiag
 		{
 			get { return theDiag; }
 		}
@@ -49,25 +49,25 @@ namespace TELVINO.ConTeSt.Report
 			theDef = def;
 			// The definition's diagram is cast to the animated colour map type, so a definition
 			// holding another diagram kind throws here.
-			theDiag = (RSAnimColorMapDiag)theDef.PelsaniaDiag;
+			theDiag = (RSAnimColorMapDiag)theDef.AbsDiag;
 		}
 
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
 			// Drop view nodes whose view no longer belongs to the definition.
-			ListChildren.RemoveAll( (RPNPelsania x) =>
+			ListChildren.RemoveAll( (RPNAbs x) =>
 			{
-				return !Def.Views.Any( v => v == ( ( RPNPelsaniaDiagView )x ).ViewDef );
+				return !Def.Views.Any( v => v == ( ( RPNAbsDiagView )x ).ViewDef );
 			} );
 
 			// Adds a view node only for views not yet represented, so repeated synchronization
 			// never duplicates children.
 			foreach( PBDiagViewDef view in Def.Views )
 			{
-				if( ListChildren.Find( (RPNPelsania x) =>
+				if( ListChildren.Find( (RPNAbs x) =>
 				{
-					return ( ( RPNPelsaniaDiagView )x ).PelsaniaDef == PelsaniaDef && ( ( RPNPelsaniaDiagView )x ).ViewDef == view;
+					return ( ( RPNAbsDiagView )x ).AbsDef == AbsDef && ( ( RPNAbsDiagView )x ).ViewDef == view;
 				} ) == null )
 				{
 					ListChildren.Add( new RPNAnimColorMapView( theDef, view ) );

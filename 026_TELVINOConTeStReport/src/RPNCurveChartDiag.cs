@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.Report
 	/// Report node for one curve chart diagram, holding one view node per view of its definition.
 	/// </summary>
 	[CanonicalTarget("9983F154-0F47-4209-82BA-61B64C087EF3", Scope.Client)]
-	public class RPNCurveChartDiag : RPNPelsaniaDiag
+	public class RPNCurveChartDiag : RPNAbsDiag
 	{
 		private RSCurveDiagDef theDef = null;
 
@@ -21,7 +21,7 @@ namespace TELVINO.ConTeSt.Report
 			get { return theDef; }
 		}
 
-		override public RSPelsaniaViewDiagDef PelsaniaDef
+		override public RSAbsViewDiagDef AbsDef
 		{
 			get { return theDef; }
 		}
@@ -33,7 +33,7 @@ namespace TELVINO.ConTeSt.Report
 			get { return theDiag; }
 		}
 
-		override public RSPelsaniaDiag PelsaniaDiag
+		override public RSAbsDiag AbsDiag
 		{
 			get { return theDiag; }
 		}
@@ -47,16 +47,16 @@ namespace TELVINO.ConTeSt.Report
 		{
 			theDef = def;
 			// Throws if the definition's diagram is not a curve diagram.
-			theDiag = (RSCurveDiag)theDef.PelsaniaDiag;
+			theDiag = (RSCurveDiag)theDef.AbsDiag;
 		}
 
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
 			// Drop view nodes whose view no longer belongs to the definition.
-			ListChildren.RemoveAll(delegate (RPNPelsania x)
+			ListChildren.RemoveAll(delegate (RPNAbs x)
 			{
-				return !Def.Views.Any(v => v == ((RPNPelsaniaDiagView)x).ViewDef);
+				return !Def.Views.Any(v => v == ((RPNAbsDiagView)x).ViewDef);
 			});
 
 			foreach (PBDiagViewDef view in Def.Views)
@@ -64,9 +64,9 @@ namespace TELVINO.ConTeSt.Report
 				// A child counts as existing only when both the diagram definition and the view
 				// match, so the same view object can appear under different diagrams.
 				if (ListChildren.Find(
-					delegate(RPNPelsania x)
+					delegate(RPNAbs x)
 					{
-						return ((RPNPelsaniaDiagView) x).PelsaniaDef == PelsaniaDef && ((RPNPelsaniaDiagView) x).ViewDef == view;
+						return ((RPNAbsDiagView) x).AbsDef == AbsDef && ((RPNAbsDiagView) x).ViewDef == view;
 					}) == null)
 				{
 					ListChildren.Add(new RPNCurveChartView(theDef, view));

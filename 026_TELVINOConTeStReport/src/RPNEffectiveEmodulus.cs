@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.Report
   /// result diagram.
   /// </summary>
   [CanonicalTarget("6607C1C6-188C-4307-B24E-A370477E0469", Scope.Public)]
-  public class RPNEffectiveEmodulus : RPNPelsania
+  public class RPNEffectiveEmodulus : RPNAbs
   {
     protected RPNEffectiveEmodulus(CanonicalTargetAttribute ct)
       : base(ct)
@@ -30,10 +30,10 @@ namespace TELVINO.ConTeSt.Report
     {
       // Adds a child for each effective modulus diagram not yet represented, so repeated calls
       // never duplicate a diagram.
-      foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+      foreach (RSAbsDiagDef ad in res.ListDiags)
       {
         if ((ad.ResultValue == RSResultValueTypeEnum.EffectiveEmodulus) &&
-                !ListChildren.Any(x => ((x as RPNPelsaniaDiag).PelsaniaDef == ad)))
+                !ListChildren.Any(x => ((x as RPNAbsDiag).AbsDef == ad)))
         {
           // Only the three diagram kinds below get a child; any other kind of effective modulus
           // diagram is skipped.
@@ -56,7 +56,7 @@ namespace TELVINO.ConTeSt.Report
       // Drops children whose diagram is no longer in the results, keeping the chapter in step with
       // them.
       ListChildren.RemoveAll(
-        x => !res.ListDiags.Any(y => y == (x as RPNPelsaniaDiag).PelsaniaDef));
+        x => !res.ListDiags.Any(y => y == (x as RPNAbsDiag).AbsDef));
 
       base.Synchronize(time, geo, descr, size, res, isfree, notes);
       // The chapter hides itself when it has no visible child, including when it has no children

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Report
 	/// as the tensile strength chapter.
 	/// </summary>
 	[CanonicalTarget("924B5433-EC46-47B6-AD8A-74BD0C9FF2D5", Scope.PersistentIO)]
-	public class RPNMaturity : RPNPelsania
+	public class RPNMaturity : RPNAbs
 	{
 		protected RPNMaturity(CanonicalTargetAttribute ct) : base(ct)
 		{
@@ -23,11 +23,11 @@ namespace TELVINO.ConTeSt.Report
 		}
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
 		{
-			foreach (RSPelsaniaDiagDef absdef in res.ListDiags)
+			foreach (RSAbsDiagDef absdef in res.ListDiags)
 			{
 				// A definition that already has a child is skipped, so existing children keep
 				// their settings.
-				if ((absdef.ResultValue == RSResultValueTypeEnum.Maturity) && !ListChildren.Any(x => (((RPNPelsaniaDiag)x).PelsaniaDef == absdef)))
+				if ((absdef.ResultValue == RSResultValueTypeEnum.Maturity) && !ListChildren.Any(x => (((RPNAbsDiag)x).AbsDef == absdef)))
 				{
 					if (absdef is RSAnimColorMapDef)
 						ListChildren.Add(new RPNAnimColorMapDiag((RSAnimColorMapDef)absdef));
@@ -38,8 +38,8 @@ namespace TELVINO.ConTeSt.Report
 				}
 			}
 			// Removes children whose definition is no longer in the results. Every child is
-			// assumed to be an RPNPelsaniaDiag.
-			ListChildren.RemoveAll(x => (res.ListDiags.Any(y => (y == ((RPNPelsaniaDiag)x).PelsaniaDef)) == false));
+			// assumed to be an RPNAbsDiag.
+			ListChildren.RemoveAll(x => (res.ListDiags.Any(y => (y == ((RPNAbsDiag)x).AbsDef)) == false));
 			base.Synchronize(time, geo, descr, size, res, isfree, notes);
 			// Must run after base.Synchronize, because the children's hidden state is read here.
 			IsHidden = !ListChildren.Any(x => (x.IsHidden == false));

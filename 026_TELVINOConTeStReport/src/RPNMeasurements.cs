@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.Report
 	/// the measurement channels.
 	/// </summary>
 	[CanonicalTarget("9D8DD03B-80F5-4B42-9BE1-9199BBDD68CE", Scope.PersistentIO)]
-	public class RPNMeasurements : RPNPelsania
+	public class RPNMeasurements : RPNAbs
 	{
 		private SGTime theTime;
 		private SGGeometry theGeo;

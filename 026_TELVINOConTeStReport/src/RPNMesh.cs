@@ -16,7 +16,7 @@ namespace TELVINO.ConTeSt.Report
 	/// results.
 	/// </summary>
 	[CanonicalTarget("3A8B5CE1-0A7A-4AAF-9F06-CD8A994B946E", Scope.PersistentIO)]
-	public class RPNMesh : RPNPelsania
+	public class RPNMesh : RPNAbs
 	{
 		private SGGeometry theGeo;
 		private MHSizeManager theSize;

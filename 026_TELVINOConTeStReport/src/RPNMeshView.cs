@@ -9,14 +9,14 @@ namespace TELVINO.ConTeSt.Report
 	/// One view of the mesh diagram, output as a subchapter with its picture.
 	/// </summary>
 	[CanonicalTarget("5E764508-BD07-4420-803F-4CC569714BA0", Scope.PersistentIO)]
-	public class RPNMeshView : RPNPelsaniaDiagView
+	public class RPNMeshView : RPNAbsDiagView
 	{
 		private RSMeshDiagDef theDef;
 		private RSMeshDiag theDiag;
 		public RSMeshDiagDef Def => theDef;
-		public override RSPelsaniaViewDiagDef PelsaniaDef => theDef;
+		public override RSAbsViewDiagDef AbsDef => theDef;
 		public RSMeshDiag Diag => theDiag;
-		public override RSPelsaniaDiag PelsaniaDiag => theDiag;
+		public override RSAbsDiag AbsDiag => theDiag;
 		protected RPNMeshView(CanonicalTargetAttribute ct) : base(ct)
 		{
 		}
@@ -24,7 +24,7 @@ namespace TELVINO.ConTeSt.Report
 		{
 			theDef = def;
 			// The cast requires that the definition's diagram is an RSMeshDiag.
-			theDiag = (RSMeshDiag)theDef.PelsaniaDiag;
+			theDiag = (RSMeshDiag)theDef.AbsDiag;
 		}
 		public override void AddToReport(IReportGenerator repgen)
 		{

@@ -12,18 +12,18 @@ namespace TELVINO.ConTeSt.Report
 	/// Report node for a single view of a one-dimensional time colour map.
 	/// </summary>
 	[CanonicalTarget("61F7AD5F-8562-474F-A051-F3D2334047A6", Scope.Client)]
-	public class RPNOneDTimeColorMapView : RPNPelsaniaDiagView
+	public class RPNOneDTimeColorMapView : RPNAbsDiagView
 	{
-		public RSPelsaniaViewDiagDef Def { get; private set; } = null;
+		public RSAbsViewDiagDef Def { get; private set; } = null;
 
-		public override RSPelsaniaViewDiagDef PelsaniaDef
+		public override RSAbsViewDiagDef AbsDef
 		{
 			get { return Def; }
 		}
 
 		public RSOneDTimeColorMapDiag Diag { get; private set; } = null;
 
-		public override RSPelsaniaDiag PelsaniaDiag
+		public override RSAbsDiag AbsDiag
 		{
 			get { return this.Diag; }
 		}
@@ -33,11 +33,11 @@ namespace TELVINO.ConTeSt.Report
 		{
 		}
 
-		public RPNOneDTimeColorMapView(RSPelsaniaViewDiagDef def, PBDiagViewDef viewdef) : base(viewdef)
+		public RPNOneDTimeColorMapView(RSAbsViewDiagDef def, PBDiagViewDef viewdef) : base(viewdef)
 		{
 			Def = def;
 			// Cast fails for definitions whose diagram is not a one-dimensional time colour map.
-			Diag = (RSOneDTimeColorMapDiag)Def.PelsaniaDiag;
+			Diag = (RSOneDTimeColorMapDiag)Def.AbsDiag;
 		}
 
 		public override void AddToReport(IReportGenerator repgen)

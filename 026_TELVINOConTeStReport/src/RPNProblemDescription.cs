@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.Report
 	/// passed to Synchronize.
 	/// </summary>
 	[CanonicalTarget("17C1880C-C380-43D8-AB8C-EE679F8842C3", Scope.PersistentIO)]
-	public class RPNProblemDescription : RPNPelsania
+	public class RPNProblemDescription : RPNAbs
 	{
 		private List<TableRow> listRows;
 		private string theNotes;

@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Report
 	/// synchronization.
 	/// </summary>
 	[CanonicalTarget("5430E8ED-BE5C-4EA3-B098-E82EFC6DDAB7", Scope.Client)]
-	public class RPNRelativeHumidity : RPNPelsania
+	public class RPNRelativeHumidity : RPNAbs
 	{
 		protected RPNRelativeHumidity( CanonicalTargetAttribute ct ) : base( ct ) 
 		{
@@ -30,10 +30,10 @@ namespace TELVINO.ConTeSt.Report
 		{
 				// Adds a node for each RH diagram not yet present; diagram kinds other than the
 				// three listed are skipped.
-				foreach( RSPelsaniaDiagDef ad in res.ListDiags )
+				foreach( RSAbsDiagDef ad in res.ListDiags )
 				{
 					if( ad.ResultValue == Results.RSResultValueTypeEnum.RelativeHumidity && 
-						ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
+						ListChildren.Any( (RPNAbs x) => { return ( ( RPNAbsDiag )x ).AbsDef == ad; } ) == false )
 					{
 						if( ad is RSAnimColorMapDef )
 						{
@@ -52,15 +52,15 @@ namespace TELVINO.ConTeSt.Report
 
 			// Drops nodes whose definition no longer exists in the results, keeping children in
 			// step with deletions; every child is assumed to be a diagram node.
-			ListChildren.RemoveAll( (RPNPelsania x) =>
+			ListChildren.RemoveAll( (RPNAbs x) =>
 			{
-				return res.ListDiags.Any( ( RSPelsaniaDiagDef y ) => { return y == ( ( RPNPelsaniaDiag )x ).PelsaniaDef; } ) == false;
+				return res.ListDiags.Any( ( RSAbsDiagDef y ) => { return y == ( ( RPNAbsDiag )x ).AbsDef; } ) == false;
 			} );
 
 			base.Synchronize( time, geo, descr, size, res, isfree, notes );
 			// Computed after base synchronization because child hidden flags are set there; with
 			// no visible children, including an empty list, the chapter hides.
-			IsHidden = ListChildren.Any( (RPNPelsania x) => { return x.IsHidden == false; } ) == false;
+			IsHidden = ListChildren.Any( (RPNAbs x) => { return x.IsHidden == false; } ) == false;
 		}
 
 		override public string ToString()

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.Report
 	/// temperature exceeded and failed crack safety.
 	/// </summary>
 	[CanonicalTarget("07CF3BFE-DB1A-471C-A50E-547F0887F7B2", Scope.PersistentIO)]
-	public class RPNResultEventsWarnings : RPNPelsania
+	public class RPNResultEventsWarnings : RPNAbs
 	{
 		private RSResults theResults;
 		protected RPNResultEventsWarnings(CanonicalTargetAttribute ct) : base(ct)

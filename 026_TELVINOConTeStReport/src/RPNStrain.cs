@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Report
   /// Report node for the strain chapter, which holds one child per strain result diagram.
   /// </summary>
   [CanonicalTarget("0E9C9D79-748A-40E7-BEB4-25271FA713C4", Scope.Public)]
-  public class RPNStrain : RPNPelsania
+  public class RPNStrain : RPNAbs
   {
     protected RPNStrain(CanonicalTargetAttribute ct)
       : base(ct)
@@ -29,10 +29,10 @@ namespace TELVINO.ConTeSt.Report
     {
       // Adds a child for each strain diagram not yet represented, so repeated calls never
       // duplicate a diagram.
-      foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+      foreach (RSAbsDiagDef ad in res.ListDiags)
       {
         if ((ad.ResultValue == RSResultValueTypeEnum.Strain) &&
-                !ListChildren.Any(x => ((x as RPNPelsaniaDiag).PelsaniaDef == ad)))
+                !ListChildren.Any(x => ((x as RPNAbsDiag).AbsDef == ad)))
         {
           // Only the three diagram kinds below get a child; any other kind of strain diagram is
           // skipped.
@@ -54,7 +54,7 @@ namespace TELVINO.ConTeSt.Report
       // Drops children whose diagram is no longer in the results, keeping the chapter in step with
       // them.
       ListChildren.RemoveAll(
-        x => !res.ListDiags.Any(y => y == (x as RPNPelsaniaDiag).PelsaniaDef));
+        x => !res.ListDiags.Any(y => y == (x as RPNAbsDiag).AbsDef));
 
       base.Synchronize(time, geo, descr, size, res, isfree, notes);
       // The chapter hides itself when it has no visible child, including when it has no children

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Report
   /// Report node for the stress chapter, which holds one child per stress result diagram.
   /// </summary>
   [CanonicalTarget("3062C0DE-2888-4D5F-9DB4-6B48202879E7", Scope.Public)]
-  public class RPNStress : RPNPelsania
+  public class RPNStress : RPNAbs
   {
     protected RPNStress(CanonicalTargetAttribute ct)
       : base(ct)
@@ -29,10 +29,10 @@ namespace TELVINO.ConTeSt.Report
     {
       // Adds a child for each stress diagram not yet represented, so repeated calls never
       // duplicate a diagram.
-      foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+      foreach (RSAbsDiagDef ad in res.ListDiags)
       {
         if ((ad.ResultValue == RSResultValueTypeEnum.Stress) &&
-                !ListChildren.Any(x => ((x as RPNPelsaniaDiag).PelsaniaDef == ad)))
+                !ListChildren.Any(x => ((x as RPNAbsDiag).AbsDef == ad)))
         {
           // Only the three diagram kinds below get a child; any other kind of stress diagram is
           // skipped.
@@ -55,7 +55,7 @@ namespace TELVINO.ConTeSt.Report
       // Drops children whose diagram is no longer in the results, keeping the chapter in step with
       // them.
       ListChildren.RemoveAll(
-        x => !res.ListDiags.Any(y => y == (x as RPNPelsaniaDiag).PelsaniaDef));
+        x => !res.ListDiags.Any(y => y == (x as RPNAbsDiag).AbsDef));
 
       base.Synchronize(time, geo, descr, size, res, isfree, notes);
       // The chapter hides itself when it has no visible child, including when it has no children

@@ -14,7 +14,7 @@ namespace TELVINO.ConTeSt.Report
   /// diagram.
   /// </summary>
   [CanonicalTarget("6356B7D3-D522-413C-9653-C50C3A9BC7CF", Scope.Public)]
-  public class RPNStressRatio : RPNPelsania
+  public class RPNStressRatio : RPNAbs
   {
     protected RPNStressRatio(CanonicalTargetAttribute ct)
       : base(ct)
@@ -30,10 +30,10 @@ namespace TELVINO.ConTeSt.Report
     {
       // Adds a child for each stress ratio diagram not yet represented, so repeated calls never
       // duplicate a diagram.
-      foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+      foreach (RSAbsDiagDef ad in res.ListDiags)
       {
         if ((ad.ResultValue == RSResultValueTypeEnum.StressRatio) &&
-                !ListChildren.Any(x => ((x as RPNPelsaniaDiag).PelsaniaDef == ad)))
+                !ListChildren.Any(x => ((x as RPNAbsDiag).AbsDef == ad)))
         {
           // Only the three diagram kinds below get a child; any other kind of stress ratio diagram
           // is skipped.
@@ -55,7 +55,7 @@ namespace TELVINO.ConTeSt.Report
       // Drops children whose diagram is no longer in the results, keeping the chapter in step with
       // them.
       ListChildren.RemoveAll(
-        x => !res.ListDiags.Any(y => y == (x as RPNPelsaniaDiag).PelsaniaDef));
+        x => !res.ListDiags.Any(y => y == (x as RPNAbsDiag).AbsDef));
 
       base.Synchronize(time, geo, descr, size, res, isfree, notes);
       // The chapter hides itself when it has no visible child, including when it has no children

@@ -13,7 +13,7 @@ namespace TELVINO.ConTeSt.Report
 	/// diagram definition.
 	/// </summary>
 	[CanonicalTarget("0CB92827-0299-4606-8038-6A6F75061F08", Scope.PersistentIO)]
-	public class RPNTensileStrengh : RPNPelsania
+	public class RPNTensileStrengh : RPNAbs
 	{
 		protected RPNTensileStrengh(CanonicalTargetAttribute ct) : base(ct)
 		{
@@ -23,11 +23,11 @@ namespace TELVINO.ConTeSt.Report
 		}
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
 		{
-			foreach (RSPelsaniaDiagDef absdef in res.ListDiags)
+			foreach (RSAbsDiagDef absdef in res.ListDiags)
 			{
 				// Adds only definitions that have no child yet, so repeated synchronization keeps
 				// existing children and their comments.
-				if ((absdef.ResultValue == RSResultValueTypeEnum.TensileStrength) && !ListChildren.Any(x => (((RPNPelsaniaDiag)x).PelsaniaDef == absdef)))
+				if ((absdef.ResultValue == RSResultValueTypeEnum.TensileStrength) && !ListChildren.Any(x => (((RPNAbsDiag)x).AbsDef == absdef)))
 				{
 					if (absdef is RSAnimColorMapDef)
 						ListChildren.Add(new RPNAnimColorMapDiag((RSAnimColorMapDef)absdef));
@@ -38,8 +38,8 @@ namespace TELVINO.ConTeSt.Report
 				}
 			}
 			// Drops children whose definition is gone from the results. The cast assumes that
-			// every child is an RPNPelsaniaDiag.
-			ListChildren.RemoveAll(x => (res.ListDiags.Any(y => (y == ((RPNPelsaniaDiag)x).PelsaniaDef)) == false));
+			// every child is an RPNAbsDiag.
+			ListChildren.RemoveAll(x => (res.ListDiags.Any(y => (y == ((RPNAbsDiag)x).AbsDef)) == false));
 			base.Synchronize(time, geo, descr, size, res, isfree, notes);
 			// Runs after the children have synchronized, since it reads their own hidden state. An
 			// empty chapter is hidden.

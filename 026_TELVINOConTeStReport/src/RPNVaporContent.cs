@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Report
 	/// synchronization.
 	/// </summary>
 	[CanonicalTarget("B98D8638-3D26-43CC-985B-29B74078FEB2", Scope.Client)]
-	public class RPNVaporContent : RPNPelsania
+	public class RPNVaporContent : RPNAbs
 	{
 		protected RPNVaporContent( CanonicalTargetAttribute ct ) : base( ct ) 
 		{
@@ -28,12 +28,12 @@ namespace TELVINO.ConTeSt.Report
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
-			foreach( RSPelsaniaDiagDef ad in res.ListDiags )
+			foreach( RSAbsDiagDef ad in res.ListDiags )
 			{
 				// Only VC diagrams not already represented get a node; unlisted diagram kinds are
 				// ignored.
 				if( ad.ResultValue == Results.RSResultValueTypeEnum.VaporContent && 
-					ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
+					ListChildren.Any( (RPNAbs x) => { return ( ( RPNAbsDiag )x ).AbsDef == ad; } ) == false )
 				{
 					if( ad is RSAnimColorMapDef )
 					{
@@ -52,15 +52,15 @@ namespace TELVINO.ConTeSt.Report
 	
 			// Removes nodes whose definition was deleted from the results; each child must be a
 			// diagram node or the cast throws.
-			ListChildren.RemoveAll( (RPNPelsania x) =>
+			ListChildren.RemoveAll( (RPNAbs x) =>
 			{
-				return res.ListDiags.Any( ( RSPelsaniaDiagDef y ) => { return y == ( ( RPNPelsaniaDiag )x ).PelsaniaDef; } ) == false;
+				return res.ListDiags.Any( ( RSAbsDiagDef y ) => { return y == ( ( RPNAbsDiag )x ).AbsDef; } ) == false;
 			} );
 
 			base.Synchronize( time, geo, descr, size, res, isfree, notes );
 			// Read after base synchronization, which sets child hidden flags; a chapter with no
 			// visible children is hidden.
-			IsHidden = ListChildren.Any( (RPNPelsania x) => { return x.IsHidden == false; } ) == false;
+			IsHidden = ListChildren.Any( (RPNAbs x) => { return x.IsHidden == false; } ) == false;
 		}
 
 		override public string ToString()

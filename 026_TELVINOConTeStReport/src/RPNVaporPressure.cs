@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Report
 	/// synchronization.
 	/// </summary>
 	[CanonicalTarget("D094E44A-8F1A-4F36-8291-A5EBD35C4A3A", Scope.Client)]
-	public class RPNVaporPressure : RPNPelsania
+	public class RPNVaporPressure : RPNAbs
 	{
 		protected RPNVaporPressure( CanonicalTargetAttribute ct ) : base( ct ) 
 		{
@@ -28,12 +28,12 @@ namespace TELVINO.ConTeSt.Report
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
-				foreach( RSPelsaniaDiagDef ad in res.ListDiags )
+				foreach( RSAbsDiagDef ad in res.ListDiags )
 				{
 					// Only VP diagrams lacking a node are added; diagram kinds other than the
 					// three listed get none.
 					if( ad.ResultValue == Results.RSResultValueTypeEnum.VaporPressure && 
-						ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
+						ListChildren.Any( (RPNAbs x) => { return ( ( RPNAbsDiag )x ).AbsDef == ad; } ) == false )
 					{
 						if( ad is RSAnimColorMapDef )
 						{
@@ -52,15 +52,15 @@ namespace TELVINO.ConTeSt.Report
 			
 			// Removes nodes for definitions no longer in the results; children are all cast to
 			// diagram nodes.
-			ListChildren.RemoveAll( (RPNPelsania x) =>
+			ListChildren.RemoveAll( (RPNAbs x) =>
 			{
-				return res.ListDiags.Any( ( RSPelsaniaDiagDef y ) => { return y == ( ( RPNPelsaniaDiag )x ).PelsaniaDef; } ) == false;
+				return res.ListDiags.Any( ( RSAbsDiagDef y ) => { return y == ( ( RPNAbsDiag )x ).AbsDef; } ) == false;
 			} );
 
 			base.Synchronize( time, geo, descr, size, res, isfree, notes );
 			// Must follow base synchronization so child hidden flags are current; hides the
 			// chapter when no child is visible.
-			IsHidden = ListChildren.Any( (RPNPelsania x) => { return x.IsHidden == false; } ) == false;
+			IsHidden = ListChildren.Any( (RPNAbs x) => { return x.IsHidden == false; } ) == false;
 		}
 
 		override public string ToString()

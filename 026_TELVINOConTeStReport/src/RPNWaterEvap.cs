@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Report
 	/// synchronization.
 	/// </summary>
 	[CanonicalTarget("8F310E59-9DE9-4710-9176-DC22B372358D", Scope.Client)]
-	public class RPNWaterEvap : RPNPelsania
+	public class RPNWaterEvap : RPNAbs
 	{
 		protected RPNWaterEvap( CanonicalTargetAttribute ct ) : base( ct ) 
 		{
@@ -28,12 +28,12 @@ namespace TELVINO.ConTeSt.Report
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
-            foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+            foreach (RSAbsDiagDef ad in res.ListDiags)
             {
                 // Only We diagrams without an existing node are added; kinds outside the three
                 // branches below are ignored.
                 if (ad.ResultValue == Results.RSResultValueTypeEnum.WaterEvap &&
-                    ListChildren.Any((RPNPelsania x) => { return ((RPNPelsaniaDiag) x).PelsaniaDef == ad; }) == false)
+                    ListChildren.Any((RPNAbs x) => { return ((RPNAbsDiag) x).AbsDef == ad; }) == false)
                 {
                     if (ad is RSAnimColorMapDef)
                     {
@@ -52,14 +52,14 @@ namespace TELVINO.ConTeSt.Report
 
             // Drops nodes whose definition was removed from the results; each child is cast to a
             // diagram node.
-            ListChildren.RemoveAll((RPNPelsania x) => 
-				{ return res.ListDiags.Any((RSPelsaniaDiagDef y) => { return y == ((RPNPelsaniaDiag) x).PelsaniaDef; }) == false; }
+            ListChildren.RemoveAll((RPNAbs x) => 
+				{ return res.ListDiags.Any((RSAbsDiagDef y) => { return y == ((RPNAbsDiag) x).AbsDef; }) == false; }
 				);
 
 			base.Synchronize( time, geo, descr, size, res, isfree, notes );
 			// Must run after base synchronization so child hidden flags are up to date; no visible
 			// child hides the chapter.
-			IsHidden = ListChildren.Any( (RPNPelsania x) => { return x.IsHidden == false; } ) == false;
+			IsHidden = ListChildren.Any( (RPNAbs x) => { return x.IsHidden == false; } ) == false;
 		}
 
 		override public string ToString()

@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Report
 	/// synchronization.
 	/// </summary>
 	[CanonicalTarget("1C4CB28D-3A33-4FAC-BB28-013C0DF9AF7D", Scope.Client)]
-	public class RPNWaterNonEvap : RPNPelsania
+	public class RPNWaterNonEvap : RPNAbs
 	{
 		protected RPNWaterNonEvap( CanonicalTargetAttribute ct ) : base( ct ) 
 		{
@@ -30,12 +30,12 @@ namespace TELVINO.ConTeSt.Report
 		{
                 // Walks every result diagram; the membership test below keeps an already present
                 // definition from being added twice.
-                foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+                foreach (RSAbsDiagDef ad in res.ListDiags)
                 {
                     // Only Wn diagrams qualify; kinds other than the three branches below are
                     // silently left out.
                     if (ad.ResultValue == Results.RSResultValueTypeEnum.WaterNonEvap &&
-                        ListChildren.Any((RPNPelsania x) => { return ((RPNPelsaniaDiag) x).PelsaniaDef == ad; }) == false)
+                        ListChildren.Any((RPNAbs x) => { return ((RPNAbsDiag) x).AbsDef == ad; }) == false)
                     {
                         if (ad is RSAnimColorMapDef)
                         {
@@ -54,14 +54,14 @@ namespace TELVINO.ConTeSt.Report
 
             // Removes nodes whose definition is gone from the results, so deleted diagrams leave
             // the chapter.
-            ListChildren.RemoveAll((RPNPelsania x) => 
-				{ return res.ListDiags.Any((RSPelsaniaDiagDef y) => { return y == ((RPNPelsaniaDiag) x).PelsaniaDef; }) == false; }
+            ListChildren.RemoveAll((RPNAbs x) => 
+				{ return res.ListDiags.Any((RSAbsDiagDef y) => { return y == ((RPNAbsDiag) x).AbsDef; }) == false; }
 				);
 
 			base.Synchronize( time, geo, descr, size, res, isfree, notes );
 			// Evaluated after base synchronization updates child visibility; an empty or fully
 			// hidden child list hides the chapter.
-			IsHidden = ListChildren.Any( (RPNPelsania x) => { return x.IsHidden == false; } ) == false;
+			IsHidden = ListChildren.Any( (RPNAbs x) => { return x.IsHidden == false; } ) == false;
 		}
 
 		override public string ToString()

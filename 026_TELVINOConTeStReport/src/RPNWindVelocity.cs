@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Report
 	/// synchronization.
 	/// </summary>
 	[CanonicalTarget("0AA17826-5685-4211-9E68-39A03DCBCE12", Scope.Client)]
-	public class RPNWindVelocity : RPNPelsania
+	public class RPNWindVelocity : RPNAbs
 	{
 		protected RPNWindVelocity( CanonicalTargetAttribute ct ) : base( ct ) 
 		{
@@ -28,10 +28,10 @@ namespace TELVINO.ConTeSt.Report
 		override public void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size,
 			RSResults res, bool isfree, string notes)
 		{
-				foreach( RSPelsaniaDiagDef ad in res.ListDiags )
+				foreach( RSAbsDiagDef ad in res.ListDiags )
 				{
 					if( ad.ResultValue == Results.RSResultValueTypeEnum.WindVelocity && 
-						ListChildren.Any( (RPNPelsania x) => { return ( ( RPNPelsaniaDiag )x ).PelsaniaDef == ad; } ) == false )
+						ListChildren.Any( (RPNAbs x) => { return ( ( RPNAbsDiag )x ).AbsDef == ad; } ) == false )
 					{
 						// Only curve diagrams become nodes here; colour map definitions for this
 						// quantity get none.
@@ -44,16 +44,16 @@ namespace TELVINO.ConTeSt.Report
 
 			// Removes nodes for definitions no longer listed in the results, so deleted diagrams
 			// leave the report.
-			ListChildren.RemoveAll( ( RPNPelsania x ) =>
+			ListChildren.RemoveAll( ( RPNAbs x ) =>
 				{
-					return res.ListDiags.Any( ( RSPelsaniaDiagDef y ) => { return y == ( ( RPNPelsaniaDiag )x ).PelsaniaDef; } ) == false;
+					return res.ListDiags.Any( ( RSAbsDiagDef y ) => { return y == ( ( RPNAbsDiag )x ).AbsDef; } ) == false;
 				}
 			);
 
 			base.Synchronize( time, geo, descr, size, res, isfree, notes );
 			// Depends on child hidden flags set by base synchronization; hides the chapter when
 			// nothing visible remains.
-			IsHidden = ListChildren.Any( (RPNPelsania x) => { return x.IsHidden == false; } ) == false;
+			IsHidden = ListChildren.Any( (RPNAbs x) => { return x.IsHidden == false; } ) == false;
 		}
 
 		override public string ToString()

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.Report
   /// Root of the report outline; its children are the chapters, in report order.
   /// </summary>
   [CanonicalTarget("9E2BC20A-2656-48C8-A7E8-7FCE8E57116A", Scope.Public)]
-  public class RPReport : RPNPelsania
+  public class RPReport : RPNAbs
   {
     RPTargetPageDescr targetPageDescr;
     public RPTargetPageDescr TargetPageDescr

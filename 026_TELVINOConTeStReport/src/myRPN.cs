@@ -12,7 +12,7 @@ using System.Linq;
 namespace TELVINO.ConTeSt.Report
 {
 	[CanonicalTarget("682E4E00-53AB-4EB9-96E3-2A007691A4D6", Scope.UI)]
-	public class RPNStrength : RPNPelsania
+	public class RPNStrength : RPNAbs
 	{
 		/// <summary>
 		/// The protected constructors taking a CanonicalTargetAttribute only forward it to the base
@@ -26,12 +26,12 @@ namespace TELVINO.ConTeSt.Report
 
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
 		{
-			foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+			foreach (RSAbsDiagDef ad in res.ListDiags)
 			{
 				// A definition that already has a child node is skipped, so calling Synchronize
 				// repeatedly never creates duplicate sections. Only strength results are taken;
 				// definitions of any other type than the three checked below are silently ignored.
-				if (ad.ResultValue == RSResultValueTypeEnum.Strength && !ListChildren.Any(x => ((RPNPelsaniaDiag)x).PelsaniaDef == ad))
+				if (ad.ResultValue == RSResultValueTypeEnum.Strength && !ListChildren.Any(x => ((RPNAbsDiag)x).AbsDef == ad))
 				{
 					if (ad is RSAnimColorMapDef)
 					{
@@ -50,7 +50,7 @@ namespace TELVINO.ConTeSt.Report
 			// Drops every child whose definition no longer appears in res.ListDiags. This runs
 			// after the add loop, so a diagram the user deleted vanishes from the report while
 			// unchanged ones keep their node and its comments.
-			ListChildren.RemoveAll(x => !res.ListDiags.Any(y => y == ((RPNPelsaniaDiag)x).PelsaniaDef));
+			ListChildren.RemoveAll(x => !res.ListDiags.Any(y => y == ((RPNAbsDiag)x).AbsDef));
 
 			base.Synchronize(time, geo, descr, size, res, isfree, notes);
 
@@ -84,7 +84,7 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("E732F883-9713-4A63-81DE-7579FFE04637", Scope.UI)]
-	public class RPNStructureDescription : RPNPelsania
+	public class RPNStructureDescription : RPNAbs
 	{
 		private SGTime theTime;
 		private SGGeometry theGeo;
@@ -175,7 +175,7 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("082A16F0-2844-45DC-B4A8-42C94E8D5BCC", Scope.UI)]
-	public class RPNTemperature : RPNPelsania
+	public class RPNTemperature : RPNAbs
 	{
 		protected RPNTemperature(CanonicalTargetAttribute ct) : base(ct)
 		{
@@ -185,10 +185,10 @@ namespace TELVINO.ConTeSt.Report
 
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
 		{
-			foreach (RSPelsaniaDiagDef ad in res.ListDiags)
+			foreach (RSAbsDiagDef ad in res.ListDiags)
 			{
 				// Matches the strength chapter except that it filters on temperature results.
-				if (ad.ResultValue == RSResultValueTypeEnum.Temperature && !ListChildren.Any(x => ((RPNPelsaniaDiag)x).PelsaniaDef == ad))
+				if (ad.ResultValue == RSResultValueTypeEnum.Temperature && !ListChildren.Any(x => ((RPNAbsDiag)x).AbsDef == ad))
 				{
 					if (ad is RSAnimColorMapDef)
 					{
@@ -205,7 +205,7 @@ namespace TELVINO.ConTeSt.Report
 				}
 			}
 			// Removes nodes whose diagram definitions have been deleted; see the strength chapter.
-			ListChildren.RemoveAll(x => !res.ListDiags.Any(y => y == ((RPNPelsaniaDiag)x).PelsaniaDef));
+			ListChildren.RemoveAll(x => !res.ListDiags.Any(y => y == ((RPNAbsDiag)x).AbsDef));
 
 			base.Synchronize(time, geo, descr, size, res, isfree, notes);
 
@@ -232,7 +232,7 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("A5B91C01-4391-4E34-AB14-576DBD29EDAB", Scope.UI)]
-	public abstract class RPNPelsaniaDiagView : RPNPelsania
+	public abstract class RPNAbsDiagView : RPNAbs
 	{
 		private PBDiagViewDef theViewDef;
 		private bool isAutoSize;
@@ -241,14 +241,14 @@ namespace TELVINO.ConTeSt.Report
 		private double theHeightCM;
 
 		public PBDiagViewDef ViewDef { get { return theViewDef; } }
-		public abstract RSPelsaniaViewDiagDef PelsaniaDef { get; }
-		public abstract RSPelsaniaDiag PelsaniaDiag { get; }
+		public abstract RSAbsViewDiagDef AbsDef { get; }
+		public abstract RSAbsDiag AbsDiag { get; }
 		public bool IsAutoSize { set { isAutoSize = value; } get { return isAutoSize; } }
 		public double MinHeightCM { set { minHeightCM = value; } get { return minHeightCM; } }
 		public double WidthCM { set { theWidthCM = value; } get { return theWidthCM; } }
 		public double HeightCM { set { theHeightCM = value; } get { return theHeightCM; } }
 
-		protected RPNPelsaniaDiagView(CanonicalTargetAttribute ct) : base(ct)
+		protected RPNAbsDiagView(CanonicalTargetAttribute ct) : base(ct)
 		{
 
 		}
@@ -256,7 +256,7 @@ namespace TELVINO.ConTeSt.Report
 		/// Same size defaults as the structure description. The view definition is fixed at
 		/// construction and never changes, so a replaced view gets a new node.
 		/// </summary>
-		public RPNPelsaniaDiagView(PBDiagViewDef viewdef)
+		public RPNAbsDiagView(PBDiagViewDef viewdef)
 			: base()
 		{
 			theViewDef = viewdef;
@@ -274,16 +274,16 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("AEC55D55-A9D8-4043-8C74-6E93B59920AE", Scope.UI)]
-	public abstract class RPNPelsaniaDiag : RPNPelsania
+	public abstract class RPNAbsDiag : RPNAbs
 	{
-		public abstract RSPelsaniaViewDiagDef PelsaniaDef { get; }
-		public abstract RSPelsaniaDiag PelsaniaDiag { get; }
+		public abstract RSAbsViewDiagDef AbsDef { get; }
+		public abstract RSAbsDiag AbsDiag { get; }
 
-		protected RPNPelsaniaDiag(CanonicalTargetAttribute ct) : base(ct)
+		protected RPNAbsDiag(CanonicalTargetAttribute ct) : base(ct)
 		{
 
 		}
-		public RPNPelsaniaDiag() : base() { }
+		public RPNAbsDiag() : base() { }
 
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
 		{
@@ -309,14 +309,14 @@ namespace TELVINO.ConTeSt.Report
 			for (int i = 0; i < ListChildren.Count; ++i)
 			{
 				// A child is removed if it belongs to another definition or if its view no longer
-				// exists in PelsaniaDef.Views. Each child is cast to RPNPelsaniaDiagView, so every child of
+				// exists in AbsDef.Views. Each child is cast to RPNAbsDiagView, so every child of
 				// a diagram node must be a view node.
-				if (PelsaniaDef != ((RPNPelsaniaDiagView)ListChildren[i]).PelsaniaDef)
+				if (AbsDef != ((RPNAbsDiagView)ListChildren[i]).AbsDef)
 				{
 					ListChildren.RemoveAt(i);
 					--i;
 				}
-				else if (!PelsaniaDef.Views.Any(x => x == ((RPNPelsaniaDiagView)ListChildren[i]).ViewDef))
+				else if (!AbsDef.Views.Any(x => x == ((RPNAbsDiagView)ListChildren[i]).ViewDef))
 				{
 					ListChildren.RemoveAt(i);
 					--i;
@@ -327,7 +327,7 @@ namespace TELVINO.ConTeSt.Report
 		public override string ToString()
 		{
 			// The diagram definition's name is used as the subchapter heading.
-			return PelsaniaDef.Name;
+			return AbsDef.Name;
 		}
 
 		public override void AddToReport(IReportGenerator repgen)
@@ -344,15 +344,15 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("EA3B4147-0EDC-4350-805C-F5E134C01824", Scope.UI)]
-	public class RPNEarlyFreezingDiag : RPNPelsaniaDiag
+	public class RPNEarlyFreezingDiag : RPNAbsDiag
 	{
 		private RSEarlyFreezingMapDef theDef;
 		private RSTriBoolColorMapDiag theDiag;
 
 		public RSEarlyFreezingMapDef Def { get { return theDef; } }
-		public override RSPelsaniaViewDiagDef PelsaniaDef { get { return theDef; } }
+		public override RSAbsViewDiagDef AbsDef { get { return theDef; } }
 		public RSTriBoolColorMapDiag Diag { get { return theDiag; } }
-		public override RSPelsaniaDiag PelsaniaDiag { get { return theDiag; } }
+		public override RSAbsDiag AbsDiag { get { return theDiag; } }
 
 
 		protected RPNEarlyFreezingDiag(CanonicalTargetAttribute ct) : base(ct)
@@ -365,7 +365,7 @@ namespace TELVINO.ConTeSt.Report
 			theDef = def;
 			// The cast assumes an early-freezing definition always carries a tri-bool colour map
 			// diagram; any other diagram type throws here.
-			theDiag = (RSTriBoolColorMapDiag)theDef.PelsaniaDiag;
+			theDiag = (RSTriBoolColorMapDiag)theDef.AbsDiag;
 		}
 
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
@@ -375,7 +375,7 @@ namespace TELVINO.ConTeSt.Report
 				// A view node is added only when none already matches both this definition and the
 				// view. Existing nodes, with their user comments and sizes, are kept across
 				// synchronizations.
-				if (this.ListChildren.Find(x => ((RPNPelsaniaDiagView)x).PelsaniaDef == PelsaniaDef && ((RPNPelsaniaDiagView)x).ViewDef == view) == null)
+				if (this.ListChildren.Find(x => ((RPNAbsDiagView)x).AbsDef == AbsDef && ((RPNAbsDiagView)x).ViewDef == view) == null)
 				{
 					this.ListChildren.Add(new RPNTriBoolMapView(theDef, view));
 				}
@@ -387,15 +387,15 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("CF36BEDB-62C1-4AC2-984B-521A37ADD122", Scope.UI)]
-	public class RPNCrackSafetyFailedDiag : RPNPelsaniaDiag
+	public class RPNCrackSafetyFailedDiag : RPNAbsDiag
 	{
 		private RSCrackSafetyFailedMapDef theDef;
 		private RSTriBoolColorMapDiag theDiag;
 
 		public RSCrackSafetyFailedMapDef Def { get { return theDef; } }
-		public override RSPelsaniaViewDiagDef PelsaniaDef { get { return theDef; } }
+		public override RSAbsViewDiagDef AbsDef { get { return theDef; } }
 		public RSTriBoolColorMapDiag Diag { get { return theDiag; } }
-		public override RSPelsaniaDiag PelsaniaDiag { get { return theDiag; } }
+		public override RSAbsDiag AbsDiag { get { return theDiag; } }
 
 
 		protected RPNCrackSafetyFailedDiag(CanonicalTargetAttribute ct) : base(ct)
@@ -406,7 +406,7 @@ namespace TELVINO.ConTeSt.Report
 		public RPNCrackSafetyFailedDiag(RSCrackSafetyFailedMapDef def) : base()
 		{
 			theDef = def;
-			theDiag = (RSTriBoolColorMapDiag)theDef.PelsaniaDiag;
+			theDiag = (RSTriBoolColorMapDiag)theDef.AbsDiag;
 		}
 
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
@@ -415,7 +415,7 @@ namespace TELVINO.ConTeSt.Report
 			{
 				// Same add-if-missing rule as the early-freezing diagram. These three tri-bool
 				// diagrams differ only in the definition type they hold.
-				if (this.ListChildren.Find(x => ((RPNPelsaniaDiagView)x).PelsaniaDef == PelsaniaDef && ((RPNPelsaniaDiagView)x).ViewDef == view) == null)
+				if (this.ListChildren.Find(x => ((RPNAbsDiagView)x).AbsDef == AbsDef && ((RPNAbsDiagView)x).ViewDef == view) == null)
 				{
 					this.ListChildren.Add(new RPNTriBoolMapView(theDef, view));
 				}
@@ -425,15 +425,15 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("02BE5A34-AC9C-4EE9-BE0F-9C5D6BE4308B", Scope.UI)]
-	public class RPNTMaxExceededDiag : RPNPelsaniaDiag
+	public class RPNTMaxExceededDiag : RPNAbsDiag
 	{
 		private RSTMaxExceededMapDef theDef;
 		private RSTriBoolColorMapDiag theDiag;
 
 		public RSTMaxExceededMapDef Def { get { return theDef; } }
-		public override RSPelsaniaViewDiagDef PelsaniaDef { get { return theDef; } }
+		public override RSAbsViewDiagDef AbsDef { get { return theDef; } }
 		public RSTriBoolColorMapDiag Diag { get { return theDiag; } }
-		public override RSPelsaniaDiag PelsaniaDiag { get { return theDiag; } }
+		public override RSAbsDiag AbsDiag { get { return theDiag; } }
 
 
 		protected RPNTMaxExceededDiag(CanonicalTargetAttribute ct) : base(ct)
@@ -444,7 +444,7 @@ namespace TELVINO.ConTeSt.Report
 		public RPNTMaxExceededDiag(RSTMaxExceededMapDef def) : base()
 		{
 			theDef = def;
-			theDiag = (RSTriBoolColorMapDiag)theDef.PelsaniaDiag;
+			theDiag = (RSTriBoolColorMapDiag)theDef.AbsDiag;
 		}
 
 		public override void Synchronize(SGTime time, SGGeometry geo, CDCastingDescription descr, MHSizeManager size, RSResults res, bool isfree, string notes)
@@ -452,7 +452,7 @@ namespace TELVINO.ConTeSt.Report
 			foreach (PBDiagViewDef view in Def.Views)
 			{
 				// Same add-if-missing rule; see the early-freezing diagram.
-				if (this.ListChildren.Find(x => ((RPNPelsaniaDiagView)x).PelsaniaDef == PelsaniaDef && ((RPNPelsaniaDiagView)x).ViewDef == view) == null)
+				if (this.ListChildren.Find(x => ((RPNAbsDiagView)x).AbsDef == AbsDef && ((RPNAbsDiagView)x).ViewDef == view) == null)
 				{
 					this.ListChildren.Add(new RPNTriBoolMapView(theDef, view));
 				}
@@ -462,25 +462,25 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("1E432429-EDC2-4D45-8F63-323B536CD031", Scope.UI)]
-	public class RPNAnimColorMapView : RPNPelsaniaDiagView
+	public class RPNAnimColorMapView : RPNAbsDiagView
 	{
-		private RSPelsaniaViewDiagDef theDef;
+		private RSAbsViewDiagDef theDef;
 		private RSAnimColorMapDiag theDiag;
 
-		public RSPelsaniaViewDiagDef Def { get { return theDef; } }
-		public override RSPelsaniaViewDiagDef PelsaniaDef { get { return theDef; } }
+		public RSAbsViewDiagDef Def { get { return theDef; } }
+		public override RSAbsViewDiagDef AbsDef { get { return theDef; } }
 		public RSAnimColorMapDiag Diag { get { return theDiag; } }
-		public override RSPelsaniaDiag PelsaniaDiag { get { return theDiag; } }
+		public override RSAbsDiag AbsDiag { get { return theDiag; } }
 
 		protected RPNAnimColorMapView(CanonicalTargetAttribute ct) : base(ct)
 		{
 
 		}
-		public RPNAnimColorMapView(RSPelsaniaViewDiagDef def, PBDiagViewDef viewdef)
+		public RPNAnimColorMapView(RSAbsViewDiagDef def, PBDiagViewDef viewdef)
 			: base(viewdef)
 		{
 			theDef = def;
-			theDiag = (RSAnimColorMapDiag)theDef.PelsaniaDiag;
+			theDiag = (RSAnimColorMapDiag)theDef.AbsDiag;
 		}
 
 		public override void AddToReport(IReportGenerator repgen)
@@ -500,25 +500,25 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("DFBB03CF-7DD6-48AC-8675-CB88C3AB8CAD", Scope.UI)]
-	public class RPNTriBoolMapView : RPNPelsaniaDiagView
+	public class RPNTriBoolMapView : RPNAbsDiagView
 	{
-		private RSPelsaniaViewDiagDef theDef;
+		private RSAbsViewDiagDef theDef;
 		private RSTriBoolColorMapDiag theDiag;
 
-		public RSPelsaniaViewDiagDef Def { get { return theDef; } }
-		public override RSPelsaniaViewDiagDef PelsaniaDef { get { return theDef; } }
+		public RSAbsViewDiagDef Def { get { return theDef; } }
+		public override RSAbsViewDiagDef AbsDef { get { return theDef; } }
 		public RSTriBoolColorMapDiag Diag { get { return theDiag; } }
-		public override RSPelsaniaDiag PelsaniaDiag { get { return theDiag; } }
+		public override RSAbsDiag AbsDiag { get { return theDiag; } }
 
 		protected RPNTriBoolMapView(CanonicalTargetAttribute ct) : base(ct)
 		{
 
 		}
-		public RPNTriBoolMapView(RSPelsaniaViewDiagDef def, PBDiagViewDef viewdef)
+		public RPNTriBoolMapView(RSAbsViewDiagDef def, PBDiagViewDef viewdef)
 			: base(viewdef)
 		{
 			theDef = def;
-			theDiag = (RSTriBoolColorMapDiag)theDef.PelsaniaDiag;
+			theDiag = (RSTriBoolColorMapDiag)theDef.AbsDiag;
 		}
 
 		public override void AddToReport(IReportGenerator repgen)
@@ -536,25 +536,25 @@ namespace TELVINO.ConTeSt.Report
 	}
 
 	[CanonicalTarget("8EDBC43C-0C4C-41B4-A4B3-8A9C9B984E6F", Scope.UI)]
-	public class RPNCurveChartView : RPNPelsaniaDiagView
+	public class RPNCurveChartView : RPNAbsDiagView
 	{
-		private RSPelsaniaViewDiagDef theDef;
+		private RSAbsViewDiagDef theDef;
 		private RSCurveDiag theDiag;
 
-		public RSPelsaniaViewDiagDef Def { get { return theDef; } }
-		public override RSPelsaniaViewDiagDef PelsaniaDef { get { return theDef; } }
+		public RSAbsViewDiagDef Def { get { return theDef; } }
+		public override RSAbsViewDiagDef AbsDef { get { return theDef; } }
 		public RSCurveDiag Diag { get { return theDiag; } }
-		public override RSPelsaniaDiag PelsaniaDiag { get { return theDiag; } }
+		public override RSAbsDiag AbsDiag { get { return theDiag; } }
 
 		protected RPNCurveChartView(CanonicalTargetAttribute ct) : base(ct)
 		{
 
 		}
-		public RPNCurveChartView(RSPelsaniaViewDiagDef def, PBDiagViewDef viewdef)
+		public RPNCurveChartView(RSAbsViewDiagDef def, PBDiagViewDef viewdef)
 			: base(viewdef)
 		{
 			theDef = def;
-			theDiag = (RSCurveDiag)theDef.PelsaniaDiag;
+			theDiag = (RSCurveDiag)theDef.AbsDiag;
 		}
 
 		public override void AddToReport(IReportGenerator repgen)

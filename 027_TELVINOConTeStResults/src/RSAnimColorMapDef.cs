@@ -11,11 +11,11 @@ namespace TELVINO.ConTeSt.Results
     /// refreshed from RSResults only when the diagram's validity changes.
     /// </summary>
     [CanonicalTarget("82BFC776-CA5E-4F3F-B391-F9EF1AD2EE1E", Scope.Session)]
-    public class RSAnimColorMapDef : RSPelsaniaViewDiagDef
+    public class RSAnimColorMapDef : RSAbsViewDiagDef
     {
         private RSAnimColorMapDiag theDiag;
         public RSAnimColorMapDiag Diag { get => theDiag; }
-        public override RSPelsaniaDiag PelsaniaDiag => theDiag;
+        public override RSAbsDiag AbsDiag => theDiag;
         public override RSDiagDefTypeEnum DiagDefType => RSDiagDefTypeEnum.AnimColorMap;
         /// <summary>
         /// Used when the object is rebuilt from storage; theDiag is left unset here, so it has to

@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("E78F5CB5-33FA-4371-B485-560223E839C2",Scope.All)]
-	public class RSAnimColorMapDiag : RSPelsaniaDiag {		
+	public class RSAnimColorMapDiag : RSAbsDiag {		
 
 		/// <summary>
 		/// The three axis definitions carry CanonicalExclude and are left out of canonical
@@ -123,7 +123,7 @@ namespace TELVINO.ConTeSt.Results {
 		/// <summary>
 		/// The real-time offset starts at construction time until results supply a start time.
 		/// </summary>
-		public RSAnimColorMapDiag(RSPelsaniaDiagDef diagdef): base(diagdef) {
+		public RSAnimColorMapDiag(RSAbsDiagDef diagdef): base(diagdef) {
 			realtimeOffset = DateTime.Now;
 		}
 	}

@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.FloatGeometry2D;
 namespace TELVINO.ConTeSt.Results
 {
     [CanonicalTarget("549B5317-4544-4AF5-8346-91B2F1AA2A31", Scope.NormalStruct)]
-    public class RSBlockBoundEnvCurveDef : RSPelsaniaCurveDef
+    public class RSBlockBoundEnvCurveDef : RSAbsCurveDef
     {
         public SGBlockBound BlockBound { get; set; }
 
@@ -56,7 +56,7 @@ namespace TELVINO.ConTeSt.Results
 
         #region Clone
 
-        public override RSPelsaniaCurveDef Clone()
+        public override RSAbsCurveDef Clone()
         {
             // The clone shares the same boundary reference.
             return new RSBlockBoundEnvCurveDef(BlockBound);

@@ -11,7 +11,7 @@ namespace TELVINO.ConTeSt.Results
     /// Description of RSBlockCurveDef.
     /// </summary>
     [CanonicalTarget("66C09EBB-30FE-45E2-B585-97AD52E6D4E2", Scope.NormalStruct)]
-    public class RSBlockCurveDef : RSPelsaniaMinMaxAveCurveDef
+    public class RSBlockCurveDef : RSAbsMinMaxAveCurveDef
     {
         #region Fields
 
@@ -87,7 +87,7 @@ namespace TELVINO.ConTeSt.Results
 
         #region Clone
 
-        public override RSPelsaniaCurveDef Clone()
+        public override RSAbsCurveDef Clone()
         {
             // The copy shares the same block reference as the original; only the curve definition
             // is new.

@@ -4,7 +4,7 @@ using TELVINO.ConTeSt.CastingDescription;
 using TELVINO.ConTeSt.Misc;
 using TELVINO.ConTeSt.Serialization;
 using TELVINO.ConTeSt.StructureGeometry;
-using static TELVINO.ConTeSt.CastingDescription.CDPelsaniaBound;
+using static TELVINO.ConTeSt.CastingDescription.CDAbsBound;
 
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("75A3C508-576E-48E3-95AB-919CF0D86BF8",Scope.All)]

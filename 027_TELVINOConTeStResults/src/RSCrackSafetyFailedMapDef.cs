@@ -9,7 +9,7 @@ using TELVINO.ConTeSt.PlotBaseBO;
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("903D5910-8A6F-4F38-A331-81C8E77159A5",Scope.All)]
 
-	public class RSCrackSafetyFailedMapDef: RSPelsaniaViewDiagDef {
+	public class RSCrackSafetyFailedMapDef: RSAbsViewDiagDef {
 
 		RSTriBoolColorMapDiag theDiag;
 
@@ -19,7 +19,7 @@ namespace TELVINO.ConTeSt.Results {
 			}
 		}
 
-		public override RSPelsaniaDiag PelsaniaDiag {
+		public override RSAbsDiag AbsDiag {
 			get {
 				return theDiag;
 			}

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.Results
 {
     [CanonicalTarget("DD915B95-897E-4A84-85D1-E392280B5C2D",
         Scope.NormalStruct)]
-    public class RSCurveDiag : RSPelsaniaDiag
+    public class RSCurveDiag : RSAbsDiag
     {
         #region Fields
 
@@ -66,7 +66,7 @@ namespace TELVINO.ConTeSt.Results
         /// Only this constructor creates ListCurves and sets the real-time offset to now; the
         /// serialization constructor sets neither.
         /// </summary>
-        public RSCurveDiag(RSPelsaniaDiagDef diagdef)
+        public RSCurveDiag(RSAbsDiagDef diagdef)
             :base(diagdef)
         {
             RealtimeOffset = DateTime.Now;

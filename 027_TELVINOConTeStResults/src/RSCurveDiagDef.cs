@@ -13,20 +13,20 @@ namespace TELVINO.ConTeSt.Results
     /// Curve chart that draws one curve per definition in listDefs, with time on the x axis.
     /// </summary>
     [CanonicalTarget("5C58C4B4-E386-4ABD-97BC-E1E23ED2CEFE", Scope.Session)]
-    public class RSCurveDiagDef : RSPelsaniaViewDiagDef
+    public class RSCurveDiagDef : RSAbsViewDiagDef
     {
-        private List<RSPelsaniaCurveDef> listDefs;
+        private List<RSAbsCurveDef> listDefs;
         private RSCurveDiag theDiag;
-        public List<RSPelsaniaCurveDef> ListDefs { get => listDefs; }
+        public List<RSAbsCurveDef> ListDefs { get => listDefs; }
         public RSCurveDiag Diag { get => theDiag; }
-        public override RSPelsaniaDiag PelsaniaDiag => theDiag;
+        public override RSAbsDiag AbsDiag => theDiag;
         public override RSDiagDefTypeEnum DiagDefType => RSDiagDefTypeEnum.CurveChart;
         protected RSCurveDiagDef(CanonicalTargetAttribute ct) : base(ct)
         {
         }
         public RSCurveDiagDef(string name, RSResultValueTypeEnum vt = RSResultValueTypeEnum.Temperature, RSSourceCompTypeEnum? sc = null) : base(name, vt, sc ?? SourceOf(vt))
         {
-            this.listDefs = new List<RSPelsaniaCurveDef>();
+            this.listDefs = new List<RSAbsCurveDef>();
             theDiag = new RSCurveDiag(this);
             theDiag.IsXTime = true;
         }
@@ -117,7 +117,7 @@ namespace TELVINO.ConTeSt.Results
                         // Rebuilt from scratch so the curve list follows the current definitions
                         // in the same order.
                         theDiag.ListCurves.Clear();
-                        foreach (RSPelsaniaCurveDef def in listDefs)
+                        foreach (RSAbsCurveDef def in listDefs)
                         {
                             if (def is RSChannelCurveDef)
                             {
@@ -196,7 +196,7 @@ namespace TELVINO.ConTeSt.Results
 
                         // Same curve construction as the heat branch, but using the stress fields.
                         theDiag.ListCurves.Clear();
-                        foreach (RSPelsaniaCurveDef def in listDefs)
+                        foreach (RSAbsCurveDef def in listDefs)
                         {
                             if (def is RSChannelCurveDef)
                             {

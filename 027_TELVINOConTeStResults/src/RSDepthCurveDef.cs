@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.StructureGeometry;
 namespace TELVINO.ConTeSt.Results
 {
     [CanonicalTarget("E10A1EDE-4203-481A-A2E0-49C582467C72", Scope.NormalStruct)]
-    public class RSDepthCurveDef : RSPelsaniaCurveDef
+    public class RSDepthCurveDef : RSAbsCurveDef
     {
         public SGBlock Block { get; set; }
         public double Depth { get; set; }
@@ -73,7 +73,7 @@ namespace TELVINO.ConTeSt.Results
 
         #region Clone
 
-        public override RSPelsaniaCurveDef Clone()
+        public override RSAbsCurveDef Clone()
         {
             // The clone keeps all four settings and the same block reference.
             return new RSDepthCurveDef(Block, Depth, Equ, DepthInMM);

@@ -8,11 +8,11 @@ namespace TELVINO.ConTeSt.Results
     /// Colour map marking where young concrete froze early, built from the heat results only.
     /// </summary>
     [CanonicalTarget("1696DB5C-4C3E-4787-AA98-EC30D3AB4190", Scope.Session)]
-    public class RSEarlyFreezingMapDef : RSPelsaniaViewDiagDef
+    public class RSEarlyFreezingMapDef : RSAbsViewDiagDef
     {
         private RSTriBoolColorMapDiag theDiag;
         public RSTriBoolColorMapDiag Diag { get => theDiag; }
-        public override RSPelsaniaDiag PelsaniaDiag => theDiag;
+        public override RSAbsDiag AbsDiag => theDiag;
 
         public override RSDiagDefTypeEnum DiagDefType => RSDiagDefTypeEnum.EarlyFreezingMap;
 

@@ -59,7 +59,7 @@ namespace TELVINO.ConTeSt.Results
         /// This is not clipped to the element. A point outside gives at least one negative
         /// coordinate, and the three coordinates still sum to 1.
         /// </summary>
-        public RSLoCoTri2D GetLoCo(GPelsaniaPoint v)
+        public RSLoCoTri2D GetLoCo(GAbsPoint v)
         {
             return new RSLoCoTri2D(this,
                 D[0, 0] * v.X + D[0, 1] * v.Y + D[0, 2],
@@ -67,7 +67,7 @@ namespace TELVINO.ConTeSt.Results
                 D[2, 0] * v.X + D[2, 1] * v.Y + D[2, 2]);
         }
         
-        public RSLoCoTri2D GetLoCoTest(GPelsaniaPoint v)
+        public RSLoCoTri2D GetLoCoTest(GAbsPoint v)
         {
             if (Inside(v))
                 return GetLoCo(v);
@@ -97,7 +97,7 @@ namespace TELVINO.ConTeSt.Results
                 RectSeg = 0;
             }
 
-            public ISInfo(ISType t, int r, GPelsaniaPoint p)
+            public ISInfo(ISType t, int r, GAbsPoint p)
             {
                 Point = new GPoint(p); 
                 Type = t;
@@ -209,9 +209,9 @@ namespace TELVINO.ConTeSt.Results
                         {
                             var pl1 = li.Proj(ls[i].P1);
                             var pl2 = li.Proj(ls[i].P2);
-                            var l = (pl2 - pl1).Pelsania;
-                            var l1 = (ls[i].P1 - pl1).Pelsania;
-                            var l2 = (ls[i].P2 - pl2).Pelsania;
+                            var l = (pl2 - pl1).Abs;
+                            var l1 = (ls[i].P1 - pl1).Abs;
+                            var l2 = (ls[i].P2 - pl2).Abs;
                             // This uses similar triangles. The crossing divides the projected
                             // rectangle edge in the ratio of the endpoints' distances to the line.
                             // Example: l1 = 1, l2 = 3, l = 8 gives pp at 2 from pl1.
@@ -460,7 +460,7 @@ namespace TELVINO.ConTeSt.Results
             }
             if ((fl1 && fl2) || triedfirst)
             {
-                length = (GetGlCo(pl1) - GetGlCo(pl2)).Pelsania;
+                length = (GetGlCo(pl1) - GetGlCo(pl2)).Abs;
                 return true;
             }
             return false;
@@ -528,7 +528,7 @@ namespace TELVINO.ConTeSt.Results
             }
             if ((fl1 && fl2) || triedfirst)
             {
-                length = (GetGlCo(pl1) - GetGlCo(pl2)).Pelsania;
+                length = (GetGlCo(pl1) - GetGlCo(pl2)).Abs;
                 return true;
             }
             return false;
@@ -630,9 +630,9 @@ namespace TELVINO.ConTeSt.Results
                     }
                 }
                 var pv1 = P(q1);
-                var d1 = (pv1 - cutline.Proj(pv1)).Pelsania;
+                var d1 = (pv1 - cutline.Proj(pv1)).Abs;
                 var pv2 = P(q2);
-                var d2 = (pv2 - cutline.Proj(pv2)).Pelsania;
+                var d2 = (pv2 - cutline.Proj(pv2)).Abs;
                 // The crossing on edge q1-q2 divides it in the ratio of the vertices' distances to
                 // the line. Example: d1 = 1, d2 = 3 gives weight 0.75 on P(q1).
                 par2[q1] = d2 / (d1 + d2);
@@ -694,9 +694,9 @@ namespace TELVINO.ConTeSt.Results
             var pp0 = P(i2);
             var pp1 = P(q1);
             var pp2 = P(q2);
-            var dist0 = (pp0 - cutline.Proj(pp0)).Pelsania;
-            var dist1 = (pp1 - cutline.Proj(pp1)).Pelsania;
-            var dist2 = (pp2 - cutline.Proj(pp2)).Pelsania;
+            var dist0 = (pp0 - cutline.Proj(pp0)).Abs;
+            var dist1 = (pp1 - cutline.Proj(pp1)).Abs;
+            var dist2 = (pp2 - cutline.Proj(pp2)).Abs;
             // The same distance ratio is used as in the single-vertex case. pl1 lies on edge i2-q1
             // and pl2 on edge i2-q2.
             par1[i2] = dist1 / (dist0 + dist1);

@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.Results
     /// a percentage measured from the top face.
     /// </summary>
     [CanonicalTarget("E10A1EDE-4203-481A-A2E0-49C582467C72", Scope.Global | Scope.Local | Scope.ConPro)]
-    public class RSEquDepthCurveDef : RSPelsaniaCurveDef
+    public class RSEquDepthCurveDef : RSAbsCurveDef
     {
         private SGBlock theBlock;
         private double theDepthPercent;
@@ -64,7 +64,7 @@ namespace TELVINO.ConTeSt.Results
         /// <summary>
         /// The copy shares the same block instance rather than duplicating it.
         /// </summary>
-        public override RSPelsaniaCurveDef Clone()
+        public override RSAbsCurveDef Clone()
         {
             return new RSEquDepthCurveDef(Block, DepthPercent, Equ);
         }

@@ -6,7 +6,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("14436FB6-144A-4EAA-AB46-AD06AE07E87B",Scope.All)]
 
-	public class RSEventListDef : RSPelsaniaDiagDef {
+	public class RSEventListDef : RSAbsDiagDef {
 		RSHeatEventListDiag theDiag;
 
 		public RSHeatEventListDiag Diag {
@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Results {
 			}
 		}
 
-		public override RSPelsaniaDiag PelsaniaDiag {
+		public override RSAbsDiag AbsDiag {
 			get {
 				return theDiag;
 			}

@@ -164,7 +164,7 @@ namespace TELVINO.ConTeSt.Results
         /// Dispatches on the runtime type of the definition. Any other definition type returns
         /// null.
         /// </summary>
-        public RSCurve GetCurve(RSPelsaniaCurveDef cd)
+        public RSCurve GetCurve(RSAbsCurveDef cd)
         {
             if (cd is RSPointCurveDef curd)
             {
@@ -482,7 +482,7 @@ namespace TELVINO.ConTeSt.Results
             public Double LineCo1 { get; private set; }
             public Double LineCo2 { get; private set; }
 
-            public ISectSeg(RSLoCoTri2D p1, RSLoCoTri2D p2, GPelsaniaLine line)
+            public ISectSeg(RSLoCoTri2D p1, RSLoCoTri2D p2, GAbsLine line)
             {
                 P1 = new RSLoCoTri2D(p1);
                 P2 = new RSLoCoTri2D(p2);
@@ -885,7 +885,7 @@ namespace TELVINO.ConTeSt.Results
         /// steps. Returns NaN if no element contains p, if t is outside the stored range, or if
         /// fewer than two steps exist.
         /// </summary>
-        public Double GetValue(GPelsaniaPoint p, Double t)
+        public Double GetValue(GAbsPoint p, Double t)
         {
             RSLoCoTri2D loco = null;
 

@@ -5,7 +5,7 @@ using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("5BC063E1-38AE-4E68-9826-5B385366E15D",Scope.All)]
-	public class RSHeatEventListDiag : RSPelsaniaDiag {		
+	public class RSHeatEventListDiag : RSAbsDiag {		
 
 		/// <summary>
 		/// Null while the heat results are invalid.
@@ -36,7 +36,7 @@ namespace TELVINO.ConTeSt.Results {
 			realtimeOffset = DateTime.Now;
 		}
 
-		public RSHeatEventListDiag(RSPelsaniaDiagDef def): base(def) {
+		public RSHeatEventListDiag(RSAbsDiagDef def): base(def) {
 			realtimeOffset = DateTime.Now;
 		}
 	}

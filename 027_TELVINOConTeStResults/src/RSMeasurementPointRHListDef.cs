@@ -11,11 +11,11 @@ namespace TELVINO.ConTeSt.Results
     /// its diagram type is reported as EventList.
     /// </summary>
     [CanonicalTarget("0C9E1A9D-7178-499D-A94B-0127A2325D1A", Scope.Product)]
-    public class RSMeasurementPointRHListDef : RSPelsaniaDiagDef
+    public class RSMeasurementPointRHListDef : RSAbsDiagDef
     {
         public RSMeasurementPointRHListDiag Diag { get; private set; }
 
-        public override RSPelsaniaDiag PelsaniaDiag => Diag;
+        public override RSAbsDiag AbsDiag => Diag;
 
         public override RSDiagDefTypeEnum DiagDefType => RSDiagDefTypeEnum.EventList;
 

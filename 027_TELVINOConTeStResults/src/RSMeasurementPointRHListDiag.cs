@@ -13,12 +13,12 @@ namespace TELVINO.ConTeSt.Results
     /// invalid.
     /// </summary>
     [CanonicalTarget("B7DAE635-793E-470A-B357-EAABBA198299", Scope.Product)]
-    public class RSMeasurementPointRHListDiag : RSPelsaniaDiag
+    public class RSMeasurementPointRHListDiag : RSAbsDiag
     {
         public IList<RSMeasurementPointRH> ListMeasurementPoints { get; set; }
 
         protected RSMeasurementPointRHListDiag(CanonicalTargetAttribute ct) : base(ct) { }
 
-        public RSMeasurementPointRHListDiag(RSPelsaniaDiagDef def) : base(def) { }
+        public RSMeasurementPointRHListDiag(RSAbsDiagDef def) : base(def) { }
     }
 }

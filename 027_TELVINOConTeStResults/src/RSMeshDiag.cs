@@ -3,7 +3,7 @@ using TELVINO.ConTeSt.Serialization;
 
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("17B26880-B261-4C2B-9DEF-82BE4950A7EB",Scope.All)]
-	public class RSMeshDiag : RSPelsaniaDiag {		
+	public class RSMeshDiag : RSAbsDiag {		
 		RSMesh theMesh;
 
 		public RSMesh Mesh {
@@ -18,7 +18,7 @@ namespace TELVINO.ConTeSt.Results {
 		protected RSMeshDiag(CanonicalTargetAttribute ct) : base(ct) {
 		}
 
-		public RSMeshDiag(RSPelsaniaDiagDef diagdef): base(diagdef) { 
+		public RSMeshDiag(RSAbsDiagDef diagdef): base(diagdef) { 
 		}
 	}
 }

@@ -5,7 +5,7 @@ using TELVINO.ConTeSt.Serialization;
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("3BDB5983-CD73-4D37-874D-34B98509CB68",Scope.All)]
 
-	public class RSMeshDiagDef: RSPelsaniaViewDiagDef {
+	public class RSMeshDiagDef: RSAbsViewDiagDef {
 
 		RSMeshDiag theDiag;
 
@@ -15,7 +15,7 @@ namespace TELVINO.ConTeSt.Results {
 			}
 		}
 
-		public override RSPelsaniaDiag PelsaniaDiag {
+		public override RSAbsDiag AbsDiag {
 			get {
 				return theDiag;
 			}

@@ -10,11 +10,11 @@ namespace TELVINO.ConTeSt.Results
     /// from the heat or stress results, depending on SourceComp.
     /// </summary>
     [CanonicalTarget("557AD690-3406-4B9D-9B1C-891C6AAD6F86", Scope.Product)]
-    public class RSOneDTimeColorMapDef : RSPelsaniaViewDiagDef
+    public class RSOneDTimeColorMapDef : RSAbsViewDiagDef
     {
         public RSOneDTimeColorMapDiag Diag { get; private set; }
 
-        public override RSPelsaniaDiag PelsaniaDiag => Diag;
+        public override RSAbsDiag AbsDiag => Diag;
 
         public override RSDiagDefTypeEnum DiagDefType => RSDiagDefTypeEnum.OneDTimeColorMap;
 

@@ -12,7 +12,7 @@ namespace TELVINO.ConTeSt.Results
     /// real-time origin of the time axis.
     /// </summary>
     [CanonicalTarget("03BB8AEE-D6D4-4874-AAFE-543B50D3FD4A", Scope.Product)]
-    public class RSOneDTimeColorMapDiag : RSPelsaniaDiag
+    public class RSOneDTimeColorMapDiag : RSAbsDiag
     {
         [CanonicalExclude]
         public VarDefD VDef { get; set; }
@@ -31,7 +31,7 @@ namespace TELVINO.ConTeSt.Results
 
         protected RSOneDTimeColorMapDiag(CanonicalTargetAttribute ct) : base(ct) { }
 
-        public RSOneDTimeColorMapDiag(RSPelsaniaDiagDef diagdef) : 
+        public RSOneDTimeColorMapDiag(RSAbsDiagDef diagdef) : 
             base(diagdef) 
         { 
             // The offset starts at the current time until Update supplies the result start time.

@@ -9,7 +9,7 @@ namespace TELVINO.ConTeSt.Results
     /// Colour map over a rectangular grid: X and Y axis values with one V value per cell.
     /// </summary>
     [CanonicalTarget("AB9E157F-CC5C-408F-84DE-4B6253E5C545", Scope.Global | Scope.Local | Scope.ConPro)]
-    public class RSRectColorMapDiag : RSPelsaniaDiag
+    public class RSRectColorMapDiag : RSAbsDiag
     {
         /// <summary>
         /// The variable definitions are excluded from canonical serialization and must be set again
@@ -66,7 +66,7 @@ namespace TELVINO.ConTeSt.Results
         {
         }
 
-        public RSRectColorMapDiag(RSPelsaniaDiagDef diagdef) : base(diagdef)
+        public RSRectColorMapDiag(RSAbsDiagDef diagdef) : base(diagdef)
         {
         }
     }

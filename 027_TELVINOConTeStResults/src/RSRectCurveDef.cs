@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.FloatGeometry2D;
 namespace TELVINO.ConTeSt.Results
 {
     [CanonicalTarget("83EAD24E-DFA1-4843-BA4E-2AD7DE185C77", Scope.NormalStruct)]
-    public class RSRectCurveDef : RSPelsaniaMinMaxAveCurveDef
+    public class RSRectCurveDef : RSAbsMinMaxAveCurveDef
     {
         #region Fields
 
@@ -79,7 +79,7 @@ namespace TELVINO.ConTeSt.Results
 
         #region Clone
 
-        public override RSPelsaniaCurveDef Clone()
+        public override RSAbsCurveDef Clone()
         {
             // The constructor copies theRect again, so the clone does not share the rectangle with
             // this curve.

@@ -63,7 +63,7 @@ namespace TELVINO.ConTeSt.Results
     /// <summary>
     /// the list of all available diagram definitions.
     /// </summary>
-    public List<RSPelsaniaDiagDef> ListDiags { get; private set; }
+    public List<RSAbsDiagDef> ListDiags { get; private set; }
     /// <summary>
     /// the list of all available tabs. Please use Add..Tab methods to add new instances of <see cref="RSWindowTab"/>
     /// </summary>
@@ -196,7 +196,7 @@ namespace TELVINO.ConTeSt.Results
       // Same rule as the heat flag: without a simulation no mesh is required, so the mesh counts
       // as valid.
       IsMeshValid = !Geo.HasSimulation;
-      ListDiags = new List<RSPelsaniaDiagDef>();
+      ListDiags = new List<RSAbsDiagDef>();
       Mesh = new RSMesh(mesh);
       ListEvents = new List<RSDoubleBasedString>();
       ListTabs = new List<RSWindowTab>();
@@ -467,7 +467,7 @@ namespace TELVINO.ConTeSt.Results
     /// add a diagram definition to the result object.
     /// </summary>
     /// <param name="def"></param>
-    public void AddDiagDef(RSPelsaniaDiagDef def)
+    public void AddDiagDef(RSAbsDiagDef def)
     {
       // Variable handles are set before the update so the first Update already sees the axis and
       // value definitions.
@@ -481,7 +481,7 @@ namespace TELVINO.ConTeSt.Results
     /// </summary>
     /// <param name="def"></param>
     /// <returns></returns>
-    public bool DelDiagDef(RSPelsaniaDiagDef def)
+    public bool DelDiagDef(RSAbsDiagDef def)
     {
       ListDiags.Remove(def);
       return true;
@@ -491,7 +491,7 @@ namespace TELVINO.ConTeSt.Results
     /// Assigns axis and value handles by diagram type and result value type. Value types without a
     /// case, including Other, leave the handle as it was.
     /// </summary>
-    void SetVarHandlesOnDiag(RSPelsaniaDiagDef def)
+    void SetVarHandlesOnDiag(RSAbsDiagDef def)
     {
       if (def is RSAnimColorMapDef cmd)
       {
@@ -607,7 +607,7 @@ namespace TELVINO.ConTeSt.Results
     /// </summary>
     void SetVarHandlesOnDiagrams()
     {
-      foreach (RSPelsaniaDiagDef rd in ListDiags)
+      foreach (RSAbsDiagDef rd in ListDiags)
       {
         SetVarHandlesOnDiag(rd);
       }

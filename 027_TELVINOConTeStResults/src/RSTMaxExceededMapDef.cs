@@ -7,7 +7,7 @@ using TELVINO.ConTeSt.StructureGeometry;
 
 namespace TELVINO.ConTeSt.Results {
 	[CanonicalTargetAttribute("80A078D9-F4EC-4354-83B5-DA53414A8F40",Scope.All)]
-	public class RSTMaxExceededMapDef: RSPelsaniaViewDiagDef {
+	public class RSTMaxExceededMapDef: RSAbsViewDiagDef {
 		RSTriBoolColorMapDiag theDiag;
 
 		public RSTriBoolColorMapDiag Diag {
@@ -16,7 +16,7 @@ namespace TELVINO.ConTeSt.Results {
 			}
 		}
 
-		public override RSPelsaniaDiag PelsaniaDiag {
+		public override RSAbsDiag AbsDiag {
 			get {
 				return theDiag;
 			}

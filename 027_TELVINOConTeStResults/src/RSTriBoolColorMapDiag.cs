@@ -10,7 +10,7 @@ namespace TELVINO.ConTeSt.Results
     /// Represents RSTriBoolColorMapDiagDef
     /// </summary>
     [CanonicalTarget("7D27E2B9-5675-4E10-82E0-18FEF51ED33F", Scope.Global /* Types compatible with Serializer */)]
-    public class RSTriBoolColorMapDiag : RSPelsaniaDiag
+    public class RSTriBoolColorMapDiag : RSAbsDiag
     {
         /// <summary>
         /// Stores True string
@@ -147,7 +147,7 @@ namespace TELVINO.ConTeSt.Results
         /// Constructor
         /// </summary>
         /// <param name="diagdef">Parameters</param>
-        public RSTriBoolColorMapDiag(RSPelsaniaDiagDef diagdef) : base(diagdef)
+        public RSTriBoolColorMapDiag(RSAbsDiagDef diagdef) : base(diagdef)
         {
         }
     }

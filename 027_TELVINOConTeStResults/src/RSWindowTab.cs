@@ -27,9 +27,9 @@ namespace TELVINO.ConTeSt.Results
         private TabTypeEnum tabType;
         public TabTypeEnum TabType => tabType;
 
-        private RSPelsaniaDiag[] theDiags;
+        private RSAbsDiag[] theDiags;
 
-        public RSPelsaniaDiag[] Diags => theDiags;
+        public RSAbsDiag[] Diags => theDiags;
 
         protected RSWindowTab(CanonicalTargetAttribute ct) { }
 
@@ -42,17 +42,17 @@ namespace TELVINO.ConTeSt.Results
             switch (tabType)
             {
                 case TabTypeEnum.Diag1x1:
-                    theDiags = new RSPelsaniaDiag[1];
+                    theDiags = new RSAbsDiag[1];
                     return;
                 case TabTypeEnum.Diag1x2:
                 case TabTypeEnum.Diag2x1:
-                    theDiags = new RSPelsaniaDiag[2];
+                    theDiags = new RSAbsDiag[2];
                     return;
                 case TabTypeEnum.Diag3x1:
-                    theDiags = new RSPelsaniaDiag[3];
+                    theDiags = new RSAbsDiag[3];
                     return;
                 case TabTypeEnum.Diag2x2:
-                    theDiags = new RSPelsaniaDiag[4];
+                    theDiags = new RSAbsDiag[4];
                     return;
             }
         }

@@ -26,7 +26,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         List<RPCOPage> listPages = null;
         protected Size pageSize;
         protected DateTime printoutDateTime;
-        protected RPCOPelsaniaFrontPage frontPage;
+        protected RPCOAbsFrontPage frontPage;
 
         // Convert those awkward cm figures to  measurements Windows
         // Print Engine works with.
@@ -68,7 +68,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         /// are served or counted.
         /// </summary>
         public BaseReportPaginator(System.Printing.PrintTicket pt, string title,
-                string basepagename, RPCOPelsaniaFrontPage frontpage = null)
+                string basepagename, RPCOAbsFrontPage frontpage = null)
         {
             basePageName = basepagename;
             IsFullReport = false;
@@ -100,7 +100,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         /// Full report: front page and TOC pages come before the content pages.
         /// </summary>
         public BaseReportPaginator(Size pagesize, string title,
-                string basepagename, RPCOPelsaniaFrontPage frontpage = null)
+                string basepagename, RPCOAbsFrontPage frontpage = null)
         {
             basePageName = basepagename;
             IsFullReport = true;
@@ -159,7 +159,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         /// </summary>
         public void Repaginate()
         {
-            List<RPCOPelsania> listParts = new List<RPCOPelsania>();
+            List<RPCOAbs> listParts = new List<RPCOAbs>();
 
             listTOCPages.ForEach(x => x.CollectParts(listParts));
             listTOCPages = new List<RPCOPage>();

@@ -22,11 +22,11 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
 
         public BaseReportPaginator Paginator { get; private set; }
 
-        public List<RPCOPelsania> ListParts { get; private set; }
+        public List<RPCOAbs> ListParts { get; private set; }
         /// <summary>
         /// Null when no part has been added yet.
         /// </summary>
-        public RPCOPelsania LastPart
+        public RPCOAbs LastPart
         {
             get
             {
@@ -69,11 +69,11 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         {
             basePageName = basepagename;
             this.Paginator = rp;
-            ListParts = new List<RPCOPelsania>();
+            ListParts = new List<RPCOAbs>();
             // This template instance only serves to measure the content area. Measure, Arrange and
             // UpdateLayout must all run before SPMain reports a non-zero ActualWidth or
             // ActualHeight.
-            UCRPageBasePelsania p = UCRPageBasePelsania.CreatePage(this.basePageName);
+            UCRPageBaseAbs p = UCRPageBaseAbs.CreatePage(this.basePageName);
             p.Padding = Paginator.PageMargin;
             p.HorizontalAlignment = HorizontalAlignment.Stretch;
             p.VerticalAlignment = VerticalAlignment.Stretch;
@@ -87,7 +87,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
             pageAreaHeight = p.SPMain.ActualHeight * 0.99;
         }
 
-        public void Add(RPCOPelsania part)
+        public void Add(RPCOAbs part)
         {
             ListParts.Add(part);
             // The back-reference is what table-of-contents items read to get a heading's page
@@ -101,7 +101,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         /// </summary>
         public UserControl GetPageUC()
         {
-            UCRPageBasePelsania p = UCRPageBasePelsania.CreatePage(this.basePageName);
+            UCRPageBaseAbs p = UCRPageBaseAbs.CreatePage(this.basePageName);
             p.Padding = Paginator.PageMargin;
             p.HorizontalAlignment = HorizontalAlignment.Stretch;
             p.VerticalAlignment = VerticalAlignment.Stretch;
@@ -127,7 +127,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
         {
             return new DocumentPage(GetPageUC());
         }
-        public void CollectParts(List<RPCOPelsania> parts)
+        public void CollectParts(List<RPCOAbs> parts)
         {
             parts.AddRange(this.ListParts);
         }
@@ -140,7 +140,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
     /// <summary>
     /// Sub chapter - level 2 heading
     /// </summary>
-    public class RPCOSubChapter : RPCOPelsaniaHeading
+    public class RPCOSubChapter : RPCOAbsHeading
     {
         private string Text;
 
@@ -254,7 +254,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
     /// <summary>
     /// SubSub chapter - level 3 heading
     /// </summary>
-    public class RPCOSubSubChapter : RPCOPelsaniaHeading
+    public class RPCOSubSubChapter : RPCOAbsHeading
     {
         private string Text;
 
@@ -358,7 +358,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
 
 
 
-    public class RPCOTextParagraph : RPCOPelsania
+    public class RPCOTextParagraph : RPCOAbs
     {
         private string Text;
         private int TabNumber;
@@ -446,7 +446,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
 
     //TABLE OF CONTENTS
 
-    public class RPCOTOCHeading : RPCOPelsania
+    public class RPCOTOCHeading : RPCOAbs
     {
         private string Text;
         private double usedHeight;
@@ -507,13 +507,13 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
     }
 
 
-    public class RPCOTOCItem : RPCOPelsania
+    public class RPCOTOCItem : RPCOAbs
     {
-        private RPCOPelsaniaHeading theHeading;
+        private RPCOAbsHeading theHeading;
         private double usedHeight;
         private double usedWidth;
         public override double UsedHeight { get { return usedHeight; } }
-        public RPCOTOCItem(RPCOPelsaniaHeading heading) { this.theHeading = heading; }
+        public RPCOTOCItem(RPCOAbsHeading heading) { this.theHeading = heading; }
 
         private void StyleTextBlock(TextBlock tb, bool setmargin)
         {

@@ -5,7 +5,7 @@ using System.Windows.Documents;
 
 namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
 {
-    public class RPCOChapter : RPCOPelsaniaHeading
+    public class RPCOChapter : RPCOAbsHeading
     {
         string Text;
         public int CNumber { get; set; }

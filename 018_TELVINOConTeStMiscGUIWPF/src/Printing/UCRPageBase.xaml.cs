@@ -6,7 +6,7 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
     /// <summary>
     /// Interaction logic for UCRPageBase.xaml
     /// </summary>
-    public partial class UCRPageBase : UCRPageBasePelsania
+    public partial class UCRPageBase : UCRPageBaseAbs
     {
         public UCRPageBase()
         {

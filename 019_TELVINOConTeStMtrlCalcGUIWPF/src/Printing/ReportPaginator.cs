@@ -31,7 +31,7 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF.Printing
     }
 
 
-    class RPCODiagCurveChart : RPCOPelsania
+    class RPCODiagCurveChart : RPCOAbs
     {
         
         private PBCurveDiag theDiag;
