@@ -247,7 +247,7 @@ namespace TELVINO.ConTeSt.Mesh
 				// Existing points are searched within a square of half-width three times the side
 				// length around the side's midpoint.
 				double r = fs.Length * 3;
-				GRect searchRect = new GRect(((GAbsPoint)middle).X - r, ((GAbsPoint)middle).Y - r, ((GAbsPoint)middle).X + r, ((GAbsPoint)middle).Y + r);
+				GRect searchRect = new GRect(middle.X - r, middle.Y - r, middle.X + r, middle.Y + r);
 
 				List<MHMPoint> listPoints = new List<MHMPoint>();
 				theMesh.treePoints.Find(listPoints, searchRect);

@@ -57,7 +57,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             {
                 // Cable i lies at start + i * delta; the defaults give points at x = 0, 0.2, 0.4,
                 // 0.6 and 0.8.
-                theCables.Add(new SGCable((GAbsPoint)startPoint + (GAbsPoint)deltaVector * i, this));
+                theCables.Add(new SGCable(startPoint + deltaVector * i, this));
             }
         }
 

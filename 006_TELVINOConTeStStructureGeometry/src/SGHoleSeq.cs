@@ -75,7 +75,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             {
                 // Hole i is centred at start + i * delta, so with the defaults (origin, step 0.2,
                 // five holes) the centres fall at x = 0, 0.2, 0.4, 0.6 and 0.8.
-                theHoles.Add(new SGHole((GAbsPoint)startPoint + (GAbsPoint)deltaVector * i, radius, numberOfVertices, this));
+                theHoles.Add(new SGHole(startPoint + deltaVector * i, radius, numberOfVertices, this));
             }
         }
 

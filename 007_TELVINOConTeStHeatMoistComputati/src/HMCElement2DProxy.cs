@@ -26,18 +26,18 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             if (IsYoungConcrete)
             {
-                TN[0] = (float)tmpres.GetTemp(((GAbsPoint)P(0)).Y);
-                TN[1] = (float)tmpres.GetTemp(((GAbsPoint)P(1)).Y);
-                TN[2] = (float)tmpres.GetTemp(((GAbsPoint)P(2)).Y);
-                TEN[0] = (float)tmpres.GetTE(((GAbsPoint)P(0)).Y);
-                TEN[1] = (float)tmpres.GetTE(((GAbsPoint)P(1)).Y);
-                TEN[2] = (float)tmpres.GetTE(((GAbsPoint)P(2)).Y);
-                FccN[0] = (float)tmpres.GetFcc(((GAbsPoint)P(0)).Y);
-                FccN[1] = (float)tmpres.GetFcc(((GAbsPoint)P(1)).Y);
-                FccN[2] = (float)tmpres.GetFcc(((GAbsPoint)P(2)).Y);
-                WnN[0] = (float)tmpres.GetWn(((GAbsPoint)P(0)).Y);
-                WnN[1] = (float)tmpres.GetWn(((GAbsPoint)P(1)).Y);
-                WnN[2] = (float)tmpres.GetWn(((GAbsPoint)P(2)).Y);
+                TN[0] = (float)tmpres.GetTemp(P(0).Y);
+                TN[1] = (float)tmpres.GetTemp(P(1).Y);
+                TN[2] = (float)tmpres.GetTemp(P(2).Y);
+                TEN[0] = (float)tmpres.GetTE(P(0).Y);
+                TEN[1] = (float)tmpres.GetTE(P(1).Y);
+                TEN[2] = (float)tmpres.GetTE(P(2).Y);
+                FccN[0] = (float)tmpres.GetFcc(P(0).Y);
+                FccN[1] = (float)tmpres.GetFcc(P(1).Y);
+                FccN[2] = (float)tmpres.GetFcc(P(2).Y);
+                WnN[0] = (float)tmpres.GetWn(P(0).Y);
+                WnN[1] = (float)tmpres.GetWn(P(1).Y);
+                WnN[2] = (float)tmpres.GetWn(P(2).Y);
                 // The flag latches: once any node has strength below 5 while any node is below 0
                 // degrees, it stays set for later steps. The two minima may come from different
                 // nodes.
@@ -58,7 +58,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             for(int i = 0;  i < 3;  i++)
             {
-                WeN[i] = tmpres.GetWe(((GAbsPoint)P(i)).Y);
+                WeN[i] = tmpres.GetWe(P(i).Y);
                 // Negative profile values are clamped, so WeN is never below zero.
                 if (WeN[i] < 0) WeN[i] = 0;
             }
@@ -148,9 +148,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             }
             else
             {
-                rT[MElement.ResultIndex, 0] = (float)tmpres.GetTemp(((GAbsPoint)P(0)).Y);
-                rT[MElement.ResultIndex, 1] = (float)tmpres.GetTemp(((GAbsPoint)P(1)).Y);
-                rT[MElement.ResultIndex, 2] = (float)tmpres.GetTemp(((GAbsPoint)P(2)).Y);
+                rT[MElement.ResultIndex, 0] = (float)tmpres.GetTemp(P(0).Y);
+                rT[MElement.ResultIndex, 1] = (float)tmpres.GetTemp(P(1).Y);
+                rT[MElement.ResultIndex, 2] = (float)tmpres.GetTemp(P(2).Y);
 
                 // -------- Young Concrete part
                 if (HCBlock.IsYoungConcrete)
@@ -197,7 +197,7 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                 {
                     // The profile gives relative humidity as a fraction; for example, 0.85 becomes
                     // 85.
-                    RHN[i] = tmpres.GetFi(((GAbsPoint)P(i)).Y) * 100; // in %
+                    RHN[i] = tmpres.GetFi(P(i).Y) * 100; // in %
 
                     if (RHN[i] < 0) RHN[i] = 0;
                     if (RHN[i] > 100) RHN[i] = 100; // results might go over 100 after destruction of the model
@@ -205,13 +205,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                     rRH[MElement.ResultIndex, i] = (float)RHN[i];
 
                     // Scaled by 1000 before storing; for example, 0.012 is stored as 12.
-                    VCN[i] = tmpres.GetVC(((GAbsPoint)P(i)).Y) * 1000;
+                    VCN[i] = tmpres.GetVC(P(i).Y) * 1000;
 
                     if (VCN[i] < 0) VCN[i] = 0;
 
                     rVC[MElement.ResultIndex, i] = (float)(VCN[i]);
 
-                    XN[i] = tmpres.GetVP(((GAbsPoint)P(i)).Y);
+                    XN[i] = tmpres.GetVP(P(i).Y);
 
                     if (XN[i] < 0) XN[i] = 0;
 
@@ -237,9 +237,9 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
         public void AdjustResultsForWakingup(float[,] rT,float[,] rte, float[,] rfcc, float[,] rRH,float[,] rVC,float[,] rVP, float[,] rWe,float[,] rWn, HMCTmpResults1D tmpres)
         {
             if (StateT == ElementStateType.Sleeping) return;
-            rT[MElement.ResultIndex, 0] = (float)tmpres.GetTemp(((GAbsPoint)P(0)).Y);
-            rT[MElement.ResultIndex, 1] = (float)tmpres.GetTemp(((GAbsPoint)P(1)).Y);
-            rT[MElement.ResultIndex, 2] = (float)tmpres.GetTemp(((GAbsPoint)P(2)).Y);
+            rT[MElement.ResultIndex, 0] = (float)tmpres.GetTemp(P(0).Y);
+            rT[MElement.ResultIndex, 1] = (float)tmpres.GetTemp(P(1).Y);
+            rT[MElement.ResultIndex, 2] = (float)tmpres.GetTemp(P(2).Y);
 
             // -------- Young Concrete part
             if ((StateT == ElementStateType.AwakeFromStart || StateT == ElementStateType.WakingUp) && HCBlock.IsYoungConcrete)
@@ -264,19 +264,19 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // method wrote the row last.
             for (int i = 0; i < 3; i++)
             {
-                RHN[i] = tmpres.GetFi(((GAbsPoint)P(i)).Y) * 100; // in %
+                RHN[i] = tmpres.GetFi(P(i).Y) * 100; // in %
 
                 if (RHN[i] < 0) RHN[i] = 0;
                 if (RHN[i] > 100) RHN[i] = 100; // results might go over 100 after destruction of the model
                 rRH[MElement.ResultIndex, i] = (float)RHN[i];
 
-                VCN[i] = tmpres.GetVC(((GAbsPoint)P(i)).Y) * 1000;
+                VCN[i] = tmpres.GetVC(P(i).Y) * 1000;
 
                 if (VCN[i] < 0) VCN[i] = 0;
 
                 rVC[MElement.ResultIndex, i] = (float)(VCN[i]);
 
-                XN[i] = tmpres.GetVP(((GAbsPoint)P(i)).Y);
+                XN[i] = tmpres.GetVP(P(i).Y);
 
                 if (XN[i] < 0) XN[i] = 0;
 

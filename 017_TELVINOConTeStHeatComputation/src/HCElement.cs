@@ -149,18 +149,18 @@ namespace TELVINO.ConTeSt.HeatComputation
       NewK = 0;
 
 
-      D[0, 0] = ((GAbsPoint)P(1)).Y - ((GAbsPoint)P(2)).Y;
-      D[0, 1] = -((GAbsPoint)P(1)).X + ((GAbsPoint)P(2)).X;
+      D[0, 0] = P(1).Y - P(2).Y;
+      D[0, 1] = -P(1).X + P(2).X;
 
-      D[1, 0] = -((GAbsPoint)P(0)).Y + ((GAbsPoint)P(2)).Y;
-      D[1, 1] = ((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X;
+      D[1, 0] = -P(0).Y + P(2).Y;
+      D[1, 1] = P(0).X - P(2).X;
 
-      D[2, 0] = ((GAbsPoint)P(0)).Y - ((GAbsPoint)P(1)).Y;
-      D[2, 1] = -((GAbsPoint)P(0)).X + ((GAbsPoint)P(1)).X;
+      D[2, 0] = P(0).Y - P(1).Y;
+      D[2, 1] = -P(0).X + P(1).X;
 
       // Twice the signed area. Dsum is zero for a degenerate triangle and negative for clockwise
       // node order, and both are rejected.
-      double Dsum = ((GAbsPoint)P(0)).X * D[0, 0] + ((GAbsPoint)P(0)).Y * D[0, 1] + ((GAbsPoint)P(1)).X * ((GAbsPoint)P(2)).Y - ((GAbsPoint)P(2)).X * ((GAbsPoint)P(1)).Y;
+      double Dsum = P(0).X * D[0, 0] + P(0).Y * D[0, 1] + P(1).X * P(2).Y - P(2).X * P(1).Y;
 
       if (Dsum <= 0)
       {
@@ -174,17 +174,17 @@ namespace TELVINO.ConTeSt.HeatComputation
 
       // Also twice the area, computed as a different cross product. For (0,0), (1,0), (0,1), VJ =
       // 1.
-      VJ = (((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X) * (((GAbsPoint)P(1)).Y - ((GAbsPoint)P(2)).Y) - (((GAbsPoint)P(1)).X - ((GAbsPoint)P(2)).X) * (((GAbsPoint)P(0)).Y - ((GAbsPoint)P(2)).Y);
+      VJ = (P(0).X - P(2).X) * (P(1).Y - P(2).Y) - (P(1).X - P(2).X) * (P(0).Y - P(2).Y);
 
-      DG[0] = ((GAbsPoint)(((GAbsPoint)P(2)) - ((GAbsPoint)P(1)))).Abs;
-      DG[1] = ((GAbsPoint)(((GAbsPoint)P(0)) - ((GAbsPoint)P(2)))).Abs;
-      DG[2] = ((GAbsPoint)(((GAbsPoint)P(1)) - ((GAbsPoint)P(0)))).Abs;
+      DG[0] = (P(2) - P(1)).Abs;
+      DG[1] = (P(0) - P(2)).Abs;
+      DG[2] = (P(1) - P(0)).Abs;
 
       // For a moving boundary only the horizontal extent of the edge is used, so that a sloping
       // edge counts as its projection on x.
-      DGP[0] = Math.Abs(((GAbsPoint)P(2)).X - ((GAbsPoint)P(1)).X);
-      DGP[1] = Math.Abs(((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X);
-      DGP[2] = Math.Abs(((GAbsPoint)P(1)).X - ((GAbsPoint)P(0)).X);
+      DGP[0] = Math.Abs(P(2).X - P(1).X);
+      DGP[1] = Math.Abs(P(0).X - P(2).X);
+      DGP[2] = Math.Abs(P(1).X - P(0).X);
 
       for (int i = 0; i < 3; i++)
       {
@@ -194,14 +194,14 @@ namespace TELVINO.ConTeSt.HeatComputation
         for (int j = 0; j < 3; j++) { Df[i, j] = (D[i, 0] * D[j, 0] + D[i, 1] * D[j, 1]) * VJ / 6; }
       }
 
-      dTdxf[0] = (((GAbsPoint)P(2)).Y - ((GAbsPoint)P(1)).Y) / DG[0];
-      dTdyf[0] = (((GAbsPoint)P(2)).X - ((GAbsPoint)P(1)).X) / DG[0];
+      dTdxf[0] = (P(2).Y - P(1).Y) / DG[0];
+      dTdyf[0] = (P(2).X - P(1).X) / DG[0];
 
-      dTdxf[1] = (((GAbsPoint)P(0)).Y - ((GAbsPoint)P(2)).Y) / DG[1];
-      dTdyf[1] = (((GAbsPoint)P(0)).X - ((GAbsPoint)P(2)).X) / DG[1];
+      dTdxf[1] = (P(0).Y - P(2).Y) / DG[1];
+      dTdyf[1] = (P(0).X - P(2).X) / DG[1];
 
-      dTdxf[2] = (((GAbsPoint)P(1)).Y - ((GAbsPoint)P(0)).Y) / DG[2];
-      dTdyf[2] = (((GAbsPoint)P(1)).X - ((GAbsPoint)P(0)).X) / DG[2];
+      dTdxf[2] = (P(1).Y - P(0).Y) / DG[2];
+      dTdyf[2] = (P(1).X - P(0).X) / DG[2];
 
       if (this.HCBlock.IsYoungConcrete)
       {

@@ -105,9 +105,9 @@ namespace TELVINO.ConTeSt.Problem
 			// A bound is located by the midpoint of its edge, within a tolerance of 0.0005. The
 			// midpoint of p00 and p10 lies on the lowest wall edge at y1, away from every other
 			// edge.
-			var walletop = blockWall.FindBound(((GAbsPoint)p00+(GAbsPoint)p10)/2.0, 0.0005);
+			var walletop = blockWall.FindBound((p00+p10)/2.0, 0.0005);
 			walletop.Name.GivenName = Xlator.XI("7b1aaedf-a131-4b29-953c-9610c55016bb", "Undersida");
-			var wallleft = blockWall.FindBound(((GAbsPoint)p00+(GAbsPoint)p11)/2.0, 0.0005);
+			var wallleft = blockWall.FindBound((p00+p11)/2.0, 0.0005);
 			wallleft.Name.GivenName = Xlator.XI("0e7896cf-5406-423a-9932-2984647b0d0f", "Vänster sida");
 			// Bounds are configured through the block's BoundMapping. The handling Attach mirrors
 			// the assignment on the line before it, the same as for blocks.
@@ -115,7 +115,7 @@ namespace TELVINO.ConTeSt.Problem
 			bwawl.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bwawl.Handling = bhLeftOld;
 			bhLeftOld.RefManager.Attach(bwawl as CDAbsBound);
-			var wallright = blockWall.FindBound(((GAbsPoint)p10+(GAbsPoint)p21)/2.0, 0.0005);
+			var wallright = blockWall.FindBound((p10+p21)/2.0, 0.0005);
 			wallright.Name.GivenName = Xlator.XI("49cbb7f6-7d4c-4f41-818f-8fc2b9e7a159", "Höger sida");
 			var bwar = p.Descr.BlockMapping[blockWall].BoundMapping[wallright];
 			bwar.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -126,7 +126,7 @@ namespace TELVINO.ConTeSt.Problem
 			tmSymmetry.Add(bwar, bhLeftOld, bhRightOld);
 			// The edge p11–p21 is the top of the wall and is shared with the slab. It is given the
 			// old-concrete top handling.
-			var wallbottom = blockWall.FindBound(((GAbsPoint)p11+(GAbsPoint)p21)/2.0, 0.0005);
+			var wallbottom = blockWall.FindBound((p11+p21)/2.0, 0.0005);
 			wallbottom.Name.GivenName = Xlator.XI("ddfcf577-9046-40f5-8e27-485b7eca20a2", "Ovansida");
 			var bwaw = p.Descr.BlockMapping[blockWall].BoundMapping[wallbottom];
 			bwaw.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -135,19 +135,19 @@ namespace TELVINO.ConTeSt.Problem
 
 			// The slab's left and right edges at x1 and x4 receive only names. No bound type or
 			// handling is set on them in this method.
-			var slableft = blockSlab.FindBound(((GAbsPoint)p01+(GAbsPoint)p02)/2.0, 0.0005);
+			var slableft = blockSlab.FindBound((p01+p02)/2.0, 0.0005);
 			slableft.Name.GivenName = Xlator.XI("c4397a6e-8460-4bf0-a428-95dc5664cb5f", "Vänster snitt");
-			var slabright = blockSlab.FindBound(((GAbsPoint)p30+(GAbsPoint)p31)/2.0, 0.0005);
+			var slabright = blockSlab.FindBound((p30+p31)/2.0, 0.0005);
 			slabright.Name.GivenName = Xlator.XI("9d3b05c6-6532-4768-a30a-60cb0098c811", "Höger snitt");
 			// The left bottom part runs from x1 to x2 at y2. Its midpoint lies beside the wall,
 			// not on the shared edge.
-			var slabbottomleft = blockSlab.FindBound(((GAbsPoint)p01+(GAbsPoint)p11)/2.0, 0.0005);
+			var slabbottomleft = blockSlab.FindBound((p01+p11)/2.0, 0.0005);
 			slabbottomleft.Name.GivenName = Xlator.XI("c1c362fd-9e18-4195-9add-5ddc4c3aacc7", "Undersida vänster");
 			var bsblomra = p.Descr.BlockMapping[blockSlab].BoundMapping[slabbottomleft];
 			bsblomra.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			bsblomra.Handling = bhBottomLeft;
 			bhBottomLeft.RefManager.Attach(bsblomra as CDAbsBound);
-			var slabbottom = blockSlab.FindBound(((GAbsPoint)p21+(GAbsPoint)p30)/2.0, 0.0005);
+			var slabbottom = blockSlab.FindBound((p21+p30)/2.0, 0.0005);
 			slabbottom.Name.GivenName = Xlator.XI("27583619-2fef-4e02-9a2f-be689ca86218", "Undersida höger");
 			var bsba = p.Descr.BlockMapping[blockSlab].BoundMapping[slabbottom];
 			bsba.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -156,7 +156,7 @@ namespace TELVINO.ConTeSt.Problem
 			tmSymmetry.Add(bsba, bhBottomLeft, bhBottomRight);
 
 			// The midpoint of p02 and p31 lies on the full top edge at y3.
-			var slabtop = blockSlab.FindBound(((GAbsPoint)p02+(GAbsPoint)p31)/2.0, 0.0005);
+			var slabtop = blockSlab.FindBound((p02+p31)/2.0, 0.0005);
 			slabtop.Name.GivenName = Xlator.XI("7e68e510-f8ec-4d8f-86b3-4fa4e1ef1e8b", "Ovansida ung betong");
 			var bst = p.Descr.BlockMapping[blockSlab].BoundMapping[slabtop];
 			bst.BoundType = CDBlockBound.BoundTypeType.NORMAL;

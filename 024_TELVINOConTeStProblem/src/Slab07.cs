@@ -132,10 +132,10 @@ namespace TELVINO.ConTeSt.Problem
             // A bound is located by the midpoint of its two end points with a 0.0005 tolerance.
             // For example, the edge p1-p2 is found at (p1 + p2) / 2. If an outline changes so that
             // no edge passes through that midpoint, the lookup no longer finds the intended edge.
-            var bnd = bl1.FindBound((GAbsPoint)(((GAbsPoint)p1 + (GAbsPoint)p2) / 2), 0.0005);
+            var bnd = bl1.FindBound((p1 + p2) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("84a4b8de-4923-4c88-bed4-ae75c792ca89", "Undersida");
 
-            bnd = bl1.FindBound((GAbsPoint)(((GAbsPoint)p2 + (GAbsPoint)p6) / 2), 0.0005);
+            bnd = bl1.FindBound((p2 + p6) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("38c5631c-ee12-4e69-8329-7acfea9442a3", "Höger sida");
             // Giving a name only labels the bound. Its behaviour comes from the BoundMapping
             // entry, whose type and handling are set next.
@@ -144,7 +144,7 @@ namespace TELVINO.ConTeSt.Problem
             bndh.Handling = bdH6;
             bdH6.RefManager.Attach(bndh);
 
-            bnd = bl1.FindBound((GAbsPoint)(((GAbsPoint)p1 + (GAbsPoint)p3) / 2), 0.0005);
+            bnd = bl1.FindBound((p1 + p3) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("5b2d0d74-d2e7-4705-a2df-5466429065b5", "Vänster sida nedre del");
             bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -154,19 +154,19 @@ namespace TELVINO.ConTeSt.Problem
             // The upper-left side of the wall is a symmetry bound. It copies whatever handling the
             // young-concrete left side (p4-p10 of bl3) ends up with, instead of taking a profile
             // of its own.
-            bnd = bl1.FindBound((GAbsPoint)(((GAbsPoint)p3 + (GAbsPoint)p4) / 2), 0.0005);
+            bnd = bl1.FindBound((p3 + p4) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("053f7108-3a04-426d-8d35-85e01fa34c9a", "Vänster sida övre del");
             bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.COPY;
             // The bl3 mapping is fetched here before its handling is assigned further down. The
             // copy holds that mapping, so the later assignment is what it sees.
-            var tempbnd = p.Descr.BlockMapping[bl3].BoundMapping[bl3.FindBound((GAbsPoint)(((GAbsPoint)p4 + (GAbsPoint)p10) / 2), 0.0005)];
+            var tempbnd = p.Descr.BlockMapping[bl3].BoundMapping[bl3.FindBound((p4 + p10) / 2, 0.0005)];
             bndh.CopyBoundary = tempbnd;
             // The copy link is registered on the source mapping's CopyRefManager, not on a
             // handling profile's RefManager.
             tempbnd.CopyRefManager.Attach(bndh);
 
-            bnd = bl1.FindBound((GAbsPoint)(((GAbsPoint)p4 + (GAbsPoint)p5) / 2), 0.0005);
+            bnd = bl1.FindBound((p4 + p5) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("e17f90ff-f31d-4f2a-bef0-3a66e70d6bcf", "Ovansida");
             bndh = p.Descr.BlockMapping[bl1].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -174,16 +174,16 @@ namespace TELVINO.ConTeSt.Problem
             bdH7.RefManager.Attach(bndh);
 
 
-            bnd = bl2.FindBound((GAbsPoint)(((GAbsPoint)p6 + (GAbsPoint)p7) / 2), 0.0005);
+            bnd = bl2.FindBound((p6 + p7) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("4f7de4d0-9990-45bd-a0d9-94455baa54dc", "Undersida");
             bndh = p.Descr.BlockMapping[bl2].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH2;
             bdH2.RefManager.Attach(bndh);
 
-            bnd = bl2.FindBound((GAbsPoint)(((GAbsPoint)p7 + (GAbsPoint)p9) / 2), 0.0005);
+            bnd = bl2.FindBound((p7 + p9) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("0d3214b5-3384-4284-a577-72c5275d7906", "Höger snitt");
-            bnd = bl2.FindBound((GAbsPoint)(((GAbsPoint)p5 + (GAbsPoint)p8) / 2), 0.0005);
+            bnd = bl2.FindBound((p5 + p8) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("a8812088-bab5-4c38-bfe4-4a77a80507ee", "Vänster sida");
             bndh = p.Descr.BlockMapping[bl2].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -192,7 +192,7 @@ namespace TELVINO.ConTeSt.Problem
             bndh.Handling = bdH7;
             bdH7.RefManager.Attach(bndh);
 
-            bnd = bl2.FindBound((GAbsPoint)(((GAbsPoint)p8 + (GAbsPoint)p9) / 2), 0.0005);
+            bnd = bl2.FindBound((p8 + p9) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("d2fcde04-b7c4-4cd3-8b01-a87fd4a6a39a", "Ovansida");
             bndh = p.Descr.BlockMapping[bl2].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -200,17 +200,17 @@ namespace TELVINO.ConTeSt.Problem
             bdH7.RefManager.Attach(bndh);
 
 
-            bnd = bl3.FindBound((GAbsPoint)(((GAbsPoint)p4 + (GAbsPoint)p10) / 2), 0.0005);
+            bnd = bl3.FindBound((p4 + p10) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("7636fd31-7393-4743-aa19-923a1ab88643", "Vänster sida ung betong");
             bndh = p.Descr.BlockMapping[bl3].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bndh.Handling = bdH4;
             bdH4.RefManager.Attach(bndh);
 
-            bnd = bl3.FindBound((GAbsPoint)(((GAbsPoint)p9 + (GAbsPoint)p11) / 2), 0.0005);
+            bnd = bl3.FindBound((p9 + p11) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("86d7d0f5-9688-4ac6-a3ed-b32bb8942c5a", "Höger snitt");
 
-            bnd = bl3.FindBound((GAbsPoint)(((GAbsPoint)p10 + (GAbsPoint)p11) / 2), 0.0005);
+            bnd = bl3.FindBound((p10 + p11) / 2, 0.0005);
             bnd.Name.GivenName = Xlator.XI("0348b7a4-fbd8-4a42-ae6a-73a3637f2104", "Ovansida ung betong");
             bndh = p.Descr.BlockMapping[bl3].BoundMapping[bnd];
             bndh.BoundType = CDBlockBound.BoundTypeType.NORMAL;

@@ -241,7 +241,7 @@ namespace TELVINO.ConTeSt.Problem
 
 
             //Boundaries
-            SGBlockBound B = block1.FindBound((((GAbsPoint)p1 + p2)/2.0), 0.0005);
+            SGBlockBound B = block1.FindBound(((p1 + p2)/2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("71840bfa-fffa-4232-8048-55b3991382de", "Undre snitt");
             CDBlockBound bound = p.Descr.BlockMapping[block1].BoundMapping[B];
             // Each assigned bound follows the same steps: set BoundType to Location, set Handling,
@@ -252,13 +252,13 @@ namespace TELVINO.ConTeSt.Problem
 
             // The "snitt" bounds named without a handling, such as the left and right cuts here,
             // are given only a name in this method.
-            B = block1.FindBound((((GAbsPoint)p1 + p5) / 2.0), 0.0005);
+            B = block1.FindBound(((p1 + p5) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("9b6b6192-4aa5-41d2-8644-b0945b6384a1", "Vänster snitt");
 
-            B = block1.FindBound((((GAbsPoint)p2 + pa2a) / 2.0), 0.0005);
+            B = block1.FindBound(((p2 + pa2a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("7322c746-c95e-401c-b4ba-898be9f24a59", "Höger snitt");
 
-            B = block1.FindBound((((GAbsPoint)p5 + pa3) / 2.0), 0.0005);
+            B = block1.FindBound(((p5 + pa3) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("f78a0d9b-ee5b-4623-9997-3cd66cfa25a0", "Ovansida");
             bound = p.Descr.BlockMapping[block1].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -267,10 +267,10 @@ namespace TELVINO.ConTeSt.Problem
 
             // Block2 gets its own right cut and top bound even though it shares a top handling
             // with block1. Each block mapping has its own BoundMapping entries.
-            B = block2.FindBound((((GAbsPoint)p8 + pa2a) / 2.0), 0.0005);
+            B = block2.FindBound(((p8 + pa2a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("087bb47f-786c-4c78-a999-403d23429434", "Höger snitt");
 
-            B = block2.FindBound((((GAbsPoint)p6 + pa3) / 2.0), 0.0005);
+            B = block2.FindBound(((p6 + pa3) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("ea7d76d0-87e2-4830-b9fb-3f60a2455106", "Ovansida");
             bound = p.Descr.BlockMapping[block2].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -280,105 +280,105 @@ namespace TELVINO.ConTeSt.Problem
 
             // The top of block3 is split into an inner part between pb2 and pb3 and a right part
             // between pb4 and pb5. The stretches between them are covered by blocks 7 and 5.
-            B = block3.FindBound((((GAbsPoint)pb2 + pb3) / 2.0), 0.0005);
+            B = block3.FindBound(((pb2 + pb3) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("9d9c6ca2-5515-4c67-896e-58b09eba966f", "Ovansida inre");
             bound = p.Descr.BlockMapping[block3].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
-            B = block3.FindBound((((GAbsPoint)pb4 + pb5) / 2.0), 0.0005);
+            B = block3.FindBound(((pb4 + pb5) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("590ead18-2b77-491e-8841-4d8d07d6012a", "Ovansida höger");
             bound = p.Descr.BlockMapping[block3].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
  
-            B = block3.FindBound((((GAbsPoint)p8 + pb5) / 2.0), 0.0005);
+            B = block3.FindBound(((p8 + pb5) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("af152ded-8195-46b3-8c38-724ae5247360", "Höger snitt");
 
 
-            B = block3.FindBound((((GAbsPoint)p6 + pb1) / 2.0), 0.0005);
+            B = block3.FindBound(((p6 + pb1) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("c6433458-c0a9-4e37-acff-f7904e98ba9c", "Vänster sida");
             bound = p.Descr.BlockMapping[block3].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = lvb1;
             lvb1.RefManager.Attach(bound);
 
-            B = block4.FindBound((((GAbsPoint)pb1 + pb1a) / 2.0), 0.0005);
+            B = block4.FindBound(((pb1 + pb1a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("6d25d7da-b12a-4904-9fec-9c7f462d80d4", "Vänster sida");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = lvb1;
             lvb1.RefManager.Attach(bound);
 
-            B = block4.FindBound((((GAbsPoint)pb2 + pb6) / 2.0), 0.0005);
+            B = block4.FindBound(((pb2 + pb6) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("9a18108e-0222-4d9e-8383-56b15db9ef69", "Höger sida nedre");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
-            B = block4.FindBound((((GAbsPoint)pb6 + pb2a) / 2.0), 0.0005);
+            B = block4.FindBound(((pb6 + pb2a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("181e5b02-38bb-450c-8ca8-4f831d2a235f", "Höger sida övre");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
-            B = block4.FindBound((((GAbsPoint)pb1a + pb2a) / 2.0), 0.0005);
+            B = block4.FindBound(((pb1a + pb2a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("7c432dc4-241c-476c-b23e-93510cd5897d", "Ovansida");
             bound = p.Descr.BlockMapping[block4].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
-            B = block5.FindBound((((GAbsPoint)pb3 + pb7) / 2.0), 0.0005);
+            B = block5.FindBound(((pb3 + pb7) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("26816693-f12a-45d2-9bd0-2ba7a2cb6ded", "Vänster sida nedre del");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
-            B = block5.FindBound((((GAbsPoint)pb7 + pb8) / 2.0), 0.0005);
+            B = block5.FindBound(((pb7 + pb8) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("d482b38e-6828-4488-8114-2283cfb9651c", "Vänster sida övre del");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = vb;
             vb.RefManager.Attach(bound);
 
-            B = block5.FindBound((((GAbsPoint)pb8 + pb9) / 2.0), 0.0005);
+            B = block5.FindBound(((pb8 + pb9) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("e59bc283-1e5b-4ce9-94d8-e40f2ea9d007", "Ovansida");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
-            B = block5.FindBound((((GAbsPoint)pb4 + pb10) / 2.0), 0.0005);
+            B = block5.FindBound(((pb4 + pb10) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("2c5c7504-b080-43b0-9dc8-e2437586dd75", "Höger sida");
             bound = p.Descr.BlockMapping[block5].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = rvb1;
             rvb1.RefManager.Attach(bound);
 
-            B = block6.FindBound((((GAbsPoint)pb11 + pb13) / 2.0), 0.0005);
+            B = block6.FindBound(((pb11 + pb13) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("b55b62fd-b371-4348-99bc-630a08c66870", "Höger snitt");
 
-            B = block6.FindBound((((GAbsPoint)pb9 + pb12) / 2.0), 0.0005);
+            B = block6.FindBound(((pb9 + pb12) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("1ff00171-bac0-4302-8b2c-b0a23965daa3", "Vänster sida");
             bound = p.Descr.BlockMapping[block6].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
-            B = block6.FindBound((((GAbsPoint)pb12 + pb13) / 2.0), 0.0005);
+            B = block6.FindBound(((pb12 + pb13) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("c97cd72a-70db-435e-a022-b4d572bcc7f6", "Ovansida");
             bound = p.Descr.BlockMapping[block6].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bound.Handling = tb1;
             tb1.RefManager.Attach(bound);
 
-            B = block6.FindBound((((GAbsPoint)pb10 + pb11) / 2.0), 0.0005);
+            B = block6.FindBound(((pb10 + pb11) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("ff4ba4d6-ba73-4432-bc96-c9c1f0dbbd0d", "Undersida");
             bound = p.Descr.BlockMapping[block6].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -387,7 +387,7 @@ namespace TELVINO.ConTeSt.Problem
             
             // Only the top of block7 uses tb. Block7 also gets movb as its moving bound, and the
             // MovingBound is attached to movb separately from the fixed bound.
-            B = block7.FindBound((((GAbsPoint)pb6 + pb7) / 2.0), 0.0005);
+            B = block7.FindBound(((pb6 + pb7) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("a0e4ebf4-f38e-41a7-a324-1ab0fcd5d181", "Ovansida ung betong");
             bound = p.Descr.BlockMapping[block7].BoundMapping[B];
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -398,12 +398,12 @@ namespace TELVINO.ConTeSt.Problem
             p.Descr.BlockMapping[block7].MovingBound.Handling = movb;
             ((CDAbsBoundHandling)movb).RefManager.Attach(p.Descr.BlockMapping[block7].MovingBound);
 
-            B = block8.FindBound((((GAbsPoint)pb13 + pb5a) / 2.0), 0.0005);
+            B = block8.FindBound(((pb13 + pb5a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("d9d94c78-7b58-44b4-aeaa-e7d671f272e1", "Höger snitt");
 
             // The top of block8 uses the smoothed-surface handling tgb, unlike block7. It shares
             // movb as its moving bound.
-            B = block8.FindBound((((GAbsPoint)pb2a + pb5a) / 2.0), 0.0005);
+            B = block8.FindBound(((pb2a + pb5a) / 2.0), 0.0005);
             B.Name.GivenName = Xlator.XI("273776c7-0e12-4fa3-816e-12c7ebcae523", "Ovansida ung betong");
             bound = p.Descr.BlockMapping[block8].BoundMapping[B];           
             bound.BoundType = CDBlockBound.BoundTypeType.NORMAL;

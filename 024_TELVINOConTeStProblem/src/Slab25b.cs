@@ -121,38 +121,38 @@ namespace TELVINO.ConTeSt.Problem {
         channelAir = p.AddChannel(SGMeasurementChannel.TypeEnum.Air, Xlator.XI("cd5989f4-3f6f-46cd-a8df-c395b07d7870", "Luft"));
       }
       // Associate bounds
-      SGBlockBound belowBoundBottom1 = blockBelow.FindBound(((GAbsPoint)p00 + (GAbsPoint)p30) / 2.0, 0.0005);
+      SGBlockBound belowBoundBottom1 = blockBelow.FindBound((p00 + p30) / 2.0, 0.0005);
       belowBoundBottom1.Name.GivenName = Xlator.XI("9eab3f03-ce4d-4032-85b8-23716a6d74d8", "Undre snitt");
       CDBlockBound belowBlockBound = p.Descr.BlockMapping[blockBelow].BoundMapping[belowBoundBottom1];
       belowBlockBound.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       belowBlockBound.Handling = boundConstBelow;
       boundConstBelow.RefManager.Attach(belowBlockBound);
       // These left and right ground cuts are only named. They get no bound type or handling here.
-      SGBlockBound belowBoundBottom2 = blockBelow.FindBound(((GAbsPoint)p00 + (GAbsPoint)p01) / 2.0, 0.0005);
+      SGBlockBound belowBoundBottom2 = blockBelow.FindBound((p00 + p01) / 2.0, 0.0005);
       belowBoundBottom2.Name.GivenName = Xlator.XI("40fffc63-7151-47ff-83c0-711c5c08b611", "Vänster snitt");
-      SGBlockBound belowBoundBottom3 = blockBelow.FindBound(((GAbsPoint)p30 + (GAbsPoint)p31) / 2.0, 0.0005);
+      SGBlockBound belowBoundBottom3 = blockBelow.FindBound((p30 + p31) / 2.0, 0.0005);
       belowBoundBottom3.Name.GivenName = Xlator.XI("d231ef67-0438-464b-bc34-c743130c3b77", "Höger snitt");
-      SGBlockBound belowBoundTop1 = blockBelow.FindBound(((GAbsPoint)p01 + (GAbsPoint)p11) / 2.0, 0.0005);
+      SGBlockBound belowBoundTop1 = blockBelow.FindBound((p01 + p11) / 2.0, 0.0005);
       belowBoundTop1.Name.GivenName = Xlator.XI("ba8e0091-ea08-4fdd-8aba-66f5a2180656", "Ovansida vänster");
       CDBlockBound belowBlockBoundTop1 = p.Descr.BlockMapping[blockBelow].BoundMapping[belowBoundTop1];
       belowBlockBoundTop1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       belowBlockBoundTop1.Handling = boundTop;
       boundTop.RefManager.Attach(belowBlockBoundTop1);
-      SGBlockBound belowBoundTop2 = blockBelow.FindBound(((GAbsPoint)p11 + (GAbsPoint)p31) / 2.0, 0.0005);
+      SGBlockBound belowBoundTop2 = blockBelow.FindBound((p11 + p31) / 2.0, 0.0005);
       belowBoundTop2.Name.GivenName = Xlator.XI("edaa9c28-c8b5-4231-b4c9-fc7dc6060efb", "Ovansida höger");
       CDBlockBound belowBlockBoundTop2 = p.Descr.BlockMapping[blockBelow].BoundMapping[belowBoundTop2];
       belowBlockBoundTop2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       belowBlockBoundTop2.Handling = boundTop;
       boundTop.RefManager.Attach(belowBlockBoundTop2);
-      SGBlockBound blockBound1 = blockMid.FindBound(((GAbsPoint)p11 + (GAbsPoint)p12) / 2.0, 0.0005);
+      SGBlockBound blockBound1 = blockMid.FindBound((p11 + p12) / 2.0, 0.0005);
       blockBound1.Name.GivenName = Xlator.XI("8f655575-66f6-4cd2-825c-38fe6ea914a7", "Vänster sida");
       CDBlockBound midBlockBound1 = p.Descr.BlockMapping[blockMid].BoundMapping[blockBound1];
       midBlockBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       midBlockBound1.Handling = boundVertical;
       boundVertical.RefManager.Attach(midBlockBound1);
-      SGBlockBound blockBound2 = blockMid.FindBound(((GAbsPoint)p31 + (GAbsPoint)p32) / 2.0, 0.0005);
+      SGBlockBound blockBound2 = blockMid.FindBound((p31 + p32) / 2.0, 0.0005);
       blockBound2.Name.GivenName = Xlator.XI("4e5bbed8-1b21-4828-ada5-8e0aba88ed2e", "Höger snitt");
-      SGBlockBound blockBound3 = blockMid.FindBound(((GAbsPoint)p12 + (GAbsPoint)p32) / 2.0, 0.0005);
+      SGBlockBound blockBound3 = blockMid.FindBound((p12 + p32) / 2.0, 0.0005);
       blockBound3.Name.GivenName = Xlator.XI("546d0407-f60d-4a27-8a5f-cddd55707829", "Ovansida");
       CDBlockBound blockMidTop = p.Descr.BlockMapping[blockMid].BoundMapping[blockBound3];
       blockMidTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;

@@ -128,7 +128,7 @@ namespace TELVINO.ConTeSt.Problem {
 
 
       // id for Old concrete -------------------------------------
-      SGBlockBound b1 = old_b.FindBound(((GAbsPoint)p1 + (GAbsPoint)p2) / 2d, 0.0005);
+      SGBlockBound b1 = old_b.FindBound((p1 + p2) / 2d, 0.0005);
       b1.Name.GivenName = Xlator.XI("e4a6f20a-8b87-45a2-8611-ebb1c49d7cb7", "Undersida");
       // Bound mapping
       CDBlockBound m1 = p.Descr.BlockMapping[old_b].BoundMapping[b1];
@@ -137,11 +137,11 @@ namespace TELVINO.ConTeSt.Problem {
       bottom.RefManager.Attach(m1);
 
       // a2
-      SGBlockBound b2 = old_b.FindBound(((GAbsPoint)p2 + (GAbsPoint)p6) / 2d, 0.0005);
+      SGBlockBound b2 = old_b.FindBound((p2 + p6) / 2d, 0.0005);
       b2.Name.GivenName = Xlator.XI("736155b9-c706-4664-95ca-eb9d6629dc3d", "Höger sida");
 
       // a3
-      SGBlockBound b3 = old_b.FindBound(((GAbsPoint)p5 + (GAbsPoint)p6) / 2d, 0.0005);
+      SGBlockBound b3 = old_b.FindBound((p5 + p6) / 2d, 0.0005);
       b3.Name.GivenName = Xlator.XI("6363d414-bc79-4c78-b1ca-ec3bd3f7d868", "Ovansida höger");
       // Bound mapping
       CDBlockBound m3 = p.Descr.BlockMapping[old_b].BoundMapping[b3];
@@ -153,7 +153,7 @@ namespace TELVINO.ConTeSt.Problem {
       topOC3.RefManager.Attach(m3);
 
       // a4 
-      SGBlockBound b4 = old_b.FindBound(((GAbsPoint)p4 + (GAbsPoint)p5) / 2d, 0.0005);
+      SGBlockBound b4 = old_b.FindBound((p4 + p5) / 2d, 0.0005);
       b4.Name.GivenName = Xlator.XI("9536ef28-d3e0-4562-84b9-c26346ac4910", "Ovansida mitt");
       // Bound mapping
       CDBlockBound m4 = p.Descr.BlockMapping[old_b].BoundMapping[b4];
@@ -162,7 +162,7 @@ namespace TELVINO.ConTeSt.Problem {
       topOC2.RefManager.Attach(m4);
 
       // a5
-      SGBlockBound b5 = old_b.FindBound(((GAbsPoint)p3 + (GAbsPoint)p4) / 2d, 0.0005);
+      SGBlockBound b5 = old_b.FindBound((p3 + p4) / 2d, 0.0005);
       b5.Name.GivenName = Xlator.XI("dd6af13d-e3be-440b-8816-d75b56776e18", "Ovansida vänster");
       // Bound mapping
       CDBlockBound m5 = p.Descr.BlockMapping[old_b].BoundMapping[b5];
@@ -171,11 +171,11 @@ namespace TELVINO.ConTeSt.Problem {
       topOC1.RefManager.Attach(m5);
 
       // a6
-      SGBlockBound b6 = old_b.FindBound(((GAbsPoint)p1 + (GAbsPoint)p3) / 2d, 0.0005);
+      SGBlockBound b6 = old_b.FindBound((p1 + p3) / 2d, 0.0005);
       b6.Name.GivenName = Xlator.XI("0fa13447-0fbf-49ed-b6c0-c99518515a61", "Vänster sida");
 
       // id a7
-      SGBlockBound b7 = young_b.FindBound(((GAbsPoint)p4 + (GAbsPoint)p7) / 2d, 0.0005);
+      SGBlockBound b7 = young_b.FindBound((p4 + p7) / 2d, 0.0005);
       b7.Name.GivenName = Xlator.XI("9f61e5a1-54b4-40a3-afd1-dd4b2df91d97", "Vänster sida");
       // Bound mapping
       CDBlockBound m7 = p.Descr.BlockMapping[young_b].BoundMapping[b7];
@@ -184,7 +184,7 @@ namespace TELVINO.ConTeSt.Problem {
       verYC1.RefManager.Attach(m7);
 
       // id a8
-      SGBlockBound b8 = young_b.FindBound(((GAbsPoint)p5 + (GAbsPoint)p8) / 2d, 0.0005);
+      SGBlockBound b8 = young_b.FindBound((p5 + p8) / 2d, 0.0005);
       b8.Name.GivenName = Xlator.XI("c795a836-d127-4f2a-be02-1411eff0adbd", "Höger sida");
       // Bound mapping
       CDBlockBound m8 = p.Descr.BlockMapping[young_b].BoundMapping[b8];
@@ -196,7 +196,7 @@ namespace TELVINO.ConTeSt.Problem {
       verYC2.RefManager.Attach(m8);
 
       // id a9
-      SGBlockBound b9 = young_b.FindBound(((GAbsPoint)p7 + (GAbsPoint)p8) / 2d, 0.0005);
+      SGBlockBound b9 = young_b.FindBound((p7 + p8) / 2d, 0.0005);
       b9.Name.GivenName = Xlator.XI("8cbbfbac-a7b2-473b-9c5d-27cbba97b774", "Ovansida");
       // Bound mapping
       CDBlockBound m9 = p.Descr.BlockMapping[young_b].BoundMapping[b9];

@@ -191,7 +191,7 @@ namespace TELVINO.ConTeSt.Problem
       // bounds
 
       // Ground
-      SGBlockBound boundBlockGroundBottom = blockGround.FindBound((((GAbsPoint)p11) + ((GAbsPoint)p14)) / 2, 0.0005);
+      SGBlockBound boundBlockGroundBottom = blockGround.FindBound((p11 + p14) / 2, 0.0005);
       boundBlockGroundBottom.Name.GivenName = Xlator.X("Undre snitt");
       CDBlockBound cdBoundBlockGroundBottom = p.Descr.BlockMapping[blockGround].BoundMapping[boundBlockGroundBottom];
       cdBoundBlockGroundBottom.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -199,34 +199,34 @@ namespace TELVINO.ConTeSt.Problem
       // The left and right cuts of the ground, the right cuts of the insulation and slab, and the
       // right cut of the vault are given names only. No bound type or handling is assigned to them
       // here.
-      SGBlockBound boundBlockGroundLeft = blockGround.FindBound((((GAbsPoint)p11) + ((GAbsPoint)p21)) / 2, 0.0005);
+      SGBlockBound boundBlockGroundLeft = blockGround.FindBound((p11 + p21) / 2, 0.0005);
       boundBlockGroundLeft.Name.GivenName = Xlator.X("Vänster snitt");
 
-      SGBlockBound boundBlockGroundRight = blockGround.FindBound((((GAbsPoint)p14) + ((GAbsPoint)p24rock)) / 2, 0.0005);
+      SGBlockBound boundBlockGroundRight = blockGround.FindBound((p14 + p24rock) / 2, 0.0005);
       boundBlockGroundRight.Name.GivenName = Xlator.X("Höger snitt");
 
-      SGBlockBound boundBlockGroundTop = blockGround.FindBound((((GAbsPoint)p21) + ((GAbsPoint)p22)) / 2, 0.0005);
+      SGBlockBound boundBlockGroundTop = blockGround.FindBound((p21 + p22) / 2, 0.0005);
       boundBlockGroundTop.Name.GivenName = Xlator.X("Ovansida");
       CDBlockBound cdBoundBlockGroundTop = p.Descr.BlockMapping[blockGround].BoundMapping[boundBlockGroundTop];
       cdBoundBlockGroundTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundBlockGroundTop.Handling = bdhPlateGroundTop; bdhPlateGroundTop.RefManager.Attach(cdBoundBlockGroundTop);
 
       // Insulation
-      SGBlockBound boundInsMtrlRight = blockInsMtrl.FindBound((((GAbsPoint)p24) + ((GAbsPoint)p24rock)) / 2, 0.0005);
+      SGBlockBound boundInsMtrlRight = blockInsMtrl.FindBound((p24 + p24rock) / 2, 0.0005);
       boundInsMtrlRight.Name.GivenName = Xlator.X("Höger snitt");
       // This looks up a bound on the slab block using insulation-side points p24 and p44, so it
       // names the slab's right cut.
-      SGBlockBound boundGrndInsTmMtrlRight = blockPlate.FindBound((((GAbsPoint)p24) + ((GAbsPoint)p44)) / 2, 0.0005);
+      SGBlockBound boundGrndInsTmMtrlRight = blockPlate.FindBound((p24 + p44) / 2, 0.0005);
       boundGrndInsTmMtrlRight.Name.GivenName = Xlator.X("Höger snitt");
 
       // Plate
-      SGBlockBound boundPlateRight = blockPlate.FindBound((((GAbsPoint)p44) + ((GAbsPoint)p43)) / 2, 0.0005);
+      SGBlockBound boundPlateRight = blockPlate.FindBound((p44 + p43) / 2, 0.0005);
       boundPlateRight.Name.GivenName = Xlator.X("Ovansida höger");
       CDBlockBound cdBoundPlateRight = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateRight];
       cdBoundPlateRight.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundPlateRight.Handling = bdhPlateRTop; bdhPlateRTop.RefManager.Attach(cdBoundPlateRight);
 
-      SGBlockBound boundPlateLeft = blockPlate.FindBound((((GAbsPoint)p42) + ((GAbsPoint)p43)) / 2, 0.0005);
+      SGBlockBound boundPlateLeft = blockPlate.FindBound((p42 + p43) / 2, 0.0005);
       boundPlateLeft.Name.GivenName = Xlator.X("Ovansida vänster");
       CDBlockBound cdBoundPlateLeft = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateLeft];
       cdBoundPlateLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -234,7 +234,7 @@ namespace TELVINO.ConTeSt.Problem
 
       // The slab's left side is split at p32 into a lower and an upper bound. The lower part faces
       // the weather through its own handling. The upper part is set up differently below.
-      SGBlockBound boundPlateLeftTop = blockPlate.FindBound((((GAbsPoint)p22) + ((GAbsPoint)p32)) / 2, 0.0005);
+      SGBlockBound boundPlateLeftTop = blockPlate.FindBound((p22 + p32) / 2, 0.0005);
       boundPlateLeftTop.Name.GivenName = Xlator.X("Vänster sida nedre del");
       CDBlockBound cdBoundPlateLeftTop = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateLeftTop];
       cdBoundPlateLeftTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
@@ -242,59 +242,59 @@ namespace TELVINO.ConTeSt.Problem
       // The upper left part of the slab, p32 to p42, lies directly below the wall's left side p42
       // to p52. It is made adiabatic and copies the wall's left boundary instead of having its own
       // handling.
-      boundPlateLeftTop = blockPlate.FindBound((((GAbsPoint)p32) + ((GAbsPoint)p42)) / 2, 0.0005);
+      boundPlateLeftTop = blockPlate.FindBound((p32 + p42) / 2, 0.0005);
       boundPlateLeftTop.Name.GivenName = Xlator.X("Vänster sida övre del");
       cdBoundPlateLeftTop = p.Descr.BlockMapping[blockPlate].BoundMapping[boundPlateLeftTop];
       cdBoundPlateLeftTop.BoundType = CDBlockBound.BoundTypeType.COPY;
       // The wall bound is looked up here before it is configured further down. This works because
       // the copy holds the same CDBlockBound object that gets its handling later, not a snapshot
       // of it.
-      CDBlockBound copyBoundary = p.Descr.BlockMapping[blockWall].BoundMapping[blockWall.FindBound((((GAbsPoint)p42) + ((GAbsPoint)p52)) / 2, 0.0005)];
+      CDBlockBound copyBoundary = p.Descr.BlockMapping[blockWall].BoundMapping[blockWall.FindBound((p42 + p52) / 2, 0.0005)];
       cdBoundPlateLeftTop.CopyBoundary = copyBoundary;
       // The copy link is registered on the source's CopyRefManager, in the same way handlings are
       // registered on their RefManager.
       copyBoundary.CopyRefManager.Attach(cdBoundPlateLeftTop);
 
       // Wall
-      SGBlockBound boundWallLeft = blockWall.FindBound((((GAbsPoint)p42) + ((GAbsPoint)p52)) / 2, 0.0005);
+      SGBlockBound boundWallLeft = blockWall.FindBound((p42 + p52) / 2, 0.0005);
       boundWallLeft.Name.GivenName = Xlator.X("Vänster sida");
       CDBlockBound cdBoundWallLeft = p.Descr.BlockMapping[blockWall].BoundMapping[boundWallLeft];
       cdBoundWallLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundWallLeft.Handling = bdhWallLVert; bdhWallLVert.RefManager.Attach(cdBoundWallLeft);
 
-      SGBlockBound boundWallRight = blockWall.FindBound((((GAbsPoint)p43) + ((GAbsPoint)p53)) / 2, 0.0005);
+      SGBlockBound boundWallRight = blockWall.FindBound((p43 + p53) / 2, 0.0005);
       boundWallRight.Name.GivenName = Xlator.X("Höger sida");
       CDBlockBound cdBoundWallRight = p.Descr.BlockMapping[blockWall].BoundMapping[boundWallRight];
       cdBoundWallRight.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundWallRight.Handling = bdhWallRVert; bdhWallRVert.RefManager.Attach(cdBoundWallRight);
 
-      SGBlockBound boundWallTop = blockWall.FindBound((((GAbsPoint)p52) + ((GAbsPoint)p53)) / 2, 0.0005);
+      SGBlockBound boundWallTop = blockWall.FindBound((p52 + p53) / 2, 0.0005);
       boundWallTop.Name.GivenName = Xlator.X("Ovansida");
       CDBlockBound cdBoundWallTop = p.Descr.BlockMapping[blockWall].BoundMapping[boundWallTop];
       cdBoundWallTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundWallTop.Handling = bdhWallTop; bdhWallTop.RefManager.Attach(cdBoundWallTop);
 
       // Vault
-      SGBlockBound boundVaultRight = blockVault.FindBound((((GAbsPoint)p54) + ((GAbsPoint)p64)) / 2, 0.0005);
+      SGBlockBound boundVaultRight = blockVault.FindBound((p54 + p64) / 2, 0.0005);
       boundVaultRight.Name.GivenName = Xlator.X("Höger snitt");
 
-      SGBlockBound boundVaultUnder = blockVault.FindBound((((GAbsPoint)p53) + ((GAbsPoint)p54)) / 2, 0.0005);
+      SGBlockBound boundVaultUnder = blockVault.FindBound((p53 + p54) / 2, 0.0005);
       boundVaultUnder.Name.GivenName = Xlator.X("Undersida");
       // The bound is looked up a second time with the same midpoint. It resolves to the same edge
       // that was named on the previous line.
-      CDBlockBound cdBoundVaultUnder = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((((GAbsPoint)p53) + ((GAbsPoint)p54)) / 2, 0.0005)];
+      CDBlockBound cdBoundVaultUnder = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((p53 + p54) / 2, 0.0005)];
       cdBoundVaultUnder.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundVaultUnder.Handling = bdhVaultBtm; bdhVaultBtm.RefManager.Attach(cdBoundVaultUnder);
 
-      SGBlockBound boundVaultLeft = blockVault.FindBound((((GAbsPoint)p52) + ((GAbsPoint)p62)) / 2, 0.0005);
+      SGBlockBound boundVaultLeft = blockVault.FindBound((p52 + p62) / 2, 0.0005);
       boundVaultLeft.Name.GivenName = Xlator.X("Vänster sida");
-      CDBlockBound cdBoundVaultLeft = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((((GAbsPoint)p52) + ((GAbsPoint)p62)) / 2, 0.0005)];
+      CDBlockBound cdBoundVaultLeft = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((p52 + p62) / 2, 0.0005)];
       cdBoundVaultLeft.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundVaultLeft.Handling = bdhVaultLVert; bdhVaultLVert.RefManager.Attach(cdBoundVaultLeft);
 
-      SGBlockBound boundVaultTop = blockVault.FindBound((((GAbsPoint)p62) + ((GAbsPoint)p64)) / 2, 0.0005);
+      SGBlockBound boundVaultTop = blockVault.FindBound((p62 + p64) / 2, 0.0005);
       boundVaultTop.Name.GivenName = Xlator.X("Ovansida");
-      CDBlockBound cdBoundVaultTop = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((((GAbsPoint)p62) + ((GAbsPoint)p64)) / 2, 0.0005)];
+      CDBlockBound cdBoundVaultTop = p.Descr.BlockMapping[blockVault].BoundMapping[blockVault.FindBound((p62 + p64) / 2, 0.0005)];
       cdBoundVaultTop.BoundType = CDBlockBound.BoundTypeType.NORMAL;
       cdBoundVaultTop.Handling = bdhVaultTop; bdhVaultTop.RefManager.Attach(cdBoundVaultTop);
 

@@ -142,43 +142,43 @@ public static class WallSlab01b
     // for example the bottom cut of the ground lies halfway between p1 (x1,y1) and p2 (x4,y1). If
     // the size manager puts two edges of one block within that tolerance of the same midpoint, the
     // lookup can pick the wrong edge.
-    SGBlockBound sgBound1 = sgBlock1.FindBound((GAbsPoint) (((GAbsPoint) p1 + (GAbsPoint) p2) / 2.0), 0.0005);
+    SGBlockBound sgBound1 = sgBlock1.FindBound((p1 + p2) / 2.0, 0.0005);
     ((SGAbsBound) sgBound1).Name.GivenName = Xlator.X("Undre snitt");
     CDBlockBound cdBlockBound1 = p.Descr.BlockMapping[sgBlock1].BoundMapping[sgBound1];
     cdBlockBound1.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound1.Handling = (CDAbsBoundHandling) cdBdHconstantNonAir;
     cdBdHconstantNonAir.RefManager.Attach((CDAbsBound) cdBlockBound1);
-    SGBlockBound sgBound2 = sgBlock1.FindBound((GAbsPoint) (((GAbsPoint) p1 + (GAbsPoint) p3) / 2.0), 0.0005);
+    SGBlockBound sgBound2 = sgBlock1.FindBound((p1 + p3) / 2.0, 0.0005);
     ((SGAbsBound) sgBound2).Name.GivenName = Xlator.X("Vänster snitt");
-    SGBlockBound sgBound3 = sgBlock1.FindBound((GAbsPoint) (((GAbsPoint) p2 + (GAbsPoint) p5) / 2.0), 0.0005);
+    SGBlockBound sgBound3 = sgBlock1.FindBound((p2 + p5) / 2.0, 0.0005);
     ((SGAbsBound) sgBound3).Name.GivenName = Xlator.X("Höger snitt");
-    SGBlockBound sgBound4 = sgBlock1.FindBound((GAbsPoint) (((GAbsPoint) p3 + (GAbsPoint) p4) / 2.0), 0.0005);
+    SGBlockBound sgBound4 = sgBlock1.FindBound((p3 + p4) / 2.0, 0.0005);
     ((SGAbsBound) sgBound4).Name.GivenName = Xlator.X("Ovansida");
     CDBlockBound cdBlockBound2 = p.Descr.BlockMapping[sgBlock1].BoundMapping[sgBound4];
     cdBlockBound2.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound2.Handling = (CDAbsBoundHandling) cdBdHtopYc4;
     cdBdHtopYc4.RefManager.Attach((CDAbsBound) cdBlockBound2);
-    SGBlockBound sgBound5 = sgBlock2.FindBound((GAbsPoint) (((GAbsPoint) p5 + (GAbsPoint) p9) / 2.0), 0.0005);
+    SGBlockBound sgBound5 = sgBlock2.FindBound((p5 + p9) / 2.0, 0.0005);
     ((SGAbsBound) sgBound5).Name.GivenName = Xlator.X("Höger snitt");
-    SGBlockBound sgBound6 = sgBlock2.FindBound((GAbsPoint) (((GAbsPoint) p8 + (GAbsPoint) p9) / 2.0), 0.0005);
+    SGBlockBound sgBound6 = sgBlock2.FindBound((p8 + p9) / 2.0, 0.0005);
     ((SGAbsBound) sgBound6).Name.GivenName = Xlator.X("Ovansida höger");
     CDBlockBound cdBlockBound3 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound6];
     cdBlockBound3.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound3.Handling = (CDAbsBoundHandling) cdBdHtopYc2;
     cdBdHtopYc2.RefManager.Attach((CDAbsBound) cdBlockBound3);
-    SGBlockBound sgBound7 = sgBlock2.FindBound((GAbsPoint) (((GAbsPoint) p7 + (GAbsPoint) p8) / 2.0), 0.0005);
+    SGBlockBound sgBound7 = sgBlock2.FindBound((p7 + p8) / 2.0, 0.0005);
     ((SGAbsBound) sgBound7).Name.GivenName = Xlator.X("Ovansida vänster");
     CDBlockBound cdBlockBound4 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound7];
     cdBlockBound4.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound4.Handling = (CDAbsBoundHandling) cdBdHtopYc3;
     cdBdHtopYc3.RefManager.Attach((CDAbsBound) cdBlockBound4);
-    SGBlockBound sgBound8 = sgBlock2.FindBound((GAbsPoint) (((GAbsPoint) p4 + (GAbsPoint) p6) / 2.0), 0.0005);
+    SGBlockBound sgBound8 = sgBlock2.FindBound((p4 + p6) / 2.0, 0.0005);
     ((SGAbsBound) sgBound8).Name.GivenName = Xlator.X("Vänster sida nedre del");
     CDBlockBound cdBlockBound5 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound8];
     cdBlockBound5.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound5.Handling = (CDAbsBoundHandling) cdBdHvertical;
     cdBdHvertical.RefManager.Attach((CDAbsBound) cdBlockBound5);
-    SGBlockBound sgBound9 = sgBlock2.FindBound((GAbsPoint) (((GAbsPoint) p6 + (GAbsPoint) p7) / 2.0), 0.0005);
+    SGBlockBound sgBound9 = sgBlock2.FindBound((p6 + p7) / 2.0, 0.0005);
     ((SGAbsBound) sgBound9).Name.GivenName = Xlator.X("Vänster sida övre del");
     CDBlockBound cdBlockBound6 = p.Descr.BlockMapping[sgBlock2].BoundMapping[sgBound9];
     // NoThermal here relies on the copy link set up next; without that link this part of the
@@ -188,23 +188,23 @@ public static class WallSlab01b
     // cdCopyBound and cdBlockBound7 refer to the same boundary mapping; the upper left side of the
     // slab takes no heat exchange of its own and instead copies whatever handling is set on the
     // wall's left side.
-    SGBlockBound sgAbsBound1 = sgBlock3.FindBound((GAbsPoint) (((GAbsPoint) p7 + (GAbsPoint) p10) / 2.0), 0.0005);
+    SGBlockBound sgAbsBound1 = sgBlock3.FindBound((p7 + p10) / 2.0, 0.0005);
     CDBlockBound cdCopyBound = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgAbsBound1];
     cdBlockBound6.CopyBoundary = cdCopyBound;
     cdCopyBound.CopyRefManager.Attach(cdBlockBound6);
-    SGBlockBound sgBound10 = sgBlock3.FindBound((GAbsPoint) (((GAbsPoint) p7 + (GAbsPoint) p10) / 2.0), 0.0005);
+    SGBlockBound sgBound10 = sgBlock3.FindBound((p7 + p10) / 2.0, 0.0005);
     ((SGAbsBound) sgBound10).Name.GivenName = Xlator.X("Vänster sida");
     CDBlockBound cdBlockBound7 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound10];
     cdBlockBound7.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound7.Handling = (CDAbsBoundHandling) cdBdHverticalYc1;
     cdBdHverticalYc1.RefManager.Attach((CDAbsBound) cdBlockBound7);
-    SGBlockBound sgBound11 = sgBlock3.FindBound((GAbsPoint) (((GAbsPoint) p8 + (GAbsPoint) p11) / 2.0), 0.0005);
+    SGBlockBound sgBound11 = sgBlock3.FindBound((p8 + p11) / 2.0, 0.0005);
     ((SGAbsBound) sgBound11).Name.GivenName = Xlator.X("Höger sida");
     CDBlockBound cdBlockBound8 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound11];
     cdBlockBound8.BoundType = CDBlockBound.BoundTypeType.NORMAL;
     cdBlockBound8.Handling = (CDAbsBoundHandling) cdBdHverticalYc2;
     cdBdHverticalYc2.RefManager.Attach((CDAbsBound) cdBlockBound8);
-    SGBlockBound sgBound12 = sgBlock3.FindBound((GAbsPoint) (((GAbsPoint) p10 + (GAbsPoint) p11) / 2.0), 0.0005);
+    SGBlockBound sgBound12 = sgBlock3.FindBound((p10 + p11) / 2.0, 0.0005);
     ((SGAbsBound) sgBound12).Name.GivenName = Xlator.X("Ovansida");
     CDBlockBound cdBlockBound9 = p.Descr.BlockMapping[sgBlock3].BoundMapping[sgBound12];
     cdBlockBound9.BoundType = CDBlockBound.BoundTypeType.NORMAL;

@@ -49,8 +49,8 @@ namespace TELVINO.ConTeSt.Results
         {
             get
             {
-                return new GPoint(L[0]* ((GAbsPoint)this.Element.P(0)).X + L[1] * ((GAbsPoint)this.Element.P(1)).X + L[2] * ((GAbsPoint)this.Element.P(2)).X,
-                                  L[0] * ((GAbsPoint)this.Element.P(0)).Y + L[1] * ((GAbsPoint)this.Element.P(1)).Y + L[2] * ((GAbsPoint)this.Element.P(2)).Y);
+                return new GPoint(L[0]* (this.Element.P(0)).X + L[1] * (this.Element.P(1)).X + L[2] * (this.Element.P(2)).X,
+                                  L[0] * (this.Element.P(0)).Y + L[1] * (this.Element.P(1)).Y + L[2] * (this.Element.P(2)).Y);
             }
         }
 
