@@ -206,6 +206,8 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
             tb.FontSize = 18;
             tb.FontWeight = FontWeights.Bold;
             tb.Padding = new Thickness(0, 2, 0, 2);
+            // Three-digit placeholders while the height is measured; Paginate numbers the heading
+            // after every part is added, and GetUIElement shows the real numbers.
             this.CNumber = this.SNumber = 300;
             tb.Text = this.FullText;
 
@@ -316,9 +318,9 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
             tb.FontSize = 14;
             tb.FontWeight = FontWeights.Bold;
             tb.Padding = new Thickness(0, 2, 0, 2);
-            int except;
-            this.SNumber = this.S2Number = except = 300;
-            this.CNumber = except;
+            // Three-digit placeholders while the height is measured; Paginate numbers the heading
+            // after every part is added, and GetUIElement shows the real numbers.
+            this.CNumber = this.SNumber = this.S2Number = 300;
             tb.Text = this.FullText;
 
             tb.HorizontalAlignment = HorizontalAlignment.Left;

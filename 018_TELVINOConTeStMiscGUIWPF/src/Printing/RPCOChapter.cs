@@ -66,6 +66,8 @@ namespace TELVINO.ConTeSt.MiscGUIWPF.Printing
                 Orientation = Orientation.Vertical
             };
 
+            // A three-digit placeholder while the height is measured; Paginate numbers the heading
+            // after every part is added.
             CNumber = 300;
             TextBlock textblock = new TextBlock
                 {
