@@ -39,8 +39,7 @@ namespace TELVINO.ConTeSt.StructureGeometry {
             AddSize("h1", "h1", 0.2, false, "yy5", "yy6", 1, SizeDef.TypeEnum.StructureSize, true);
             AddSize("h2", "h2", 0.5, false, "yy4", "yy5", 1, SizeDef.TypeEnum.StructureSize, true);
             AddSize("h3", "h3", 1.5, false, "yy3", "yy4", 1, SizeDef.TypeEnum.StructureSize, true);
-            // Declared from y2, and y2 itself is y1 + h5, so h4 and h5 both lie on the yy3 side of
-            // the chain.
+            // Declared from y2, which is y1 + h5.
             AddSize("h4", "h4", 0.2, false, "y2", "yy3", 1, SizeDef.TypeEnum.StructureSize, true);
             AddSize("h5", "h5", 1.5, false, "y1", "y2", 1, SizeDef.TypeEnum.StructureSize, true);
             AddSize("h6", "h6", 0.07, false, "yy5", "yy5s", -1, SizeDef.TypeEnum.StructureSize, true);

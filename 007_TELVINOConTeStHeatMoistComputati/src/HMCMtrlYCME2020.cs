@@ -89,8 +89,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation {
     }
 
     public override double BetaAlfa(double alfa) {
-      // Full hydration stops the rate. Below that, betaStart models the start-up phase and
-      // betaSpeed falls to 0 as alfa approaches AlfaMax.
+      // Full hydration, or a degree past AlfaMax, stops the rate. Below that, betaStart models the
+      // start-up phase and betaSpeed falls to 0 as alfa approaches AlfaMax.
       if (alfa >= 1 || alfa > Mtrl.AlfaMax)
         return 0;
       double betaStart = 1 - Mtrl.FactStart * Math.Exp(-alfa * Mtrl.TauStart);
