@@ -132,91 +132,91 @@ namespace TELVINO.ConTeSt.Problem
 			//
 			// Randvillkor
 			//
-			SGBlockBound abs;
+			SGBlockBound bound;
 			CDBlockBound d0;
 
 			// C-balk
-			abs = block0.FindBound((bp1 + bp2) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("2047c03f-f5c2-4236-93a4-1d18f4ec1cf1", "Undersida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp1 + bp2) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("2047c03f-f5c2-4236-93a4-1d18f4ec1cf1", "Undersida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh1;
 			bh1.RefManager.Attach(d0);
-			abs = block0.FindBound((bp2 + bp5) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("be91bb56-61e0-455b-9a17-f98437806943", "Nedre högra sida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp2 + bp5) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("be91bb56-61e0-455b-9a17-f98437806943", "Nedre högra sida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh1;
 			bh1.RefManager.Attach(d0);
 			// The beam's inner faces touch the topping while it is cast. They use the same
 			// top-side handling as the other exposed upper faces, not the bottom handling.
-			abs = block0.FindBound((bp3 + bp4) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("3a9ba9e4-3441-42d9-8739-2aac5fdd46f8", "Nedre insida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp3 + bp4) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("3a9ba9e4-3441-42d9-8739-2aac5fdd46f8", "Nedre insida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
-			abs = block0.FindBound((bp3 + bp9) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("e977539d-380e-4071-a8be-17b5ce43aed8", "Vertikal insida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp3 + bp9) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("e977539d-380e-4071-a8be-17b5ce43aed8", "Vertikal insida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
-			abs = block0.FindBound((bp9 + bp10) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("a9904bfd-e6d3-4ad0-8231-ed4a87c76e26", "Övre insida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp9 + bp10) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("a9904bfd-e6d3-4ad0-8231-ed4a87c76e26", "Övre insida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
-			abs = block0.FindBound((bp10 + bp13) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("aa6bc0e0-148d-4c8f-901d-a438af89ff51", "Övre högra sida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp10 + bp13) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("aa6bc0e0-148d-4c8f-901d-a438af89ff51", "Övre högra sida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
-			abs = block0.FindBound((bp12 + bp13) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("4b764d4f-d671-4f8e-a918-ca4c8ea73189", "Ovansida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp12 + bp13) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("4b764d4f-d671-4f8e-a918-ca4c8ea73189", "Ovansida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
-			abs = block0.FindBound((bp1 + bp12) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("47b95f7a-45b0-43ed-b8b8-46300acc681c", "Vänstra sida");
-			d0 = p.Descr.BlockMapping[block0].BoundMapping[abs];
+			bound = block0.FindBound((bp1 + bp12) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("47b95f7a-45b0-43ed-b8b8-46300acc681c", "Vänstra sida");
+			d0 = p.Descr.BlockMapping[block0].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh3;
 			bh3.RefManager.Attach(d0);
 			// Plattbärlag
-			abs = block1.FindBound((bp6 + bp8) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("bb868529-f040-4d4b-920c-ee5179bc806b", "Höger snitt");
-			// The lookup reuses the variable abs, so the cut named just above is not otherwise
+			bound = block1.FindBound((bp6 + bp8) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("bb868529-f040-4d4b-920c-ee5179bc806b", "Höger snitt");
+			// The lookup reuses the variable bound, so the cut named just above is not otherwise
 			// referenced again.
-			abs = block1.FindBound((bp5 + bp6) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("f11df8ec-d662-4884-ab2a-84de6e0094fd", "Undersida");
-			d0 = p.Descr.BlockMapping[block1].BoundMapping[abs];
+			bound = block1.FindBound((bp5 + bp6) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("f11df8ec-d662-4884-ab2a-84de6e0094fd", "Undersida");
+			d0 = p.Descr.BlockMapping[block1].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh1;
 			bh1.RefManager.Attach(d0);
-			abs = block1.FindBound((bp4 + bp7) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("5d83d779-b637-43d6-833a-d2fd7f246051", "Vänster sida");
-			d0 = p.Descr.BlockMapping[block1].BoundMapping[abs];
+			bound = block1.FindBound((bp4 + bp7) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("5d83d779-b637-43d6-833a-d2fd7f246051", "Vänster sida");
+			d0 = p.Descr.BlockMapping[block1].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
-			abs = block1.FindBound((bp7 + bp8) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("8049e5b4-c0c0-4f5b-bdde-c47631ffa828", "Ovansida");
-			d0 = p.Descr.BlockMapping[block1].BoundMapping[abs];
+			bound = block1.FindBound((bp7 + bp8) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("8049e5b4-c0c0-4f5b-bdde-c47631ffa828", "Ovansida");
+			d0 = p.Descr.BlockMapping[block1].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh4;
 			bh4.RefManager.Attach(d0);
 			// Pågjutning
-			abs = block2.FindBound((bp8 + bp11) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("2df35bac-760b-4e19-ace0-eee061b7962a", "Höger snitt");
+			bound = block2.FindBound((bp8 + bp11) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("2df35bac-760b-4e19-ace0-eee061b7962a", "Höger snitt");
 			// The topping's upper face uses the smoothing variant of the top-side handling. It is
 			// the only bound that does.
-			abs = block2.FindBound((bp10 + bp11) / 2, 0.0005);
-			abs.Name.GivenName = Xlator.XI("0ddb702f-b6e0-4b1f-986a-b7fc49d97d0d", "Ovansida");
-			d0 = p.Descr.BlockMapping[block2].BoundMapping[abs];
+			bound = block2.FindBound((bp10 + bp11) / 2, 0.0005);
+			bound.Name.GivenName = Xlator.XI("0ddb702f-b6e0-4b1f-986a-b7fc49d97d0d", "Ovansida");
+			d0 = p.Descr.BlockMapping[block2].BoundMapping[bound];
 			d0.BoundType = CDBlockBound.BoundTypeType.NORMAL;
 			d0.Handling = bh2;
 			bh2.RefManager.Attach(d0);
