@@ -131,7 +131,7 @@ namespace TELVINO.ConTeSt.StructureGeometry
             };
 
 
-            // Every structure size, h3 included, has a lower-bound validator here.
+            // Every structure size has a lower-bound validator.
             individualValidators["h3 >= 0.01"] = delegate(SGSizeManager sm)
             {
                 return sm["h3"] >= 0.01;
