@@ -55,8 +55,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             UsedList = new List<DoubleValueRow>();
         }
         /// <summary>
-        /// Copies the raw rows; the copy's UsedList refers to the matching objects in its own
-        /// RawList.
+        /// Copies the raw rows; the copy's UsedList is rebuilt from its own RawList.
         /// </summary>
         public WaterBathFcc(WaterBathFcc w)
         {
@@ -66,11 +65,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             foreach (DoubleValueRow r in w.RawList)
                 RawList.Add(new DoubleValueRow(r));
             UsedList = new List<DoubleValueRow>();
-            foreach (DoubleValueRow r in w.UsedList)
-            {
-                int idx = w.RawList.IndexOf(r);
-                UsedList.Add(idx >= 0 ? RawList[idx] : new DoubleValueRow(r));
-            }
+            UpdateUsedList();
         }
 
         /// <summary>
