@@ -376,14 +376,10 @@ namespace TELVINO.ConTeSt.Materials
             // SetTo deep-copies the arrays, matrices and functions, so the copy shares no mutable
             // state with m. Sorption and transport arrays and lists that are null in m, as the
             // default constructors leave them, stay null in the copy.
-            RadiusBaseSorption = m.RadiusBaseSorption == null ? null : (double[])m.RadiusBaseSorption.Clone();
-            SorptionData = m.SorptionData == null ? null : new List<METimeBasedMatrix>();
-            if (m.SorptionData != null)
-                m.SorptionData.ForEach(x => SorptionData.Add(new METimeBasedMatrix(x)));
-            RadiusBaseTransport = m.RadiusBaseTransport == null ? null : (double[])m.RadiusBaseTransport.Clone();
-            TransportData = m.TransportData == null ? null : new List<METimeBasedMatrix>();
-            if (m.TransportData != null)
-                m.TransportData.ForEach(x => TransportData.Add(new METimeBasedMatrix(x)));
+            RadiusBaseSorption = (double[])m.RadiusBaseSorption?.Clone();
+            SorptionData = m.SorptionData?.ConvertAll(x => new METimeBasedMatrix(x));
+            RadiusBaseTransport = (double[])m.RadiusBaseTransport?.Clone();
+            TransportData = m.TransportData?.ConvertAll(x => new METimeBasedMatrix(x));
         }
 
         public double Kappa3 { get { return kappa3; } set { if (CanChange) kappa3 = value; else throw new ChangingWriteProtectedException(); } }
