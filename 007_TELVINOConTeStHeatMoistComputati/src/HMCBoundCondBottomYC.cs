@@ -143,12 +143,13 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
             // From time t the heat and moisture transfer coefficients become the full-contact
             // values.
             // t is in hours, the functions and time points in seconds.
-            HTCFunc.AddChange(t * 3600.0, HTCFullContact);
-            MTCFunc.AddChange(t * 3600.0, MTCFullContact);
+            double removal = t * 3600.0;
+            HTCFunc.AddChange(removal, HTCFullContact);
+            MTCFunc.AddChange(removal, MTCFullContact);
 
             // The solver must stop exactly at t, so t is added once and the list is kept sorted.
-            if (!TimePoints.Contains(t * 3600.0))
-                TimePoints.Add(t * 3600.0);
+            if (!TimePoints.Contains(removal))
+                TimePoints.Add(removal);
             TimePoints.Sort();
         }
     }

@@ -130,33 +130,37 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
 
             HeatComp.Results.ListEvents.Add(new RSDoubleBasedString(t, EventDescr, RSSourceCompTypeEnum.Heat, true));
 
+            // t is in hours, like the requirement checks; the functions and time points are in
+            // seconds.
+            double removal = t * 3600.0;
+            double insulationOn = (t + cdBound.AiDelayOn.TotalHours) * 3600.0;
+            double insulationOff = cdBound.AiTimeOff.RelTotalHours * 3600.0;
+
             // With a positive delay the surface is bare (full contact) from removal until the
             // after-insulation goes on.
             if (cdBound.AiDelayOn.TotalHours > 0)
             {
-                HTCFunc.AddChange(t * 3600.0, HTCFullContact);
-                MTCFunc.AddChange(t * 3600.0, MTCFullContact);
+                HTCFunc.AddChange(removal, HTCFullContact);
+                MTCFunc.AddChange(removal, MTCFullContact);
 
-                if (!TimePoints.Contains(t * 3600.0))
-                    TimePoints.Add(t * 3600.0);
+                if (!TimePoints.Contains(removal))
+                    TimePoints.Add(removal);
             }
 
-            // t is in hours, like the requirement checks, and the functions and time points in
-            // seconds. After-insulation starts at t plus the delay; with zero delay it starts at t
-            // directly.
-            HTCFunc.AddChange((t + cdBound.AiDelayOn.TotalHours) * 3600.0, cdBound.AfterInsulation.EditObj.ResultingHTC);
+            // After-insulation starts at t plus the delay; with zero delay it starts at t directly.
+            HTCFunc.AddChange(insulationOn, cdBound.AfterInsulation.EditObj.ResultingHTC);
 
-            if (!TimePoints.Contains((t + cdBound.AiDelayOn.TotalHours) * 3600.0))
-                TimePoints.Add((t + cdBound.AiDelayOn.TotalHours) * 3600.0);
+            if (!TimePoints.Contains(insulationOn))
+                TimePoints.Add(insulationOn);
 
             // Reverting to full contact at the off time is only needed when the insulation value
             // differs from full contact.
             if (cdBound.AfterInsulation.EditObj.ResultingHTC != HTCFullContact)
             {
-                HTCFunc.AddChange(cdBound.AiTimeOff.RelTotalHours * 3600.0, HTCFullContact);
+                HTCFunc.AddChange(insulationOff, HTCFullContact);
 
-                if (!TimePoints.Contains(cdBound.AiTimeOff.RelTotalHours * 3600.0))
-                    TimePoints.Add(cdBound.AiTimeOff.RelTotalHours * 3600.0);
+                if (!TimePoints.Contains(insulationOff))
+                    TimePoints.Add(insulationOff);
             }
 
             TimePoints.Sort();
