@@ -148,8 +148,8 @@ namespace TELVINO.ConTeSt.Tests
         Assert.Equal(def.SteelDB.Objects, mc.SteelDB.Objects);
         Assert.Equal(def.GenInsLayersDB.Objects, mc.GenInsLayersDB.Objects);
         Assert.Equal(def.ScreedMEDB.Objects, mc.ScreedMEDB.Objects);
-        // no climate files: the towns are dropped, not defaulted
-        Assert.Empty(mc.ClimateTownDB.Objects);
+        // no climate files: the default town stays
+        Assert.Equal(def.ClimateTownDB.Objects, mc.ClimateTownDB.Objects);
       }
       finally { MtrlCenter.InitDef(); }
     }

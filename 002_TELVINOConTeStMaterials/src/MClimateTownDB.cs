@@ -41,12 +41,13 @@ namespace TELVINO.ConTeSt.Materials
     public void ReadFromFiles(string path)
     {
       Dictionary<string, double[][]> data = new Dictionary<string, double[][]>();
-      ReadDataFromFile(Path.Combine(path, "SMHI Temp.txt"), 0, data);
-      ReadDataFromFile(Path.Combine(path, "SMHI RF.txt"), 1, data);
-      ReadDataFromFile(Path.Combine(path, "SMHI Nederbörd.txt"), 2, data);
+      bool ok = ReadDataFromFile(Path.Combine(path, "SMHI Temp.txt"), 0, data);
+      ok &= ReadDataFromFile(Path.Combine(path, "SMHI RF.txt"), 1, data);
+      ok &= ReadDataFromFile(Path.Combine(path, "SMHI Nederbörd.txt"), 2, data);
       ReadDataFromFile(Path.Combine(path, "SMHI Regndagar.txt"), 3, data);
-      // Existing towns are dropped even if every file failed to read, which leaves the database
-      // empty.
+      // The existing towns stay unless the three required files were read in full.
+      if (!ok)
+        return;
       Objects.Clear();
       foreach (string s in data.Keys)
       {
@@ -71,8 +72,7 @@ namespace TELVINO.ConTeSt.Materials
     {
       try
       {
-        // Every exception is swallowed, so a missing or bad file just leaves that series unset and
-        // the method still returns true.
+        // A missing or bad file leaves the rest of that series unset and returns false.
         string[] lines = File.ReadAllLines(filename, Encoding.UTF7);
         foreach (string line1 in lines)
         {
@@ -104,7 +104,7 @@ namespace TELVINO.ConTeSt.Materials
         }
       }
       catch (Exception)
-      { }
+      { return false; }
       return true;
     }
   }
