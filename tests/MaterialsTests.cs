@@ -259,5 +259,19 @@ namespace TELVINO.ConTeSt.Tests
       db.ResetTempList();
       Assert.Equal(db.Objects.Count, db.Count);
     }
+
+    [Fact]
+    public void EditedMaterialsCompareAndReportEachRowOnce()
+    {
+      // Unset moisture data compares as equal instead of throwing.
+      Assert.True(new MYoungConcreteME2018().Equals(new MYoungConcreteME2018()));
+      // Against an edited material of another type the own rows come once, the edited ones a tab deeper.
+      foreach (MAbsMaterial m in new MAbsMaterial[] { new MNonHydratingMaterialSE2024("Sten", ""), new MNonHydratingMaterialRelaxSE2024("Sten", "") })
+      {
+        var rows = new List<Misc.MIReportTextRow>();
+        m.GetRepDescr(rows, 0, new MNonHydratingMaterial2013("Annan", ""));
+        Assert.Single(rows, r => r.Tabs == 0 && r.Text.StartsWith(Misc.VariableHandler.Density.Name));
+      }
+    }
   }
 }

@@ -311,7 +311,6 @@ namespace TELVINO.ConTeSt.Materials
         }
         protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
-            base.PrepareRepDescrOpen(listrows, curtab);
             // If the edited material is of another type, this material's full open description is
             // written. When Equals finds a difference, the edited material's own description
             // follows one tab deeper under "ändrad till:".
@@ -326,6 +325,7 @@ namespace TELVINO.ConTeSt.Materials
             }
             else
             {
+                base.PrepareRepDescrOpen(listrows, curtab);
                 // For the same type, each value is written as an original/edited pair.
                 MNonHydratingMaterialRelaxSE2024 m = (MNonHydratingMaterialRelaxSE2024)edited;
                 {

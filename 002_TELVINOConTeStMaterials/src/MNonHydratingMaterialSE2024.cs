@@ -268,7 +268,6 @@ namespace TELVINO.ConTeSt.Materials
         }
         protected override void PrepareRepDescrOpen(List<MIReportTextRow> listrows, int curtab, MAbsMaterial edited)
         {
-            base.PrepareRepDescrOpen(listrows, curtab);
             // If the edited material is of another type, no per-value comparison is possible. This
             // material's full open description is written instead. If Equals finds a difference,
             // the edited material's own description follows one tab deeper under "ändrad till:".
@@ -283,6 +282,7 @@ namespace TELVINO.ConTeSt.Materials
             }
             else
             {
+                base.PrepareRepDescrOpen(listrows, curtab);
                 // For the same type, each value is written as an original/edited pair using the
                 // three-value RepOut overload.
                 MNonHydratingMaterialSE2024 m = (MNonHydratingMaterialSE2024)edited;

@@ -494,26 +494,26 @@ namespace TELVINO.ConTeSt.Materials
                 if (epsilon != m.epsilon)
                     return false;
                 // The arrays and matrix lists are compared element by element in order, so the
-                // same values in a different order count as different.
-                if (RadiusBaseSorption.Length != m.RadiusBaseSorption.Length)
+                // same values in a different order count as different. Unset ones equal only unset.
+                if (RadiusBaseSorption?.Length != m.RadiusBaseSorption?.Length)
                     return false;
-                for(int i=0; i< RadiusBaseSorption.Length;i++)
+                for(int i=0; i< RadiusBaseSorption?.Length;i++)
                     if (RadiusBaseSorption[i] != m.RadiusBaseSorption[i])
                         return false;
-                if (SorptionData.Count != m.SorptionData.Count)
+                if (SorptionData?.Count != m.SorptionData?.Count)
                     return false;
-                for (int i = 0; i < SorptionData.Count; i++)
+                for (int i = 0; i < SorptionData?.Count; i++)
                     if(!SorptionData[i].Equals(m.SorptionData[i]))
                         return false;
 
-                if (RadiusBaseTransport.Length != m.RadiusBaseTransport.Length)
+                if (RadiusBaseTransport?.Length != m.RadiusBaseTransport?.Length)
                     return false;
-                for (int i = 0; i < RadiusBaseTransport.Length; i++)
+                for (int i = 0; i < RadiusBaseTransport?.Length; i++)
                     if (RadiusBaseTransport[i] != m.RadiusBaseTransport[i])
                         return false;
-                if (TransportData.Count != m.TransportData.Count)
+                if (TransportData?.Count != m.TransportData?.Count)
                     return false;
-                for (int i = 0; i < TransportData.Count; i++)
+                for (int i = 0; i < TransportData?.Count; i++)
                     if (!TransportData[i].Equals(m.TransportData[i]))
                         return false;
 
