@@ -85,6 +85,28 @@ namespace TELVINO.ConTeSt.Tests
             Assert.Equal(Math.Sqrt(prob.Error / prob.ErrorSizefactor), one[0].Error, 10);
         }
 
+        // Error (x - 5.2)^2 from the one start 5: the first line search gains less than the
+        // tolerance, so no further step runs and its point must be the answer.
+        class Quad : INLOptProbCloneable
+        {
+            double X;
+            public int Dim => 1;
+            public void SetX(double[] x) { X = x[0]; }
+            public double Error => (X - 5.2) * (X - 5.2);
+            public double ErrorSizefactor => 1;
+            public double[] GradError => new[] { 2 * (X - 5.2) };
+            public INLOptProbCloneable GetClone(int cnr = 0) => new Quad();
+        }
+
+        [Fact]
+        public void FirstLineSearchResultIsKeptWhenTheSearchStopsAfterIt()
+        {
+            var s = new NLOptAutoSearch(new Quad(), new NLOptAutoSearchParams(new[] { 0.0 }, new[] { 10.0 }, new[] { 1 }, 0.3),
+                new[] { 1e-3 }, new NLOptCtrlParams(0.3), null);
+            Assert.True(s[0].Error < 0.1);
+            Assert.True(Math.Abs(s[0].X[0] - 5.2) < 0.1);
+        }
+
         [Fact]
         public void CancelledSearchIsMarkedCancelled()
         {

@@ -376,6 +376,8 @@ namespace TELVINO.ConTeSt.MiscNum.Opt {
       f = fo;
       Problem.SetX(y);
       fo = Problem.Error;
+      ResX = ((NLOptParamNormProxy)Problem).Norm2X(y);
+      ResError = Math.Sqrt(fo / Problem.ErrorSizefactor);
       maxerrdif = Math.Abs(fo - f);
 
       // calcula quantidades para o Passo 2
