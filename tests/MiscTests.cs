@@ -42,6 +42,7 @@ namespace TELVINO.ConTeSt.Tests
       // Imported dates are held to the time point's limits too.
       VarDefDT rt = VariableHandler.RealTimePoint;
       Assert.Equal(new DateTime(2026, 3, 1, 12, 0, 0), rt.ParseAndValidateDDMMYYYY("1-3-2026 12:00"));
+      Assert.Equal(new DateTime(2026, 3, 1), rt.ParseAndValidateMMDDYYYY("3-1-2026"));
       Assert.Equal(rt.Limits, Assert.Throws<RecoverableException>(() => rt.ParseAndValidateYYYYMMDD("1850-3-1")).Message);
       // The exponent variable keeps its unit and shows dec digits after the point.
       Assert.Equal("1.2000e+002 (1/K)", VariableHandler.AlfaH.FormatWithUnit(120));

@@ -153,9 +153,9 @@ namespace TELVINO.ConTeSt.Misc
         public static DateTime ParseDateTimeMMDDYYYY(string s)
         {
             string[] formats = new string[] {
-                "M.d.yyyy H.m.s", "M.d.yyyy H.m", "M.d.yyyy H", "M.d.yyyy H:m:s", "M.d.yyyy H:m",
-                "M-d-yyyy H.m.s", "M-d-yyyy H.m", "M-d-yyyy H", "M-d-yyyy H:m:s", "M-d-yyyy H:m",
-                "M/d/yyyy H.m.s", "M/d/yyyy H.m", "M/d/yyyy H", "M/d/yyyy H:m:s", "M/d/yyyy H:m" };
+                "M.d.yyyy H.m.s", "M.d.yyyy H.m", "M.d.yyyy H", "M.d.yyyy", "M.d.yyyy H:m:s", "M.d.yyyy H:m",
+                "M-d-yyyy H.m.s", "M-d-yyyy H.m", "M-d-yyyy H", "M-d-yyyy", "M-d-yyyy H:m:s", "M-d-yyyy H:m",
+                "M/d/yyyy H.m.s", "M/d/yyyy H.m", "M/d/yyyy H", "M/d/yyyy", "M/d/yyyy H:m:s", "M/d/yyyy H:m" };
             try
             {
                 return DateTime.ParseExact(s, formats, null, DateTimeStyles.None);
