@@ -123,15 +123,18 @@ namespace TELVINO.ConTeSt.Tests
     public void XlatorTranslatesThroughLanguageTableElseDefault()
     {
       string strid = Guid.NewGuid().ToString();
-      string file = Path.Combine(Path.GetTempPath(), strid + ".lng");
-      var data = new XlateTableData(new XlateLangDef("English"));
-      data.ListData.Add(new XlateStringData(strid, new XlateStringValue("Temperature")));
-      using (var fs = new FileStream(file, FileMode.Create))
+      string file = Path.Combine(Path.GetTempPath(), strid + ".lng"), file2 = file + "2", strid2 = Guid.NewGuid().ToString();
+      void WriteLang(string f, string lang, string id, string text)
       {
+        var data = new XlateTableData(new XlateLangDef(lang));
+        data.ListData.Add(new XlateStringData(id, new XlateStringValue(text)));
+        using var fs = new FileStream(f, FileMode.Create);
         SerialWriter w = TELVINO.ConTeSt.XlateBase.SerialContextInit.LocalContext.CreateWriter(fs);
         w.WriteObject(data);
         w.Close();
       }
+      WriteLang(file, "English", strid, "Temperature");
+      WriteLang(file2, "Deutsch", strid2, "Dichte");
       try
       {
         var mgr = new XlateLicLangMgr();
@@ -143,8 +146,13 @@ namespace TELVINO.ConTeSt.Tests
         Assert.Equal("Temperature", Xlator.XI(strid, "Temperatur"));
         Assert.Equal("Temperature", Xlator.XI(strid, "comment", "Temperatur"));
         Assert.Equal("Densitet", Xlator.XI(Guid.NewGuid().ToString(), "Densitet"));
-        // An index past the languages means none.
+        // A second language brings a string the first lacks: only that language shows it.
+        mgr.ImportLangFile(file2);
+        Assert.Equal("Densitet", Xlator.XI(strid2, "Densitet"));
         mgr.IndexUsedLang = 1;
+        Assert.Equal("Dichte", Xlator.XI(strid2, "Densitet"));
+        // An index past the languages means none.
+        mgr.IndexUsedLang = 2;
         Assert.Equal("Temperatur", Xlator.XI(strid, "Temperatur"));
         Xlator.SetProvider(null);
         Assert.Equal("Temperatur", Xlator.XI(strid, "Temperatur"));
@@ -153,6 +161,7 @@ namespace TELVINO.ConTeSt.Tests
       {
         Xlator.SetProvider(null);
         File.Delete(file);
+        File.Delete(file2);
       }
     }
   }

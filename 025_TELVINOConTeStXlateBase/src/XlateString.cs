@@ -19,14 +19,17 @@ namespace TELVINO.ConTeSt.XlateBase {
 			IsSourceDirty = false;
 		}
 		/// <summary>
-		/// Built from an imported file entry: only one language slot, no DefStr, Ref or Comment, so
-		/// ClipExportStr writes an empty default string for strings created this way.
+		/// Built from an imported file entry: one slot per language, the entry's text in the last,
+		/// no DefStr, Ref or Comment, so ClipExportStr writes an empty default string for strings
+		/// created this way.
 		/// </summary>
-		public XlateString(XlateStringData fo) {
+		public XlateString(XlateStringData fo, int langcount) {
 			IsSourceDirty = false;
 			STRID = fo.STRID;
 			Values = new List<XlateStringValue>();
-			Values.Add(new XlateStringValue(null, XlateStringStatus.NewString));
+			for(int a = 0; a < langcount; a++) {
+				Values.Add(new XlateStringValue(null, XlateStringStatus.NewString));
+			}
 			AddValues(fo);
 		}
 		public XlateString(string strid, string defstr, XlateRef r, int langcount) {

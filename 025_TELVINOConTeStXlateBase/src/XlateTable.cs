@@ -79,9 +79,8 @@ namespace TELVINO.ConTeSt.XlateBase {
 					if(dicStringsID.ContainsKey(xsd.STRID))
 						dicStringsID[xsd.STRID].AddValues(xsd);
 					else {
-						// Unknown STRIDs create a string with a single slot, so its slot count can
-						// differ from the language count.
-						currentString = new XlateString(xsd);
+						// Unknown STRIDs create a string with a slot for each language.
+						currentString = new XlateString(xsd, ListLangDefs.Count);
 						dicStringsID[currentString.STRID] = currentString;
 					}
 				}
