@@ -115,6 +115,18 @@ namespace TELVINO.ConTeSt.Tests
     }
 
     [Fact]
+    public void HiddenBoundGivesHumidityFromItsMoistureStartTime()
+    {
+      TELVINOProblem2D p = New(TemplateTypeEnum.Slab01f);
+      CDBlockBound bb = p.Descr.BlockMapping[YoungBlock(p)].BoundMapping.Values.First(x => x.BoundType == CDBlockBound.BoundTypeType.NORMAL);
+      bb.Visibility = CDAbsBound.BoundVisibility.Invisible;
+      bb.Moist.Visibility = CDAbsBound.BoundVisibility.VisibleFrom;
+      bb.Moist.TimeFrom = 10;
+      var rh = new RSBlocklBoundEnv(p.Results, bb).FilterRH(new Misc.LinearFuncOfDouble(new double[] { 0, 24 }, new double[] { 50, 60 }));
+      Assert.Equal(10, rh.Data[0].X);
+    }
+
+    [Fact]
     public void ComputedProblemSavesAndReopensWithTheSameResults()
     {
       SerialContextInit.Init();

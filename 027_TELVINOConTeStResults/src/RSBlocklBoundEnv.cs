@@ -189,6 +189,7 @@ namespace TELVINO.ConTeSt.Results {
 				if (CDBound.Visibility==BoundVisibility.Invisible) {
 					switch (CDBound.Moist.Visibility) {
 						case BoundVisibility.Visible:
+						case BoundVisibility.VisibleFrom:
 							return true;
 						default:
 							return false;
