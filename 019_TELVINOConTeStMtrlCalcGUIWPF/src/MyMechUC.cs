@@ -46,13 +46,11 @@ namespace TELVINO.ConTeSt.MtrlCalcGUIWPF
         {
             MNParent = parent;
             MNMechParent = parent;
-            // Both providers are read from parent before the null check, so a null parent throws
-            // here.
-            PProvider = parent.PMechProvider;
-            PMechProvider = parent.PMechProvider;
 
             if (parent != null)
             {
+                PProvider = parent.PMechProvider;
+                PMechProvider = parent.PMechProvider;
                 parent.MNAddChild(this);
             }
         }
