@@ -129,9 +129,11 @@ namespace TELVINO.ConTeSt.MtrlEditGUIWPF
                 return;
             }
 
-            // The first tab that fails validation aborts OK and leaves the dialog open.
+            // The first tab that fails validation aborts OK and leaves the dialog open. Each tab
+            // gets the newly entered size before CheckAndGetInput runs.
             foreach (TabItem ti in tcMatrixList.Items)
             {
+                ((UCMSorpTransMatrix)ti.Content).MatrixSize = matrixsize;
                 if (!((UCMSorpTransMatrix)ti.Content).CheckAndGetInput())
                     return;
             }
