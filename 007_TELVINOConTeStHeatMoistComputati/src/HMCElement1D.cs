@@ -919,8 +919,8 @@ namespace TELVINO.ConTeSt.HeatMoistComputation
                         rsrande = this.Bounds[0].BC.GetMTCSorp(SorpFactScreed) *
                             this.Bounds[0].BC.VC;
                 }
-                // The boundary flux is scaled by 6. This differs from the start-step weights 2/1,
-                // so it is not derived from them.
+                // The boundary flux is scaled by 6: each iteration adds its BuildIterV terms to
+                // this system, so the boundary coefficient counts 1 + 1 here and 3 + 1 there.
                 rsrande *= 2.0 * 3.0;
                 rs0 += rsrande;
                 //am Rand ist der Dampfdruck vorgegeben

@@ -214,8 +214,8 @@ namespace TELVINO.ConTeSt.Problem
             bb = Bungbetong.FindBound((pX1_Y4 + pX6_Y4) / 2, 0.0005);
             bb.Name.GivenName = Xlator.XI("bbd0d12f-5b42-499b-afc0-4925ca6c2569", "Ovansida ung betong");
             bdbb = p.Descr.BlockMapping[Bungbetong].BoundMapping[bb];
-            // The top of the young concrete is marked ExistingConcrete, the same bound type used
-            // on every bound set in this method.
+            // The top of the young concrete is NORMAL, the same bound type used on every bound
+            // set in this method.
             bdbb.BoundType = CDBlockBound.BoundTypeType.NORMAL;
             bdbb.Handling = toppung;
             toppung.RefManager.Attach(bdbb);
