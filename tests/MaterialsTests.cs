@@ -207,6 +207,8 @@ namespace TELVINO.ConTeSt.Tests
       me.Fcc28d = 50;
       Assert.Equal(40, me.FactFcc, 9);
       Assert.Equal(50, me.Fcc28d, 9);
+      // without an Fcc28DFactorn the qn branch stays off
+      Assert.Equal(0, new MYoungConcreteME2020("ME", "") { Fcc28DFactor = 1.25, Fcc28d = 50 }.FactFccn);
 
       anl.RecipeTypeWannaBe = RecipeType.General;
       Assert.Equal(RecipeType.Own, anl.RecipeType);

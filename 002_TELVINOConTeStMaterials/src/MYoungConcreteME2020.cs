@@ -581,12 +581,11 @@ namespace TELVINO.ConTeSt.Materials {
 				if (CanChange) {
 					// Setting Fcc28d back-computes both strength factors from the one target
 					// value, so 50 with Fcc28DFactor 1.25 stores factFcc 40. A zero Fcc28DFactor
-					// or Fcc28DFactorn gives an infinite or NaN factor instead of throwing.
+					// gives an infinite or NaN factor instead of throwing.
 					factFcc = value / Fcc28DFactor;
-					// factFccn is divided by Fcc28DFactorn, which the parameterless and named
-					// constructors never set, so there it stays 0 and factFccn becomes infinite or
-					// NaN.
-					factFccn = value / Fcc28DFactorn;
+					// The parameterless and named constructors leave Fcc28DFactorn 0, which keeps
+					// the qn branch off: factFccn then stays 0.
+					factFccn = Fcc28DFactorn == 0 ? 0 : value / Fcc28DFactorn;
 				} else {
 					throw new TELVINO.ConTeSt.MiscNoSer.ChangingWriteProtectedException();
 				}
