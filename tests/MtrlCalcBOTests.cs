@@ -332,6 +332,10 @@ namespace TELVINO.ConTeSt.Tests
         {
             ConcreteMixMech mech = CreepMix();
             Creep c = mech.ACreep;
+            // A copy of the mix keeps the specimens' readings.
+            CreepLoadedSample ls = c.ListAges[0].LoadedSampleList[0], copy = new ConcreteMixMech(mech).ACreep.ListAges[0].LoadedSampleList[0];
+            Assert.Equal(LoadDays.Length, copy.RawMappedList.Count);
+            Assert.Equal(ls.Unloaded.RawMappedList.Count, copy.Unloaded.RawMappedList.Count);
             var errs = new List<string>();
             Assert.True(c.CanAdapt(errs), string.Join("; ", errs));
             // The E-modulus search waits for the prepared creep data; an edit asks for it again.

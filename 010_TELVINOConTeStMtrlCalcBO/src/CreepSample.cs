@@ -35,7 +35,7 @@ namespace TELVINO.ConTeSt.MtrlCalcBO
             MeasuringLength = 0.1;
         }
 
-        public CreepSample(CreepSample f, CreepAge cage)
+        public CreepSample(CreepSample f, CreepAge cage) : base(f)
         {
             CAge = cage;
             Name = f.Name;
