@@ -83,6 +83,9 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Contains("Grund : Blocktyp ej vald", errors);
       Assert.Contains($"Bjälklag : {top.TheBoundary.Name} : Randtyp ej vald", errors);
       Assert.Contains(errors, e => e.Contains("används men har inga mätdata"));
+      // An import with no readings leaves the channel as it was.
+      cd.ChannelMapping[channel].AddImportedValues(new ConstFuncOfDateTime<double>());
+      Assert.Empty(cd.ChannelMapping[channel].ImportedTemp.Data);
       // The face on the old concrete is hidden, so its missing handling is no error.
       Assert.Equal(CDAbsBound.BoundVisibility.Invisible, Bound(slab, 0.5, 0).Visibility);
 

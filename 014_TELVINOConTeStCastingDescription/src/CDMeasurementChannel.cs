@@ -192,8 +192,8 @@ namespace TELVINO.ConTeSt.CastingDescription
         }
 
         /// <summary>
-        /// Appends readings to any already imported; it does not clear them first. Input with no
-        /// points still indexes Data[0], so it throws when nothing has been imported before.
+        /// Appends readings to any already imported; it does not clear them first. While nothing
+        /// has been imported, the extra points keep their times.
         /// </summary>
         public void AddImportedValues(ConstFuncOfDateTime<double> values)
         {
@@ -201,6 +201,7 @@ namespace TELVINO.ConTeSt.CastingDescription
             {
                 ImportedTemp.AddChange(p.X, p.Y);
             }
+            if (ImportedTemp.Data.Count == 0) return;
             // An unused first extra point is moved to 1 hour before the first reading; for
             // example, a first reading at 10:00 gives 09:00.
             if (!useFirstExtra)
