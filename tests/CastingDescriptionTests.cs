@@ -111,6 +111,14 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Contains(Check(cd), e => e.EndsWith("Randtyp ej vald"));
       slab.MovingBound.Handling = new CDBdHMoving("Rörlig gjutrand");
       Assert.Empty(Check(cd));
+
+      // Young concrete cast just as the slab's filling ends: the face is open while the slab fills.
+      ground.IsYoungConcrete = true;
+      ground.Filling.StartTime = new RRTimeGO(0, 0, 0, slab.Filling.StopTime);
+      cd.RecalcFilling();
+      cd.CheckBoundVisibility(false);
+      Assert.Equal(CDAbsBound.BoundVisibility.VisibleBetween, Bound(slab, 0.5, 0).Visibility);
+      Assert.Equal(CDAbsBound.BoundVisibility.Invisible, Bound(ground, 0.5, 0).Visibility);
     }
 
     [Fact]

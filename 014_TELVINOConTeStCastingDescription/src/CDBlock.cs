@@ -192,12 +192,12 @@ namespace TELVINO.ConTeSt.CastingDescription
 								// neighbour 10–20 h, so the first test holds because 10 <= 10.
 								if (Filling.StartTime.RelTotalHours >= aob.Filling.StopTime || Filling.StopTime <= aob.Filling.StartTime.RelTotalHours)
 								{
-									// When this filling ends strictly before the neighbour starts,
-									// the face is exposed from this block's start until the
-									// neighbour's start. When the windows only touch, or this
-									// block is filled after the neighbour, the face is never
-									// exposed from this side.
-									if (Filling.StopTime < aob.Filling.StartTime.RelTotalHours)
+									// When this filling starts before the neighbour starts, the
+									// face is exposed from this block's start until the
+									// neighbour's start, also when the windows only touch. When
+									// both start together, or this block is filled after the
+									// neighbour, the face is never exposed from this side.
+									if (Filling.StartTime.RelTotalHours < aob.Filling.StartTime.RelTotalHours)
 									{
 										b.Visibility = CDAbsBound.BoundVisibility.VisibleBetween;
 										b.TimeFrom = Filling.StartTime.RelTotalHours;
