@@ -207,9 +207,7 @@ namespace TELVINO.ConTeSt.PLSComputation {
                     foreach (var mb in ListLHBlocks) {
                         if (mb.IsLHBasedActive()) {
                             totheight += mb.InnerLoad.LocalHeight;
-                            // Only the first active block sets the width, because maxwidth stays
-                            // positive after that.
-                            if (maxwidth <= 0.0)
+                            if (maxwidth < mb.InnerLoad.LocalWidth)
                                 maxwidth = mb.InnerLoad.LocalWidth;
                         }
                     }
