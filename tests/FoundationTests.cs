@@ -119,6 +119,11 @@ namespace TELVINO.ConTeSt.Tests
       Assert.Throws<RecoverableException>(() => sc.CreateReader(new MemoryStream(newer)).ReadObject());
     }
 
+    class NewIds : IXlateSTRIDGenerator
+    {
+      public string GenerateSTRID() => Guid.NewGuid().ToString();
+    }
+
     [Fact]
     public void XlatorTranslatesThroughLanguageTableElseDefault()
     {
@@ -151,6 +156,10 @@ namespace TELVINO.ConTeSt.Tests
         Assert.Equal("Densitet", Xlator.XI(strid2, "Densitet"));
         mgr.IndexUsedLang = 1;
         Assert.Equal("Dichte", Xlator.XI(strid2, "Densitet"));
+        // A source reference to that string gives it its default text.
+        mgr.Table.STRIDGenerator = new NewIds();
+        mgr.Table.AddRef(strid2, "Densitet", new XlateRef(@"C:\src\Gui\Dlg.cs", @"C:\src\Gui", 7));
+        Assert.Contains($"{strid2}\t\tGui\tDlg.cs\t7\tDensitet\t\tDichte", mgr.Table.ExportClipText);
         // An index past the languages means none.
         mgr.IndexUsedLang = 2;
         Assert.Equal("Temperatur", Xlator.XI(strid, "Temperatur"));

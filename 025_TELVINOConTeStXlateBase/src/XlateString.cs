@@ -20,12 +20,13 @@ namespace TELVINO.ConTeSt.XlateBase {
 		}
 		/// <summary>
 		/// Built from an imported file entry: one slot per language, the entry's text in the last,
-		/// no DefStr, Ref or Comment, so ClipExportStr writes an empty default string for strings
-		/// created this way.
+		/// an empty DefStr and no Ref or Comment, so ClipExportStr writes an empty default string
+		/// for strings created this way until a reference gives them one.
 		/// </summary>
 		public XlateString(XlateStringData fo, int langcount) {
 			IsSourceDirty = false;
 			STRID = fo.STRID;
+			DefStr = new XlateStringValue(null, XlateStringStatus.NewString);
 			Values = new List<XlateStringValue>();
 			for(int a = 0; a < langcount; a++) {
 				Values.Add(new XlateStringValue(null, XlateStringStatus.NewString));
